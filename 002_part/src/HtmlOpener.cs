@@ -1,0 +1,30 @@
+using System;
+using System.ServiceModel;
+using CalroLor;
+using System.Diagnostics;
+
+
+class HtmlOpener
+{
+    static void Main(string[] args)
+    {
+        try
+        {
+            //Performs a remote call to the serive wizard service, retrieves the port, and launches a web browser
+            string binding = "net.tcp://localhost:32103/";
+            // The endpoint address is the base URI plus the contract's full type name, so the
+            // service must listen on exactly that path for the call to connect.
+            binding += typeof(ISettingsWizardService).FullName;
+            ISettingsWizardService svc = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(), binding).CreateChannel();
+            Process.Start(String.Format("http://localhost:{0}", svc.GetDefaultPort()));
+        }
+        catch(Exception e)
+        {
+            //If wizard service is not running or firewall blocks it, port number will be default 7777
+            Console.WriteLine(e.Message);
+            // Any failure, including one thrown by the remote call, opens the page on this
+            // fallback port after printing the message.
+            Process.Start("http://localhost:7777");
+        }
+    }
+}

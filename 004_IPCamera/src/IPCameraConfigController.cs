@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using VeltaBex.GUI.ConfigGenerator;
+using VeltaBex.TimeProfiles;
+using EltaTor;
+using VeltaBex;
+
+namespace IP_Camera
+{
+    [ControllerExport("IPCameraConfig")]
+    class IPCameraConfigController : BaseExtensionConfigGeneratorController<IPCameraConfig, IPCameraConfigGeneratorModel, IIPCameraGUIService>
+    {
+        public const string Name = "IPCameraConfig";
+        private readonly ITimeProfileGUIService timeProfileGuiService;
+
+        public IPCameraConfigController()
+        {
+            timeProfileGuiService = CreateWCFService<ITimeProfileGUIService>();
+        }
+
+        public override string GetDetailsControllerName
+        {
+            get { return "IPCameraDetails"; }
+        }
+
+        /// <summary>
+        /// Fills the time profile combo box: "Always" first, then every profile the time profile
+        /// service returns.
+        /// </summary>
+        protected override IPCameraConfigGeneratorModel GetModelFromConfig(IPCameraConfig config, IIPCameraGUIService guiService)
+        {
+            IPCameraConfigGeneratorModel model = base.GetModelFromConfig(config, guiService);
+            List<VeltaBex.Config.TimeProfiles.TimeProfile> profiles = timeProfileGuiService.GetAllConfig();
+            // Must match IPCameraConfig.AlwaysTimeProfile. A user profile with the same ID would
+            // make Add throw.
+            model.TimeProfiles.Add("916A1298-3A56-45FA-9145-7DCF48B585C7", "Always");
+            foreach (var profile in profiles)
+            {
+                model.TimeProfiles.Add(profile.ID, profile.ProfileName);
+            }
+
+            return model;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace OPSSDKCommon.Model.Config
+{
+    public enum GreetingMessageBehaviour : int
+    {
+        None = 0,
+        TextToSpeech = 1,
+        SoundFile = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace OPSSDKCommon.Model.Config
+{
+    public enum RingingStrategyType : int
+    {
+        RingAll = 0,
+        RingOneByOne = 1
+    }
+}

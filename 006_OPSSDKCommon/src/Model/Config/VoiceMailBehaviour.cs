@@ -1,0 +1,8 @@
+namespace OPSSDKCommon.Model.Config
+{
+    public enum VoiceMailBehaviour : int
+    {
+        Default = 0,
+        Custom = 1
+    }
+}

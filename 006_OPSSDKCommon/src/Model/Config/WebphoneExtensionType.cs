@@ -1,0 +1,8 @@
+namespace OPSSDKCommon.Model.Config
+{
+    public enum WebphoneExtensionType : int
+    {
+        WebphoneWithKeypad = 0,
+        DeveloperFriendly = 1
+    }
+}

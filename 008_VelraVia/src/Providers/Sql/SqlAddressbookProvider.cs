@@ -1,0 +1,97 @@
+using log4net;
+using VelraVia.Config.Providers;
+using VelraVia.Providers;
+using VeltaBex;
+using VeltaBex.Addressbook;
+using VeltaBex.Config.Addressbook;
+using GarmeNia.Database;
+using GarmeNia.Database.Handlers;
+using GarmeNia.DataChannel;
+using GarmeNia.ServiceLocator;
+
+namespace VelraVia.Providers.Sql
+{
+    /// <summary>
+    /// Address book provider backed by an SQL query; entries can be read but not added or deleted.
+    /// </summary>
+    public class SqlAddressbookProvider : AbstractAddressbookProvider
+    {
+        private AddressbookSqlDao addressbookDb;
+
+        public SqlAddressbookProvider(ProviderConfig config) : this(config, ServiceLocator.GetService<IDatabaseHandlerFactory>()) { }
+
+        public SqlAddressbookProvider(ProviderConfig config, IDatabaseHandlerFactory dbHandlerFactory) : base(config)
+        {
+            SqlAddressbookProviderParams connParams = SqlAddressbookProviderParams.FromProviderConfig(config);
+            // A null result means the datasource, connection string or query template was missing
+            // or unparsable; the provider then has no DAO.
+            if (connParams==null)
+            {
+                Logger.Error("Failed to find database connection parameters");
+                return;
+            }
+            // Only logged; construction continues and the DAO is still created with the unknown
+            // language.
+            if (connParams.ConnectionInfo.Language==SqlLanguage.Unknown)
+            {
+                Logger.WarnFormat("Unknown SQL language detected, some features will be disabled");
+            }
+
+            if (dbHandlerFactory==null)
+            {
+                Logger.Error("Failed to start SQL address book provider, database common plugin missing");
+                return;
+            }
+
+            // Connect activates the handler here, but the column layout is probed only on the
+            // first read.
+            addressbookDb = new AddressbookSqlDao(dbHandlerFactory, connParams, Logger, Name, Id);
+            addressbookDb.Connect();
+        }
+
+        public override AddressbookProviderType Type
+        {
+            get { return AddressbookProviderType.Sql; }
+        }
+
+        public override void DeleteEntry(string id)
+        {
+            
+        }
+
+        public override void AddEntry(AddressbookEntry entry)
+        {
+            
+        }
+
+        public override AddressbookEntry GetEntryById(string id)
+        {
+            // Every read here and below assumes construction reached the DAO; after an early
+            // return addressbookDb is null.
+            return addressbookDb.GetEntryById(id);
+        }
+
+        public override int GetEntryCount()
+        {
+            return addressbookDb.GetEntryCount();
+        }
+
+        public override PageResult<AddressbookEntry> GetEntries()
+        {
+            var result = addressbookDb.GetEntries();
+            // The total count equals the returned list size because this call is not paged.
+            return new PageResult<AddressbookEntry>(result.Count, result);
+        }
+
+        public override PageResult<AddressbookEntry> GetEntriesPaged(int pageNumber, int rowsPerPage, bool ascending, AddressbookFilter filter)
+        {
+            return addressbookDb.GetEntriesFilteredByPage(pageNumber, rowsPerPage, ascending, filter);
+        }
+
+        public override void ProviderRemoved()
+        {
+            addressbookDb.Disconnect();
+        }
+
+    }
+}

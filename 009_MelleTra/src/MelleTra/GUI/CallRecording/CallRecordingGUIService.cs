@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using VeltaBex.Config.CallRecording;
+using VeltaBex.GUI.Abstract;
+using GarmeNia.WCF;
+using Global.Config;
+using EltaTor.Templates.Details.Items.Editbox;
+using EltaTor.Templates.Details.Items.Selectbox;
+using EltaTor.Templates.Details.Items.Textarea;
+using EltaTor.Templates.Details.Items.Checkbox;
+using EltaTor.Templates.Grid;
+using System.Linq;
+
+namespace MelleTra.GUI.CallRecording
+{
+    [WCFService(typeof(CallRecordingGUIService), typeof(ICallRecordingGUIService))]
+    class CallRecordingGUIService :
+            EntityConfigGUIService<VeltaBex.Config.CallRecording.CallRecordingConfig,
+            ICallRecordingConfigStore>, ICallRecordingGUIService
+    {
+        /// <summary>
+        /// Always sorts by ProfileName, whichever column was requested; only the direction is taken
+        /// from the filter.
+        /// </summary>
+        protected override IEnumerable<VeltaBex.Config.CallRecording.CallRecordingConfig> GetItems(GridFilterProperties properties)
+        {
+            var items = ConfigStore.GetAll();
+            var result = properties.OrderDirection == OrderDirection.Ascending ? items.OrderBy(item => item.ProfileName) : items.OrderByDescending(item => item.ProfileName);
+            return result;
+        }
+
+        public override string GetDisplayName()
+        {
+            return "Recording rule";
+        }
+
+        /// <summary>
+        /// Explicit interface implementation so the WCF contract reaches the base paging.
+        /// </summary>
+        VeltaBex.PageResult<CallRecordingConfig> ICallRecordingGUIService.GetPage(GridFilterProperties e)
+        {
+            return base.GetPage(e);
+        }
+    }
+}

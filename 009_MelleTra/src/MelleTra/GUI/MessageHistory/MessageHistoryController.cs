@@ -1,0 +1,30 @@
+using EltaTor;
+using EltaTor.Templates.Grid;
+
+namespace MelleTra.GUI.MessageHistory
+{
+    [ControllerExport("MessageHistory")]
+    public class MessageHistoryController : AbstractMessageHistoryController
+    {
+        public const string Name = "MessageHistory";
+
+        protected override GridPageModelData CreatePageModel(string gridId)
+        {
+            GridPageModelData pageModel = new GridPageModelData
+            {
+                ExtraButtonURL = new ActionLink(title: "Move Selected", url: "javascript: initMoveMessages(false)", cssClass: ""),
+                ExtraButtonUrlLeftFloated = false
+            };
+            return pageModel;
+        }
+        protected override GridControl CreateControlModel(MessageHistorySearchFilterProperties filters, string controlID = null)
+        {
+            GridControl model = base.CreateControlModel(filters, controlID);
+            model.ShowQuickSearch = true;
+            model.ShowAdvancedSearch = true;
+            model.AdvancedSearchModel = new MessageHistoryAdvancedSearchModel();
+            model.JavascriptSources.Add("/DllResources/MelleTra/GUI/Scripts/messageHistory.js");
+            return model;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using VeltaBex.GUI.ConfigGenerator;
+using EltaTor;
+using OzDatabasePlugin.Config;
+using OzDatabasePlugin.GUI.ViewModels;
+
+namespace OzDatabasePlugin.GUI.Controllers
+{
+    [ControllerExport("SqlAuthConfigGenerator")]
+    class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAutgenticator, ISqlAuthGUIService>
+    {
+        public const string ControllerName = "SqlAuthConfigGenerator";
+        public override string GetDetailsControllerName
+        {
+            get { return SqlAuthDetailsController.ControllerName; }
+        }
+
+        public override string GetGridControllerName
+        {
+            get { return "DatabaseGrid"; }
+        }
+
+        protected override AuthDatabaseConfig GetConfigFromModel(VmAutgenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
+        {
+            var result = base.GetConfigFromModel(model, storedConfig, receivedData);
+
+            result.Enabled = storedConfig == null || storedConfig.Enabled;
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace CyvaTec.Dog {
+  interface IWatchdogCondition : IDisposable {
+    bool IsValid();
+    string ErrorString { get; }
+  }
+}

@@ -1,0 +1,26 @@
+namespace CyvaTec.HttpApiModels {
+  public enum ResponseCodes {
+    Ok = 200,
+    ParseError = 300,
+    NotImplementedCommand = 301,
+    InvalidParameter = 302,
+    InappropriateCommand = 303,
+    AuthRequired = 304,
+    AuthFailed = 305,
+    ForbiddenUser = 306,
+    ForbiddenAddress = 307,
+    ApiExtensionUnavailable = 401,
+    CallConnectFailed = 402,
+    SmsDestinationNotFound = 501,
+    EmailDestinationNotFound = 502,
+    MessageQueueFull = 503,
+    MessageThrottled = 504,
+    MessageQueueError = 505,
+    CallNotFound = 601,
+    InvalidCallState = 602,
+    ConfigNotFound = 701,
+    InvalidConfig = 702,
+    ConfigAlreadyExists = 703,
+    CallSetupFailed = 801,
+  }
+}

@@ -1,0 +1,196 @@
+using log4net;
+using DradaRia.Config;
+using DradaRia.HttpListener;
+using DradaRia.Log;
+using VeltaBex;
+using VeltaBex.ApiExtension;
+using VeltaBex.Config.HTTP;
+using GarmeNia;
+using GarmeNia.ServiceLocator;
+using GarmeNia.Settings;
+using System.Collections.Concurrent;
+using System.ComponentModel.Composition;
+using System.Threading;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX.Services;
+
+namespace DradaRia
+{
+    [Export(typeof(IHttpService))]
+    [Export(typeof(ICoreService))]
+    public class HttpService : IHttpService, ICoreService
+    {
+        private const string APIVersion = "1.0.1";
+
+        private readonly ILog logger;
+        private readonly IHttpConfigStore configStore;
+        private readonly IHttpNotifierConfigStore _notifierConfigStore;
+        private int isStarted;
+        private ConcurrentDictionary<string, HttpExtensionClient> _extensionClients;
+        private HttpServer httpServer;
+        private readonly IExtensionContainer extensionContainer;
+        private HttpCallRoutingInterceptor callRoutingInterceptor;
+        private SessionNotifier sessionNotifier;
+
+        private object sync = new object();
+
+        public HttpService()
+        {
+            logger = LogManager.GetLogger("DradaRia");
+            LogMessageSource.RegisterLogCodes();
+            logger.LogWithCode(LogCodes.InfoServiceIntializing);
+            callRoutingInterceptor = new HttpCallRoutingInterceptor();
+            configStore = ServiceLocator.GetService<IHttpConfigStore>();
+            extensionContainer = ServiceLocator.GetService<IExtensionContainer>();
+            _extensionClients = new ConcurrentDictionary<string, HttpExtensionClient>();
+            _notifierConfigStore = ServiceLocator.GetService<IHttpNotifierConfigStore>();
+            httpServer = new HttpServer();
+            var dpCtr = ServiceLocator.GetService<IPhoneSystemDialplanProvider>();
+            dpCtr.RegisterInterceptor(callRoutingInterceptor);
+            configStore.SettingsChanged += _configStore_SettingsChanged;
+            _notifierConfigStore.CollectionItemAdded += NotifierConfigStoreOnCollectionItemAdded;
+            _notifierConfigStore.CollectionItemRemoved += NotifierConfigStoreOnCollectionItemRemoved;
+            _notifierConfigStore.CollectionItemModified += NotifierConfigStoreOnCollectionItemModified;
+            logger.LogWithCode(LogCodes.InfoServiceIntialized);
+            sessionNotifier = new SessionNotifier();
+            sessionNotifier.Start();
+        }
+
+        private void NotifierConfigStoreOnCollectionItemModified(object sender, ConfigurationChangedEventArgs<HttpNotifier> e)
+        {
+            IApiExtension oldEx = extensionContainer.GetExtension(e.OldConfig.ApiExtension) as IApiExtension;
+            if (oldEx != null)
+            {
+                UnsetClient(oldEx);
+            }
+            IApiExtension newEx = extensionContainer.GetExtension(e.NewConfig.ApiExtension) as IApiExtension;
+            if (newEx != null)
+            {
+                SetClient(newEx);
+            }
+        }
+
+        private void NotifierConfigStoreOnCollectionItemAdded(object sender, HttpNotifier httpNotifier)
+        {
+            IApiExtension ex = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
+            if (ex != null)
+            {
+                SetClient(ex);
+            }
+        }
+
+        private void NotifierConfigStoreOnCollectionItemRemoved(object sender, HttpNotifier httpNotifier)
+        {
+            IApiExtension ex = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
+            if (ex != null)
+            {
+                UnsetClient(ex);
+            }
+        }
+
+
+        private void _configStore_SettingsChanged(object sender, ConfigurationChangedEventArgs<HttpSettings> e)
+        {
+            if (e.NewConfig.Enabled && !e.OldConfig.Enabled)
+            {
+                Start();
+            }
+            else if (!e.NewConfig.Enabled && e.OldConfig.Enabled)
+            {
+                Stop();
+            }
+        }
+
+        public void Start()
+        {
+            if (!configStore.Settings.Enabled)
+            {
+                return;
+            }
+            if (Interlocked.Exchange(ref isStarted, 1) != 0)
+            {
+                return;
+            }
+            logger.LogWithCode(LogCodes.InfoServiceStarting);
+
+            foreach (IExtensionBase extension in extensionContainer.GetExtensions())
+            {
+                if (extension is IApiExtension)
+                {
+                    SetClient((IApiExtension)extension);
+                }
+            }
+            extensionContainer.ExtensionAdded += (sender, e) =>
+            {
+                if (e.Item is IApiExtension)
+                {
+                    SetClient((IApiExtension)e.Item);
+                }
+            };
+            extensionContainer.ExtensionRemoved += (sender, e) =>
+            {
+                if (e.Item is IApiExtension)
+                {
+                    UnsetClient((IApiExtension)e.Item);
+                }
+            };
+
+            httpServer.Start();
+
+            logger.LogWithCode(LogCodes.InfoServiceStarted);
+        }
+
+        private void SetClient(IApiExtension ext)
+        {
+            var cfg = _notifierConfigStore.Get(ext.ExtensionID);
+            if (cfg == null)
+            {
+                return;
+            }
+            logger.LogWithCode(LogCodes.InfoNotifierAdded, ext.ExtensionID);
+            HttpExtensionClient client = new HttpExtensionClient(ext, cfg);
+            _extensionClients.TryAdd(ext.ExtensionID, client);
+            ext.SetClient(client);
+        }
+
+        private void UnsetClient(IApiExtension ext)
+        {
+            logger.LogWithCode(LogCodes.InfoNotifierRemoved, ext.ExtensionID);
+            HttpExtensionClient client;
+            _extensionClients.TryRemove(ext.ExtensionID, out client);
+            ext.SetClient(null);
+        }
+
+
+        public void Stop()
+        {
+            if (configStore.Settings.Enabled)
+            {
+                return;
+            }
+
+            if (Interlocked.Exchange(ref isStarted, 0) != 1)
+            {
+                return;
+            }
+
+            logger.LogWithCode(LogCodes.InfoServiceStopping);
+
+            foreach (IExtensionBase extension in extensionContainer.GetExtensions())
+            {
+                if (extension is IApiExtension)
+                {
+                    UnsetClient((IApiExtension)extension);
+                }
+            }
+
+            httpServer.Stop();
+            logger.LogWithCode(LogCodes.InfoServiceStopped);
+        }
+
+        public string GetAPIVersion()
+        {
+            return APIVersion;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using Ozeki.MediaGateway;
+using Ozeki.VoIP;
+
+namespace VelneZa.Managers
+{
+    /// <summary>
+    /// Exported through MEF. Keeps one published stream per name and raises events when streams are
+    /// published or closed.
+    /// </summary>
+    [Export(typeof(IStreamManager))]
+    internal class StreamManager : IStreamManager
+    {
+        public event EventHandler<VoIPEventArgs<IMediaStream>> StreamPublished;
+        public event EventHandler<VoIPEventArgs<IMediaStream>> StreamClosed;
+
+        private Dictionary<string, IMediaStream> broadCastStreams;
+        private object sync;
+
+        public StreamManager()
+        {
+            sync = new object();
+            broadCastStreams = new Dictionary<string, IMediaStream>();
+        }        
+
+        public IMediaStream TryGet(string publishedName)
+        {
+            lock(sync)
+            {
+                IMediaStream mediaStream;
+                broadCastStreams.TryGetValue(publishedName, out mediaStream);
+
+                return mediaStream;
+            }
+        }
+
+        /// <summary>
+        /// If the stream already exists, the callback runs at once, inside the lock. Otherwise it
+        /// is subscribed to StreamPublished, which is raised for every stream published later,
+        /// whatever its name.
+        /// </summary>
+        public void TryGet(string publishedName, EventHandler<VoIPEventArgs<IMediaStream>> callback)
+        {
+            lock(sync)
+            {
+                // Monitor locks are re-entrant, so calling the locking overload on the same thread
+                // does not deadlock.
+                var mediaStream = TryGet(publishedName);
+                if (mediaStream != null)
+                {
+                    if (callback != null)
+                        callback(this, new VoIPEventArgs<IMediaStream>(mediaStream));
+                }
+                else
+                {
+                    StreamPublished += callback;
+                }                
+            }
+        }
+
+        public void AddPublishedStream(IMediaStream stream)
+        {
+            lock (sync)
+            {
+                if (stream == null)
+                    return;
+
+                // A second stream with a name already in use is ignored, and no event is raised.
+                if (!broadCastStreams.ContainsKey(stream.Name))
+                {
+                    broadCastStreams.Add(stream.Name, stream);
+
+                    // Handlers run while the lock is held.
+                    var handler = StreamPublished;
+                    if (handler != null)
+                        handler(this, new VoIPEventArgs<IMediaStream>(stream));
+                }
+            }
+        }
+
+        public void RemoveClosedStream(IMediaStream stream)
+        {
+            lock (sync)
+            {
+                if (stream == null)
+                    return;
+
+                // Matches on name only, so any stream with the registered name removes the entry.
+                if (broadCastStreams.ContainsKey(stream.Name))
+                {
+                    broadCastStreams.Remove(stream.Name);
+
+                    var handler = StreamClosed;
+                    if (handler != null)
+                        handler(this, new VoIPEventArgs<IMediaStream>(stream));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using EltaTor.Templates.Grid;
+
+namespace ZenvoNo.GUI.EncryptionKeys
+{
+    class EncryptionKeysGridFilterProperties : GridFilterProperties
+    {
+    }
+}

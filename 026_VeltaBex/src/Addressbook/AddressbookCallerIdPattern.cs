@@ -1,0 +1,7 @@
+namespace VeltaBex.Addressbook
+{
+    public class AddressbookCallerIdPattern
+    {
+        public const string Default = "$FullName";
+    }
+}

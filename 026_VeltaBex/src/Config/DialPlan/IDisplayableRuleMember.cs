@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace VeltaBex.Config.DialPlan
+{
+    [ServiceContract]
+    internal interface IDisplayableRuleMember
+    {
+        [OperationContract]
+        string GetDisplayFormat(bool missedCall = false);
+    }
+}

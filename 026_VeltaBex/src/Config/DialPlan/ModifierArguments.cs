@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+
+namespace VeltaBex.Config.DialPlan
+{
+    /// <summary>
+    /// Keys are lower-cased on every access, so lookups ignore case.
+    /// </summary>
+    public class ModifierArguments
+    {
+
+
+        public Dictionary<string, string> Properties { get; set; }
+
+        public ModifierArguments()
+        {
+            Properties = new Dictionary<string, string>();
+        }
+
+        public string Get(string type)
+        {
+            string t = type.ToLower();
+
+            if (Properties.ContainsKey(t))
+            {
+                return Properties[t];
+            }
+
+            // A missing key yields an empty string, not null.
+            return string.Empty;
+        }
+
+        public void Add(string type, string value)
+        {
+            string t = type.ToLower();
+
+
+            // The first value added for a key wins; later adds are ignored.
+            if (Properties.ContainsKey(t))
+            {
+                return;
+            }
+
+            Properties.Add(t, value);
+        }
+
+        internal void Set(string type, string value)
+        {
+            string t = type.ToLower();
+
+            // Set only updates keys that already exist and never creates new ones.
+            if (!Properties.ContainsKey(t))
+            {
+                return;
+            }
+
+            Properties[t] = value;
+        }
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+
+namespace VeltaBex.Config.DialPlan
+{
+	/// <summary>
+	/// Marks a route as a normal route or a missed call route.
+	/// </summary>
+	[DataContract]
+	public enum RouteState
+	{
+		[EnumMember]
+		Normal,
+		[EnumMember]
+		Missed
+	}
+}

@@ -1,0 +1,7 @@
+namespace VeltaBex.GUI.Dialplan {
+    public class RuleFilterSelectionModel {
+        public RuleFilterType SelectedFilter { get; set; }
+        public bool ShortFilterNames { get; set; }
+        public string OnChangeAction { get; set; }
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using VeltaBex.Config.DialPlan;
+using EltaTor.Templates.Notifications;
+using GarmeNia.ServiceLocator;
+using System.ComponentModel.Composition;
+
+namespace VeltaBex.GUI.Notifications
+{
+    /// <summary>
+    /// Exported through MEF. Each method returns a notice only when no rule exists for the given
+    /// direction and scope, otherwise null.
+    /// </summary>
+    [Export(typeof(INotificationEntryFactory))]
+    internal class NotificationEntryFactory : INotificationEntryFactory
+    {
+        private readonly IDialplanConfigStore dialplanConfigStore;
+
+        public NotificationEntryFactory()
+        {
+            dialplanConfigStore = ServiceLocator.GetService<IDialplanConfigStore>();
+        }
+
+        public NotificationEntry CreateOutboundCallEntry(string id)
+        {
+            List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Outbound, RuleScope.Calls);
+            if (rules.Count == 0)
+            {
+                return new NotificationEntry(id, NotificationIds.NoOutboundCallRule, NotificationLevel.Information,
+                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundCall);
+            }
+            return null;
+        }
+
+        public NotificationEntry CreateInboundCallEntry(string id)
+        {
+            List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Inbound, RuleScope.Calls);
+            if (rules.Count == 0)
+            {
+                return new NotificationEntry(id, NotificationIds.NoInboundCallRule, NotificationLevel.Information,
+                    "No inbound rule is set for this outside line.", NotificationTypes.InboundCall);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The message entries reuse the call texts; they differ only in notice id and type.
+        /// </summary>
+        public NotificationEntry CreateInboundMessageEntry(string id)
+        {
+            List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Inbound, RuleScope.Messages);
+            if (rules.Count == 0)
+            {
+                return new NotificationEntry(id, NotificationIds.NoInboundMessageRule, NotificationLevel.Information,
+                    "No inbound rule is set for this outside line.", NotificationTypes.InboundMessage);
+            }
+            return null;
+        }
+
+        public NotificationEntry CreateOutboundMessageEntry(string id)
+        {
+            List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Outbound, RuleScope.Messages);
+            if (rules.Count == 0)
+            {
+                return new NotificationEntry(id, NotificationIds.NoOutboundMessageRule, NotificationLevel.Information,
+                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundMessage);
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using Ozeki.VoIP.PBX.Extensions;
+
+namespace VeltaBex.Message.SMS
+{
+    /// <summary>
+    /// Delivery notification whose Status comes from the envelope's delivery report.
+    /// </summary>
+    public class DeliverySmsNotificationMessage : DeliveryMessage
+    {
+        public HeaderEnvelope HeaderEnvelope { get; set; }
+
+        /// <summary>
+        /// pbxMessageId becomes the callback id.
+        /// </summary>
+        public DeliverySmsNotificationMessage(IExtension source, string recipient,string pbxMessageId, HeaderEnvelope headerEnvelope) : base(source, recipient, pbxMessageId)
+
+        {
+            HeaderEnvelope = headerEnvelope;
+            InitCommonStatus();
+        }
+
+        /// <summary>
+        /// Only Rejected and Undeliverable count as failures; every other code counts as success. A
+        /// non-report envelope keeps the default false.
+        /// </summary>
+        private void InitCommonStatus()
+        {
+            var tmp = HeaderEnvelope.Env as EnvelopeDeliveryReport;
+            if (tmp == null)
+            {
+                return;
+            }
+            switch (tmp.StatusCode)
+            {
+                case DeliveryStatus.Rejected:
+                    Status = false;
+                    break;
+                case DeliveryStatus.Undeliverable:
+                    Status = false;
+                    break;
+                default:
+                    Status = true;
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace GarmeNia.Encryption
+{
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+	public class EncryptAttribute : Attribute
+	{
+		public EncryptAttribute()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace GarmeNia.Http
+{
+    /// <summary>
+    /// default(ContentTypes) is Plain.
+    /// </summary>
+    public enum ContentTypes
+    {
+        Plain,
+        XML,
+        WWWFormUrlencoded
+    }
+}

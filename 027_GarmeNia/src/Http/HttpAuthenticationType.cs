@@ -1,0 +1,11 @@
+namespace GarmeNia.Http
+    {
+        /// <summary>
+        /// default(HttpAuthenticationType) is None.
+        /// </summary>
+        public enum HttpAuthenticationType
+        {
+        None,
+        Basic
+    }
+    }

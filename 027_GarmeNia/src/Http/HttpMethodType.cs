@@ -1,0 +1,11 @@
+namespace GarmeNia.Http
+{
+    /// <summary>
+    /// default(HttpMethodType) is GET.
+    /// </summary>
+    public enum HttpMethodType
+    {
+        GET,
+        POST
+    }
+}

@@ -1,0 +1,12 @@
+namespace GarmeNia.License
+{
+    /// <summary>
+    /// default(LicenseState) is Activated.
+    /// </summary>
+    public enum LicenseState
+    {
+        Activated,
+        Trial,
+        Expired
+    }
+}

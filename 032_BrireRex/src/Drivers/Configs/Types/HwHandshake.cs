@@ -1,0 +1,11 @@
+namespace BrireRex.Drivers.Configs.Types
+{
+	/// <summary>
+	/// RtsCts is zero, so an unset value enables hardware flow control.
+	/// </summary>
+	public enum HwHandshake
+	{
+		RtsCts,
+		None	
+	}
+}

@@ -1,0 +1,25 @@
+using VeltaBex.Config;
+using PridaRa.Config;
+
+namespace BrireRex.GUI.ViewModels
+{
+    /// <summary>
+    /// Settings shared by driver view models. SubmitTimeOut pairs with SubmitTimeOutAction.
+    /// </summary>
+    interface IVMDriverBase : IBaseExtensionConfig
+    {
+        string PhoneNumber { get; set; }
+
+
+        bool DeliveryReportRequired { get; set; }
+
+
+        CharsetSelectionPolicy CharsetSelectionPolicy { get; set; }
+
+
+        int SubmitTimeOut { get; set; }
+
+
+        SmppSubmitTimeOutAction SubmitTimeOutAction { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using GarmeNia.WCF;
+using EltaTor;
+using VeltaBex.GUI.Abstract;
+using EltaTor.ViewModels;
+using EltaTor.Common;
+using VeltaBex.GUI.VoipAccount;
+using GarmeNia.Notification;
+using VeltaBex.Message.SMS;
+using EltaTor.Utils.UniversalConfig;
+using GarmeNia.Util;
+using PridaRa.Config;
+using PridaRa;
+using VeltaBex.GUI.Extension;
+using EltaTor.Templates.Page.BlockPageManage;
+
+namespace BrireRex.GUI.ViewModels
+{
+	public class SMSViewConfig
+	{
+		/// <summary>
+		/// Application-relative root for this plugin's view files.
+		/// </summary>
+		public static string BaseDir = "~/GUI/Views/";
+	}
+}

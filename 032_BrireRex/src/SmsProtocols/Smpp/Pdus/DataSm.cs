@@ -1,0 +1,47 @@
+using System;
+
+namespace BrireRex.SmsProtocols.Smpp.Pdus
+{
+    class DataSm : MessageCarrierPdu
+    {
+        public DataSm(PduHeader header)
+            : base(header)
+        {
+            ServiceType = "";
+            ProtocolId = 0;
+            PriorityFlag = 0;
+            ValidityPeriod = "";
+           ScheduleDeliveryTime = "";
+            ReplaceIfPresentFlag = false;
+            // Generated once per PDU, so every reply created from it carries the same id.
+            this.submitPduId = Guid.NewGuid().ToString();
+        }
+
+        string submitPduId;
+       public override ResponsePdu CreateResponse()
+       {
+           SubmitSmResp tpdu = new SubmitSmResp( new PduHeader(CommandType.SubmitSmResp, this.PduHeader.SequenceNumber));
+            // The id is the first six characters of the GUID in upper case, for example "3F2A9C".
+            tpdu.MessageId = submitPduId.Substring(0,6).ToUpper();
+           return tpdu;
+       }
+
+       /// <summary>
+       /// data_sm has no short message field. Only these fields are read, and then the optional
+       /// parameters follow.
+       /// </summary>
+       protected override void DecodeBody(byte[] bodydata)
+       {
+           if (bodydata == null)
+               throw new System.IO.InvalidDataException("SMPP messageCarrier PDU, mandatory parameters missed.");
+           int nextIndex = 0;
+           ServiceType = SmppPduHelper.GetCOctetString(bodydata, ref nextIndex);
+           SourceAddress = GeneralAddress.Decode(bodydata, ref nextIndex);
+           DstAddress = GeneralAddress.Decode(bodydata, ref nextIndex);
+           this.EsmClassObj = new EsmClassObj(Utils.Bigendian.Getbyte(bodydata, ref nextIndex));
+           this.RegisteredDelivery = (RegisteredDelivery)Utils.Bigendian.Getbyte(bodydata, ref nextIndex);
+           this.DataCoding = (DataCoding)Utils.Bigendian.Getbyte(bodydata, ref nextIndex);
+           OptionalParams = OptionalParameters.OptionalParamCollection.Decode(bodydata, ref nextIndex);
+       }
+    }
+}

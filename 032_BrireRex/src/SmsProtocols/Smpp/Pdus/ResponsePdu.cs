@@ -1,0 +1,9 @@
+namespace BrireRex.SmsProtocols.Smpp.Pdus
+{
+    public abstract class ResponsePdu : SmppPdu
+    {
+        public ResponsePdu(PduHeader header) : base(header)
+        {
+        }
+    }
+}

@@ -1,0 +1,66 @@
+namespace EltaTor.ConfigGenerator
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.Reflection;
+    using EltaTor.ConfigGenerator.Extensions;
+    using System.Web.Mvc;
+
+    public static class ConfigReflector
+    {
+        /// <summary>
+        /// Convenience method to transfer a form to an object.
+        /// </summary>
+        /// <typeparam name="T">The class type of the model to create</typeparam>
+        /// <param name="receivedData"></param>
+        /// <returns></returns>
+        public static T GetObjectFromReceivedData<T>(this FormCollection receivedData)
+        {
+            var retVal = System.Activator.CreateInstance<T>();
+            var type = retVal.GetType();
+            var properties = type.GetProperties();
+
+            foreach (var property in properties)
+            {
+                try
+                {
+                    string value = receivedData[property.Name];
+                    object newValue = null;
+                    if (value != null)
+                    {
+                        value = value.Trim();
+
+                        if (property.PropertyType.IsEnum)
+                        {
+                            newValue = Enum.Parse(property.PropertyType, value);
+                        }
+                        else
+                        {
+                            newValue = Convert.ChangeType(value, property.PropertyType);
+                        }
+                    }
+
+                    if (newValue != null || property.PropertyType.IsPrimitive)
+                    {
+                        property.SetValue(retVal, newValue, null);
+                    }
+
+                    DataTypeAttribute dataTypeAttr = property.GetCustomAttribute<DataTypeAttribute>();
+                    if (dataTypeAttr != null && dataTypeAttr.CustomDataType == "Upload")
+                    {
+                        // Because the upload functionality requires that a javascript action is performed on the server,
+                        // meaning the file is actually uploaded to the server, we can safely use this value directly as a 
+                        // physical path
+                        property.SetValue(retVal, UploadUtility.GetPsychicalPath(value), null);
+                    }
+
+                }
+                catch
+                {
+                }
+            }
+
+            return retVal;
+        }
+    }
+}

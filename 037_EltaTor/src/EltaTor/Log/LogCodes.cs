@@ -1,0 +1,36 @@
+namespace EltaTor.Log
+{
+    internal enum LogCodes:int
+    {
+        InfoWebserverStarting = 23000,
+        InfoWebserverStarted = 23001,
+        InfoWebserverStopping = 23002,
+        InfoWebserverStopped = 23003,
+        ErrorWebserverConfig = 23004,
+        InfoWebserverConfigReading = 23005,
+        InfoWebserverConfigRead = 23006,
+        WarnHttpHttpsSamePort = 23007,
+        WarnPortUsedByAnotherApp = 23008,
+        ErrorNotStartedNoValidAddress = 23009,
+        ErrorConfigFileNotfound = 23010,
+        ErrorConfigSectionNotFound = 23011,
+        DebugBindingAddedToWebGuiSection = 23012,
+        WarnErrorAtStopping = 23013,
+        DebugMultipleMessagesWithSameID = 23014,
+        InfoStartinUpgrade = 23015,
+        ErrorDownloadingInstaller = 23016,
+        DebugCleenupAfterUpgrade = 23017,
+        ErrorCleanUp = 23018,
+        DebugCouldntRetrieveVersionInfo = 23019,
+        DebugUnpack = 23020,
+        ErrorUnzipping = 23021,
+        DebugInstallerDownloaded = 23022,
+        InfoExecutingUpgrade = 23023,
+        ErrorExecutingUpgrade = 23024,
+        DebugWebserverRestarting = 23025,
+        DebugWebserverRestarted = 23026,
+        ErrorDuringMakeZipPackage = 23027,
+        ErrorDuringImport = 23028,
+        ErrorDuringExtractZipPackage = 23029,
+    }
+}
