@@ -52,7 +52,7 @@ namespace PeltaRen.Model.Encryption
         
         private static CryptoService CreateCryptoService(WorkType type)
         {
-            return type == WorkType.Encrypt ? (CryptoService)new Encryptor() : new Decryptor();
+            return type == WorkType.Encryption ? (CryptoService)new Encryptor() : new Decryptor();
         }
 
         protected void CalculateProgress(long length)

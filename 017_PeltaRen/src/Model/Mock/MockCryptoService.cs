@@ -31,7 +31,7 @@ namespace PeltaRen.Model.Mock
 
         private static MockCryptoService CreateCryptoService(WorkType type)
         {
-            return type == WorkType.Encrypt ? (MockCryptoService)new MockEncryptor() : new MockDecryptor();
+            return type == WorkType.Encryption ? (MockCryptoService)new MockEncryptor() : new MockDecryptor();
         }
 
         protected virtual void OnProgress(ProgressEventArgs e)
