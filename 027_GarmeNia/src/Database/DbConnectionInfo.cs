@@ -40,7 +40,7 @@ namespace GarmeNia.Database
 			var connStrLower = ConnectionString.ToLowerInvariant();
 			if (DataSource == DataSourceType.MySQL)
 				Language = SqlLanguage.MySql;
-			else if (DataSource == DataSourceType.MsSql)
+			else if (DataSource == DataSourceType.MSSQL)
 				Language = SqlLanguage.MsSql;
 
 			else if (connStrLower.Contains("sqlncli")

@@ -44,7 +44,7 @@ namespace GarmeNia.Database
 				if (fieldIndex == -1)
 					return m.Value;  // not found? whatever, leave it as-is
 
-				if (dataSource == DataSourceType.MySQL || dataSource == DataSourceType.MsSql)
+				if (dataSource == DataSourceType.MySQL || dataSource == DataSourceType.MSSQL)
 				{
 					// You can reference SQL param several times in query
 					if (!sqlParamIndexes.Contains(fieldIndex))

@@ -115,7 +115,7 @@ namespace GarmeNia.Encryption
 		/// <returns>CryptoService</returns>
 		private static CryptoService CreateCryptoService(WorkType type)
 		{
-			if (type == WorkType.Encrypt)
+			if (type == WorkType.Encryption)
 				return new Encryptor();
 			return new Decryptor();
 		}
