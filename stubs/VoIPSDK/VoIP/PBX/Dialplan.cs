@@ -1,0 +1,38 @@
+// Stand-in for the maker's SIP/media engine (VoIPSDK): dial plan types (Ozeki.VoIP.PBX.Dialplan).
+// Written from how this project's code uses them; see README "Stand-ins".
+using System.Collections.Generic;
+using Ozeki.VoIP.PBX.Session;
+
+namespace Ozeki.VoIP.PBX.Dialplan
+{
+    /// <summary>What a dial plan answers for a call: a Destination, or null for no route.</summary>
+    public interface IDialplanResult { }
+
+    public interface IDialplanProvider
+    {
+        string Name { get; }
+        IDialplanResult GetDestination(RouteInfo routeInfo);
+        SessionMode GetSessionMode(IBaseCall caller, IBaseCall callee, SessionMode defaultSessionMode);
+    }
+
+    public class Destination : IDialplanResult
+    {
+        public Destination(string extensionID) { ExtensionID = extensionID; RingTime = 90; AdditionalParameters = new Dictionary<string, string>(); }
+        public string ExtensionID { get; set; }
+        public int RingTime { get; set; }
+        public DialInfo DialInfo { get; set; }
+        public Dictionary<string, string> AdditionalParameters { get; private set; }
+        public override string ToString() { return ExtensionID + (DialInfo != null ? " (" + DialInfo.Dialed + ")" : ""); }
+    }
+
+    /// <summary>Dial plan answer that turns the call down (the caller's leg ends Rejected).</summary>
+    public class RejectDestination : IDialplanResult
+    {
+        public override string ToString() { return "Reject"; }
+    }
+
+    public enum RoutingState
+    {
+        Initial, Start = Initial, Calling, Connected, Ok, Default, Busy, NoAnswer, Unanswered, NotFound, Offline, Failed, Transfer, SendWithQueue
+    }
+}
