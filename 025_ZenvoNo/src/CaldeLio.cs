@@ -11,11 +11,11 @@ using Ozeki.VoIP.PBX.Session;
 using Ozeki.VoIP.SIP.Authentication;
 using ZenvoNo.CountryCode;
 using ZenvoNo.Log;
+using VeltaBex.Log;
 using ZenvoNo.Security;
 using ZenvoNo.SecurityToken;
 using ZenvoNo.Subscription;
 using ZenvoNo.Util;
-using ZenvoNo.Util.PacketLog;
 using VeltaBex;
 using VeltaBex.Config.PBX;
 using VeltaBex.Config.SIP;
@@ -134,7 +134,7 @@ namespace ZenvoNo
 				}
 				if (!this.extensionContainer.TryAddExtension(extension))
 				{
-					ISIPExtension extension2 = this.extensionContainer.GetExtension(extension.ExtensionID);
+					IExtensionBase extension2 = this.extensionContainer.GetExtension(extension.ExtensionID);
 					this.extensionContainer.TryRemoveExtension(extension2);
 					this.extensionContainer.TryAddExtension(extension);
 				}

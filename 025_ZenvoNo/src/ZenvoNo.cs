@@ -11,7 +11,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 
 using ZenvoNo.CallManager;
-using ZenvoNo.Config.User;
 using ZenvoNo.Util;
 
 using VeltaBex;

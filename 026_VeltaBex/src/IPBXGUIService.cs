@@ -4,7 +4,6 @@ using System . ServiceModel ;
 using System.ComponentModel.DataAnnotations;
 using VeltaBex . CallHistory ;
 using VeltaBex . Config . TimeProfiles ;
-using VeltaBex . Globals ;
 using VeltaBex . GUI . Extension ;
 using GarmeNia . Util . Log ;
 using EltaTor ;

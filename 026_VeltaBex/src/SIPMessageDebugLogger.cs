@@ -33,12 +33,12 @@ namespace VeltaBex {
 
 			// Sends SIP messages only when the level is DEBUG and the SIP log is on; either alone
 			// keeps them silent.
-			siplogEnabled = _logConfig.Settings.LogLevel == LogLevel.DEBUG && _logConfig.Settings.SIPLogEnabled;
+			siplogEnabled = _logConfig.Settings.LogLevel == LogLevel.Debug && _logConfig.Settings.SIPLogEnabled;
 		}
 
 		private void LogConfig_SettingsChanged(object sender, ConfigurationChangedEventArgs<LogConfig> e) {
 			// Same rule as the constructor, so the flag follows later changes to the log settings.
-			siplogEnabled = e.NewConfig.LogLevel == LogLevel.DEBUG && e.NewConfig.SIPLogEnabled;
+			siplogEnabled = e.NewConfig.LogLevel == LogLevel.Debug && e.NewConfig.SIPLogEnabled;
 		}
 
 		public string ModifyIncomingMessage(MessageModifierInfo incomingMessageInfo) {

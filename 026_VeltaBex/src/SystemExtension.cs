@@ -46,7 +46,7 @@ namespace VeltaBex {
 		/// <summary>
 		/// Received messages are ignored.
 		/// </summary>
-		public void OnMessageReceived(Message message) {
+		public void OnMessageReceived(Ozeki.VoIP.Message message) {
 		}
 
 		/// <summary>

@@ -2,15 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using System.Net.NetworkInformation;
+using System.Threading;
 using log4net;
 using GarmeNia.Util;
 
 namespace GarmeNia
 {
     /// <summary>
-    /// Watches the local IPv4 addresses and tells every INetworkChangeListener (exported as such
-    /// or a core service implementing it) which address appeared, vanished or changed.
+    /// Looks at the local IPv4 addresses every 5 seconds and tells every INetworkChangeListener
+    /// (exported as such or a core service implementing it) which address appeared, vanished or
+    /// changed. (Polled: Mono's NetworkChange event breaks when subscribed again.)
     /// </summary>
     [Export(typeof(ICoreService))]
     public class NetworkChangeMonitor : ICoreService
@@ -18,19 +19,20 @@ namespace GarmeNia
         private static readonly ILog logger = LogManager.GetLogger("NetworkChangeMonitor");
         private readonly object sync = new object();
         private List<string> addresses;
+        private Timer timer;
 
         public void Start()
         {
             addresses = NetworkHelper.GetAddresses();
-            NetworkChange.NetworkAddressChanged += OnNetworkAddressChanged;
+            timer = new Timer(CheckAddresses, null, 5000, 5000);
         }
 
         public void Stop()
         {
-            NetworkChange.NetworkAddressChanged -= OnNetworkAddressChanged;
+            timer.Dispose();
         }
 
-        private void OnNetworkAddressChanged(object sender, EventArgs e)
+        private void CheckAddresses(object state)
         {
             lock (sync)
             {

@@ -285,13 +285,13 @@ namespace CyraLia
         {
             get 
             {
-                // Three levels above the site's parent folder is the install root.
-                var location = Directory.GetParent(HostingEnvironment.MapPath("~/")).Parent.Parent.Parent.FullName;
+                // Two levels above the site folder (the install puts it in Plugins/GUI) is the install root.
+                var location = Directory.GetParent(HostingEnvironment.MapPath("~/")).Parent.Parent.FullName;
                 // When the site path contains "cyralia" the service build output folder under
                 // that root is used instead.
                 if (HostingEnvironment.MapPath("~/").ToLower().Contains("cyralia"))
                 {
-                    return string.Format("{0}\\Core\\RenlaLioService\\bin\\Release", location);
+                    return Path.Combine(location, "Core", "RenlaLioService", "bin", "Release");
                 }
                 else
                     return location + "";

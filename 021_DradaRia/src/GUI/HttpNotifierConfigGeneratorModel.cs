@@ -3,7 +3,6 @@ using GarmeNia.Settings.Web;
 using EltaTor;
 using EltaTor.ConfigGenerator;
 using EltaTor.ConfigGenerator.Attributes;
-using EltaTor.ConfigGenerator.Templates;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using log4net;
 using DradaRia.Config;
 using EltaTor;
-using EltaTor.Service;
 using EltaTor.Templates.Grid;
 
 namespace DradaRia.GUI

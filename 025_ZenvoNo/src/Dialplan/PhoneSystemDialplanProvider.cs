@@ -20,6 +20,7 @@ using VeltaBex.Log;
 using VeltaBex.Util;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
+using ZenvoNo.CallManager;
 
 namespace ZenvoNo.Dialplan
 {

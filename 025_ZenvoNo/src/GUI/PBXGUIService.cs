@@ -39,6 +39,7 @@ using EltaTor;
 using EltaTor.Config;
 using EltaTor.Templates.Notifications;
 using PBXUtil;
+using TransportType = Ozeki.Network.TransportType;
 
 namespace ZenvoNo.GUI
 {

@@ -14,6 +14,7 @@ using VeltaBex.Message.SMS;
 using VeltaBex.GUI;
 using GarmeNia.License;
 using GarmeNia.WCF;
+using DeliveryStatus = VeltaBex.Message.DeliveryStatus;
 
 namespace ZenvoNo.MessageComponents
 {

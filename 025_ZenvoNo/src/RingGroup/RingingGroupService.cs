@@ -14,6 +14,8 @@ using GarmeNia.Settings;
 
 namespace ZenvoNo.RingGroup
 {
+    using Log = VeltaBex.Log;
+
     /// <summary>
     /// Keeps one extension per enabled group config, registered in the extension container and
     /// tracked locally so later config events can find it by ID.

@@ -66,7 +66,7 @@ namespace ZenvoNo.SecurityToken
             switch (id)
             {
                 case IPCameraToken:
-                    return new VeltaBex.Config.SecurityToken.SecurityToken(false, false, true, false, false, false, -1);
+                    return new VeltaBex.Config.SecurityToken.SecurityToken(false, false, true, false, false, false, -1, false);
                 default:
                     return base.Get(id);
             }

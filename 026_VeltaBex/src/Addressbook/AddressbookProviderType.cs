@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
-using EltaTor.Localization;
 
 namespace VeltaBex.Addressbook
 {

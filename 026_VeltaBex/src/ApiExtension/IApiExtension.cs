@@ -17,7 +17,7 @@ namespace VeltaBex.ApiExtension
 
         void LogCall(Ozeki.VoIP.ICall call, string callPlaced);
 
-        void LogSendMessage(Message msg, string sentAt);
+        void LogSendMessage(Ozeki.VoIP.Message msg, string sentAt);
 
         void LogSendMessageFailed();
     }

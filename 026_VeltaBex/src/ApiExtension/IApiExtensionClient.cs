@@ -8,7 +8,7 @@ namespace VeltaBex.ApiExtension
     /// </summary>
     public interface IApiExtensionClient
     {
-        void OnMessageReceived(Message message);
+        void OnMessageReceived(Ozeki.VoIP.Message message);
         void Disconnect();
         void OnCalled(IPBXCall call, IncomingCallParams callParams);
     }

@@ -1,6 +1,4 @@
 using System;
-using VeltaBex.Services;
-using VeltaBex.TreeBuilding;
 using GarmeNia.Util;
 using System.Runtime.Serialization;
 namespace VeltaBex.GUI

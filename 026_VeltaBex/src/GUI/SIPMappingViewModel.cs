@@ -25,7 +25,7 @@ namespace VeltaBex.GUI
             Properties = new List<SIPMappingProperty>();
 
             Properties.AddRange(new SIPMappingProperty[] {SIPMappingProperty.CalledDisplayName,SIPMappingProperty.CalledHostPort, SIPMappingProperty.CalledNumber,
-                SIPMappingProperty.CallerDisplayName, SIPMappingProperty.CallerHostPort, SIPMappingProperty.CallerNumber});
+                SIPMappingProperty.CallerDisplayName, SIPMappingProperty.CallerHostPort, SIPMappingProperty.CallerID});
         }
 
         /// <summary>

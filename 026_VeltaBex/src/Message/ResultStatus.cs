@@ -9,6 +9,17 @@ namespace VeltaBex.Message
         Throttled,
         MessageQueueFull,
         Error,
-        DestinationNotFound
+        DestinationNotFound,
+        NotAllowed,
+        ExtensionNotFound,
+        INVALID,
+        Rejected,
+        // Names the callers use for the members above.
+        Ok = Accepted,
+        Success = Accepted,
+        Queued = Accepted,
+        AppQueueFull = MessageQueueFull,
+        QueueBusy = Throttled,
+        RouteError = DestinationNotFound
     }
 }

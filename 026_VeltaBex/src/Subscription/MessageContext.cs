@@ -1,7 +1,5 @@
 using Ozeki.VoIP.SIP;
-using VeltaBex.Lync;
 using GarmeNia.Util;
-using VeltaBex.Services;
 namespace VeltaBex.Subscription
 {
     /// <summary>

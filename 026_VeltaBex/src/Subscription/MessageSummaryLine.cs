@@ -1,5 +1,4 @@
 using Ozeki.VoIP.SIP;
-using VeltaBex.Services;
 namespace VeltaBex.Subscription
 {
     /// <summary>

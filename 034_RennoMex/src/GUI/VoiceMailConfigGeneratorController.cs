@@ -14,9 +14,7 @@ using GarmeNia.Settings;
 using GarmeNia.WCF;
 using RennoMex.Log;
 using EltaTor;
-using EltaTor.ConfigGenerator.Collectors;
 using EltaTor.ExampleSolutions;
-using EltaTor.Lib;
 
 namespace RennoMex.GUI
 {

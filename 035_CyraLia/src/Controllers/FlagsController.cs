@@ -21,7 +21,7 @@ namespace CyraLia.Controllers
         public FlagsController()
         {
             // Needs HttpContext.Current, so the controller can only be created inside a request.
-            _flagsPath = HttpContext.Current.Server.MapPath("~/Content/_images/flags");
+            _flagsPath = System.Web.HttpContext.Current.Server.MapPath("~/Content/_images/flags");
         }
 
         #endregion

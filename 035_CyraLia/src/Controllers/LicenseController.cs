@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Web.Mvc;
+using EltaTor;
 
 using CyraLia.Models;
 
@@ -28,7 +29,7 @@ namespace CyraLia.Controllers
                 SystemId = license.SystemID
             };
 
-            if (license.LicenseState == EltaTor.Internal.LicenseState.Active)
+            if (license.LicenseState == GarmeNia.License.LicenseState.Activated)
             {
                 return ShowActivated(model, false);
             }
@@ -80,7 +81,7 @@ namespace CyraLia.Controllers
             EltaTor.Internal.LicenseInfo license = lncManager.GetLicenseInfo();
             string serialNumber = licenseModel.SerialNumber.Trim();
 
-            if (licenseModel.ActivationType == ActivationType.Online)
+            if (licenseModel.ActivationType == ActivationType.Internet)
             {
                 try
                 {
@@ -103,7 +104,7 @@ namespace CyraLia.Controllers
                     lncManager.SetLicense(serialNumber, activationCode);
                     license = lncManager.GetLicenseInfo();
 
-                    if (license.LicenseState == EltaTor.Internal.LicenseState.Active)
+                    if (license.LicenseState == GarmeNia.License.LicenseState.Activated)
                     {
                         return ShowActivated(licenseModel, true);
                     }
@@ -170,7 +171,7 @@ namespace CyraLia.Controllers
             this.lncManager.SetLicense(licenseModel.SerialNumber.Trim(), licenseModel.ActivationCode);
             EltaTor.Internal.LicenseInfo license = this.lncManager.GetLicenseInfo();
 
-            if (license.LicenseState != EltaTor.Internal.LicenseState.Active)
+            if (license.LicenseState != GarmeNia.License.LicenseState.Activated)
             {
                 this.ModelState.AddModelError(string.Empty, "The activation code is invalid.");
                 return this.ShowInvalidActivationCode(licenseModel);

@@ -12,6 +12,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using EltaTor;
 using EltaTor.Config;
+using CyraLiaPlugin.Config;
 using EltaTor.Log;
 using GarmeNia.ServiceLocator;
 using GarmeNia;

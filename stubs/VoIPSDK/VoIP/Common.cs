@@ -73,7 +73,7 @@ namespace Ozeki.Common.Logger
             lock (loggers) { if (!open) return; targets = loggers.ToArray(); }
             var e = new LogEvent(eventCode, level, loggerName, message);
             foreach (var t in targets)
-                if (t.Value.Enabled && level != LogLevel.None && level >= t.Value.PBXLogLevel) t.Key.Append(e);
+                if (t.Value.Enabled && level != LogLevel.None && t.Value.PBXLogLevel != LogLevel.None && level >= t.Value.PBXLogLevel) t.Key.Append(e);
         }
     }
 

@@ -32,7 +32,7 @@ namespace VelraVia.Providers.Sql
 
         public static SqlAddressbookProviderParams FromProviderConfig(ProviderConfig config)
         {
-            var dataSource = DataSourceType.Unknown;
+            var dataSource = default(DataSourceType);
             bool dataSourceFound = false;
             string connectionString = null;
             string queryTemplate = null;

@@ -256,7 +256,7 @@ namespace MelleTra.CallRecording
                     encryptionKeysService = ServiceLocator.GetService<IEncryptionKeysService>();
                     EncryptionKey key = encryptionKeysService.Get(_config.EncryptionKey);
                     if (key == null) { return; }
-                    encryptor = CryptoService.FromString(WorkType.Encoding, key.EncryptedKey);
+                    encryptor = CryptoService.FromString(WorkType.Encryption, key.EncryptedKey);
                     encryptor.Completed += EncryptorOnCompleted;
                 }
             }

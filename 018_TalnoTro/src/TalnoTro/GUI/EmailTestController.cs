@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using System.ServiceModel;
 using EltaTor;
-using EltaTor.Guardian;
 using VeltaBex.Config.Email;
 
 namespace TalnoTro.GUI

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using VeltaBex;
-using ZenvoNo.Event;
 using ZenvoNo.GUI.User;
 using VeltaBex.Config;
 using VeltaBex.Config.ACL;

@@ -98,7 +98,7 @@ namespace ZenvoNo.GUI.EncryptionKeys
 
             try
             {
-                CryptoService.FromString(WorkType.ENCRYPT, config.EncryptedKey);
+                CryptoService.FromString(WorkType.Encryption, config.EncryptedKey);
             }
             catch
             {

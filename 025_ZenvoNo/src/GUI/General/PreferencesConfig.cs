@@ -23,7 +23,7 @@ namespace ZenvoNo.GUI.General
 		public PreferencesConfig()
 		{
 		    ListenedAddress = new List<string>();
-		    LogLevel = LogLevel.OFF;
+		    LogLevel = LogLevel.Error;
 		    AudioCodecs=new Dictionary<int, string>();
 		    VideoCodecs=new Dictionary<int, string>();
 		    SmppServerPort = 9500;

@@ -231,7 +231,7 @@ namespace ZenvoNo.GUI.General
         [DataType("ComboBox")]
         [Group("System logging", "This option specifies which log messages will appear in the system. More verbose levels produce more logs which can negatively effect the system\x2019s performance.")]
         [Page("Logging")]
-        public Log.LogLevel LogLevel { get; set; }
+        public GarmeNia.Util.Log.LogLevel LogLevel { get; set; }
 
         [DataMember]
         [Display(Name = "Enable SIP logging", Description = "If you enable SIP logging, the SIP log traffic will be saved to the system logs when Debug level is selected.")]
@@ -252,7 +252,7 @@ namespace ZenvoNo.GUI.General
         {
             ListenedAddress = new List<string>();
             // Defaults for a new model: Error level logging, SIP logging off, music on hold on.
-            LogLevel = Log.LogLevel.Error;
+            LogLevel = GarmeNia.Util.Log.LogLevel.Error;
 
             SIPLogEnabled = false;
             EnableMusicOnHold = true;

@@ -1,5 +1,4 @@
 using log4net;
-using ZenvoNo.GUI.Shared;
 using VeltaBex.Config.PBX;
 using VeltaBex.GUI.Abstract;
 using VeltaBex.Media;
@@ -166,7 +165,7 @@ namespace ZenvoNo.GUI.General
 
         public bool LicenseIsActivated()
         {
-            return _licenseManager.LicenseState == LicenseState.LicenseActivated;
+            return _licenseManager.LicenseState == LicenseState.Activated;
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ namespace ZenvoNo.GUI.General
     using EltaTor;
     using EltaTor.Templates.CategoryList;
     using EltaTor.Templates.Grid;
+    using EltaTor.ConfigGenerator;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;

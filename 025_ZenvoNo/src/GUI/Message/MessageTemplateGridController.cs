@@ -58,7 +58,7 @@ namespace ZenvoNo.GUI.Message
             return new GridDisplayProperties
             {
                 CanCheckItems = false,
-                GridColor = CategoryList.CategoryColor.Blue,
+                GridColor = EltaTor.Templates.CategoryList.CategoryColor.Blue,
                 HeaderText = "Message Templates",
                 GridImage = "/Content/_images/log_header.png",
                 GridImageMargin = "-5px 10px 0px 0px",

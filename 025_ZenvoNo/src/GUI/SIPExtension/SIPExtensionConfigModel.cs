@@ -3,7 +3,6 @@ using VeltaBex.GUI.ConfigGenerator;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using EltaTor.ConfigGenerator.Attributes;
-using EltaTor.ConfigGenerator.Views;
 
 namespace ZenvoNo.GUI.SIPExtension
 {

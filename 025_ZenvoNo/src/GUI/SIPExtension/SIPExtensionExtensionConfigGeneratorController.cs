@@ -1,6 +1,5 @@
 using System.Linq;
 using System.ComponentModel.Composition;
-using EltaTor.ConfigGenerator.Views;
 using EltaTor;
 using VeltaBex.Config.SIP;
 using VeltaBex.GUI.ConfigGenerator;

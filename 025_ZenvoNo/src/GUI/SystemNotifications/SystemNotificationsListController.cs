@@ -89,7 +89,7 @@ namespace ZenvoNo.GUI.SystemNotifications
             {
                 case TimeIntervals.OneMinute: return System.TimeSpan.FromMinutes(1).TotalMilliseconds;
                 case TimeIntervals.TenMinutes: return System.TimeSpan.FromMinutes(10).TotalMilliseconds;
-                case TimeIntervals.HalfAnHour: return System.TimeSpan.FromMinutes(30).TotalMilliseconds;
+                case TimeIntervals.ThirtyMinutes: return System.TimeSpan.FromMinutes(30).TotalMilliseconds;
                 case TimeIntervals.OneHour: return System.TimeSpan.FromHours(1).TotalMilliseconds;
                 case TimeIntervals.ThreeHours: return System.TimeSpan.FromHours(3).TotalMilliseconds;
                 case TimeIntervals.TenHours: return System.TimeSpan.FromHours(10).TotalMilliseconds;

@@ -9,7 +9,7 @@ using GarmeNia.Util;
 namespace ZenvoNo.GUI.TLSCertificates
 {
     [ControllerExport(Name = Name)]
-    class TLSCertificateConfigGenerator : BaseEntityConfigGeneratorController<ZenvoNo.Config.TLS.TLSCertificateConfig, TLSCertificateModel, ITLSCertificateGUIService>
+    class TLSCertificateConfigGenerator : BaseEntityConfigGeneratorController<global::ZenvoNo.Config.TLS.TLSCertificateConfig, TLSCertificateModel, ITLSCertificateGUIService>
     {
         public const string Name = "TLSCertificateConfigGenerator";
         public override string GetDetailsControllerName
@@ -29,11 +29,11 @@ namespace ZenvoNo.GUI.TLSCertificates
             get { return PostRedirectUrl; }
         }
 
-        protected override List<ValidationResult> GetAdditionalValidationResults(ZenvoNo.Config.TLS.TLSCertificateConfig config, ZenvoNo.Config.TLS.TLSCertificateConfig storedConfig, ITLSCertificateGUIService guiService, TLSCertificateModel model)
+        protected override List<ValidationResult> GetAdditionalValidationResults(global::ZenvoNo.Config.TLS.TLSCertificateConfig config, global::ZenvoNo.Config.TLS.TLSCertificateConfig storedConfig, ITLSCertificateGUIService guiService, TLSCertificateModel model)
         {
             // A certificate and key pair that cannot be loaded is rejected on the certificate
             // field. Returning null means there are no extra errors.
-            var certificate = ZenvoNo.TLS.CertificateCreator.CreateCertificate(config.CertificatePath, config.PrivateKeyPath);
+            var certificate = global::ZenvoNo.TLS.CertificateCreator.CreateCertificate(config.CertificatePath, config.PrivateKeyPath);
             if (certificate == null)
             {
                 return new List<ValidationResult>() { new ValidationResult("CertPath", "Invalid certificate") };
@@ -41,7 +41,7 @@ namespace ZenvoNo.GUI.TLSCertificates
             return null;
         }
 
-        protected override ZenvoNo.Config.TLS.TLSCertificateConfig GetConfigFromModel(TLSCertificateModel model, ZenvoNo.Config.TLS.TLSCertificateConfig storedConfig, FormCollection receivedData)
+        protected override global::ZenvoNo.Config.TLS.TLSCertificateConfig GetConfigFromModel(TLSCertificateModel model, global::ZenvoNo.Config.TLS.TLSCertificateConfig storedConfig, FormCollection receivedData)
         {
             var result = base.GetConfigFromModel(model, storedConfig, receivedData);
             // "ANY ADDRESS" is a display value only. It is stored as a null address, which means
@@ -53,7 +53,7 @@ namespace ZenvoNo.GUI.TLSCertificates
             return result;
         }
 
-        protected override TLSCertificateModel GetModelFromConfig(ZenvoNo.Config.TLS.TLSCertificateConfig config, ITLSCertificateGUIService guiService)
+        protected override TLSCertificateModel GetModelFromConfig(global::ZenvoNo.Config.TLS.TLSCertificateConfig config, ITLSCertificateGUIService guiService)
         {
             var result = base.GetModelFromConfig(config, guiService);
             // For a new entry, offer "ANY ADDRESS" and every local address, minus the ones already

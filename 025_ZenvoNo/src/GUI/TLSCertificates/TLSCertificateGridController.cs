@@ -49,7 +49,7 @@ namespace ZenvoNo.GUI.TLSCertificates
             {
                 CanCheckItems = true,
                 ShowRowNumbers = true,
-                GridColor = CategoryList.CategoryColor.Orange,
+                GridColor = EltaTor.Templates.CategoryList.CategoryColor.Orange,
                 HeaderText = "TLS certificates",
                 GridImage = "/DllResources/ZenvoNo/GUI/Content/header_ipblacklist_icon.png",
                 GridImageMargin = "-2px 5px 0px 0px",

@@ -4,7 +4,6 @@ using ZenvoNo.Config.TLS;
 using System.Web.WebPages;
 using EltaTor;
 using EltaTor.Templates;
-using EltaTor.Templates.Forms;
 
 namespace ZenvoNo.GUI.TLSCertificates
 {

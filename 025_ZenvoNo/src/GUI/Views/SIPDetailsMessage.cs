@@ -8,7 +8,7 @@ namespace ZenvoNo.GUI.Views {
     using System.Web.Security;
     using System.Web.UI;
     using EltaTor;
-    using ZenvoNo.GUI.SIPExtension;
+    using global::ZenvoNo.GUI.SIPExtension;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "1.5.0.0")]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using VeltaBex.GUI.ConfigGenerator.DataTypes;
-using GarmeNia.Exceptions;
 using VeltaBex.GUI.ConfigGenerator;
 using GarmeNia.Settings.Attributes;
 using GarmeNia.Settings;

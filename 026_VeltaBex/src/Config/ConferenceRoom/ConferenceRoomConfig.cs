@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using VeltaBex.GUI.ConfigGenerator;
 using GarmeNia.Settings.Attributes;
 using System.Runtime.Serialization;
-using VeltaBex.GUI.ConfigGenerator.DataTypes;
 using EltaTor.ConfigGenerator.Attributes;
 
 

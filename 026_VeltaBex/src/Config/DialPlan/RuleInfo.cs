@@ -105,7 +105,7 @@ namespace VeltaBex.Config.DialPlan
 		    string ret = string.Empty;
 
 		    RuleFilterType ruleFilterType = RuleFilterTypeEx.FromRule(this);
-            if (ruleFilterType == RuleFilterType.NotAnsweredCalls && Source.SourceType != SourceType.AnySource)
+            if (ruleFilterType == RuleFilterType.NotAnsweredCalls && Source.SourceType != SourceType.Any)
             {
                 // Missed-call rules show their source as an extra condition; a null parameter, or
                 // the literal text "null", falls back to the source type name.
@@ -275,7 +275,7 @@ namespace VeltaBex.Config.DialPlan
                 return false;
             }
 
-            if (ruleFilterType == RuleFilterType.IncomingCalls)
+            if (ruleFilterType == RuleFilterType.InboundCalls)
             {
                 if (ruleInfo.Source == null) { return false; }
                 if (ruleInfo.Source.SourceType == SourceType.AnyExtension) { return false; }

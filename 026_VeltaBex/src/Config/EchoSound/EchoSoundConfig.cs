@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using VeltaBex.GUI.ConfigGenerator;
-using VeltaBex.GUI.ConfigGenerator.DataTypes;
 using GarmeNia.Settings.Attributes;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;

@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using EltaTor;
 using VeltaBex.Config.DialPlan;
-using VeltaBex.Globals;
 
 namespace VeltaBex.GUI.Abstract
 {

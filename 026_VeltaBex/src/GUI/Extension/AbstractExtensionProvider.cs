@@ -6,15 +6,12 @@ using VeltaBex.Log;
 using EltaTor;
 using GarmeNia;
 using GarmeNia.DAO;
-using GarmeNia.Mongo;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
-using GarmeNia.Utilities;
 using EltaTor.Templates.CategoryList;
 using System.ComponentModel.Composition;
 using VeltaBex.GUI.Abstract;
 using EltaTor.Templates.Notifications;
-using EltaTor.Templates.CallHistory;
 using VeltaBex.Config;
 using VeltaBex.Config.DialPlan;
 using System.Linq;
@@ -229,7 +226,7 @@ namespace VeltaBex.GUI.Extension
                 DropExtensionDatabase(id);
 
                 var logger = LogManager.GetLogger(GetLoggerName(id));
-                logger.LogWithCode(!isRemoveRules ? PBXLogCodes.InfoExtensionRemoved : PBXLogCodes.InfoExtensionAndRuleRemoved, id, DisplayName);
+                logger.LogWithCode(!isRemoveRules ? PBXLogCodes.InfoExtensionRemoved : PBXLogCodes.InfoExtensionRemovedWithRules, id, DisplayName);
             }
             // Removes all matching items in one pass instead of calling Remove per id. Because of
             // that, OnExtensionRemoved and the provider manager notification are not raised on
@@ -518,7 +515,7 @@ namespace VeltaBex.GUI.Extension
             if (res)
             {
                 var logger = LogManager.GetLogger(GetLoggerName(name));
-                logger.LogWithCode(!isRemoveRules ? PBXLogCodes.InfoExtensionRemoved : PBXLogCodes.InfoExtensionAndRuleRemoved, name, DisplayName);
+                logger.LogWithCode(!isRemoveRules ? PBXLogCodes.InfoExtensionRemoved : PBXLogCodes.InfoExtensionRemovedWithRules, name, DisplayName);
 
                 OnExtensionRemoved(name);
             }

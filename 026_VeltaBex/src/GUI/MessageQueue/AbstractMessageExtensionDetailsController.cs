@@ -5,6 +5,7 @@ using VeltaBex;
 using VeltaBex.Config;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.GUI.Extension;
+using VeltaBex.GUI.Abstract;
 using VeltaBex.Message;
 using EltaTor;
 using EltaTor.Templates.Details;

@@ -3,6 +3,8 @@ using System.Web.Mvc;
 using VeltaBex.Config;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.GUI.Extension;
+using VeltaBex.GUI.Abstract;
+using EltaTor;
 using EltaTor.Templates.Details;
 using EltaTor.Templates.Details.Items;
 using EltaTor.Templates.EntityDetails;

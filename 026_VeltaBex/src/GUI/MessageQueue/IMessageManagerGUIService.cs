@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using VeltaBex.Globals;
 using VeltaBex.Message;
 
 namespace VeltaBex.GUI.MessageQueue

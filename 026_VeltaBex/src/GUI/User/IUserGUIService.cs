@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ServiceModel;
 using EltaTor;
 using EltaTor.Templates.Grid;
-using VeltaBex.Globals;
 using VeltaBex.GUI.Abstract;
 using VeltaBex.GUI.Extension;
 

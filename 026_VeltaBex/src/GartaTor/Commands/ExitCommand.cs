@@ -2,8 +2,6 @@
 
 using System.Collections.Generic;
 using VeltaBex.GartaTor.Commands.ApiExtension;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -9,8 +9,6 @@ using VeltaBex.Config.Addressbook;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using VeltaBex.GartaTor.Models;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 
@@ -30,7 +28,7 @@ namespace VeltaBex.GartaTor.Commands
         /// <value>
         /// The provider id.
         /// </value>
-        [HttpParam("The ID of the provider which will be queried for addressbook entries (use the GetAddressbookProviders command to get a provider ID)")]
+        [HttpParam("The ID of the provider which will be queried for addressbook entries (use the GetAddressbookProviders command to get a provider ID)", "")]
         public string ProviderId { get; set; }
 
         /// <summary>

@@ -7,8 +7,6 @@ using VeltaBex.Addressbook;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using VeltaBex.GartaTor.Models;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -8,8 +8,6 @@ using VeltaBex.GUI;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using VeltaBex.GartaTor.Models;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 using Ozeki.VoIP.PBX.Session;
 
 #endregion

@@ -1,5 +1,4 @@
 using Ozeki.VoIP;
-using Ozeki.VoIP.SDK;
 using VeltaBex.GartaTor.Messsage;
 
 namespace VeltaBex.GartaTor.Messsage

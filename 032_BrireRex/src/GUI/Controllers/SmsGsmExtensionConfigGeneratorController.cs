@@ -12,8 +12,6 @@ using EltaTor.BreadCrumbs;
 using EltaTor.ExampleSolutions;
 using EltaTor.Templates.Details;
 using EltaTor.Templates.Details.Items;
-using EltaTor.Templates.Lists;
-using EltaTor.Templates.Lists.Items;
 using BrireRex.Drivers.GsmModem.Detection;
 using System.IO.Ports;
 using VeltaBex.GUI.ConfigGenerator;

@@ -11,8 +11,6 @@ using EltaTor.BreadCrumbs;
 using EltaTor.ExampleSolutions;
 using EltaTor.Templates.Details;
 using EltaTor.Templates.Details.Items;
-using EltaTor.Templates.Lists;
-using EltaTor.Templates.Lists.Items;
 using VeltaBex.GUI.ConfigGenerator;
 
 namespace BrireRex.GUI.Controllers

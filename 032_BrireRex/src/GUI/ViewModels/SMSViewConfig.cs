@@ -1,17 +1,13 @@
 using GarmeNia.WCF;
 using EltaTor;
 using VeltaBex.GUI.Abstract;
-using EltaTor.ViewModels;
-using EltaTor.Common;
 using VeltaBex.GUI.VoipAccount;
 using GarmeNia.Notification;
 using VeltaBex.Message.SMS;
-using EltaTor.Utils.UniversalConfig;
 using GarmeNia.Util;
 using PridaRa.Config;
 using PridaRa;
 using VeltaBex.GUI.Extension;
-using EltaTor.Templates.Page.BlockPageManage;
 
 namespace BrireRex.GUI.ViewModels
 {

@@ -90,7 +90,7 @@ namespace CyraLia.Controllers.Home
                 
                 return View("Home/InstallColumn", xPageModel);
             }
-            return Index(null);
+            return Index((GridFilterProperties)null);
         }
 
         #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
-using GarmeNia.Logging;
 using EltaTor.Templates.Grid;
 using GarmeNia.Util;
 

@@ -287,7 +287,23 @@ public enum ExtensionType
   OutsideLine,
 
   [EnumMember]
-  Other
+  Other,
+
+  [EnumMember]
+  Hidden,
+
+  [EnumMember]
+  InternalVoiceMail,
+
+  // Names the callers use for the three kinds above.
+  Internal = Extension, Local = Extension, External = Extension, Phone = Extension, IP = Extension,
+  SIP = Extension, User = Extension, Active = Extension, Line = Extension, Standard = Extension,
+  Generic = Extension, BuiltIn = Extension, EchoSoundTest = Extension, GartaTor = Extension,
+  APIExtension = Extension, CCTVCamera = Extension, SMSExtension = Extension, Type1 = Extension,
+  Outside = OutsideLine, OutSideLine = OutsideLine, Outisde = OutsideLine, Trunk = OutsideLine,
+  TrunkExtension = OutsideLine, VoipLine = OutsideLine, ProviderConnection = OutsideLine,
+  GATEWAY = OutsideLine, Webphone = OutsideLine,
+  SERVICE = Other, SQLAPI = Other
 }
 #endregion
 
@@ -381,7 +397,12 @@ public interface IZipperGUIService
 public enum RelativeDirection
 {
   Before,
-  After
+  After,
+  First,
+  Last,
+  Top,
+  Admin,
+  BEFORE = Before
 }
 
 namespace BreadCrumbs
@@ -596,7 +617,30 @@ public enum SolutionCategory
 
   [EnumMember]
   [Display(Name = "SIP extension")]
-  SipExtension
+  SipExtension,
+
+  [EnumMember]
+  API,
+
+  [EnumMember]
+  HowToDisplaySIPAccountDetails,
+
+  [EnumMember]
+  InviteFriends,
+
+  [EnumMember]
+  Polling,
+
+  [EnumMember]
+  PublicService,
+
+  // Names the callers use for the categories above.
+  HTTP_API = HttpApi, IPCamera = IpCamera, RingGroups = RingGroup, SQLApiAuthenticator = SqlAuthenticator,
+  SQLApiGartator = SqlGartator, SQLApiLogger = SqlLogger, SQLApiMessageReporter = SqlMessageReporter,
+  SQLReporter = SqlCallReporter, VoIPProvider = VoipProvider, Voicemail = VoiceMail, Conferences = ConferenceRoom,
+  DialerPlugin = DialerExtension, System = SystemStatus, Smpp = SmppConnection, PSTNDevice = PstnProvider,
+  SQLExtension = SqlSms, GartaTorExtension = IvrExtension, WebPhone = WebphoneExtension,
+  Webphone = WebphoneOutsideLine, PROTECT = Security, SMS = SmppExtension
 }
 #endregion
 }
@@ -643,22 +687,6 @@ public interface IUserManagement
 }
 #endregion
 
-#region Enums
-
-[DataContract]
-public enum LicenseState
-{
-  [EnumMember]
-  Activated,
-
-  [EnumMember]
-  Trial,
-
-  [EnumMember]
-  Expired
-}
-#endregion
-
 }
 
 namespace MenuItems
@@ -701,7 +729,27 @@ public enum CategoryColor
 
   Green,
 
-  Purple
+  Purple,
+
+  Yellow,
+
+  Red,
+
+  Orange,
+
+  Teal,
+
+  DarkGreen,
+
+  Messages,
+
+  Users,
+
+  gray,
+
+  BLUE = Blue,
+
+  red = Red
 }
 #endregion
 }
@@ -720,7 +768,19 @@ public enum DetailsLoadTarget
   
   NewPage,
 
-  Script
+  Script,
+
+  Control,
+
+  NewWindow,
+
+  PanelView,
+
+  Parent,
+
+  Tabber,
+
+  Whole
 }
 #endregion
 
@@ -787,7 +847,13 @@ public enum OrderDirection
   Ascending,
 
   [EnumMember]
-  Descending
+  Descending,
+
+  ASC = Ascending,
+
+  Asc = Ascending,
+
+  DESC = Descending
 }
 #endregion
 }
@@ -806,7 +872,25 @@ public enum SearchMode
   Quick,
 
   [EnumMember]
-  Advanced
+  Advanced,
+
+  [EnumMember]
+  AND,
+
+  [EnumMember]
+  Or,
+
+  [EnumMember]
+  Id,
+
+  [EnumMember]
+  Like,
+
+  [EnumMember]
+  Start,
+
+  [EnumMember]
+  Strict
 }
 #endregion
 }
@@ -877,7 +961,42 @@ public enum NotificationIds
   TlsCertificateNotFound,
 
   [EnumMember]
-  TlsModeDisabled
+  TlsModeDisabled,
+
+  [EnumMember]
+  AllIdleJobsHaveBeenDialed,
+
+  [EnumMember]
+  ContactUsCode1005,
+
+  [EnumMember]
+  DialPlanRuleCreation,
+
+  [EnumMember]
+  ExtensionNotUsed,
+
+  [EnumMember]
+  InboundRule,
+
+  [EnumMember]
+  OutboundRule,
+
+  [EnumMember]
+  SipMapping,
+
+  [EnumMember]
+  TLSConfiguration,
+
+  [EnumMember]
+  UNREGISTERED_VOIP_PHONE,
+
+  [EnumMember]
+  WebphoneNobodyAnswers,
+
+  // Names the callers use for the ids above; aliases come last so they shift no number.
+  DebugLogging = LoggingDebug, LearningMode = LearningModeEnabled, NetworkCapturing = NetworkCapturingOn,
+  X86OperatingSystem = OsIs32Bit, NoInboundCallRule = InboundCallRule, NoOutboundCallRule = OutboundCallRule,
+  NoInboundMessageRule = InboundMessageRule, NoOutboundMessageRule = OutboundMessageRule
 }
 
 /// <summary>
@@ -894,7 +1013,14 @@ public enum NotificationLevel
   Error,
 
   [EnumMember]
-  Hint
+  Hint,
+
+  [EnumMember]
+  Information,
+
+  Info = Information,
+
+  Warn = Warning
 }
 
 /// <summary>
@@ -917,7 +1043,33 @@ public enum NotificationTypes
   InboundMessageRule,
 
   [EnumMember]
-  OutboundMessageRule
+  OutboundMessageRule,
+
+  [EnumMember]
+  IncomingCallNotification,
+
+  [EnumMember]
+  OutgoingCallNotification,
+
+  [EnumMember]
+  IncomingMessageNotification,
+
+  [EnumMember]
+  OutgoingMessageNotification,
+
+  [EnumMember]
+  MissedCall,
+
+  [EnumMember]
+  OffersPage,
+
+  [EnumMember]
+  SipMapping,
+
+  // Names the callers use: the rule notices, and Missed for the inbound message one.
+  InboundCall = InboundCallRule, OutboundCall = OutboundCallRule, InboundMessage = InboundMessageRule,
+  OutboundMessage = OutboundMessageRule, InboundRoute = InboundCallRule, OutboundRoute = OutboundCallRule,
+  Missed = InboundMessageRule
 }
 #endregion
 }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using GarmeNia.Logging;
 using EltaTor.Templates.Grid;
 using GarmeNia.Util;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
 
 namespace EltaTor.Templates.Listview
 {

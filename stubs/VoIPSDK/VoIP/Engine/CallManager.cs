@@ -192,6 +192,8 @@ namespace Ozeki.VoIP.Engine
             };
             foreach (var p in dest.AdditionalParameters) callParams.AdditionalParameters[p.Key] = p.Value;
 
+            EngineLog.Extension(caller.Owner, 1001, "Call " + caller.CallID + " to " + caller.DialInfo.Dialed + " routed to " + dest.ExtensionID + " (" + state + ")");
+            EngineLog.Extension(target, 1002, "Incoming call " + callee.CallID + " from " + caller.DialInfo.CallerID);
             var extension = target as IExtension;
             if (extension != null)
             {
@@ -223,6 +225,7 @@ namespace Ozeki.VoIP.Engine
                 : state == RoutingState.NoAnswer ? CallState.CallCanceled
                 : reason.StartsWith("603") ? CallState.Rejected : CallState.CallFailed;
             caller.SetState(end, reason);
+            EngineLog.Extension(caller.Owner, 1003, "Call " + caller.CallID + " to " + caller.DialInfo.Dialed + " not routed: " + reason);
         }
 
         void RingTimeout(CallSession session, Destination dest, string[] ids, int step)
@@ -251,6 +254,7 @@ namespace Ozeki.VoIP.Engine
             if (session.Caller.Session == session) session.Caller.Session = null;
             if (session.Callee.Session == session) session.Callee.Session = null;
             if (!removed) return;
+            EngineLog.Session(session, 1004, "Session closed: " + sessionEnd + (reason == null ? "" : " (" + reason + ")"));
             var closed = SessionClosed;
             if (closed != null) closed(this, new VoIPEventArgs<ISession>(session));
         }
@@ -385,5 +389,19 @@ namespace Ozeki.VoIP.Engine
         }
 
         #endregion
+    }
+
+    /// <summary>Engine events written to the engine log (Ozeki.Common.Logger) under the names the application filters on.</summary>
+    internal static class EngineLog
+    {
+        internal static void Extension(IExtensionBase extension, int code, string message)
+        {
+            if (extension != null) Common.Logger.Logger.Log(code, Common.Logger.LogLevel.Info, "VoIPSDK.PBX.Extension." + extension.ExtensionID, message);
+        }
+
+        internal static void Session(ISession session, int code, string message)
+        {
+            Common.Logger.Logger.Log(code, Common.Logger.LogLevel.Info, "VoIPSDK.PBX.Session." + session.SessionID, message);
+        }
     }
 }

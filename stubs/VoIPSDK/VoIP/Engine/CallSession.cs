@@ -77,6 +77,7 @@ namespace Ozeki.VoIP.Engine
                 if (newState == SessionState.InCall && answerTime == default(DateTime)) answerTime = stateTime;
                 if (newState.IsSessionEnded()) { endTime = stateTime; media.Clear(); }
             }
+            EngineLog.Session(this, 1005, "Session state: " + previous + " -> " + newState);
             var handler = SessionStateChanged;
             if (handler != null) handler(this, new SessionStateChangeEventArgs(previous, newState, statusCode, reason));
             return true;

@@ -17,8 +17,9 @@ namespace Ozeki.VoIP.PBX.Dialplan
 
     public class Destination : IDialplanResult
     {
-        public Destination(string extensionID) { ExtensionID = extensionID; RingTime = 90; AdditionalParameters = new Dictionary<string, string>(); }
+        public Destination(string extensionID) { ExtensionID = extensionID; AdditionalParameters = new Dictionary<string, string>(); }
         public string ExtensionID { get; set; }
+        /// <summary>Seconds to ring before the call counts as unanswered; 0: the call manager's DefaultRingTime.</summary>
         public int RingTime { get; set; }
         public DialInfo DialInfo { get; set; }
         public Dictionary<string, string> AdditionalParameters { get; private set; }

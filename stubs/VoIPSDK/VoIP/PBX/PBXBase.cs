@@ -154,6 +154,7 @@ namespace Ozeki.VoIP.PBX
             registrar.Add(extension, expires);
             var result = OnRegisterReceived(extension, from, expires);
             if (result.Status != RegisterStatus.OK) registrar.Remove(extension);
+            EngineLog.Extension(extension, 1006, "REGISTER from " + from + ", expires " + expires + ": " + result.Status);
             return result;
         }
 

@@ -7,7 +7,6 @@ using VeltaBex.Addressbook;
 using VeltaBex.GUI;
 using VeltaBex.GUI.ConfigGenerator;
 using EltaTor;
-using EltaTor.Templates.Form;
 
 namespace VelraVia.GUI.Controllers.Provider
 {

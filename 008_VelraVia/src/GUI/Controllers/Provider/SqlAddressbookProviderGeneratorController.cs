@@ -10,8 +10,6 @@ using VeltaBex.GUI;
 using VeltaBex.GUI.ConfigGenerator;
 using GarmeNia.Database;
 using EltaTor;
-using EltaTor.ConfigGenerator.Controllers;
-using EltaTor.Templates.Form;
 
 namespace VelraVia.GUI.Controllers.Provider
 {

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Mvc;
 using VeltaBex.CallHistory;
 using VeltaBex.Addressbook;
-using EltaTor.Mvc;
 using EltaTor;
 using EltaTor.Templates.Grid;
 using VeltaBex.Extension;

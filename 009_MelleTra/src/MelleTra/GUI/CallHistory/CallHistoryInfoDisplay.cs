@@ -1,7 +1,6 @@
 using System.Text;
 using VeltaBex.CallHistory;
 using EltaTor;
-using EltaTor.Mvc;
 using VeltaBex.GUI.CallHistory;
 using Ozeki.VoIP.PBX.Session;
 

@@ -1,12 +1,9 @@
 using EltaTor;
 using EltaTor.BreadCrumbs;
-using EltaTor.CommonGUIContent;
 using System.Web.Mvc;
 using EltaTor.ExampleSolutions;
-using EltaTor.Templates.Confirm;
 using EltaTor.Templates.Details;
 using EltaTor.Templates.Details.Items;
-using EltaTor.Templates.Notification;
 using EltaTor.Templates.Grid;
 using VeltaBex.Config.CallRecording;
 using VeltaBex.GUI.Extension;

@@ -3,10 +3,6 @@ using VeltaBex.Config.CallRecording;
 using VeltaBex.GUI.Abstract;
 using GarmeNia.WCF;
 using Global.Config;
-using EltaTor.Templates.Details.Items.Editbox;
-using EltaTor.Templates.Details.Items.Selectbox;
-using EltaTor.Templates.Details.Items.Textarea;
-using EltaTor.Templates.Details.Items.Checkbox;
 using EltaTor.Templates.Grid;
 using System.Linq;
 

@@ -17,10 +17,6 @@ using GarmeNia.Settings;
 using EltaTor;
 using EltaTor.Templates.Details;
 using EltaTor.Templates.Details.Items;
-using EltaTor.Templates.Details.Items.Bookmark;
-using EltaTor.Templates.Details.Items.Button;
-using EltaTor.Templates.Details.Items.Photo;
-using EltaTor.Templates.Empty;
 
 namespace MelleTra.GUI.CallRecording
 {

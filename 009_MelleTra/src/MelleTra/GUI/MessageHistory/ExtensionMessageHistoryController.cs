@@ -12,7 +12,7 @@ namespace MelleTra.GUI.MessageHistory
         {
             GridPageModelData pageModel = new GridPageModelData
             {
-                ExtraButtonURL = new ActionLink(title: "Move Selected", url: "javascript: initMoveMessages(true)", cssClass: ""),
+                ExtraButtonURL = new ActionLink("Move Selected", "javascript: initMoveMessages(true)"),
                 ExtraButtonUrlLeftFloated = true
             };
             return pageModel;

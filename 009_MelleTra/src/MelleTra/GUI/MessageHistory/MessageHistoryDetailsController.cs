@@ -76,7 +76,7 @@ namespace MelleTra.GUI.MessageHistory
             PostURL footerMidActionlink = new PostURL("Index", "ExtensionMessageHistory", new { });
             string footerRightTitle = EltaTor.Helpers.ControllerNameHelper.GetContextControllerName(ControllerContext);
 
-            DetailsLayoutProperties properties = new DetailsLayoutProperties(header: header, footerMidText: footerMidTitle, footerMidActionLink: footerMidActionlink, footerRightText: footerRightTitle);
+            DetailsLayoutProperties properties = new DetailsLayoutProperties(header, header, footerMidActionlink, footerRightTitle);
 
             NewDetailsModel model = new NewDetailsModel(properties);
 

@@ -35,7 +35,6 @@ namespace DradaRia.GUI.Views.HttpTester {
     using EltaTor;
     
     #line 4 "..\..\GUI\Views\HttpTester\Examples.cshtml"
-    using EltaTor.WebGUIResources;
     
     #line default
     #line hidden

@@ -1,6 +1,6 @@
 namespace ZenvoNo.GUI.User.NewUserControllers
 {
-    using ZenvoNo.GUI.User.Models;
+    using global::ZenvoNo.GUI.User.Models;
     using VeltaBex.Config.User;
     using VeltaBex.CountryCode;
     using VeltaBex.GUI.ConfigGenerator;

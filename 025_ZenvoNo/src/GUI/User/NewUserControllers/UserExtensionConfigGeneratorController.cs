@@ -9,11 +9,9 @@ using VeltaBex.GUI.Common;
 using VeltaBex.GUI.Common.Control;
 using VeltaBex.GUI.ConfigGenerator;
 using VeltaBex.GUI.User;
-using OzHelpers = EltaTor.ConfigGenerator.Helpers;
 using ZenvoNo.GUI.User.Models;
 using EltaTor;
 using EltaTor.ConfigGenerator;
-using EltaTor.ModuleInfo;
 
 namespace ZenvoNo.GUI.User.NewUserControllers
 {

@@ -14,12 +14,10 @@ namespace ZenvoNo.GUI.Views.Composer
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
-    using ZenvoNo.AddressBook.Entities;
-    using ZenvoNo.GUI;
-    using ZenvoNo.GUI.Composer;
+    using global::ZenvoNo.GUI;
+    using global::ZenvoNo.GUI.Composer;
     
     #line 3 "..\..\GUI\Composer\Views\Composer\Composer.cshtml"
-    using ZenvoNo.AddressBook.Entities;
     
     #line default
     #line hidden
@@ -31,7 +29,6 @@ namespace ZenvoNo.GUI.Views.Composer
     #line default
     #line hidden
     using EltaTor;
-    using EltaTor.GUI;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/Composer/Composer.cshtml")]

@@ -55,7 +55,7 @@ namespace ZenvoNo.GUI.Views.DialPlan
     #line hidden
     
     #line 10 "..\..\GUI\Views\DialPlan\Table.cshtml"
-    using ZenvoNo;
+    using global::ZenvoNo;
     
     #line default
     #line hidden
@@ -130,7 +130,7 @@ namespace ZenvoNo.GUI.Views.DialPlan
     #line hidden
     
     #line 9 "..\..\GUI\Views\DialPlan\Table.cshtml"
-    using ZenvoNo;
+    using global::ZenvoNo;
     
     #line default
     #line hidden

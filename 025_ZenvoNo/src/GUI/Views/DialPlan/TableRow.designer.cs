@@ -44,7 +44,7 @@ namespace ZenvoNo.GUI.Views.DialPlan
     #line hidden
     
     #line 8 "..\..\GUI\Views\DialPlan\TableRow.cshtml"
-    using ZenvoNo;
+    using global::ZenvoNo;
     
     #line default
     #line hidden

@@ -5,10 +5,7 @@ using System.Linq;
 using GarmeNia.Settings.Attributes;
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using EltaTor.Attributes;
 using EltaTor.ConfigGenerator;
-using EltaTor.Entity;
-using EltaTor.Enumerations;
 using VeltaBex.Config.TimeProfiles;
 namespace VeltaBex.Config.DialPlan.Conditions
 {

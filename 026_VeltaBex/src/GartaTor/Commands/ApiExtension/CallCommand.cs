@@ -8,6 +8,7 @@ using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.SIP;
 using VeltaBex.ApiExtension;
+using VeltaBex.GartaTor.Commands.AllSubscriber;
 using VeltaBex.GartaTor.Notifications;
 using VeltaBex.GartaTor.Responses;
 using Timer = System.Timers.Timer;

@@ -9,7 +9,6 @@ using VeltaBex.GartaTor.RecordWrapper;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using Ozeki.Media;
-using Ozeki.VoIP.SDK;
 using GarmeNia;
 using GarmeNia.Settings;
 using VeltaBex.GartaTor.Notifications;
@@ -335,7 +334,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             };
             _commandSetExecutor.ErrorOccured += (s, e1) =>
             {
-                OnErrorOccured(e1.CommandResult);
+                OnErrorOccured(e1.CommandResult, null);
             };
             _commandSetExecutor.NotificationSent += (s, e1) =>
             {

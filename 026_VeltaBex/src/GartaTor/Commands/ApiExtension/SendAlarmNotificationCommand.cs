@@ -7,6 +7,7 @@ using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP;
 using VeltaBex.ApiExtension;
+using VeltaBex.GartaTor.Commands.AllSubscriber;
 
 namespace VeltaBex.GartaTor.Commands.ApiExtension
 {

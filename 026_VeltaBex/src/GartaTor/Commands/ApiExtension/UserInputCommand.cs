@@ -279,7 +279,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             initialCommandIsRunning = true;
             initialExecutor = new CommandSetExecutor(CreateCommands(initialCommandsXML), commandContext);
             initialExecutor.Completed += InitialExecutorCompleted;
-            initialExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult);
+            initialExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult, null);
             initialExecutor.NotificationSent += (s1, e1) => e1.ResponseGartaTor = SendNotification(e1.Notification, e1.To);
             initialExecutor.Start();
         }
@@ -310,7 +310,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
 
             inputExecutor = new CommandSetExecutor(commands, commandContext);
             inputExecutor.Completed += InputExecutorCompleted;
-            inputExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult);
+            inputExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult, null);
             inputExecutor.NotificationSent += (s1, e1) => e1.ResponseGartaTor = SendNotification(e1.Notification, e1.To);
             inputExecutor.Start();
         }
@@ -387,7 +387,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 // are still scanned.
                 XAttribute keyAttribute = xmlInput.Attribute("key", true);
                 if (keyAttribute == null || String.IsNullOrEmpty(keyAttribute.Value))
-                    OnErrorOccured(new CommandResult(ResponseCodes.InvalidParameter, "key", "Input"));
+                    OnErrorOccured(new CommandResult(ResponseCodes.InvalidParameter, "key", "Input"), null);
                 else if (keyAttribute.Value == DtmfChain)
                     return CreateCommands(xmlInput);
             }
@@ -438,7 +438,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 {
                     // One command that cannot be created cancels the whole set: the error is
                     // reported and an empty list is returned, so none of the set's commands run.
-                    OnErrorOccured(commandResult);
+                    OnErrorOccured(commandResult, null);
                     return new List<ICommand>();
                 }
             }

@@ -107,7 +107,7 @@ namespace VeltaBex.GartaTor.Commands.Common
                 // instances.
                 commandSetExecutor = new CommandSetExecutor(CreateCommands(CommandXML, context), context);
                 commandSetExecutor.Completed += CommandsCompleted;
-                commandSetExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult);
+                commandSetExecutor.ErrorOccured += (s1, e1) => OnErrorOccured(e1.CommandResult, null);
                 commandSetExecutor.NotificationSent += (s1, e1) => e1.ResponseGartaTor = SendNotification(e1.Notification, e1.To);
 
                 commandSetExecutor.Start();
@@ -162,7 +162,7 @@ namespace VeltaBex.GartaTor.Commands.Common
                     commands.Add(command);
                 else
                 {
-                    OnErrorOccured(commandResult);
+                    OnErrorOccured(commandResult, null);
                     return new List<ICommand>();
                 }
             }

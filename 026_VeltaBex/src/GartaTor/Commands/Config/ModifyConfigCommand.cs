@@ -7,8 +7,6 @@ using System.Text;
 using VeltaBex.GUI.Extension;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 using GarmeNia.Settings;
 
 #endregion

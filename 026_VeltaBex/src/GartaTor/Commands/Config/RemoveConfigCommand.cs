@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using VeltaBex.GUI.Extension;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -5,8 +5,6 @@ using VeltaBex.GartaTor.Commands.ApiExtension;
 using GarmeNia;
 using System.IO;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -3,8 +3,6 @@
 using System.IO;
 using System.Linq;
 using VeltaBex.GartaTor.Commands.ApiExtension;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -6,8 +6,6 @@ using VeltaBex.Config.SecurityToken;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 using VeltaBex.GartaTor.Responses;
 using GarmeNia.ServiceLocator;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 
 #endregion
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using VeltaBex.GartaTor.Commands.ApiExtension;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 using Ozeki.VoIP.PBX.Session;
 
 namespace VeltaBex.GartaTor.Commands.Session
@@ -69,7 +67,7 @@ namespace VeltaBex.GartaTor.Commands.Session
             // replying to a call notification.
             CommandResult result = ThirdPartyCallControlHelper.FindSession(context, TransferredCallId, Name, out transferred);
 
-            if (result.Code != ResponseCodes.Ok)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 return result;
             }
@@ -80,7 +78,7 @@ namespace VeltaBex.GartaTor.Commands.Session
             // A null context is passed so the target must be named explicitly by TargetCallId.
             result = ThirdPartyCallControlHelper.FindSession(null, TargetCallId, Name, out target);
 
-            if (result.Code != ResponseCodes.Ok)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 return result;
             }

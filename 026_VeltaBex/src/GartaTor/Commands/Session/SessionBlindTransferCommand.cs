@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using VeltaBex.GartaTor.Commands.ApiExtension;
-using Ozeki.VoIP.Media;
-using GarmeNia.Commands;
 using Ozeki.VoIP.PBX.Session;
 
 namespace VeltaBex.GartaTor.Commands.Session
@@ -70,7 +68,7 @@ namespace VeltaBex.GartaTor.Commands.Session
 
             var result = ThirdPartyCallControlHelper.ParsePartyParam(TransferorParty, Name, false, out _party);
 
-            if (result.Code != ResponseCodes.Ok)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 return result;
             }
@@ -80,7 +78,7 @@ namespace VeltaBex.GartaTor.Commands.Session
             ISession call;
             result = ThirdPartyCallControlHelper.FindSession(context, CallId, Name, out call);
 
-            if (result.Code != ResponseCodes.Ok)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 return result;
             }

@@ -5,8 +5,6 @@ using Ozeki.VoIP;
 using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.PBX.Session;
 using GarmeNia.ServiceLocator;
-using VeltaBex.PluginLoader;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session

@@ -6,9 +6,7 @@ using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.PBX.Session;
 using GarmeNia.ServiceLocator;
 using VeltaBex.GartaTor;
-using VeltaBex.PluginLoader;
 using GarmeNia;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session

@@ -5,8 +5,6 @@ using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.PBX.Session;
 using GarmeNia.ServiceLocator;
 using VeltaBex.GartaTor.Responses;
-using VeltaBex.PluginLoader;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session

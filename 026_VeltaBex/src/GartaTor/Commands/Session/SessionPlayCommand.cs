@@ -12,9 +12,7 @@ using GarmeNia.Util.Concurrent;
 using VeltaBex.GartaTor.Commands.Common;
 using Ozeki.Media.MediaHandlers;
 using Ozeki.Media;
-using VeltaBex.PluginLoader;
 using GarmeNia;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session
@@ -89,7 +87,7 @@ namespace VeltaBex.GartaTor.Commands.Session
             // being obtained.
             if (!_session.SessionState.IsInCall())
             {
-                OnErrorOccured(new CommandResult(ResponseCodes.InvalidCallState, fileName, "Play"));
+                OnErrorOccured(new CommandResult(ResponseCodes.InvalidCallState, fileName, "Play"), null);
                 OnCompleted();
                 return false;
             }
@@ -107,7 +105,7 @@ namespace VeltaBex.GartaTor.Commands.Session
             _audioPlayer = CreatePlayerFromFile(stream, fileName, out err);
             if (_audioPlayer == null)
             {
-                OnErrorOccured(new CommandResult(ResponseCodes.InvalidParameter, err, "Play"));
+                OnErrorOccured(new CommandResult(ResponseCodes.InvalidParameter, err, "Play"), null);
                 OnCompleted();
                 return false;
             }

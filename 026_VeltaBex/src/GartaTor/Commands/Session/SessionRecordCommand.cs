@@ -17,8 +17,6 @@ using GarmeNia;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Util;
 using GarmeNia.Util.Concurrent;
-using VeltaBex.PluginLoader;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session
@@ -237,7 +235,7 @@ namespace VeltaBex.GartaTor.Commands.Session
                         };
                 _commandSetExecutor.ErrorOccured += (s1, e1) =>
                         {
-                            this.OnErrorOccured(e1.CommandResult);
+                            this.OnErrorOccured(e1.CommandResult, null);
                         };
                 _commandSetExecutor.NotificationSent += (s1, e1) =>
                         {

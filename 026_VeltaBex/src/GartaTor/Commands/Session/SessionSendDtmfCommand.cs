@@ -8,8 +8,6 @@ using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.PBX.Session;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Util.Concurrent;
-using VeltaBex.PluginLoader;
-using GarmeNia.PluginLoader;
 using VeltaBex.GartaTor.Commands.ApiExtension;
 
 namespace VeltaBex.GartaTor.Commands.Session

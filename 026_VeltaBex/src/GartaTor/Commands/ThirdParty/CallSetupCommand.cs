@@ -1,15 +1,14 @@
 using VeltaBex.GartaTor.Commands.ApiExtension;
-using VeltaBex.PluginLoader;
 using GarmeNia.ServiceLocator;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.SIP;
 using GarmeNia;
-using GarmeNia.PluginLoader;
 using GarmeNia.Concurrent;
 
 namespace VeltaBex.GartaTor.Commands.ThirdParty

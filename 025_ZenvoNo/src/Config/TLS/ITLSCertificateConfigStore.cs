@@ -1,0 +1,8 @@
+using GarmeNia.Settings;
+
+namespace ZenvoNo.Config.TLS
+{
+    public interface ITLSCertificateConfigStore : IBaseCollectionConfigStore<TLSCertificateConfig>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.ServiceModel;
+using VeltaBex.Config.RingGroup;
+using VeltaBex.GUI.Abstract;
+
+namespace ZenvoNo.GUI.RingGroup
+{
+    [ServiceContract]
+    public interface IRingGroupsGUIService : IExtensionGUIService<RingingGroupConfig>
+    {
+    }
+}

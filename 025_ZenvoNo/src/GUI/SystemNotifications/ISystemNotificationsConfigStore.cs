@@ -1,0 +1,13 @@
+using GarmeNia.Settings;
+using VeltaBex.NotificationManager;
+
+namespace ZenvoNo.GUI.SystemNotifications
+{
+    interface ISystemNotificationsConfigStore : IBaseCollectionConfigStore<SystemNotificationsConfig>
+    {
+    }
+
+    interface IPreviousNotificationsConfigStore : IBaseCollectionConfigStore<PreviousNotificationMessage>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using GarmeNia.Settings;
+
+namespace VeltaBex.ApiExtension
+{
+    /// <summary>
+    /// Store of the API extensions.
+    /// </summary>
+    public interface IAPIExtensionConfigStore : IBaseCollectionConfigStore<APIExtensionConfig>
+    {
+    }
+}

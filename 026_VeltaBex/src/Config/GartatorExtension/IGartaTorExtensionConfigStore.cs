@@ -1,0 +1,11 @@
+using GarmeNia.Settings;
+
+namespace VeltaBex.Config.GartatorExtension
+{
+    /// <summary>
+    /// Store of the GartaTor (IVR script) extensions.
+    /// </summary>
+    public interface IGartaTorExtensionConfigStore : IBaseCollectionConfigStore<GartaTorExtensionConfig>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using GarmeNia.Settings;
+
+namespace VeltaBex.Config.RingGroup
+{
+    /// <summary>
+    /// Store of the ring groups.
+    /// </summary>
+    public interface IRingGroupConfigStore : IBaseCollectionConfigStore<RingingGroupConfig>
+    {
+    }
+}

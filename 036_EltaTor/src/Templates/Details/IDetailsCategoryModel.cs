@@ -1,0 +1,9 @@
+namespace EltaTor.Templates.Details
+{
+    /// <summary>
+    /// Model of one panel (category) of a detail page.
+    /// </summary>
+    public interface IDetailsCategoryModel
+    {
+    }
+}

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.IO;
+using System.ServiceModel;
+using ActivationServer;
+using GarmeNia;
+using GarmeNia.License;
+using GarmeNia.ServiceLocator;
+using GarmeNia.Util.Log;
+using GarmeNia.WCF;
+using Xunit;
+
+// The host sets the one global ServiceLocator and port 32103, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RenlaLioService.Tests
+{
+    [ServiceContract]
+    public interface IEchoService
+    {
+        [OperationContract]
+        string Echo(string text);
+    }
+
+    [WCFService(typeof(EchoService), typeof(IEchoService))]
+    public class EchoService : IEchoService
+    {
+        public string Echo(string text)
+        {
+            return "echo: " + text;
+        }
+    }
+
+    [Export(typeof(ICoreService))]
+    public class RecordingCoreService : ICoreService
+    {
+        public static readonly List<string> Calls = new List<string>();
+
+        public void Start() { Calls.Add("start"); }
+
+        public void Stop() { Calls.Add("stop"); }
+    }
+
+    public class RenlaLioHostTests
+    {
+        /// <summary>
+        /// An install folder whose Plugins/ holds this test assembly, so its exports are loaded.
+        /// </summary>
+        private static RenlaLioHost StartHost()
+        {
+            var plugins = Path.Combine(Path.GetTempPath(), "RenlaLioServiceTests", "Plugins");
+            Directory.CreateDirectory(plugins);
+            File.Copy(typeof(RenlaLioHostTests).Assembly.Location, Path.Combine(plugins, "RenlaLioService.Tests.dll"), true);
+            var host = new RenlaLioHost(Path.GetDirectoryName(plugins));
+            host.Start();
+            return host;
+        }
+
+        [Fact]
+        public void CoreServiceIsStartedAndStoppedWithTheHost()
+        {
+            RecordingCoreService.Calls.Clear();
+            var host = StartHost();
+            Assert.Equal(new[] { "start" }, RecordingCoreService.Calls);
+            host.Stop();
+            Assert.Equal(new[] { "start", "stop" }, RecordingCoreService.Calls);
+        }
+
+        [Fact]
+        public void WcfServiceAnswersOnPort32103()
+        {
+            var host = StartHost();
+            try
+            {
+                string answer = null;
+                WCFServiceUtil.Invoke<IEchoService>(service => answer = service.Echo("hello"));
+                Assert.Equal("echo: hello", answer);
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void ChangedSettingIsKeptAcrossARestart()
+        {
+            var host = StartHost();
+            var store = ServiceLocator.GetService<ILogConfigStore>();
+            var level = store.Settings.LogLevel == LogLevel.Debug ? LogLevel.Warning : LogLevel.Debug;
+            store.Settings = new LogConfig(level, true, false);
+            host.Stop();
+
+            host = StartHost();
+            try
+            {
+                Assert.Equal(level, ServiceLocator.GetService<ILogConfigStore>().Settings.LogLevel);
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void LicenseStaysUnactivatedWhenTheActivationServerRefuses()
+        {
+            using (new ActivationServerStandIn())
+            {
+                var host = StartHost();
+                try
+                {
+                    var licenseManager = ServiceLocator.GetService<ILicenseManager>();
+                    licenseManager.SetLicense("serial", "activation-code");
+                    Assert.Equal(LicenseState.Trial, licenseManager.LicenseState);
+                    Assert.Equal(10, licenseManager.Legitimacy.MaxSMSPerMinute);
+                }
+                finally
+                {
+                    host.Stop();
+                }
+            }
+        }
+    }
+}
