@@ -103,7 +103,7 @@ namespace OzCallQueuePlugin
             {
                 // The call ends later, in goodByeTextToSpeach_Stopped. Empty text or an empty
                 // transfer number falls through to hang-up.
-                if (callQueueConfig.TimeoutBehaviour == CallQueueTimeoutBehaviour.PlayGreetingMessage &&
+                if (callQueueConfig.TimeoutBehaviour == CallQueueTimeoutBehaviour.TextToSpeech &&
                     !string.IsNullOrEmpty(callQueueConfig.TimeoutTextToSpeech))
                 {
                     goodByeTextToSpeach.AddText(callQueueConfig.TimeoutTextToSpeech);
@@ -111,7 +111,7 @@ namespace OzCallQueuePlugin
                     return;
                 }
 
-                if (callQueueConfig.TimeoutBehaviour == CallQueueTimeoutBehaviour.BlindTransferCall &&
+                if (callQueueConfig.TimeoutBehaviour == CallQueueTimeoutBehaviour.BlindTransfer &&
                     !string.IsNullOrEmpty(callQueueConfig.TimeoutBlindTransferNumber))
                 {
                     if (incomingCall.CallState.IsRinging())
@@ -150,7 +150,7 @@ namespace OzCallQueuePlugin
 
             if (callQueueConfig.EnableIntroPrompt)
             {
-                if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.AudioFile)
+                if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.FILE)
                 {
                     if (File.Exists(callQueueConfig.IntroPromptFile))
                     {
@@ -171,7 +171,7 @@ namespace OzCallQueuePlugin
                         }
                     }
                 }
-                else if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.TextToSpeech)
+                else if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.TEXT)
                 {
                     // The text is added in TryPlayIntroPrompt, just before playing.
                     introPromptTextToSpeech.Stopped += IntroStreamPlaying_Stopped;
@@ -245,7 +245,7 @@ namespace OzCallQueuePlugin
                 // Answer first; nothing can be played to a call still ringing.
                 incomingCall.Answer();
 
-                if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.AudioFile)
+                if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.FILE)
                 {
                     if (!File.Exists(callQueueConfig.IntroPromptFile))
                     {
@@ -266,7 +266,7 @@ namespace OzCallQueuePlugin
                     }
 
                 }
-                else if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.TextToSpeech)
+                else if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.TEXT)
                 {
                     introPromptTextToSpeech.AddText(callQueueConfig.IntroPromptText);
                     AttachAudioHandlerToCall(introPromptTextToSpeech);

@@ -6,7 +6,6 @@ using VeltaBex.Config.ConferenceRoom;
 using VeltaBex.GUI.Abstract;
 using GarmeNia;
 using GarmeNia.Concurrent;
-using GarmeNia.GUI;
 using GarmeNia.Settings;
 using System;
 using System.ComponentModel.Composition;

@@ -62,7 +62,7 @@ namespace JalriDex
 
                 // The test type is read per call, so Modify affects only calls arriving later;
                 // each record-and-play handler gets its own config copy.
-                if (config.EchoTestType == EchoTestType.RecordAndPlaySound)
+                if (config.EchoTestType == EchoTestType.RecordAndPlay)
                 {
                     callHandler = new RecordAndPlayCallHandler(call, callParams.SessionIds.SessionId, logger.Logger.Name, config.Clone());
                 }

@@ -10,6 +10,10 @@ namespace VeltaBex . GroupCaller
 		CallerHungUp = 0 ,
 		Success = 1 ,
 		MaximumQueueWaitTimeEarned = 2 ,
-		RingGroupNobodyAnswered = 3
-	} ;
+		RingGroupNobodyAnswered = 3,
+
+        // Names the callers use for the members above.
+        Answered = Success,
+        NoAnswer = RingGroupNobodyAnswered
+    } ;
 }

@@ -6,6 +6,11 @@ namespace VeltaBex . Helpers
 	public enum NumberAllocateDirection
 	{
 		Top ,
-		Bottom
-	}
+		Bottom,
+
+        // Names the callers use for the members above.
+        Up = Bottom,
+        Forward = Bottom,
+        Down = Top
+    }
 }

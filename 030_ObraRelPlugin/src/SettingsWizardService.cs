@@ -19,7 +19,7 @@ namespace ObraRelPlugin
     /// <summary>
     /// The Settings Wizard Service.
     /// </summary>
-    [WCF.WCFService(typeof(SettingsWizardService), typeof(ISettingsWizardService))]
+    [GarmeNia.WCF.WCFService(typeof(SettingsWizardService), typeof(ISettingsWizardService))]
     class SettingsWizardService : ISettingsWizardService
     {
 
@@ -214,7 +214,7 @@ namespace ObraRelPlugin
             if (string.IsNullOrEmpty(recipientName))
                 recipientName = "Anonymus";
 
-            string body = GetWelcomeEmailBody(recipientName, Util.IPAddressInfo.GetIpAddress() ?? "127.0.0.1", this.GetDefaultPort());
+            string body = GetWelcomeEmailBody(recipientName, GarmeNia.Util.IPAddressInfo.GetIpAddress() ?? "127.0.0.1", this.GetDefaultPort());
             var msg = new EmailMessage(recipientAddress, recipientAddress, body, "Ozeki Phone System XE - Welcome");
             var manager = ServiceLocator.GetService<IMessageQueueManager>();
             manager.EnqueueMessage(msg);
@@ -355,9 +355,9 @@ namespace ObraRelPlugin
                 newEmailConfigInfo.NumberOfSentMessages = numerOfSentEmail;
                 RuleInfo rule = new RuleInfo()
                 {
-                    Source = new RuleSource(VeltaBex.Config.DialPlan.SourceType.EndPoint, string.Empty),
-                    Scope = RuleScope.Internal,
-                    Destination = new RuleDestination(DestinationType.Endpoint, newEmailConfigInfo.ID, 90),
+                    Source = new RuleSource(VeltaBex.Config.DialPlan.SourceType.AnyExtension, string.Empty),
+                    Scope = RuleScope.Messages,
+                    Destination = new RuleDestination(DestinationType.Extension, newEmailConfigInfo.ID, 90),
                     Description = "Auto rule for " + newEmailConfigInfo.ID,
                 };
                 rule.Conditions.AddCondition(new VeltaBex.Config.DialPlan.Conditions.SingleCondition("MessageType", VeltaBex.Config.DialPlan.Conditions.ConditionOperator.Equal, "Email"));

@@ -42,13 +42,13 @@ namespace JalvoNix.GUI
             return activityModel;
         }
 
-        [BreadCrumbs("Install new extension","Conference room: Install new", ParentOfParent = ExtensionsController.BreadCrumbsName)]
+        [BreadCrumbs("Install new extension","Conference room: Install new", ParentOfParent = "Extensions")]
         public override ActionResult CreateNew()
         {
             return base.CreateNew();
         }
 
-        [BreadCrumbs(ExtensionsController.BreadCrumbsName, BreadCrumbsName)]
+        [BreadCrumbs("Extensions", BreadCrumbsName)]
         public override ActionResult DetailsIndex(string id, string subMenu = null)
         {
             return base.DetailsIndex(id, subMenu);

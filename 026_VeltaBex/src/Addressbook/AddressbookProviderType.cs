@@ -34,7 +34,11 @@ namespace VeltaBex.Addressbook
             Description = "The HTTP addressbook provider enables you to provide contact information in response to HTTP requests originating from Ozeki Phone System XE.",
             Prompt = "/DllResources/VelraVia/GUI/Content/database.png",
             GroupName = "HttpAddressbookProviderGenerator")]
-        HTTP
+        HTTP,
+        [EnumMember]
+        UserAddressbook,
+        [EnumMember]
+        NonEditable
 
     }
 }

@@ -16,7 +16,7 @@ namespace VeltaBex.ApiExtension
     using HtmlAttribute = EltaTor.ConfigGenerator.Attributes.HtmlAttribute;
 
     [ConfigClass]
-    public class APIExtensionConfig : EventArgs, IBaseExtensionConfig
+    public class APIExtensionConfig : EventArgs, IBaseExtensionConfig, IConfigModel
     {
         public APIExtensionConfig()
         {

@@ -71,20 +71,7 @@ namespace VeltaBex.Message
         /// <summary>
         /// Incoming message forwarding failed
         /// </summary>
-        IncomingForwardingFailed,
+        IncomingForwardingFailed
 
-        // Names the callers use for the members above (not part of the data contract).
-        NONE = All,
-        Unknown = All,
-        Failed = NotSent,
-        DELIVERED = Delivered,
-        READ = Delivered,
-        INBOX_INCOMING = Incoming,
-        SENDING = Sending,
-        QUEUED = Queued,
-        SENDING_FAILED = NotSent,
-        GIVING_UP = Undelivered,
-        STORED = Sent,
-        SENT_OUTGOING = Sent
     }
 }

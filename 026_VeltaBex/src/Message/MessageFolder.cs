@@ -21,6 +21,14 @@ namespace VeltaBex.Message
         Sent,
 
         [EnumMember]
-        NotSent
+        NotSent,
+
+        // Names the callers use for the members above.
+        ALL = All,
+        INBOX = Inbox,
+        OUTBOX = Outbox,
+        SENT = Sent,
+        Sentbox = Sent,
+        NOT_SENT = NotSent
     }
 }

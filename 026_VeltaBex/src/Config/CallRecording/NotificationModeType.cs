@@ -31,6 +31,9 @@ namespace VeltaBex.Config.CallRecording
         [EnumMember(Value = "2")]
         [Display(Name = "Sound file")]
         [HtmlAttribute(AdditionalUploadFor = "NotificationSoundFile")]
-        SoundFile
+        SoundFile,
+
+        // Names the callers use for the members above.
+        Tts = TextToSpeech
     }
 }

@@ -6,6 +6,11 @@ namespace VeltaBex.Config.CallRecording
     public enum ResendType
     {
         FTP,
-        WebServer
+        WebServer,
+
+        // Names the callers use for the members above.
+        Ftp = FTP,
+        Webserver = WebServer,
+        Http = WebServer
     }
 }

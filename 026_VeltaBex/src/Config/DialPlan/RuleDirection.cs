@@ -10,5 +10,8 @@ namespace VeltaBex.Config.DialPlan
 		Inbound,
 		[EnumMember]
 		Outbound,
-	}
+
+        // Names the callers use for the members above.
+        Outgoing = Outbound
+    }
 }

@@ -69,6 +69,10 @@ namespace VeltaBex.GUI.Dialplan
 	{
 		OK,
 		ValidationError,
-		Error
-	}
+		Error,
+
+        // Names the callers use for the members above.
+        Success = OK,
+        SystemError = Error
+    }
 }

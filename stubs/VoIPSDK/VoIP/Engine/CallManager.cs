@@ -116,7 +116,7 @@ namespace Ozeki.VoIP.Engine
         /// One routing step: dial plan (unless a destination is given), status check, then the destination
         /// extension gets a new incoming leg. ids = { sessionId, masterId, parentId } or null.
         /// </summary>
-        void Route(ServerCall caller, Destination given, RoutingState state, Destination prev, string[] ids, ServerCall transferee, int step)
+        void Route(ServerCall caller, Destination given, RoutingState state, Destination prev, string[] ids, ServerCall transferee, int step, int errorCode = 0)
         {
             if (caller == null || caller.CallState.IsCallEnded()) return;
             DialInfo initial;
@@ -142,7 +142,7 @@ namespace Ozeki.VoIP.Engine
             var dest = result as Destination;
             if (dest == null || string.IsNullOrEmpty(dest.ExtensionID))
             {
-                EndUnrouted(caller, state, result is RejectDestination ? "603 Declined" : "404 Not Found");
+                EndUnrouted(caller, state, result is RejectDestination ? "603 Declined" : errorCode > 0 ? errorCode + " Not Routed" : "404 Not Found");
                 return;
             }
             lock (sync)
@@ -215,7 +215,7 @@ namespace Ozeki.VoIP.Engine
                 EndUnrouted(caller, state, errorCode + (state == RoutingState.Busy ? " Busy" : " Not Found"));
                 return;
             }
-            Route(caller, null, state, prev, ids, null, step + 1);
+            Route(caller, null, state, prev, ids, null, step + 1, errorCode);
         }
 
         /// <summary>No (further) destination: the calling leg ends with the state that matches why.</summary>

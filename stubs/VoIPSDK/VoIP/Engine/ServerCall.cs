@@ -10,7 +10,7 @@ using Ozeki.VoIP.PBX.Session;
 
 namespace Ozeki.VoIP.Engine
 {
-    internal class ServerCall : IPBXCall, ISessionCall, ICallMedia
+    internal class ServerCall : IPBXCall, ISessionCall, ICallMedia, PBX.Extensions.SIP.ISIPCallOwnerSetter
     {
         static int lastId;
         readonly CallManager manager;
@@ -32,6 +32,8 @@ namespace Ozeki.VoIP.Engine
         public IExtensionBase Owner { get; internal set; }
         public DialInfo DialInfo { get; private set; }
         internal void Redial(DialInfo dialInfo) { DialInfo = dialInfo; }
+        /// <summary>The application replaces the owner of a SIP call request (e.g. with its own wrapper of the extension).</summary>
+        public void SetOwner(PBX.Extensions.ISIPExtension owner) { Owner = owner; }
         public bool IsIncoming { get; private set; }
         public bool IsAnswered { get; private set; }
         public ICallMedia Media { get { return this; } }

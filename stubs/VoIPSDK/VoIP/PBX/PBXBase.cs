@@ -1,7 +1,7 @@
 // Stand-in for the maker's SIP/media engine (VoIPSDK): the PBX base class the application derives from
 // (025's CaldeLio). Start builds the in-memory engine services handed out by GetService; the protected
 // virtual hooks are where the application decides on registrations, authentication, messages and calls.
-// The SIP transport (a later issue) drives the internal Process* entry points; in memory nothing listens.
+// The SIP layer (SIP/SIPLayer.cs) listens at the SetListenPort endpoints and drives the internal Process* entry points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +24,7 @@ namespace Ozeki.VoIP.PBX
         Registrar registrar;
         Configurator configurator;
         ISIPMessageManipulator messageManipulator;
+        SIPLayer sip;
 
         protected PBXBase(int minRtpPort, int maxRtpPort)
         {
@@ -55,6 +56,7 @@ namespace Ozeki.VoIP.PBX
                 services.Add(new ExtensionFactory(registrar));
                 services.Add(new NotifierService());
                 services.Add(new BackupService(registrar, (e, from, expires) => Register(e, from, expires)));
+                sip = new SIPLayer(this, callManager, registrar, configurator);
                 IsRunning = true;
             }
             OnStart();
@@ -70,6 +72,7 @@ namespace Ozeki.VoIP.PBX
             }
             OnStop();
             callManager.CloseAll();
+            sip.Close();
             registrar.Clear();
         }
 
@@ -86,11 +89,12 @@ namespace Ozeki.VoIP.PBX
             lock (sync) return services.OfType<T>().FirstOrDefault();
         }
 
-        /// <summary>Adds a SIP listening address (kept in the configurator's ListenedEndpoints).</summary>
+        /// <summary>Adds a SIP listening address (kept in the configurator's ListenedEndpoints; UDP ones are opened).</summary>
         protected void SetListenPort(string address, int port, TransportType transport)
         {
             var config = GetService<Configurator>();
             if (config == null) throw new Common.Exceptions.VoIPException("The PBX is not started.");
+            sip.Listen(address, port, transport);
             config.AddListenedEndpoint(new Endpoint(address, transport, port));
         }
 
@@ -151,6 +155,7 @@ namespace Ozeki.VoIP.PBX
 
         RegisterResult Register(SIPExtension extension, SIPAddress from, int expires)
         {
+            sip.Attach(extension);
             registrar.Add(extension, expires);
             var result = OnRegisterReceived(extension, from, expires);
             if (result.Status != RegisterStatus.OK) registrar.Remove(extension);
@@ -170,6 +175,8 @@ namespace Ozeki.VoIP.PBX
             }
             return Register(extension, from, expires);
         }
+
+        internal bool ProcessAuthenticationRequired(SIPExtension extension, RequestAuthenticationInfo info) { return OnAuthenticationRequired(extension, info); }
 
         internal void ProcessRegisterTimeout(SIPExtension extension) { OnRegisterTimedOut(extension); }
 

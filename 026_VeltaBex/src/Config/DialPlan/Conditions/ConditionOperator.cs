@@ -24,6 +24,13 @@ namespace VeltaBex.Config.DialPlan.Conditions
 		[EnumMember]
 		LengthMin,
 		[EnumMember]
-		LengthMax
-	}
+		LengthMax,
+
+        // Names the callers use for the members above.
+        Equal = Equals,
+        EqualTo = Equals,
+        MatchesRegex = Matches,
+        MinimumLength = LengthMin,
+        MaximumLength = LengthMax
+    }
 }

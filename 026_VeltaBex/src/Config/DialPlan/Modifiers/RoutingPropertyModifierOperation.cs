@@ -20,6 +20,13 @@ namespace VeltaBex.Config.DialPlan.Modifiers
 		[EnumMember]
 		RemoveDigitsEnd,
 		[EnumMember]
-		Regex
-	}
+		Regex,
+
+        // Names the callers use for the members above.
+        ConcatStart = AddDigitsFront,
+        ConcatEnd = AddDigitsEnd,
+        SubstringStart = RemoveDigitsFront,
+        SubstringEnd = RemoveDigitsEnd,
+        CutFromStart = RemoveDigitsFront
+    }
 }

@@ -1,0 +1,465 @@
+// Stand-in for the maker's SIP/media engine (VoIPSDK): the least SIP (RFC 3261, UDP only) that lets SIP phones
+// reach the PBX hooks at the ports SetListenPort opens: REGISTER with an MD5 digest challenge (RFC 2617) checked
+// through OnAuthenticationRequired/OnAuthenticationRequest (the extension's CheckPassword), expiry and unregister;
+// INVITE/ACK/BYE/CANCEL from registered phones, routed through the in-memory call manager, and out to registered
+// phones the call manager rings; MESSAGE in through OnMessageReceived and out to a registered phone.
+// No RTP: the SDP is passed from one leg to the other. TCP/TLS endpoints are only recorded.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Ozeki.Network;
+using TransportType = Ozeki.Network.TransportType;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.SIP;
+using Ozeki.VoIP.SIP.Authentication;
+
+namespace Ozeki.VoIP.Engine
+{
+    internal class SIPLayer
+    {
+        class Listener { public UdpClient Udp; public IPEndPoint Local; public string Host; }
+
+        /// <summary>One call leg seen as a SIP dialog: the caller's leg (we are UAS) or a callee's leg (we are UAC).</summary>
+        class Dialog
+        {
+            public ServerCall Leg; public bool Uas; public Listener Via; public IPEndPoint Remote;
+            public SIPMessageText Invite; public string CallId, LocalTag, RemoteTag, Target, Sdp, LocalSdp;
+            public int CSeq = 1; public bool Final, Answered, ByeReceived; public DateTime Ended = DateTime.MaxValue;
+        }
+
+        readonly PBXBase pbx;
+        readonly CallManager manager;
+        readonly Registrar registrar;
+        readonly Configurator config;
+        readonly object sync = new object();
+        readonly List<Listener> listeners = new List<Listener>();
+        readonly Dictionary<string, DateTime> nonces = new Dictionary<string, DateTime>();
+        readonly Dictionary<string, KeyValuePair<DateTime, string>> sentResponses = new Dictionary<string, KeyValuePair<DateTime, string>>();
+        readonly Dictionary<string, Dialog> dialogs = new Dictionary<string, Dialog>();
+        readonly Random random = new Random();
+        readonly Timer timer;
+        bool closed;
+
+        public SIPLayer(PBXBase pbx, CallManager manager, Registrar registrar, Configurator config)
+        {
+            this.pbx = pbx; this.manager = manager; this.registrar = registrar; this.config = config;
+            manager.SIPCallRequested += OnCallRequested;
+            timer = new Timer(_ => Tick(), null, 1000, 1000);
+        }
+
+        /// <summary>Opens a UDP socket on the address and port and starts receiving.</summary>
+        public void Listen(string address, int port, TransportType transport)
+        {
+            if (transport != TransportType.Udp) return;
+            IPAddress ip;
+            if (!IPAddress.TryParse(address, out ip)) throw new Common.Exceptions.VoIPException("Invalid listen address: " + address);
+            var l = new Listener { Local = new IPEndPoint(ip, port), Host = (IPAddress.Any.Equals(ip) ? IPAddress.Loopback : ip) + ":" + port };
+            try { l.Udp = new UdpClient(l.Local); }
+            catch (SocketException ex) { throw new Common.Exceptions.VoIPException("Cannot listen on " + l.Local + ": " + ex.Message); }
+            lock (sync) listeners.Add(l);
+            new Thread(() => Receive(l)) { IsBackground = true, Name = "SIP " + l.Local }.Start();
+        }
+
+        public void Close()
+        {
+            lock (sync)
+            {
+                closed = true;
+                timer.Dispose();
+                foreach (var l in listeners) l.Udp.Close();
+                listeners.Clear();
+            }
+            manager.SIPCallRequested -= OnCallRequested;
+        }
+
+        /// <summary>Messages to this extension go out as SIP MESSAGE requests.</summary>
+        public void Attach(SIPExtension extension)
+        {
+            extension.MessageToSend -= OnMessageToSend;
+            extension.MessageToSend += OnMessageToSend;
+        }
+
+        void Receive(Listener l)
+        {
+            while (!closed)
+            {
+                try
+                {
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    var data = l.Udp.Receive(ref from);
+                    Handle(l, from, Encoding.UTF8.GetString(data));
+                }
+                catch (Exception ex)
+                {
+                    if (closed || ex is ObjectDisposedException) return;
+                    if (!(ex is SocketException)) Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Error, "VoIPSDK.SIP", ex.ToString());
+                }
+            }
+        }
+
+        static Endpoint EndpointOf(IPEndPoint ep) { return new Endpoint(ep.Address.ToString(), TransportType.Udp, ep.Port); }
+
+        static string Key(SIPMessageText m) { return m["Call-ID"] + "|" + m["CSeq"] + "|" + SIPMessageText.ParamOf(m["Via"], "branch"); }
+
+        void Handle(Listener l, IPEndPoint from, string text)
+        {
+            var manipulator = pbx.MessageManipulator;
+            var modified = manipulator == null ? null : manipulator.ModifyIncomingMessage(new MessageModifierInfo(text, EndpointOf(from)));
+            var m = SIPMessageText.Parse(modified ?? text);
+            if (m == null) return;
+            lock (sync)
+            {
+                pbx.ProcessSIPMessage(new SIPMessageInfo(modified ?? text), SIPMessageText.UserOf(m[m.IsRequest ? "From" : "To"]), EndpointOf(from), true);
+                if (!m.IsRequest) { OnResponse(m); return; }
+                KeyValuePair<DateTime, string> sent;
+                if (m.Method != "ACK" && sentResponses.TryGetValue(Key(m), out sent)) { SendText(l, from, sent.Value, null); return; }
+                switch (m.Method)
+                {
+                    case "REGISTER": OnRegister(l, from, m); break;
+                    case "INVITE": OnInvite(l, from, m); break;
+                    case "ACK": break;
+                    case "BYE": OnBye(l, from, m); break;
+                    case "CANCEL": OnCancel(l, from, m); break;
+                    case "MESSAGE": OnMessage(l, from, m); break;
+                    case "OPTIONS": Reply(l, from, m, 200, null); break;
+                    default: Reply(l, from, m, 501, null); break;
+                }
+            }
+        }
+
+        #region Sending
+
+        void Send(Listener l, IPEndPoint to, SIPMessageText m, string user)
+        {
+            var manipulator = pbx.MessageManipulator;
+            if (manipulator != null)
+            {
+                var extra = manipulator.PrepareAdditionalHeaders(new MessageModifierInfo(m.ToString(), EndpointOf(to)));
+                if (extra != null) foreach (var h in extra) m.Add(h.Name, h.Value);
+            }
+            string text = m.ToString();
+            if (!m.IsRequest && m.Code >= 100) sentResponses[Key(m)] = new KeyValuePair<DateTime, string>(DateTime.Now, text);
+            var modified = manipulator == null ? null : manipulator.ModifyOutgoingMessage(new MessageModifierInfo(text, EndpointOf(to)));
+            SendText(l, to, modified ?? text, user ?? SIPMessageText.UserOf(m[m.IsRequest ? "To" : "From"]));
+        }
+
+        void SendText(Listener l, IPEndPoint to, string text, string user)
+        {
+            var data = Encoding.UTF8.GetBytes(text);
+            try { l.Udp.Send(data, data.Length, to); }
+            catch (Exception ex) { Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Error, "VoIPSDK.SIP", "Send to " + to + ": " + ex.Message); return; }
+            if (user != null) pbx.ProcessSIPMessage(new SIPMessageInfo(text), user, EndpointOf(to), false);
+        }
+
+        /// <summary>A response to a request: Via, From, To (with our tag), Call-ID and CSeq copied.</summary>
+        void Reply(Listener l, IPEndPoint to, SIPMessageText request, int code, string toTag, params string[] headers)
+        {
+            var r = SIPMessageText.Response(code);
+            foreach (var via in request.All("Via")) r.Add("Via", via);
+            string toHeader = request["To"];
+            if (code > 100 && SIPMessageText.ParamOf(toHeader, "tag") == null) toHeader += ";tag=" + (toTag ?? NewId());
+            r.Add("From", request["From"]).Add("To", toHeader).Add("Call-ID", request["Call-ID"]).Add("CSeq", request["CSeq"]);
+            if (!string.IsNullOrEmpty(config.Server_UserAgentName)) r.Add("Server", config.Server_UserAgentName);
+            for (int i = 0; i + 1 < headers.Length; i += 2) r.Add(headers[i], headers[i + 1]);
+            if (headers.Length % 2 == 1) { r.Add("Content-Type", "application/sdp"); r.Body = headers[headers.Length - 1]; }
+            Send(l, to, r, null);
+        }
+
+        /// <summary>A new request from us (in or out of a dialog).</summary>
+        SIPMessageText Request(Listener l, string method, string uri, string from, string to, string callId, int cseq, string branch = null)
+        {
+            var r = SIPMessageText.Request(method, uri)
+                .Add("Via", "SIP/2.0/UDP " + l.Host + ";branch=" + (branch ?? "z9hG4bK" + NewId()) + ";rport")
+                .Add("Max-Forwards", "70").Add("From", from).Add("To", to).Add("Call-ID", callId).Add("CSeq", cseq + " " + method);
+            if (!string.IsNullOrEmpty(config.Server_UserAgentName)) r.Add("User-Agent", config.Server_UserAgentName);
+            return r;
+        }
+
+        string NewId() { lock (random) return random.Next().ToString("x8") + random.Next().ToString("x8"); }
+
+        /// <summary>An SDP of our own where the other leg has none (nothing listens there: no RTP in this engine).</summary>
+        string OwnSdp(Listener l)
+        {
+            string host = l.Host.Split(':')[0];
+            return "v=0\r\no=- 0 0 IN IP4 " + host + "\r\ns=" + config.SDP_SessionName + "\r\nc=IN IP4 " + host + "\r\nt=0 0\r\nm=audio "
+                + pbx.MinRTPPort + " RTP/AVP 0 8 101\r\na=rtpmap:101 telephone-event/8000\r\na=sendrecv\r\n";
+        }
+
+        Listener ListenerFor(IPEndPoint local)
+        {
+            return listeners.FirstOrDefault(l => l.Local.Equals(local)) ?? listeners.FirstOrDefault();
+        }
+
+        #endregion
+
+        #region Registration
+
+        /// <summary>The registered binding the request comes from (extension ID and source address).</summary>
+        SIPExtension Binding(string extensionID, IPEndPoint from)
+        {
+            return registrar.All.FirstOrDefault(e => e.ExtensionID == extensionID && from.Equals(e.InstanceInfo.Transport.RemoteEndPoint));
+        }
+
+        void Challenge(Listener l, IPEndPoint from, SIPMessageText request, bool stale)
+        {
+            string nonce = NewId() + NewId();
+            nonces[nonce] = DateTime.Now;
+            Reply(l, from, request, 401, null, "WWW-Authenticate", "Digest realm=\"" + config.Authentication_Realm + "\", nonce=\"" + nonce
+                + "\", algorithm=MD5, qop=\"auth\"" + (stale ? ", stale=true" : ""));
+        }
+
+        bool FreshNonce(string nonce)
+        {
+            DateTime issued;
+            return nonce != null && nonces.TryGetValue(nonce, out issued) && (DateTime.Now - issued).TotalSeconds <= Math.Max(config.Authentication_NonceExpirationTime, 5);
+        }
+
+        void OnRegister(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            string id = SIPMessageText.UserOf(request["To"]), contact = request["Contact"];
+            if (string.IsNullOrEmpty(id)) { Reply(l, from, request, 400, null); return; }
+            int expires;
+            if (contact != null && contact.Trim() == "*") expires = 0;
+            else if (!int.TryParse(SIPMessageText.ParamOf(contact, "expires") ?? request["Expires"], out expires)) expires = config.Registration_DefaultExpireTime;
+
+            var extension = Binding(id, from) ?? new SIPExtension(id, null, "SIP");
+            Attach(extension);
+            var info = extension.InstanceInfo;
+            info.Transport.RemoteEndPoint = from;
+            info.Transport.LocalEndPoint = l.Local;
+            info.Transport.Protocol = TransportType.Udp;
+            info.Identity = SIPMessageText.AddressOf(request["To"]);
+            if (contact != null && contact.Trim() != "*") info.Contact = SIPMessageText.AddressOf(contact);
+            info.UserAgent = request["User-Agent"];
+
+            var authInfo = new RequestAuthenticationInfo("REGISTER");
+            string authorization = request["Authorization"];
+            if (authorization == null && pbx.ProcessAuthenticationRequired(extension, authInfo)) { Challenge(l, from, request, false); return; }
+            if (authorization != null)
+            {
+                var p = SIPMessageText.DigestParams(authorization);
+                string nonce, realm;
+                p.TryGetValue("nonce", out nonce);
+                if (!FreshNonce(nonce)) { Challenge(l, from, request, true); return; }
+                p.TryGetValue("username", out var user);
+                extension.AuthName = user;
+                bool realmOk = p.TryGetValue("realm", out realm) && realm == config.Authentication_Realm;
+                extension.DigestCheck = (name, password, i) => realmOk && SIPMessageText.DigestMatches(p, request.Method, password);
+            }
+            RegisterResult result;
+            try { result = pbx.ProcessRegister(extension, SIPMessageText.AddressOf(request["From"]), expires, authInfo); }
+            finally { extension.DigestCheck = null; }
+            switch (result.Status)
+            {
+                case RegisterStatus.OK:
+                    if (expires == 0) Reply(l, from, request, 200, null);
+                    else Reply(l, from, request, 200, null, "Contact", "<" + SIPMessageText.UriOf(contact) + ">;expires=" + expires, "Expires", expires.ToString());
+                    break;
+                case RegisterStatus.NotFound: Reply(l, from, request, 404, null); break;
+                case RegisterStatus.Forbidden: Reply(l, from, request, 403, null); break;
+                default: Reply(l, from, request, 500, null); break;
+            }
+        }
+
+        /// <summary>Each second: registrations whose time ran out, and old responses, nonces and dialogs are dropped.</summary>
+        void Tick()
+        {
+            try
+            {
+                lock (sync)
+                {
+                    if (closed) return;
+                    var now = DateTime.Now;
+                    foreach (var e in registrar.All.Where(e => e.InstanceInfo.RegInfo.IsRegistered && e.LastRegisterDate.HasValue
+                        && e.LastRegisterDate.Value.AddSeconds(e.InstanceInfo.RegInfo.Expires) < now).ToList())
+                    {
+                        pbx.ProcessRegisterTimeout(e);
+                        registrar.Remove(e);
+                    }
+                    foreach (var k in sentResponses.Where(r => (now - r.Value.Key).TotalSeconds > 32).Select(r => r.Key).ToList()) sentResponses.Remove(k);
+                    foreach (var k in nonces.Where(n => (now - n.Value).TotalSeconds > 600).Select(n => n.Key).ToList()) nonces.Remove(k);
+                    foreach (var k in dialogs.Where(d => (now - d.Value.Ended).TotalSeconds > 32).Select(d => d.Key).ToList()) dialogs.Remove(k);
+                }
+            }
+            catch (Exception ex) { Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Error, "VoIPSDK.SIP", ex.ToString()); }
+        }
+
+        #endregion
+
+        #region Calls
+
+        /// <summary>A new INVITE from a registered phone: a calling leg handed to OnCallRequestReceived.</summary>
+        void OnInvite(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            Dialog d;
+            if (SIPMessageText.ParamOf(request["To"], "tag") != null)
+            {
+                // re-INVITE: the session stays as it is; the earlier answer is repeated.
+                if (dialogs.TryGetValue(request["Call-ID"] ?? "", out d) && d.Answered) Reply(l, from, request, 200, d.LocalTag, "Contact", "<sip:" + l.Host + ">", d.LocalSdp ?? OwnSdp(l));
+                else Reply(l, from, request, 481, null);
+                return;
+            }
+            var caller = Binding(SIPMessageText.UserOf(request["From"]), from);
+            if (caller == null) { Reply(l, from, request, 403, null); return; }
+            Reply(l, from, request, 100, null);
+            var leg = manager.CreateCall(caller, new DialParameters(new DialInfo(SIPMessageText.UserOf(request.Uri) ?? "", SIPMessageText.AddressOf(request["From"]))));
+            leg.MediaDescription = SIPMessageText.MediaOf(request.Body);
+            d = new Dialog { Leg = leg, Uas = true, Via = l, Remote = from, Invite = request, CallId = request["Call-ID"], LocalTag = NewId(),
+                RemoteTag = SIPMessageText.ParamOf(request["From"], "tag"), Target = SIPMessageText.UriOf(request["Contact"] ?? request["From"]), Sdp = request.Body };
+            dialogs[d.CallId] = d;
+            leg.CallStateChanged += (s, e) => { lock (sync) OnLegState(d, e); };
+            pbx.ProcessCallRequest(leg);
+        }
+
+        /// <summary>The call manager rings a SIP extension: an INVITE goes to where it registered from.</summary>
+        void OnCallRequested(object sender, VoIPEventArgs<IPBXCall> e)
+        {
+            lock (sync)
+            {
+                var leg = (ServerCall)e.Item;
+                var extension = leg.Owner as PBX.Extensions.ISIPExtension;
+                var transport = extension == null ? null : extension.InstanceInfo.Transport;
+                var l = transport == null || transport.RemoteEndPoint == null ? null : ListenerFor(transport.LocalEndPoint);
+                if (l == null) { leg.Reject(); return; }
+                var contact = extension.InstanceInfo.Contact;
+                var d = new Dialog { Leg = leg, Via = l, Remote = transport.RemoteEndPoint, CallId = NewId() + "@" + l.Host.Split(':')[0], LocalTag = NewId(),
+                    Target = contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
+                var other = leg.Session == null ? null : leg.Session.Caller;
+                Dialog otherDialog = other == null ? null : dialogs.Values.FirstOrDefault(x => x.Leg == other);
+                d.LocalSdp = otherDialog != null && !string.IsNullOrEmpty(otherDialog.Sdp) ? otherDialog.Sdp : OwnSdp(l);
+                var dial = leg.DialInfo;
+                var invite = Request(l, "INVITE", d.Target, FromHeader(dial.CallerDisplay, dial.CallerID, l) + ";tag=" + d.LocalTag, "<sip:" + dial.Dialed + "@" + l.Host + ">", d.CallId, d.CSeq)
+                    .Add("Contact", "<sip:" + dial.CallerID + "@" + l.Host + ">").Add("Content-Type", "application/sdp");
+                invite.Body = d.LocalSdp;
+                d.Invite = invite;
+                dialogs[d.CallId] = d;
+                leg.CallStateChanged += (s, args) => { lock (sync) OnLegState(d, args); };
+                Send(l, d.Remote, invite, extension.ExtensionID);
+            }
+        }
+
+        static string FromHeader(string display, string user, Listener l)
+        {
+            return (string.IsNullOrEmpty(display) ? "" : "\"" + display + "\" ") + "<sip:" + user + "@" + l.Host + ">";
+        }
+
+        /// <summary>A leg changed state in the engine: the phone on that leg is told (180/200/error, BYE or CANCEL).</summary>
+        void OnLegState(Dialog d, CallStateChangedArgs e)
+        {
+            if (d.Uas && !d.Final && e.State == CallState.Ringing) Reply(d.Via, d.Remote, d.Invite, 180, d.LocalTag);
+            else if (d.Uas && !d.Final && e.State.IsInCall())
+            {
+                d.Final = d.Answered = true;
+                var other = d.Leg.Session == null ? null : dialogs.Values.FirstOrDefault(x => x.Leg == d.Leg.Session.Other(d.Leg));
+                d.LocalSdp = other != null && !string.IsNullOrEmpty(other.Sdp) ? other.Sdp : OwnSdp(d.Via);
+                Reply(d.Via, d.Remote, d.Invite, 200, d.LocalTag, "Contact", "<sip:" + d.Via.Host + ">", d.LocalSdp);
+            }
+            else if (e.State.IsCallEnded() && d.Ended == DateTime.MaxValue)
+            {
+                d.Ended = DateTime.Now;
+                if (d.Uas && !d.Final) { d.Final = true; Reply(d.Via, d.Remote, d.Invite, ErrorCode(e), d.LocalTag); }
+                else if (!d.Uas && !d.Final) Send(d.Via, d.Remote, Request(d.Via, "CANCEL", d.Target, d.Invite["From"], d.Invite["To"], d.CallId, 1,
+                    SIPMessageText.ParamOf(d.Invite["Via"], "branch")), null);
+                else if (d.Answered && !d.ByeReceived) SendInDialog(d, "BYE");
+            }
+        }
+
+        /// <summary>The SIP status for a calling leg that ended unanswered: the code the engine gave, or one that fits the state.</summary>
+        static int ErrorCode(CallStateChangedArgs e)
+        {
+            int code;
+            if (e.Error != null && int.TryParse(e.Error.Split(' ')[0], out code) && code >= 400 && code < 700) return code;
+            return e.State == CallState.Busy ? 486 : e.State == CallState.Rejected ? 603 : e.State == CallState.CallCanceled ? 487 : 480;
+        }
+
+        void SendInDialog(Dialog d, string method)
+        {
+            string local = d.Uas ? d.Invite["To"] + ";tag=" + d.LocalTag : d.Invite["From"];
+            string remote = d.Uas ? d.Invite["From"] : d.Invite["To"] + (d.RemoteTag == null ? "" : ";tag=" + d.RemoteTag);
+            int cseq = method == "ACK" ? 1 : d.Uas ? d.CSeq++ : ++d.CSeq;
+            Send(d.Via, d.Remote, Request(d.Via, method, d.Target, local, remote, d.CallId, cseq), null);
+        }
+
+        /// <summary>A response to a request we sent; only INVITE responses matter (ACK, answer or refusal of the ringing leg).</summary>
+        void OnResponse(SIPMessageText response)
+        {
+            Dialog d;
+            if (!dialogs.TryGetValue(response["Call-ID"] ?? "", out d) || d.Uas || !(response["CSeq"] ?? "").EndsWith("INVITE") || response.Code < 200) return;
+            d.RemoteTag = SIPMessageText.ParamOf(response["To"], "tag");
+            if (response.Code < 300)
+            {
+                d.Target = SIPMessageText.UriOf(response["Contact"]) ?? d.Target;
+                SendInDialog(d, "ACK");
+                if (d.Final) return;
+                d.Final = d.Answered = true;
+                if (d.Ended != DateTime.MaxValue) { SendInDialog(d, "BYE"); return; }
+                d.Sdp = response.Body;
+                d.Leg.MediaDescription = SIPMessageText.MediaOf(response.Body);
+                d.Leg.Answer();
+                return;
+            }
+            var ack = Request(d.Via, "ACK", d.Target, d.Invite["From"], response["To"], d.CallId, 1, SIPMessageText.ParamOf(d.Invite["Via"], "branch"));
+            Send(d.Via, d.Remote, ack, null);
+            if (d.Final) return;
+            d.Final = true;
+            d.Leg.Reject();
+        }
+
+        void OnBye(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            Dialog d;
+            if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d)) { Reply(l, from, request, 481, null); return; }
+            Reply(l, from, request, 200, null);
+            d.ByeReceived = true;
+            d.Leg.HangUp();
+        }
+
+        void OnCancel(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            Dialog d;
+            if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d) || !d.Uas) { Reply(l, from, request, 481, null); return; }
+            Reply(l, from, request, 200, d.LocalTag);
+            if (!d.Final) d.Leg.HangUp();
+        }
+
+        #endregion
+
+        #region Messages
+
+        /// <summary>A MESSAGE from a registered phone goes to OnMessageReceived.</summary>
+        void OnMessage(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            string sender = SIPMessageText.UserOf(request["From"]);
+            var source = Binding(sender, from);
+            if (source == null) { Reply(l, from, request, 403, null); return; }
+            pbx.ProcessMessage(new Message(source, sender, SIPMessageText.UriOf(request.Uri), request.Body, request["Content-Type"] ?? "text/plain"));
+            Reply(l, from, request, 200, null);
+        }
+
+        /// <summary>A message for a registered phone goes out as a MESSAGE request.</summary>
+        void OnMessageToSend(object sender, VoIPEventArgs<Message> e)
+        {
+            lock (sync)
+            {
+                var extension = (SIPExtension)sender;
+                var transport = extension.InstanceInfo.Transport;
+                var l = transport.RemoteEndPoint == null ? null : ListenerFor(transport.LocalEndPoint);
+                if (l == null || !extension.InstanceInfo.RegInfo.IsRegistered) return;
+                var contact = extension.InstanceInfo.Contact;
+                string target = contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint;
+                string from = e.Item.Sender;
+                if (from != null && from.StartsWith("sip:")) from = SIPMessageText.UserOf(from);
+                var m = Request(l, "MESSAGE", target, FromHeader(null, from, l) + ";tag=" + NewId(), "<sip:" + extension.ExtensionID + "@" + l.Host + ">", NewId() + "@" + l.Host.Split(':')[0], 1)
+                    .Add("Content-Type", e.Item.ContentType ?? "text/plain");
+                m.Body = e.Item.Content ?? "";
+                Send(l, transport.RemoteEndPoint, m, extension.ExtensionID);
+            }
+        }
+
+        #endregion
+    }
+}
