@@ -15,8 +15,8 @@ namespace GarmeNia.License
     /// <summary>
     /// No licence key is checked here: the program runs unactivated (Trial for TrialDays from its
     /// first start, then Expired) with the unactivated limits. SetLicense asks the activation
-    /// server named by the ActivationServerUrl setting (Settings/License/License.xml); only its
-    /// answer "ACTIVATED" activates, for the running process.
+    /// server named by the ActivationServerUrl setting (Settings/License/License.xml). No answer can
+    /// be verified here (no vendor key is made), so every answer counts as a refusal.
     /// </summary>
     [Export(typeof(ILicenseManager))]
     public class LicenseManager : ILicenseManager
@@ -26,10 +26,8 @@ namespace GarmeNia.License
         private static readonly ILog logger = LogManager.GetLogger("LicenseManager");
 
         private static readonly Legitimacy unactivated = new Legitimacy { MaxConcurrentCall = 2, MaxExtensionNumber = 5, MaxLineNumber = 1, MaxSMSPerMinute = 10, ProgramTime = TrialDays };
-        private static readonly Legitimacy activated = new Legitimacy { MaxConcurrentCall = -1, MaxExtensionNumber = -1, MaxLineNumber = -1, MaxSMSPerMinute = -1, ProgramTime = -1 };
 
         private readonly LicenseConfig config;
-        private bool isActivated;
 
         public LicenseManager()
         {
@@ -41,7 +39,7 @@ namespace GarmeNia.License
 
         public LicenseState LicenseState
         {
-            get { return isActivated ? LicenseState.Activated : RemainingDays > 0 ? LicenseState.Trial : LicenseState.Expired; }
+            get { return RemainingDays > 0 ? LicenseState.Trial : LicenseState.Expired; }
         }
 
         public int RemainingDays
@@ -68,7 +66,7 @@ namespace GarmeNia.License
 
         public Legitimacy Legitimacy
         {
-            get { return isActivated ? activated : unactivated; }
+            get { return unactivated; }
         }
 
         public void SetLicense(string username, string key)
@@ -79,16 +77,8 @@ namespace GarmeNia.License
                 {
                     var answer = Encoding.UTF8.GetString(client.UploadValues(config.ActivationServerUrl,
                         new NameValueCollection { { "serial", username }, { "code", key }, { "systemId", HardwareID } }));
-                    if (answer.Trim() != "ACTIVATED")
-                    {
-                        logger.WarnFormat("Activation refused by {0}: {1}", config.ActivationServerUrl, answer.Trim());
-                        return;
-                    }
+                    logger.WarnFormat("Activation refused by {0}: {1}", config.ActivationServerUrl, answer.Trim());
                 }
-                UserId = username;
-                LicenseKey = key;
-                isActivated = true;
-                logger.Info("Activated by the activation server.");
             }
             catch (WebException ex)
             {
