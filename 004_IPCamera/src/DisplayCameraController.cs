@@ -2,7 +2,6 @@ using System;
 using System.Web.Mvc;
 using IP_Camera;
 using VeltaBex;
-using VeltaBex.GUI.Call.Panel;
 using VeltaBex.GUI.Extension;
 using EltaTor;
 

@@ -1,8 +1,6 @@
 using Ozeki.VoIP.PBX.Services;
 using GarmeNia;
-using VeltaBex.Call;
 using VeltaBex.GUI.Extension;
-using VeltaBex.Standards.Sip;
 using GarmeNia.Settings;
 using GarmeNia.WCF;
 using EltaTor;

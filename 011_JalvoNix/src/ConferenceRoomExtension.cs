@@ -7,6 +7,7 @@ using Ozeki.VoIP.PBX.Services;
 using JalvoNix.Log;
 using VeltaBex.Config.ConferenceRoom;
 using log4net;
+using GarmeNia;
 
 namespace JalvoNix
 {

@@ -58,7 +58,7 @@ namespace IxvaVia
 			const string detailsKey = "systemstatus";
 			const string detailsTitle = "System Status";
 
-			var configureUrl = GetConfigureAction();
+			var configureUrl = GetConfigureAction(null);
 			var controllerName = ControllerNameHelper.GetContextControllerName(ControllerContext);
 			var detailsProperties = new DetailsLayoutProperties(detailsKey, detailsTitle, configureUrl, controllerName);
 			var model = new NewDetailsModel(detailsProperties);

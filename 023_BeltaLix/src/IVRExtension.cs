@@ -41,7 +41,7 @@ namespace BeltaLix
             // A null context is enough here because only the syntax is checked. Code 200 is the
             // only result treated as valid.
             var engine = new GartaTorEngine(null);
-            var result = engine.IsValidSyntax(config.IncomingGartaTor);
+            var result = engine.IsValidSyntax(config.IncomingGartaTor, true);
             if (result.Code != 200)
             {
                 logger.WarnFormat("Invalid Gartator syntax: {0}, {1}", result.Code, result.Message);

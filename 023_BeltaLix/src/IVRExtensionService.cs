@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using VeltaBex.Config.GartatorExtension;
 using GarmeNia;
-using GarmeNia.Logging;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
 using Ozeki.Common.MEF;

@@ -15,10 +15,7 @@ using ZenvoNo.Util;
 
 using VeltaBex;
 using VeltaBex.Log;
-using VeltaBex.Config.Call;
 using VeltaBex.Config.PBX;
-using VeltaBex.GUI.PBXSettings;
-using VeltaBex.Config.Profile;
 
 using GarmeNia;
 using GarmeNia.Settings;

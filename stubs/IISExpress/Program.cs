@@ -15,6 +15,8 @@ namespace IISExpress
     {
         public static int Main(string[] args)
         {
+            // Mono crashes natively when ASP.NET unloads a site's domain on a file change, so changes are not watched.
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
             string config = Arg(args, "config") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "applicationhost.config");
             string siteName = Arg(args, "site");
             var sites = XElement.Load(config).Element("system.applicationHost").Element("sites").Elements("site")

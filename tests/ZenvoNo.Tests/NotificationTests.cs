@@ -46,7 +46,7 @@ namespace ZenvoNo.Tests
             public EnqueueResult EnqueueMessage(Message message, string destination = null) { Messages.Add(message); return new EnqueueResult(message.ID, ResultStatus.Ok); }
             public void RegisterMessageHandler(IMessageQueueHandler handler) { }
             public void UnregisterMessageHandler(IMessageQueueHandler handler) { }
-            public void NotifyMessageMovingAction(string messageOwner, string messageId = null, MessageRoutingAction action = MessageRoutingAction.DeliveryStatusChanged, DeliveryStatus status = DeliveryStatus.Unknown) { }
+            public void NotifyMessageMovingAction(string messageOwner, string messageId = null, MessageRoutingAction action = MessageRoutingAction.DeliveryStatusChanged, DeliveryStatus status = DeliveryStatus.All) { }
         }
     }
 }

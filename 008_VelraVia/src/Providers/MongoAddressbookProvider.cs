@@ -20,7 +20,7 @@ namespace VelraVia.Providers
 
         public override AddressbookProviderType Type
         {
-            get { return AddressbookProviderType.MongoDb; }
+            get { return AddressbookProviderType.Local; }
         }
 
         public override string Name
@@ -31,7 +31,7 @@ namespace VelraVia.Providers
             }
         }
 
-        public MongoAddressbookProvider() : base(new ProviderConfig("Local Addressbook Provider", AddressbookProviderType.MongoDb, "075FC5A7-0368-4145-AC1E-B20883B29453"))
+        public MongoAddressbookProvider() : base(new ProviderConfig("Local Addressbook Provider", AddressbookProviderType.Local, "075FC5A7-0368-4145-AC1E-B20883B29453"))
         {
             addressbookDao = new AddressbookContactsDao();
         }
@@ -145,7 +145,7 @@ namespace VelraVia.Providers
             IAddressbookProvider provider = null;
             switch (config.Type)
             {
-                case AddressbookProviderType.Sql:
+                case AddressbookProviderType.SQL:
                     {
                         return new Sql.SqlAddressbookProvider(config);
                     }

@@ -77,7 +77,7 @@ namespace OzDatabasePlugin.GartaTor
             if (e.Notification is GoToNotification)
             {
                 // A GoTo target is run as a query with no parameters.
-                ParametrizedQuery query = new ParametrizedQuery(e.To);
+                ParametrizedQuery query = new ParametrizedQuery(e.To, null);
                 e.ResponseGartaTor = QueryGartator(query);
             }
 

@@ -11,7 +11,6 @@ using GarmeNia;
 using GarmeNia.Database;
 using GarmeNia.Database.Handlers;
 using GarmeNia.ServiceLocator;
-using VeltaBex.Extensions;
 using OzDatabasePlugin.Log;
 
 namespace OzDatabasePlugin.Tasks

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using log4net;
+using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Extensions;
 using Ozeki.VoIP.PBX.Services;

@@ -4,7 +4,7 @@ using VeltaBex.Config.Email;
 
 namespace TalnoTro
 {
-    public interface IEmailExtension : IOutsideLine
+    public interface IEmailExtension : IOutsideLine, Ozeki.VoIP.PBX.Extensions.IExtension
     {
         void Modify(EmailConfig emailConfig);
 

@@ -6,7 +6,6 @@ using GarmeNia.Settings;
 using System.ComponentModel.DataAnnotations;
 using GarmeNia.Settings.Attributes;
 using System.ComponentModel.Composition;
-using GarmeNia.Settings.Event;
 using System.Runtime.Serialization;
 using VeltaBex.Config;
 

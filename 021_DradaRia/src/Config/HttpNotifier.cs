@@ -3,8 +3,6 @@ using VeltaBex.Config;
 using GarmeNia;
 using GarmeNia.Settings;
 using GarmeNia.Settings.Attributes;
-using GarmeNia.Settings.Event;
-using GarmeNia.Utils;
 using EltaTor.Templates.Grid;
 using System;
 using System.ComponentModel.Composition;
@@ -15,7 +13,7 @@ namespace DradaRia.Config
 {
     [DataContract]
     [ConfigClass]
-    public class HttpNotifier : EventArgs, IGridControlItem
+    public class HttpNotifier : EventArgs, IGridControlItem, IBaseEntityConfig
     {
         public HttpNotifier() { }
 

@@ -7,8 +7,6 @@ namespace DradaRia.GUI
     using log4net;
     using DradaRia.Attributes;
     using DradaRia.Config;
-    using DradaRia.Services;
-    using DradaRia.Util;
     using VeltaBex;
     using VeltaBex.Config.HTTP;
     using VeltaBex.GUI.Abstract;

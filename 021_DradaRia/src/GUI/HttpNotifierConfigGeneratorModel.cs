@@ -1,5 +1,4 @@
 using VeltaBex.GUI.ConfigGenerator;
-using GarmeNia.Settings.Web;
 using EltaTor;
 using EltaTor.ConfigGenerator;
 using EltaTor.ConfigGenerator.Attributes;

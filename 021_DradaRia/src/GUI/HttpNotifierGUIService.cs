@@ -1,7 +1,6 @@
 using DradaRia.Config;
 using VeltaBex.Config.HTTP;
 using VeltaBex.GUI.Abstract;
-using GarmeNia.Localization;
 using GarmeNia.ServiceLocator;
 using GarmeNia.WCF;
 using Ozeki.VoIP.PBX.Config;

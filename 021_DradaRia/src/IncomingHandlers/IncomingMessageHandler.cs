@@ -1,6 +1,5 @@
 using System;
 using DradaRia.Config;
-using DradaRia.Notification;
 using VeltaBex;
 using VeltaBex.Message;
 using VeltaBex.Message.Email;

@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using VeltaBex.Config.GartatorExtension;
 using VeltaBex.GUI.Abstract;
 using VeltaBex.GUI.Extension;
-using VeltaBex.GUI.Utils;
 using EltaTor;
 using EltaTor.BreadCrumbs;
 using EltaTor.ExampleSolutions;

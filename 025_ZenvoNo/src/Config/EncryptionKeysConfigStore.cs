@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using GarmeNia.Settings;
 using VeltaBex.Config;
-using VeltaBex.Config.Extension;
 using VeltaBex.GUI.Extension;
 using VeltaBex.Config.EncryptionKeys;
 

@@ -2,7 +2,6 @@ using log4net;
 using GarmeNia;
 using VeltaBex.Config.SIP;
 using VeltaBex.Config.User;
-using VeltaBex.GUI.DynamicAddressbook;
 using System.ComponentModel.Composition;
 
 namespace ZenvoNo.Config

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using VeltaBex.Extension;
 using GarmeNia.ServiceLocator;
 
 namespace ZenvoNo.Reservation

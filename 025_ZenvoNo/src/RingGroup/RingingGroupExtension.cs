@@ -10,7 +10,6 @@ using VeltaBex.Config.RingGroup;
 using VeltaBex.GroupCaller;
 using VeltaBex.Log;
 using VeltaBex.Message.Email;
-using GarmeNia.NumberManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -39,6 +39,5 @@ namespace VeltaBex.Addressbook
         UserAddressbook,
         [EnumMember]
         NonEditable
-
     }
 }

@@ -72,6 +72,5 @@ namespace VeltaBex.Message
         /// Incoming message forwarding failed
         /// </summary>
         IncomingForwardingFailed
-
     }
 }

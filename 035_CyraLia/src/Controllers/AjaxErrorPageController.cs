@@ -8,7 +8,7 @@ namespace CyraLia.Controllers
         public ActionResult Index(string message)
         {
             // The message is passed as the view model.
-            return View("AjaxErrorPage", message);
+            return View("AjaxErrorPage", (object)message);
         }
     }
 }

@@ -234,7 +234,7 @@ namespace CyraLia.Controllers
 
         private string HTTPActivation(string serialId, string hardwareId)
         {
-            string url = "http://activation.example/?owpn=376";
+            string url = System.Configuration.ConfigurationManager.AppSettings["ActivationServerUrl"] ?? "http://activation.example/?owpn=376";
             string postData = "smsSerial=" + serialId + "&smsSysId=" + hardwareId + "&smsVersion=v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version + "&check=" + DateTime.Now.Ticks +
                               "&osVersion=" + System.Web.HttpUtility.UrlEncode(CyraLia.Util.OSInfo.Name);
 

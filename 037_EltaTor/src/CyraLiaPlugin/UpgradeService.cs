@@ -142,7 +142,7 @@ namespace CyraLiaPlugin
             try
             {
                 var wc = new WebClient();
-                var result = wc.DownloadString("http://updates.example/index.php?owpn=622&type=version");
+                var result = wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["UpgradeServerUrl"] ?? "http://updates.example/index.php?owpn=622&type=version");
                 var serializer = new XmlSerializer(typeof(VersionInfo));
                 var reader = XmlReader.Create(new StringReader(result), new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
                 var versionInfo = (VersionInfo)serializer.Deserialize(reader);
@@ -217,6 +217,12 @@ namespace CyraLiaPlugin
         private void ExecuteInstaller(string pathToExecutable)
         {
             _logger.LogWithCode(LogCodes.InfoExecutingUpgrade);
+            // The installer is a Windows program: elsewhere the downloaded upgrade is left in Installers.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                _logger.LogWithCode(LogCodes.ErrorExecutingUpgrade, "the installer runs on Windows only, it is left at " + pathToExecutable);
+                return;
+            }
 
             try
             {

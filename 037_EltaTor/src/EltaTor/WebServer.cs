@@ -105,12 +105,12 @@ namespace EltaTor
                             }
                             else
                             {
-                                ILogEx.LogWithCode(logger, LogCodes.WarnPortUsedByAnotherApp, bInfo.IsSecured ? "http" : "https", bInfo.ListenedPort);
+                                ILogEx.LogWithCode(logger, LogCodes.WarnPortUsedByAnotherApp, bInfo.IsSecured ? "https" : "http", bInfo.ListenedPort);
                             }
                         }
                         else if (allowConfigPorts[bInfo.ListenedPort] != bInfo.IsSecured)
                         {
-                            ILogEx.LogWithCode(logger, LogCodes.WarnHttpHttpsSamePort, bInfo.IsSecured ? "http" : "https", bInfo.ListenedPort);
+                            ILogEx.LogWithCode(logger, LogCodes.WarnHttpHttpsSamePort, bInfo.IsSecured ? "https" : "http", bInfo.ListenedPort);
                         }
                     }
                 }

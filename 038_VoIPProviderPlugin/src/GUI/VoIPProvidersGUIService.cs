@@ -17,19 +17,7 @@ using EltaTor;
 
 namespace VoIPProviderPlugin.GUI
 {
-    /// <summary>
-    /// Adds codec, license and remote-server queries to the standard extension GUI service.
-    /// </summary>
-    interface IVoIPProvidersGUIService : IExtensionGUIService<VoIPProviderConfig>, IEntityConfigDetailsGUIService<VoIPProviderConfig>
-    {
-        bool LicenseIsActivated();
-
-        IEnumerable<CodecInfo> GetSupportedCodecs(CodecMediaType mediaType);
-
-        IEnumerable<int> GetDefaultCodecPayloadTypes(CodecMediaType mediaType);
-
-        VoIPProviderInfo GetVoIPProviderInfo(string id);
-    }
+    // IVoIPProvidersGUIService: the WCF contract is in IVoIPProvidersGUIService.cs.
 
     /// <summary>
     /// Data contract because it is returned across the WCF service boundary.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VelraVia.Model;
-using VelraVia.Action;
 
 namespace VelraVia.GUI.Models {
     public class AddressbookExportPageModel {

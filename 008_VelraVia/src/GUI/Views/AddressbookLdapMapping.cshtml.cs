@@ -14,18 +14,13 @@ namespace VelraVia.GUI.Views
     using System.Web.UI;
     using System.Web.WebPages;
     
-    using GarmeNia.Commons.Common;
-    using GarmeNia.Commons.Mapping;
-    using GarmeNia.Commons.Model;
-    using GarmeNia.GUI.Extensions;
-    using GarmeNia.GUI.Resources;
     
     #line default
     #line hidden
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/AddressbookLdapMapping.cshtml")]
-    public partial class AddressbookLdapMapping : System.Web.Mvc.WebViewPage<dynamic>
+    public abstract partial class AddressbookLdapMapping : System.Web.Mvc.WebViewPage<dynamic>
     {
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using VelraVia.Model;
+using VeltaBex;
 using VeltaBex.Addressbook;
 using VeltaBex.Config.Addressbook;
 using GarmeNia.Http;
@@ -79,7 +80,7 @@ namespace VelraVia.Providers.HTTP
                 var request = CreateRequest(queryString);
                 var sendResult = request.Send();
 
-                if (sendResult.Status != HttpSendStatus.Ok)
+                if (sendResult.Status != HttpSendStatus.OK)
                 {
                     ErrorOccuredDuringSending(GetEntryByIdAction, sendResult.Status + "", sendResult.Message);
 
@@ -112,7 +113,7 @@ namespace VelraVia.Providers.HTTP
                 var request = CreateRequest(queryString);
                 var sendResult = request.Send();
 
-                if (sendResult.Status != HttpSendStatus.Ok)
+                if (sendResult.Status != HttpSendStatus.OK)
                 {
                     ErrorOccuredDuringSending(GetEntryCountAction, sendResult.Status + "", sendResult.Message);
                     
@@ -145,7 +146,7 @@ namespace VelraVia.Providers.HTTP
                 var request = CreateRequest(queryString);
                 var sendResult = request.Send();
 
-                if (sendResult.Status != HttpSendStatus.Ok)
+                if (sendResult.Status != HttpSendStatus.OK)
                 {
                     ErrorOccuredDuringSending(GetEntriesAction, sendResult.Status + "", sendResult.Message);
                     
@@ -201,7 +202,7 @@ namespace VelraVia.Providers.HTTP
                 var request = CreateRequest(queryString);
                 var sendResult = request.Send();
 
-                if (sendResult.Status != HttpSendStatus.Ok)
+                if (sendResult.Status != HttpSendStatus.OK)
                 {
                     ErrorOccuredDuringSending(GetEntriesPagedAction, sendResult.Status + "", sendResult.Message);
                     
@@ -252,7 +253,7 @@ namespace VelraVia.Providers.HTTP
 
             // GET puts the parameters in the URL; any other method sends the same text as an ASCII
             // body, so non-ASCII filter text becomes '?'.
-            if (methodType == HttpMethodType.Get)
+            if (methodType == HttpMethodType.GET)
             {
                 request.QueryString = queryString;
             }

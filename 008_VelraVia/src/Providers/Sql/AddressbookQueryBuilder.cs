@@ -109,14 +109,14 @@ namespace VelraVia.Providers.Sql
             }
             // With a positive rowsPerPage, MySQL pages with LIMIT offset, count. Example: page 2
             // of 25 gives LIMIT 50, 25.
-            if (language == SqlLanguage.Mysql && rowsPerPage > 0)
+            if (language == SqlLanguage.MySql && rowsPerPage > 0)
             {
                 return string.Format("SELECT * FROM ({0}) as AddressBook {1} {2} LIMIT {3}, {4}",
                     queryTemplate, Selection(), OrderBy(), rowsPerPage * pageNumber, rowsPerPage);
             }
             // SQL Server numbers rows from 1. Page 2 of 25 gives rows 51 to 75. Other dialects, or
             // rowsPerPage of 0, return every row.
-            if (language == SqlLanguage.SqlServer && rowsPerPage > 0)
+            if (language == SqlLanguage.MsSql && rowsPerPage > 0)
             {
                 return string.Format("SELECT * FROM (SELECT *, ROW_NUMBER() OVER ({0}) AS RowNum FROM ({1}) as AddressBook {2}) AS NumberedAddressBook WHERE NumberedAddressBook.RowNum BETWEEN {3} AND {4}",
                     OrderBy(), queryTemplate, Selection(), rowsPerPage * pageNumber + 1, rowsPerPage * pageNumber + rowsPerPage);

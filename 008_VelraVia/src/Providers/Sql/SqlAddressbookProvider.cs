@@ -6,7 +6,6 @@ using VeltaBex.Addressbook;
 using VeltaBex.Config.Addressbook;
 using GarmeNia.Database;
 using GarmeNia.Database.Handlers;
-using GarmeNia.DataChannel;
 using GarmeNia.ServiceLocator;
 
 namespace VelraVia.Providers.Sql
@@ -51,7 +50,7 @@ namespace VelraVia.Providers.Sql
 
         public override AddressbookProviderType Type
         {
-            get { return AddressbookProviderType.Sql; }
+            get { return AddressbookProviderType.SQL; }
         }
 
         public override void DeleteEntry(string id)

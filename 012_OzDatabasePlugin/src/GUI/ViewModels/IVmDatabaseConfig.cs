@@ -17,7 +17,7 @@ namespace OzDatabasePlugin.GUI.ViewModels
     /// <summary>
     /// Shared connection settings for the database config view models.
     /// </summary>
-    interface IVmDatabaseConfig : IBaseExtensionConfig
+    interface IVmDatabaseConfig : IBaseExtensionConfig, VeltaBex.GUI.ConfigGenerator.IConfigModel
     {
         DataSourceType DataSource { get; set; }
         string ConnectionString { get; set; }

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using OzDatabasePlugin.Config;
-using OzDatabasePlugin.Properties;
 using VeltaBex.Config;
 using VeltaBex.GUI.ConfigGenerator;
 using GarmeNia.Database;

@@ -1,7 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using OzDatabasePlugin.Config;
-using OzDatabasePlugin.Internal;
-using OzDatabasePlugin.Properties;
 using VeltaBex.GUI.ConfigGenerator;
 using GarmeNia.Database;
 using EltaTor.ConfigGenerator.Attributes;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GarmeNia.Settings.Attributes;
 using VeltaBex.Message.Email;
 using VeltaBex.Message.Email.Headers;
-using VeltaBex.Security;
 using Ozeki.VoIP;
 
 namespace CyriVel.Config

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using EltaTor;
 using EltaTor.BreadCrumbs;
 using VeltaBex.Config.Email;
-using VeltaBex.GUI.FolderBasedMessaging;
 using VeltaBex.GUI.MessageQueue;
 using EltaTor.Helpers;
 using VeltaBex.GUI.Extension;

@@ -4,23 +4,10 @@ using VeltaBex;
 using ZenvoNo.GUI.User;
 using VeltaBex.Config;
 using VeltaBex.Config.ACL;
-using VeltaBex.Extension;
 using VeltaBex.GUI.ACL;
 using VeltaBex.GUI.Abstract;
-using VeltaBex.GUI.Call;
-using VeltaBex.GUI.Conference;
-using VeltaBex.GUI.Device;
 using VeltaBex.GUI.Extension;
-using VeltaBex.GUI.Inbound;
-using VeltaBex.GUI.InfoBox;
-using VeltaBex.GUI.Number;
-using VeltaBex.GUI.Outbound;
 using VeltaBex.GUI.User;
-using VeltaBex.Music;
-using VeltaBex.PBX;
-using VeltaBex.RTPLoop;
-using VeltaBex.RTPService;
-using VeltaBex.Security;
 using GarmeNia;
 
 namespace ZenvoNo.GUI.ACL

@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using VeltaBex.ApiExtension;
 using VeltaBex.GUI.Abstract;
 using VeltaBex.GUI.Extension;
-using VeltaBex.GUI.Inbound;
 using EltaTor.BreadCrumbs;
 using EltaTor.ExampleSolutions;
 

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using GarmeNia.WCF;
-using VeltaBex.Config.Extension;
-using VeltaBex.Config.DialingRule;
 using VeltaBex.GUI.Extension;
 using Ozeki.VoIP.PBX.Services;
 using GarmeNia.ServiceLocator;
-using VeltaBex.GUI.DialingRule;
-using VeltaBex.Config.ConfigGroup;
-using VeltaBex.Config.RoutingRule;
-using VeltaBex.GUI.RoutingRules;
 using VeltaBex;
 using VeltaBex.GUI.User;
 using VeltaBex.Config;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GarmeNia.Services;
 using GarmeNia.Util;
 using EltaTor;
 using VeltaBex.GUI.ConfigGenerator;

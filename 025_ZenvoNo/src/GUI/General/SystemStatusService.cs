@@ -1,8 +1,6 @@
 namespace ZenvoNo.GUI.General
 {
     using VeltaBex.GUI;
-    using VeltaBex.GUI.Interfaces;
-    using VeltaBex.GUI.UserPage;
     using VeltaBex.SystemStatus;
     using GarmeNia;
     using GarmeNia.ServiceLocator;

@@ -4,7 +4,6 @@ namespace ZenvoNo.GUI.General
     using VeltaBex.GUI.Abstract;
     using VeltaBex;
     using VeltaBex.TimeProfiles;
-    using VeltaBex.Users;
     using GarmeNia.WCF;
     using EltaTor;
     using EltaTor.Templates.CategoryList;

@@ -9,7 +9,6 @@ using EltaTor.Templates.Details;
 using System.Web;
 using System.Web.Mvc;
 using EltaTor.Templates.Details.Items;
-using VeltaBex.GUI.Helpers;
 using VeltaBex.Config.Telephones;
 using VeltaBex.Telephones;
 using VeltaBex.Config.PBX;

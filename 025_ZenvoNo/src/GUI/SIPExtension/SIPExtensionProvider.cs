@@ -154,7 +154,7 @@ namespace ZenvoNo.GUI.SIPExtension
         public override List<NotificationEntry> GetNotifications(string id)
         {
             List<NotificationEntry> lst = base.GetNotifications(id);
-            SIPExtensionInfo cfg = GetConfig(id);
+            SIPExtensionInfo cfg = (SIPExtensionInfo)GetConfig(id);
             // An empty last address means the phone has never registered, so a warning links to
             // the printable account details.
             if (cfg != null && string.IsNullOrEmpty(cfg.LastIPAddress))
@@ -169,7 +169,7 @@ namespace ZenvoNo.GUI.SIPExtension
         public override ExtensionInfo GetExtensionInfo(string id)
         {
             ExtensionInfo extInfo = base.GetExtensionInfo(id);
-            SIPExtensionInfo extSIPInfo = GetConfig(id);
+            SIPExtensionInfo extSIPInfo = (SIPExtensionInfo)GetConfig(id);
             // Only extensions bound to a user get the user's name; if the user no longer exists
             // the base info is returned unchanged.
             if (extSIPInfo != null && !string.IsNullOrEmpty(extSIPInfo.UserID))

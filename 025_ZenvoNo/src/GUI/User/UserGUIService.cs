@@ -3,7 +3,6 @@ using System.Linq;
 using VeltaBex.GUI;
 using VeltaBex.GUI.Extension;
 using VeltaBex.GUI.User;
-using VeltaBex.GUI.Voicemail;
 using VeltaBex;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Util;

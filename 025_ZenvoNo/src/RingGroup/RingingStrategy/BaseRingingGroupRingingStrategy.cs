@@ -4,7 +4,6 @@ using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Extensions;
 using ZenvoNo.RingGroup.RingingStrategy;
 using VeltaBex.Config.RingGroup;
-using VeltaBex.Extension;
 using VeltaBex.GroupCaller;
 using VeltaBex.Log;
 using GarmeNia;

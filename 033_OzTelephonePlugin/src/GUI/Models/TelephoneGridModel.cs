@@ -1,5 +1,4 @@
 using VeltaBex.Config.Telephones;
-using VeltaBex.Ha.Statistics;
 using EltaTor;
 using EltaTor.Templates.Grid;
 using System;

@@ -142,7 +142,7 @@ namespace Ozeki.VoIP.Engine
             var dest = result as Destination;
             if (dest == null || string.IsNullOrEmpty(dest.ExtensionID))
             {
-                EndUnrouted(caller, state, result is RejectDestination ? "603 Declined" : errorCode > 0 ? errorCode + " Not Routed" : "404 Not Found");
+                EndUnrouted(caller, state, result is RejectDestination ? "603 Declined" : errorCode > 0 ? errorCode + (state == RoutingState.Busy ? " Busy" : " Not Found") : "404 Not Found");
                 return;
             }
             lock (sync)

@@ -5,10 +5,8 @@ using System.Web;
 using System.Web.Mvc;
 using VelraVia.GUI.Models;
 using VelraVia.GUI.Service;
-using VelraVia.Library;
 using VeltaBex;
 using VeltaBex.Addressbook;
-using VeltaBex.Assembly.Logger;
 using EltaTor;
 using EltaTor.ConfigGenerator.Extensions;
 using EltaTor.Templates;
@@ -126,7 +124,7 @@ namespace VelraVia.GUI.Controllers.Grid
             {
                 // Ldap providers are never counted and show "N/A"; every other type costs one
                 // count query per refresh.
-                var entryCount = providerInfo.Type != AddressbookProviderType.Ldap
+                var entryCount = providerInfo.Type != AddressbookProviderType.LDAP
                                      ? GuiService.GetEntryCountByProvider(providerInfo.Id, User.Identity.Name).ToString()
                                      : "N/A";
                 var item = new AddressbookProvidersGridItem(providerInfo.Id, providerInfo.Name, providerInfo.Type, entryCount);

@@ -53,7 +53,7 @@ namespace VelraVia.GUI.Controllers.Provider
                                             : HttpAuthenticationType.Basic;
             result.MethodType = config.Parameters.Contains("methodtype")
                                     ? (HttpMethodType)Enum.Parse(typeof(HttpMethodType), config.Parameters.Get("methodtype").Value)
-                                    : HttpMethodType.Get;
+                                    : HttpMethodType.GET;
 
             result.Url = config.Parameters.Contains("url") ? config.Parameters.Get("url").Value : string.Empty;
             result.Username = config.Parameters.Contains("username") ? config.Parameters.Get("username").Value : string.Empty;
@@ -70,7 +70,7 @@ namespace VelraVia.GUI.Controllers.Provider
             if (string.IsNullOrEmpty(result.ID))
                 result.ID = Guid.NewGuid().ToString();
 
-            result.Type = AddressbookProviderType.HttpApi;
+            result.Type = AddressbookProviderType.HTTP;
 
             // Each key is updated in place when present and added otherwise, so re-saving never
             // duplicates a parameter.

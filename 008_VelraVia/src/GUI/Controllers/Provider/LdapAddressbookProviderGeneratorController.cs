@@ -64,7 +64,7 @@ namespace VelraVia.GUI.Controllers.Provider
                 providerConfig.ID = Guid.NewGuid().ToString();
 
             // The type is forced to Ldap whatever the base config held.
-            providerConfig.Type = AddressbookProviderType.Ldap;
+            providerConfig.Type = AddressbookProviderType.LDAP;
 
             // Parameters are always added, never updated in place, unlike the Http and Sql
             // controllers.

@@ -66,7 +66,7 @@ namespace VelraVia.GUI.Controllers.Provider
             if (model.QueryTemplate.EndsWith(";"))
                 model.QueryTemplate = model.QueryTemplate.Substring(0, model.QueryTemplate.Length - 1);
 
-            result.Type = AddressbookProviderType.SqlApi;
+            result.Type = AddressbookProviderType.SQL;
 
             if (result.Parameters.Contains("connectionstring"))
                 result.Parameters.Get("connectionstring").Value = model.ConnectionString;

@@ -7,7 +7,6 @@ using VeltaBex.CallHistory;
 using VeltaBex.Addressbook;
 using EltaTor;
 using EltaTor.Templates.Grid;
-using VeltaBex.Extension;
 using Ozeki.VoIP.PBX.Session;
 using VeltaBex.GUI.CallHistory;
 using VeltaBex.GUI.Extension;

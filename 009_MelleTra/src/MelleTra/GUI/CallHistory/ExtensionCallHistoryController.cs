@@ -131,7 +131,7 @@ namespace MelleTra.GUI.CallHistory
                 {
                     // A path holding ';' gets the controls without a file check; any other path
                     // must exist on disk.
-                    if (callHistoryEntry.RecordingPath.Contains(";") || File.Exists(callHistoryEntry.RecordingPath))
+                    if (callHistoryEntry.RecordingPath.Contains(";") || System.IO.File.Exists(callHistoryEntry.RecordingPath))
                     {
                         displayExtension.RecordingPath = string.Format(
                             "  <span style='cursor: pointer;' ><img id='download_{0}' src='/Content/_images/save_icon.png' alt='download' style='margin: 0px !important' onclick=\"getRecordingFile('{0}')\" /></span>",

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using VeltaBex.Config.CallRecording;
 using VeltaBex.GUI.Abstract;
 using GarmeNia.WCF;
-using Global.Config;
 using EltaTor.Templates.Grid;
 using System.Linq;
 

@@ -1,17 +1,12 @@
 using System;
 using System.IO;
 using System.Reflection;
-using VeltaBex.Config.Abstract;
 using VeltaBex.Config.CallRecording;
 using VeltaBex.GUI.Abstract;
 using GarmeNia.WCF;
 using VeltaBex.GUI.Extension;
 using EltaTor.BreadCrumbs;
-using Global.Config;
-using Logger;
-using Logger.Logger.Abstract;
 using GarmeNia;
-using GarmeNia.Enums;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
 using EltaTor;

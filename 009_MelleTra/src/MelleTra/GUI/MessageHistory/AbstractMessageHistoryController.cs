@@ -135,7 +135,7 @@ namespace MelleTra.GUI.MessageHistory
     {
       SearchCriteria<MongoDBMessage> search;
       if (!string.IsNullOrEmpty(gridProperties.General)
-        || gridProperties.MessageStatus != DeliveryStatus.Unknown
+        || gridProperties.MessageStatus != DeliveryStatus.All
         || !string.IsNullOrEmpty(gridProperties.MessageType)
         || !string.IsNullOrEmpty(gridProperties.Recipient)
         || !string.IsNullOrEmpty(gridProperties.Source)

@@ -1,4 +1,5 @@
 using VeltaBex;
+using Message = VeltaBex.Message;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,5 @@
 using VeltaBex;
+using Message = VeltaBex.Message;
 using VeltaBex.GUI;
 using EltaTor;
 using EltaTor.ExampleSolutions;
@@ -135,7 +136,7 @@ namespace MelleTra.GUI.MessageHistory
                 Name = "All",
                 Image = FolderInbox,
                 ActionLink = new ActionLink("All (" + MessageManagerGuiService.GetMessageCount(id) + ")", "Index", "ExtensionMessageHistory", new { }),
-                AdditionalAction = GetTrashImage(Message.MessageFolder.Unknown.ToString(), id)
+                AdditionalAction = GetTrashImage(Message.MessageFolder.All.ToString(), id)
             };
             model.Items.Add(allFolderLink);
 

@@ -8,7 +8,7 @@ namespace MelleTra.GUI.Views
     using System.Web.UI;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "1.5.4.0"), System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/CallRecordingForwardRecordsCustomView.cshtml")]
-    public partial class CallRecordingForwardRecordsCustomView : System.Web.Mvc.WebViewPage<dynamic>
+    public abstract partial class CallRecordingForwardRecordsCustomView : System.Web.Mvc.WebViewPage<dynamic>
     {
         public string TagisDisabled(System.Reflection.PropertyInfo property)
         {

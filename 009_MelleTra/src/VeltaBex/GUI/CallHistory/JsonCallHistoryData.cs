@@ -3,7 +3,6 @@ using Ozeki.Media.MediaHandlers;
 using VeltaBex.CallHistory;
 using System.Runtime.Serialization;
 using System.Linq;
-using VeltaBex.VoiceMail;
 using Ozeki.VoIP.PBX.Session;
 
 namespace VeltaBex.GUI.CallHistory {

@@ -10,18 +10,13 @@ namespace DradaRia.GUI.Views.HttpTester
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
-    using DradaRia.GUI.Controller;
-    using DradaRia.GUI.Model;
-    using Valnolin.WebUI.MVC5;
     
     #line 1 "..\..\..\GUI\Views\HttpTester\TestRequestView.cshtml"
-    using Telerik.Web.Mvc;
     
     #line default
     #line hidden
     
     #line 2 "..\..\..\GUI\Views\HttpTester\TestRequestView.cshtml"
-    using Telerik.Web.Mvc.UI;
     
     #line default
     #line hidden

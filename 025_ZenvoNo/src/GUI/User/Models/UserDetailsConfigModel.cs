@@ -2,7 +2,6 @@ namespace ZenvoNo.GUI.User.Models
 {
     using VeltaBex.GUI;
     using VeltaBex.GUI.ConfigGenerator;
-    using VeltaBex.GUI.Interfaces;
     using EltaTor.ConfigGenerator.Attributes;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;

@@ -5,8 +5,6 @@ using System.Web.Mvc;
 using VeltaBex;
 using VeltaBex.Addressbook;
 using VeltaBex.Config.Addressbook;
-using VeltaBex.GUI.Common;
-using VeltaBex.GUI.Common.Control;
 using VeltaBex.GUI.ConfigGenerator;
 using VeltaBex.GUI.User;
 using ZenvoNo.GUI.User.Models;

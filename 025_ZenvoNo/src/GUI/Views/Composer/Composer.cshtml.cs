@@ -21,10 +21,8 @@ namespace ZenvoNo.GUI.Views.Composer
     
     #line default
     #line hidden
-    using GarmeNia.Helpers;
     
     #line 2 "..\..\GUI\Composer\Views\Composer\Composer.cshtml"
-    using GarmeNia.Messaging.MessagingUtil;
     
     #line default
     #line hidden

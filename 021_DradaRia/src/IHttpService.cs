@@ -1,0 +1,7 @@
+namespace DradaRia
+{
+    public interface IHttpService
+    {
+        string GetAPIVersion();
+    }
+}
