@@ -77,25 +77,5 @@ namespace RenlaLioService
         {
             host.Stop();
         }
-
-        /// <summary>
-        /// Under Mono without a terminal, Ctrl+C (SIGINT) and SIGTERM only arrive through
-        /// Mono.Posix's UnixSignal, which is looked up at run time so the build needs no Mono.
-        /// </summary>
-        private static void WaitForUnixSignal(ManualResetEvent stopped)
-        {
-            var signalType = Type.GetType("Mono.Unix.UnixSignal, Mono.Posix, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
-            if (signalType == null)
-                return;
-            var signumType = signalType.Assembly.GetType("Mono.Unix.Native.Signum");
-            var signals = Array.CreateInstance(signalType, 2);
-            signals.SetValue(Activator.CreateInstance(signalType, Enum.ToObject(signumType, 2)), 0);
-            signals.SetValue(Activator.CreateInstance(signalType, Enum.ToObject(signumType, 15)), 1);
-            new Thread(() =>
-            {
-                signalType.GetMethod("WaitAny", new[] { signals.GetType() }).Invoke(null, new object[] { signals });
-                stopped.Set();
-            }) { IsBackground = true }.Start();
-        }
     }
 }
