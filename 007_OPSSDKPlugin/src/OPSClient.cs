@@ -13,6 +13,7 @@ using OPSSDKCommon.Model.Message;
 using OPSSDKCommon.Model.Route;
 using OPSSDKCommon.Model.Session;
 using OPSSDKCommon.Model.User;
+using UserConfig = VeltaBex.GUI.User.UserConfig;
 
 namespace OPSSDKPlugin
 {

@@ -6,7 +6,6 @@ using OPSSDKPlugin.Config;
 using OPSSDKPlugin.Config.SDK;
 using log4net;
 using OPSSDKPlugin.Log;
-using VeltaBex.GUI.Config;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;

@@ -5,7 +5,6 @@ using TalreRo.Config;
 using TalreRo.Job;
 using GarmeNia;
 using GarmeNia.Concurrent;
-using GarmeNia.Extensions;
 using System;
 using System.Collections.Concurrent;
 

@@ -8,7 +8,6 @@ using TalreRo.Config;
 using TalreRo.Job;
 using GarmeNia;
 using VeltaBex.GUI.Abstract;
-using VeltaBex.GUI.Impl;
 using EltaTor.ConfigGenerator.Attributes;
 
 namespace TalreRo {

@@ -1,6 +1,7 @@
 using log4net;
 using DradaRia.Config;
 using DradaRia.HttpListener;
+using DradaRia.Log;
 using VeltaBex;
 using VeltaBex.ApiExtension;
 using VeltaBex.Config.HTTP;

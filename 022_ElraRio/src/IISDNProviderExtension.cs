@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using VeltaBex;
 namespace ElraRio
 {
-    public interface IISDNProviderExtension : IOutsideLine
+    public interface IISDNProviderExtension : IOutsideLine, Ozeki.VoIP.PBX.Extensions.IExtension
     {
 		ISDNProviderState State { get; }
         List<string> PhoneNumbers { get; }        

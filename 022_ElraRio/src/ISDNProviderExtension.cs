@@ -15,7 +15,6 @@ using Ozeki.VoIP.SIP;
 
 using GarmeNia.Concurrent;
 using GarmeNia.Util;
-using GarmeNia.Util.IP;
 using ElraRio.Log;
 
 using VeltaBex;

@@ -1,6 +1,5 @@
 using log4net;
 using VeltaBex.Message.SMS;
-using VeltaBex.Message.SMS.DTO;
 using GarmeNia;
 using GarmeNia.Concurrent;
 using PridaRa;
@@ -208,6 +207,17 @@ namespace BrireRex
             return smsMessage.Status;
         }
         #endregion
+
+        public OperationSendSmsResult SendSmsOnDriver(OperationSendSmsData data)
+        {
+            IDriver driver = Drivers.FirstOrDefault(item => item.DriverId == data.SenderDriverId);
+            if (driver == null)
+            {
+                return new OperationSendSmsResult("", SmsProcessingStatus.Offline);
+            }
+            MessagePacket packet = driver.SubmitMessage(new MessagePacket(new EnvelopeSMSText(data.Originator, data.Recipient, data.MessageData)));
+            return new OperationSendSmsResult(packet.Envelope.MessageId, packet.Status);
+        }
 
         public void SaveConfig(ConfigDriverBase config)
         {

@@ -70,7 +70,7 @@ namespace BrireRex
         public void LoadConfiguration()
         {
 
-            PridaRa.Config.ConfigDriverBase[] drivers = smsConfigStore.GetAll();
+            PridaRa.Config.ConfigDriverBase[] drivers = smsConfigStore.GetAll().ToArray();
 
             foreach (ConfigDriverBase driver in drivers)
             {

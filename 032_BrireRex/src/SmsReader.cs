@@ -19,7 +19,7 @@ namespace BrireRex
         private MediaConnector mediaConnector;
         private PhoneCallAudioReceiver phoneCallAudioReceiver;
         private PhoneCallAudioSender phoneCallAudioSender;
-        private VeltaBex.Media.TonePlayer tonePlayer;
+        private TonePlayer tonePlayer;
         private TextToSpeech textToSpeech;
         private readonly object sync;
         private Envelope envelope;
@@ -47,7 +47,7 @@ namespace BrireRex
             phoneCallAudioSender = new PhoneCallAudioSender();
             phoneCallAudioSender.AttachToCall(call);
 
-            tonePlayer = new VeltaBex.Media.TonePlayer();
+            tonePlayer = new TonePlayer();
             textToSpeech = VeltaBex.Media.SpeechFactory.CreateTextToSpeech();
             // The placeholders are out of order: {2} is the originator, {0} the received time and
             // {1} the text. The spoken order is therefore sender, time, text.

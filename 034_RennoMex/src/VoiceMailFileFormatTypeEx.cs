@@ -12,7 +12,7 @@ namespace RennoMex
         {
             switch (type)
             {
-                case VoiceMailFileFormatType.WAV:
+                case VoiceMailFileFormatType.Wav:
                     return "wav";
                 case VoiceMailFileFormatType.MP3:
                     return "mp3";

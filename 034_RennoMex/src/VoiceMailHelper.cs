@@ -23,13 +23,13 @@ namespace RennoMex
             return Path.Combine(voiceMailRootPath, userName, "greetingmessage.mp3");
         }
 
-        public static IEnumerable<string> GetNewVoiceMails(string userName, string voiceMailRootPath, VoiceMailFileFormatType type = VoiceMailFileFormatType.WAV)
+        public static IEnumerable<string> GetNewVoiceMails(string userName, string voiceMailRootPath, VoiceMailFileFormatType type = VoiceMailFileFormatType.Wav)
         {
             string directory = GetNewMessagesPath(userName, voiceMailRootPath);
             return GetVoiceMails(directory, type);
         }
 
-        public static IEnumerable<string> GetOldVoiceMails(string userName, string voiceMailRootPath, VoiceMailFileFormatType type = VoiceMailFileFormatType.WAV)
+        public static IEnumerable<string> GetOldVoiceMails(string userName, string voiceMailRootPath, VoiceMailFileFormatType type = VoiceMailFileFormatType.Wav)
         {
             string directory = GetOldMessagesPath(userName, voiceMailRootPath);
             return GetVoiceMails(directory, type);
@@ -38,7 +38,7 @@ namespace RennoMex
         /// <summary>
         /// A missing directory yields an empty list rather than an exception.
         /// </summary>
-        public static IEnumerable<string> GetVoiceMails(string directory, VoiceMailFileFormatType type = VoiceMailFileFormatType.WAV)
+        public static IEnumerable<string> GetVoiceMails(string directory, VoiceMailFileFormatType type = VoiceMailFileFormatType.Wav)
         {
             if (!Directory.Exists(directory))
             {
@@ -47,7 +47,7 @@ namespace RennoMex
 
             // The pattern is built from the enum name, for example "*.WAV"; Windows file matching
             // ignores case, so "x.wav" still matches.
-            List<string> files = new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.WAV));
+            List<string> files = new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.Wav));
             files.AddRange(new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.MP3)));
             // Both formats are merged and sorted by path, so file names starting with the
             // timestamp come out in time order.

@@ -66,7 +66,6 @@ namespace CyraLia
                 var controller = part.GetExportedValue(found.Item2) as IController;
                 if (controller != null)
                 {
-                    requestContext.RouteData.Values["controller"] = controllerName;
                     return controller;
                 }
             }

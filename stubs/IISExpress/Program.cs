@@ -43,7 +43,6 @@ namespace IISExpress
                 runner.Start();
                 hosts.Add(runner);
             }
-            Console.WriteLine("Enter 'Q' to stop IIS Express");
             while (true)
             {
                 Thread.Sleep(1000);

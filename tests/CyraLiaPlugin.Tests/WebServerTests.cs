@@ -36,6 +36,7 @@ namespace CyraLiaPlugin.Tests
             resolver.AddDependency<IPortValidator>(() => new BusyPort { Busy = 7444 });
             resolver.AddDependency<IPBXConfigStore>(() => null);
             resolver.AddDependency<IEventNotificationManager>(() => new EventNotificationManager());
+            ServiceLocator.ResetServiceResolver();
             ServiceLocator.SetServiceResolver(resolver);
             var store = (IWebServerConfigStore)Activator.CreateInstance(assembly.GetType("EltaTor.Config.WebServerConfigStore"), true);
             resolver.AddDependency(() => store);

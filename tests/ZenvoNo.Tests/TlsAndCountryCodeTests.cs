@@ -36,6 +36,12 @@ namespace ZenvoNo.Tests
         public void NumbersResolveToCountryAndAreaAndAnUnknownPrefixToNothing()
         {
             Pbx.Start(new System.Type[0], "VeltaBex.Config.User.UserDetailsConfigStore");
+            // The parser is a static singleton built from the services: touched only from here on.
+            LookUpNumbers();
+        }
+
+        private static void LookUpNumbers()
+        {
             CountryCodeParser.Instance.Init();
 
             var hungary = CountryCodeParser.Instance.GetCountryCodeAndAreaCodeByPhoneNumber("+3612345678");

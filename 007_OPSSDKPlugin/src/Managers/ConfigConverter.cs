@@ -1,6 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using OPSSDKCommon.Model.Config;
-using OPSSDKPlugin.Interface;
 using OPSSDKPlugin.Util;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
@@ -46,6 +47,26 @@ namespace OPSSDKPlugin.Managers
         {
             get;
             private set;
+        }
+
+        public List<BaseConfig> GetConfigurations()
+        {
+            return configStore.GetAll().Select(item => (BaseConfig)mapper.Map(item)).ToList();
+        }
+
+        public bool Add(BaseConfig config)
+        {
+            return configStore.Add(mapper.ReverseMap((TConverted)config));
+        }
+
+        public bool Remove(BaseConfig config)
+        {
+            return configStore.Remove(config.ID);
+        }
+
+        public bool Modify(BaseConfig config)
+        {
+            return configStore.Modify(mapper.ReverseMap((TConverted)config));
         }
     }
 }

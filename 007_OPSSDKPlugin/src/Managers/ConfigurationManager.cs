@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ExpressionSerialization;
 using OPSSDKCommon.Model;
 using OPSSDKCommon.Model.Config;
-using OPSSDKPlugin.Interface;
 using Ozeki.VoIP.PBX;
 using VeltaBex;
 using VeltaBex.Config.CallQueues;

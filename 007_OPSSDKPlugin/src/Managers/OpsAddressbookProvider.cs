@@ -39,7 +39,7 @@ namespace OPSSDKPlugin.Managers
 
         public OpsAddressbookProvider(AddressbookProvider providerInfo, OPSClient client)
         {
-            Type = AddressbookProviderType.REST_API;
+            Type = AddressbookProviderType.API;
             // Without an id from the client, a new random id is used, so it changes on every
             // construction.
             Id = providerInfo.Id ?? Guid.NewGuid().ToString();

@@ -70,7 +70,7 @@ namespace OPSSDKPlugin.Managers
                     session.AttendedTransfer(e.ExtraParam);
                     break;
                 case SessionAction.BlindTransfer:
-                    session.BlindTransfer(e.CallParty, e.ExtraParam);
+                    session.BlindTransfer((Ozeki.VoIP.PBX.Session.CallParty)e.CallParty, e.ExtraParam);
                     break;
                 case SessionAction.Forward:
                     session.Forward(e.ExtraParam);

@@ -194,7 +194,7 @@ namespace OPSSDKPlugin.Managers
             ICall call;
             if (_createdCalls.TryGetValue(e.CallId, out call))
             {
-                call.StopDTMFSignal(e.Dtmf);
+                call.StopDTMFSignal((DtmfNamedEvents)e.Dtmf);
             }
         }
 
@@ -204,7 +204,7 @@ namespace OPSSDKPlugin.Managers
             ICall call;
             if (_createdCalls.TryGetValue(e.CallId, out call))
             {
-                call.StartDTMFSignal(e.Dtmf);
+                call.StartDTMFSignal((DtmfNamedEvents)e.Dtmf);
             }
         }
 

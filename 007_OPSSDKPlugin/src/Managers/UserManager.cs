@@ -4,7 +4,6 @@ using System.Linq;
 using OPSSDKCommon.Model.User;
 using VeltaBex;
 using VeltaBex.GUI.User;
-using OPSSDKPlugin.Logger;
 using GarmeNia.ServiceLocator;
 
 

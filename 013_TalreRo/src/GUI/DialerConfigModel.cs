@@ -1,5 +1,4 @@
 using VeltaBex.GUI.ConfigGenerator;
-using GarmeNia.Extensions;
 using EltaTor.ConfigGenerator.Attributes;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.Mvc;
-using TalreRo.Call.CallHandling;
-using TalreRo.Call.GartaTor;
 using TalreRo.Job;
 using VeltaBex.GUI;
 using VeltaBex.GartaTor;

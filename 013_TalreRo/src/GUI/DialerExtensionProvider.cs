@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalreRo.Call.CallHandling;
-using TalreRo.Call.GartaTor;
 using TalreRo.Config;
 using TalreRo.Job;
 using VeltaBex.CountryCode;
 using VeltaBex.GUI;
 using VeltaBex.GUI.Extension;
 using VeltaBex.GartaTor;
-using VeltaBex.GartaTor.Instructions;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
 using EltaTor;

@@ -5,8 +5,9 @@ namespace DradaRia.GUI
     using System.IO;
     using System.Linq;
     using log4net;
-    using DradaRia.Attributes;
     using DradaRia.Config;
+    using DradaRia.Services;
+    using DradaRia.Util;
     using VeltaBex;
     using VeltaBex.Config.HTTP;
     using VeltaBex.GUI.Abstract;

@@ -9,6 +9,8 @@ using System.Threading.Tasks;
 using System.Web;
 using log4net;
 using DradaRia.Config;
+using DradaRia.Log;
+using DradaRia.Notification;
 using VeltaBex;
 using VeltaBex.Config.ACL;
 using VeltaBex.GUI.User;

@@ -1,6 +1,7 @@
 using log4net;
 using log4net.Repository.Hierarchy;
 using DradaRia.Config;
+using DradaRia.Log;
 using VeltaBex.Config.HTTP;
 using GarmeNia;
 using GarmeNia.ServiceLocator;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using log4net;
 using DradaRia.Config;
+using DradaRia.Notification;
 using VeltaBex.GartaTor;
 using GarmeNia.Concurrent;
 using GarmeNia.ServiceLocator;

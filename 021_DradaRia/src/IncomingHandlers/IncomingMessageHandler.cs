@@ -1,16 +1,17 @@
 using System;
 using DradaRia.Config;
+using DradaRia.Notification;
 using VeltaBex;
 using VeltaBex.Message;
 using VeltaBex.Message.Email;
 using VeltaBex.Message.SMS;
 using VeltaBex.GartaTor;
+using VeltaBex.GartaTor.Messsage;
 using GarmeNia.Concurrent;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using log4net;
 using System.Reflection;
-using DradaRia.Attributes;
 using VeltaBex.GartaTor.Notifications;
 
 namespace DradaRia.IncomingHandlers

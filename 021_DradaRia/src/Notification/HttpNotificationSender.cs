@@ -30,7 +30,7 @@ namespace DradaRia.Notification
                 return null;
             var parameters = notification.GetHttpParams();
             var body = string.Join("&", parameters.AllKeys.Select(k => k + "=" + HttpUtility.UrlEncode(parameters[k])));
-            var request = new HttpRequest(url, ServiceLocator.GetService<IHttpConfigStore>().Settings.RequestTimeoutInterval);
+            var request = new GarmeNia.Http.HttpRequest(url, ServiceLocator.GetService<IHttpConfigStore>().Settings.RequestTimeoutInterval);
             request.Data = Encoding.UTF8.GetBytes(body);
             if (request.Send().Status != HttpSendStatus.OK || request.Response == null)
                 return null;

@@ -1,8 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
-using GarmeNia.Logger;
 using GarmeNia.Settings;
-using GarmeNia.VoIPFramework.Extensions;
 
 namespace VelneZa.Config {
   class WebServerConfigSection {

@@ -1,7 +1,5 @@
 using System.ComponentModel.Composition;
 using VeltaBex.Config;
-using GarmeNia.Logger;
-using GarmeNia.OzDispatcher;
 using GarmeNia.Settings;
 
 namespace VelneZa.Config{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using OzXmlConfig;
 using VeltaBex.GUI.Abstract;
 using VelneZa.Config;
 using VelneZa.GUI.Models;

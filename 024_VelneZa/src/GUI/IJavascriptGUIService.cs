@@ -4,7 +4,6 @@ using VeltaBex.GUI.Abstract;
 using VelneZa.Config;
 
 using VelneZa.GUI.Models;
-using OzXmlConfig;
 
 namespace VelneZa.GUI
 {

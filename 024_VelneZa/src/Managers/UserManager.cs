@@ -4,7 +4,6 @@ using VelneZa.Client.Clients;
 using VelneZa.Info.User;
 using VeltaBex;
 using VeltaBex.GUI.User;
-using VeltaBex.Users;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
 

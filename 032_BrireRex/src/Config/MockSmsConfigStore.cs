@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GarmeNia;
 using GarmeNia.Settings;
 using log4net;
 using PridaRa.Config;

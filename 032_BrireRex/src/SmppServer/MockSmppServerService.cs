@@ -5,7 +5,6 @@ using log4net;
 using VeltaBex.Message.SMS;
 using GarmeNia;
 using GarmeNia.Util;
-using GarmeNia.Diagnostics;
 using BrireRex.SmppServer.SmppServerExtension;
 using BrireRex.SmsProtocols.Smpp.Network;
 using BrireRex.Log;

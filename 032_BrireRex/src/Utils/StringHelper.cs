@@ -5,9 +5,9 @@ using System.Text;
 
 namespace BrireRex.Utils
 {
-  public class StringHelper
+  public static class StringHelper
   {
-    public static bool IsHexString(string testString)
+    public static bool IsHexString(this string testString)
     {
       for (int i = 0; i < testString.Length; i++)
       {
@@ -52,7 +52,7 @@ namespace BrireRex.Utils
       return i - '0';
     }
 
-    public static byte[] GetBytesFromHexStringFast(string hexString)
+    public static byte[] GetBytesFromHexStringFast(this string hexString)
     {
       // Get a hex string and get the value in byte[] 
       int len = hexString.Length;
@@ -65,7 +65,7 @@ namespace BrireRex.Utils
       return ret;
     }
 
-    public static int GetIntFromHexString(string s, ref int index)
+    public static int GetIntFromHexString(this string s, ref int index)
     {
       char high = s[index];
       char low = s[index + 1];
@@ -73,7 +73,7 @@ namespace BrireRex.Utils
       return FromHexChar(high) * 16 + FromHexChar(low);
     }
 
-    public static int GetIntFromHexByte(String s)
+    public static int GetIntFromHexByte(this String s)
     {
       if (s.Length != 2)
       {
@@ -99,7 +99,7 @@ namespace BrireRex.Utils
     /// </summary>
     /// <param name="s"></param>
     /// <returns>A string containing Hexadecimal values. </returns>
-    public static string ToHexString(string s)
+    public static string ToHexString(this string s)
     {
       StringBuilder builder = new StringBuilder();
       foreach (var c in s)
@@ -188,13 +188,13 @@ namespace BrireRex.Utils
       return Encoding.BigEndianUnicode.GetString(bytes);
     }
 
-    public static string EncodeUcs2TextToHex(string text)
+    public static string EncodeUcs2TextToHex(this string text)
     {
       byte[] bytes = Encoding.BigEndianUnicode.GetBytes(text);
       return BytesToHex(bytes);
     }
 
-    public static string BytesToHex(byte[] bytes)
+    public static string BytesToHex(this byte[] bytes)
     {
       char[] c = new char[bytes.Length * 2];
       byte b;

@@ -164,7 +164,7 @@ namespace RennoMex.GUI
 
     [EltaTor.ConfigGenerator.Attributes.Html(IncludeJavascript = "/DllResources/RennoMex/GUI/Scripts/voicemail.js")]
     [System.Runtime.Serialization.DataContract]
-    public sealed class VoiceMailConfigGeneratorModel : EventArgs, IBaseExtensionConfig
+    public sealed class VoiceMailConfigGeneratorModel : EventArgs, IBaseExtensionConfig, IConfigModel
     {
         /// <summary>
         /// The defaults are an empty ID, enabled, WAV format and a 2-second minimum. The 2 matches

@@ -203,7 +203,7 @@ namespace CyraLiaPlugin
         void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             _logger.LogWithCode(LogCodes.DebugInstallerDownloaded);
-            _stateMessage = string.Format("Download completed.");
+            lock (_logger) _stateMessage = string.Format("Download completed.");
         }
 
         void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -211,7 +211,8 @@ namespace CyraLiaPlugin
             var bytesInCurrent = double.Parse(e.BytesReceived.ToString());
             var totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
             var percentage = bytesInCurrent / totalBytes * 100;
-            _stateMessage = string.Format("Downloading installer ({0}%)...", int.Parse(Math.Truncate(percentage).ToString()));
+            // Progress events run on pool threads and can come after the completion event; they must not hide it.
+            lock (_logger) if (_stateMessage != "Download completed.") _stateMessage = string.Format("Downloading installer ({0}%)...", int.Parse(Math.Truncate(percentage).ToString()));
         }
 
         private void ExecuteInstaller(string pathToExecutable)

@@ -9,6 +9,11 @@ namespace OPSSDKCommon.Model.Call
         Hold = 4,
         Unhold = 5,
         BlindTransfer = 6,
-        AttendedTransfer = 7
+        AttendedTransfer = 7,
+
+        // Names the plugin code uses for the members above.
+        CreateCall = Start,
+        Answer = Accept,
+        HangUp = Hangup
     }
 }

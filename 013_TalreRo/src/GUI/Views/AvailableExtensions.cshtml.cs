@@ -26,7 +26,6 @@ using VeltaBex.Helpers;
 #line default
 #line hidden
     #line 6 "..\..\GUI/Global.cs"
-using VeltaBex.Entities;
 
 #line default
 #line hidden
@@ -36,13 +35,11 @@ using VeltaBex.GUI;
 #line default
 #line hidden
     #line 8 "..\..\GUI/Global.cs"
-using TalreRo.GartaTor;
 
 #line default
 #line hidden
     
     #line 1 "..\..\GUI/Views/AvailableExtensions.cshtml"
- using TalreRo.Helpers;
 
 #line default
 #line hidden

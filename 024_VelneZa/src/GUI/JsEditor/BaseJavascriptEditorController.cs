@@ -6,7 +6,6 @@ namespace VelneZa.GUI.JsEditor
     using System.Web.Mvc;
 
     using VeltaBex;
-    using VeltaBex.Logging;
 
     using EltaTor;
 

@@ -2,7 +2,6 @@ using VeltaBex;
 using VeltaBex.Config.PBX;
 using VeltaBex.Config.SIP;
 using VeltaBex.GUI.Extension;
-using VeltaBex.Utils;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using GarmeNia.WCF;

@@ -4,7 +4,6 @@ namespace TalveRia.GUI.Views
     using System.Web.Mvc.Ajax;
     
     #line 3 "..\..\GUI\Views\PSTNConnectionView.cshtml"
-    using TalveRia.GUI.Model;
     
     #line default
     #line hidden

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 namespace BrireRex.Drivers.Common
 {
-    using BrireRex.Plugin;
 
     using Encodings = ozEncoding.ozEncoding;
 

@@ -11,8 +11,6 @@ using GarmeNia;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Util;
 using VeltaBex.NotificationManager;
-using VeltaBex.CallDatabase;
-using VeltaBex.LogNotification;
 using VeltaBex.Message.SMS;
 using PridaRa;
 using VeltaBex.Message;

@@ -6,7 +6,6 @@ using BrireRex.Drivers.Common;
 using BrireRex.Drivers.GsmModem.Detection;
 using BrireRex.Drivers.GsmModem.States;
 using BrireRex.Log;
-using BrireRex.SmsResult;
 using System.Collections;
 using System.Collections.Generic;
 

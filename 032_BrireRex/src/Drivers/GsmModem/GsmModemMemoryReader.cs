@@ -70,7 +70,7 @@ namespace BrireRex.Drivers.GsmModem
 					}
 
 
-					if (resp.RespResult == GsmModemResult.OK)
+					if (resp.RespResult == GsmModemRespResult.Ok)
 					{
 						GsmModemMsgParser.ParseCPMS(resp.ResponseData, out this.curStoreMsgCount, out this.curStoreCapacity);
 					}
@@ -128,7 +128,7 @@ namespace BrireRex.Drivers.GsmModem
 				List<DateTime> dates;
 				List<string> positions;
 
-				if (resp.RespResult == GsmModemResult.OK
+				if (resp.RespResult == GsmModemRespResult.Ok
 					&& GsmModemMsgParser.ParseCMGLText(resp.ResponseData, out textMessages, out senders, out dates, out positions))
 				{
 					for (int i = 0; i < textMessages.Count; i++)
@@ -159,7 +159,7 @@ namespace BrireRex.Drivers.GsmModem
 					List<string> pduMessages;
 					List<string> positions;
 
-					if (resp.RespResult == GsmModemResult.OK
+					if (resp.RespResult == GsmModemRespResult.Ok
 						&& GsmModemMsgParser.ParseCMGL(resp.ResponseData, out pduMessages, out positions))
 					{
 						for (int k = 0; k < pduMessages.Count; k++)
@@ -210,7 +210,7 @@ namespace BrireRex.Drivers.GsmModem
 				this.communicator.SendAT(ATCommandFactory.CreateReadMessageAT(this.memPosForCmgr), out resp);
 			}
 
-			if (resp.RespResult == GsmModemResult.OK)
+			if (resp.RespResult == GsmModemRespResult.Ok)
 			{
 				if (this.config.NoPduMode)
 				{
@@ -332,7 +332,7 @@ namespace BrireRex.Drivers.GsmModem
 
 				this.communicator.SendAT(ATCommandFactory.CreateDeleteMessage(position), out resp);
 
-				if (resp.RespResult != GsmModemResult.OK)
+				if (resp.RespResult != GsmModemRespResult.Ok)
 				{
 					ILogEx.LogWithCode(logger, LogCodes.ErrorDeleteMessageFromModemstorage, position);
 				}

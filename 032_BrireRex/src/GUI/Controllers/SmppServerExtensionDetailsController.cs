@@ -1,5 +1,4 @@
 using System.Web.Mvc;
-using VeltaBex.Extensions;
 using VeltaBex.GUI.MessageQueue;
 using PridaRa.Config;
 using EltaTor;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Web;
 using System.Web.Mvc;
-using VeltaBex.GUI.OutsideLines;
 using VeltaBex.Message;
 using PridaRa.Config;
 using BrireRex.GUI.Controllers;
@@ -15,7 +14,6 @@ using EltaTor.Templates.Details.Items;
 using BrireRex.Drivers.GsmModem.Detection;
 using System.IO.Ports;
 using VeltaBex.GUI.ConfigGenerator;
-using BrireRex.GUI.Models;
 using PridaRa;
 
 namespace BrireRex.GUI.Controllers

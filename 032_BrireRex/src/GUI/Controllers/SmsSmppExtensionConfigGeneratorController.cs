@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Web;
 using System.Web.Mvc;
-using VeltaBex.GUI.OutsideLines;
 using VeltaBex.Message;
 using PridaRa.Config;
 using BrireRex.GUI.Controllers;

@@ -6,7 +6,6 @@ using VeltaBex.GUI.Abstract;
 using GarmeNia.WCF;
 using GarmeNia.Settings;
 using GarmeNia;
-using GarmeNia.Notification;
 using EltaTor;
 using PridaRa.Config;
 using EltaTor.Templates.Notifications;

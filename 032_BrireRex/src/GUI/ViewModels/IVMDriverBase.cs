@@ -6,7 +6,7 @@ namespace BrireRex.GUI.ViewModels
     /// <summary>
     /// Settings shared by driver view models. SubmitTimeOut pairs with SubmitTimeOutAction.
     /// </summary>
-    interface IVMDriverBase : IBaseExtensionConfig
+    interface IVMDriverBase : IBaseExtensionConfig, VeltaBex.GUI.ConfigGenerator.IConfigModel, VeltaBex.GUI.ConfigGenerator.IMessageHandlerConfig
     {
         string PhoneNumber { get; set; }
 

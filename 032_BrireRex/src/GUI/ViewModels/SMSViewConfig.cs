@@ -1,8 +1,6 @@
 using GarmeNia.WCF;
 using EltaTor;
 using VeltaBex.GUI.Abstract;
-using VeltaBex.GUI.VoipAccount;
-using GarmeNia.Notification;
 using VeltaBex.Message.SMS;
 using GarmeNia.Util;
 using PridaRa.Config;

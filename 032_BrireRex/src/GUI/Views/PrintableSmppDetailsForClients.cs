@@ -1,7 +1,6 @@
 namespace BrireRex.GUI.Views
 {
     using System;
-    using System.Data.Entity;
     using System.Data.SqlClient;
     using System.Web;
     using System.Web.Helpers;

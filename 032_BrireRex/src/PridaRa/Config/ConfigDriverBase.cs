@@ -23,7 +23,7 @@ namespace PridaRa.Config
     [KnownType(typeof(ConfigSmppDriver))]
     [Serializable]
     [ConfigClass(AllField = true)]
-    public class ConfigDriverBase : EventArgs, ISmsConfig, IMessageHandlerConfig
+    public class ConfigDriverBase : EventArgs, ISmsConfig, IMessageHandlerConfig, IBaseExtensionConfig
     {
         /// <summary>
         /// Base defaults run before the subclass constructor, so a subclass SetDefault may

@@ -15,7 +15,7 @@ namespace PridaRa.Config
     /// </summary>
     [DataContract]
     [ConfigClass]
-    public class ConfigSmppServerExtension : EventArgs, IConfigModel, IMessageHandlerConfig
+    public class ConfigSmppServerExtension : EventArgs, IConfigModel, IMessageHandlerConfig, IBaseExtensionConfig
     {
         /// <summary>
         /// Only the container flag gets a default; Enabled starts false and ID and Password start

@@ -193,14 +193,14 @@ namespace BrireRex.SmppServer.SmppServerExtension
                     {
                         ILogEx.LogWithCode(logger, LogCodesServer.InfoEnvelopeSentToEsme, ExtensionID);
                         base.OnMessageSent(new MessageEventArgs(new SubmitMessage(messageId, this, messageId, owner, true),
-                            DeliveryStatus.Sent, messageId, null));
+                            VeltaBex.Message.DeliveryStatus.Sent, messageId, null));
                         break;
                     }
                 case SmsProcessingStatus.CannotBeSent:
                     {
                         ILogEx.LogWithCode(Logger, LogCodes.InfoDriverEnvelopeNotSent, messageId);
                         base.OnMessageNotSent(new MessageEventArgs(new SubmitMessage(messageId, this, messageId, owner, false),
-                                                                   DeliveryStatus.NotSent, messageId, null));
+                                                                   VeltaBex.Message.DeliveryStatus.NotSent, messageId, null));
                         break;
                     }
                 case SmsProcessingStatus.Stored:

@@ -89,7 +89,7 @@ namespace BrireRex.SmsProtocols.Smpp
                 {
                     if (sm.OptionalParams == null) sm.OptionalParams = new OptionalParamCollection();
                     // Configured TLVs are added to every segment, after any sar_* TLVs.
-                    foreach (OptionalParameters.Tlv ov in ConfigedOptionalParameters.Tlvs.Values)
+                    foreach (Tlv ov in ConfigedOptionalParameters.Tlvs.Values)
                     {
                         sm.OptionalParams.AddTlv(ov);
                     }

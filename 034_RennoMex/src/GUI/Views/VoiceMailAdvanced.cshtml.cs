@@ -18,13 +18,11 @@ namespace RennoMex.GUI.Views
     #line hidden
     
     #line 4 "..\..\GUI\Views\VoiceMailAdvanced.cshtml"
-    using RennoMex.GUI.Controllers;
     
     #line default
     #line hidden
     
     #line 5 "..\..\GUI\Views\VoiceMailAdvanced.cshtml"
-    using RennoMex.GUI.Models;
     
     #line default
     #line hidden
@@ -33,13 +31,11 @@ namespace RennoMex.GUI.Views
     using System.Web.UI;
     
     #line 6 "..\..\GUI\Views\VoiceMailAdvanced.cshtml"
-    using STHttpFA;
     
     #line default
     #line hidden
     
     #line 7 "..\..\GUI\Views\VoiceMailAdvanced.cshtml"
-    using STHttpNavigation;
     
     #line default
     #line hidden

@@ -10,6 +10,7 @@ namespace DradaRia.GUI.Views.HttpTester
     using System.Web.Routing;
     using System.Web.Security;
     using System.Web.UI;
+    using DradaRia.GUI.Model;
     
     #line 1 "..\..\..\GUI\Views\HttpTester\TestRequestView.cshtml"
     

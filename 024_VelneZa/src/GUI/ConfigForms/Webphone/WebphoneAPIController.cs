@@ -9,12 +9,8 @@ using GarmeNia.WCF;
 using GarmeNia;
 using System.Web.Mvc;
 using System.IO;
-using VeltaBex.GUI.ConfigGenerator.Attributes;
 using EltaTor.ConfigGenerator.Attributes;
-using VeltaBex.LDAP;
-using VeltaBex.LDAP.Results;
 using System.Reflection;
-using VeltaBex.Config.Operators;
 using Jint;
 namespace VelneZa.GUI.ConfigForms.Webphone
 {

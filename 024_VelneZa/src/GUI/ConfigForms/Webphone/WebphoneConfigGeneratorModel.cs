@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using VeltaBex.GUI.ConfigGenerator.Attributes;
 using System.ComponentModel.DataAnnotations;
 using GarmeNia.Settings.Attributes;
 using EltaTor.ConfigGenerator.Attributes;
@@ -13,7 +12,6 @@ using EltaTor;
 using System.Web.Mvc;
 using GarmeNia;
 using VeltaBex.GUI.User;
-using VeltaBex.Events.MissedCallsReport;
 
 namespace VelneZa.GUI.ConfigForms.Webphone
 {

@@ -11,18 +11,11 @@ using System.Web.Mvc;
 using VeltaBex.GUI.ConfigGenerator;
 using EltaTor.ConfigGenerator;
 using VelneZa.Config;
-using VeltaBex.ExtensionDirectory;
-using VeltaBex.GUI.ConfigGenerator.Attributes;
 using EltaTor.ConfigGenerator.Attributes;
-using VeltaBex.LDAP;
-using VeltaBex.LDAP.Results;
-using VeltaBex.GUI.ConfigForms.Exceptions;
 using VeltaBex.GUI.Abstract;
 using System.Drawing;
-using VeltaBex.GUI.User.ConfigModels;
 using Jint;
 using System.IO;
-using VeltaBex.Events.MissedCallsReport;
 using Microsoft.Win32;
 using System.Drawing.Imaging;
     

@@ -6,7 +6,6 @@ using VelneZa.Config;
 using VelneZa.GUI.Code;
 using VelneZa.GUI.Models;
 using VeltaBex.GUI;
-using VeltaBex.GUI.WebphoneModels;
 using EltaTor;
 using log4net;
 

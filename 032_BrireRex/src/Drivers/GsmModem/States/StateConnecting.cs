@@ -259,7 +259,7 @@ namespace BrireRex.Drivers.GsmModem.States
             Logger.LogWithCode(LogCodes.InfoGsmModemPinResult, cpinresult);
             // Success depends on the order of the CPINResult enum: values at or above PH_SIMPIN
             // pass.
-            return pinStatus >= CPINResult.PH_SIMPIN;
+            return pinStatus >= CPINResult.PHSIM;
         }
 
         /// <summary>

@@ -3,9 +3,6 @@ using System.Threading;
 using VeltaBex.Message.SMS;
 using PridaRa;
 using BrireRex.Drivers.Common;
-using BrireRex.Drivers.Common.Enums;
-using BrireRex.Drivers.Common.PDUConverter;
-using BrireRex.Drivers.Common.PduProvider;
 using BrireRex.Drivers.GsmModem;
 using BrireRex.SmsProtocols.Gsm.Pdus;
 

@@ -59,7 +59,7 @@ namespace BrireRex.Drivers.SMPPDriver.States
             this.stateString = StateConnected;
 
             SmppClientsession.SmppSessionClosed += new EventHandler(SmppClientsession_SmppSessionClosed);
-            SmppClientsession.UpddateSendingEnvelopeStatus += new EventHandler<EventArgumemts.SmppEnvelopeStatusEventArgs>(SmppClientsession_UpddateSendingEnvelopeStatus);
+            SmppClientsession.UpddateSendingEnvelopeStatus += new EventHandler<SmsProtocols.Smpp.Session.EventArgumemts.SmppEnvelopeStatusEventArgs>(SmppClientsession_UpddateSendingEnvelopeStatus);
             SmppClientsession.EnvelopeReceived += SmppClientsession_EnvelopeReceived;
 
             if (Driver.NotificationManager != null)
@@ -133,7 +133,7 @@ namespace BrireRex.Drivers.SMPPDriver.States
 
             Driver.RaiseSmsMessageReceived(e.Envelope);
         }
-        void SmppClientsession_UpddateSendingEnvelopeStatus(object sender, EventArgumemts.SmppEnvelopeStatusEventArgs e)
+        void SmppClientsession_UpddateSendingEnvelopeStatus(object sender, SmsProtocols.Smpp.Session.EventArgumemts.SmppEnvelopeStatusEventArgs e)
         {
             // Any status other than Sent is reported as FailedInTransaction.
             VeltaBex.Message.SMS.SmsProcessingStatus status = VeltaBex.Message.SMS.SmsProcessingStatus.FailedInTransaction;

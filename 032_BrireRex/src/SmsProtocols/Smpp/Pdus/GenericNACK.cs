@@ -13,5 +13,11 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
         {
 
         }
+
+        // A generic_nack is never answered (SMPP 3.4, 4.3).
+        public override ResponsePdu CreateResponse()
+        {
+            return null;
+        }
     }
 }

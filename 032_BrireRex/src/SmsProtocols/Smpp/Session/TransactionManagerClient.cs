@@ -4,7 +4,6 @@ using System.Text;
 using BrireRex.Log;
 using GarmeNia;
 using BrireRex.SmsProtocols.Smpp.Network;
-using BrireRex.SmsProtocols.Smpp.Exceptions;
 using BrireRex.SmsProtocols.Smpp.Pdus;
 using BrireRex.SmsProtocols.Smpp.Session.ClientSession;
 using BrireRex.SmsProtocols.Smpp.Session.EventArgumemts;

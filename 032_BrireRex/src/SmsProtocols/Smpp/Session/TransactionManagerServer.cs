@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Net.Sockets;
 using BrireRex.SmsProtocols.Smpp.Network;
-using BrireRex.SmsProtocols.Smpp.Session.ClientSession.Events;
 using BrireRex.Log;
 using BrireRex.SmsProtocols.Smpp.Pdus;
 using VeltaBex.Message.SMS;
@@ -176,7 +175,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
             // the reason for this if statement is not cross layer event handling
             // as the transactionmanager should only care about responses of a transaction
             // and handle it not take any further actions. this is a very specific one
-            if(tr.Request.PduHeader.CommandId == Pdus.CommandType.DeliverSm)
+            if(tr.Request.PduHeader.CommandId == CommandType.DeliverSm)
             {
                 // The cast yields null if a DeliverSm transaction is not a
                 // MessageCarrierTransaction.

@@ -1,7 +1,4 @@
-using BrireRex.SmsProtocols.Smpp.Session.ClientSession.Events;
 using BrireRex.SmsProtocols.Smpp.Pdus;
-using BrireRex.SmsProtocols.Smpp.Session.ClientSession.EventsArgs;
-using BrireRex.SmsProtocols.Smpp.Session.ClientSession.Packets;
 using VeltaBex.Message.SMS;
 using BrireRex.Log;
 using PridaRa.Config;

@@ -1,0 +1,11 @@
+using GarmeNia.Settings;
+
+namespace TalreRo.Config
+{
+    /// <summary>
+    /// The dialer extensions ("DialerSettings"), kept by DialerConfigStore.
+    /// </summary>
+    interface IDialerConfigStore : IBaseCollectionConfigStore<DialerConfig>
+    {
+    }
+}

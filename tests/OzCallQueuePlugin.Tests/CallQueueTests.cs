@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using GarmeNia.ServiceLocator;
+using OzCallQueuePlugin;
+using Ozeki.VoIP;
+using PluginTests;
+using VeltaBex.Config.CallQueues;
+using Xunit;
+
+namespace OzCallQueuePlugin.Tests
+{
+    public class CallQueueTests
+    {
+        static CallQueueService StartQueue(Engine engine, int maxWaitSeconds, params string[] members)
+        {
+            var config = new CallQueueConfig("600", "", CallQueueRingingStrategyType.RingAll, new List<string>(members), true, maximumQueueWaitTime: maxWaitSeconds);
+            config.AnnouncePositionAlerting = false;
+            config.TimeoutTextToSpeech = "Bye.";
+            ServiceLocator.GetService<ICallQueueConfigStore>().Add(config);
+            var service = new CallQueueService();
+            service.Start();
+            return service;
+        }
+
+        [Fact]
+        public void ACallerIsHeldAndPutThroughToTheMemberWhoAnswers()
+        {
+            var engine = Engine.Start(typeof(CallQueueService).Assembly.GetType("OzCallQueuePlugin.Config.CallQueueConfigStore"));
+            var member = new Phone("101") { AutoAnswer = true };
+            engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().TryAddExtension(member);
+            var service = StartQueue(engine, 60, "101");
+
+            var call = engine.Call(new Phone("100"), "600");
+
+            Assert.True(Engine.WaitFor(() => member.Calls.Count == 1 && member.Calls[0].CallState.IsInCall()));
+            Assert.True(call.CallState.IsInCall(), "state: " + call.CallState);
+            service.Stop();
+        }
+
+        [Fact]
+        public void AtTheMaximumWaitTimeTheCallerHearsGoodbyeAndIsHungUp()
+        {
+            var engine = Engine.Start(typeof(CallQueueService).Assembly.GetType("OzCallQueuePlugin.Config.CallQueueConfigStore"));
+            var member = new Phone("101");
+            engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().TryAddExtension(member);
+            var service = StartQueue(engine, 1, "101");
+
+            var call = engine.Call(new Phone("100"), "600");
+
+            Assert.True(Engine.WaitFor(() => call.CallState.IsCallEnded(), 10000), "state: " + call.CallState);
+            Assert.True(member.Calls.Count >= 1);
+            service.Stop();
+        }
+    }
+}
