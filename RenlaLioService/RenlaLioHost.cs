@@ -28,6 +28,7 @@ namespace RenlaLioService
         private readonly string pluginDirectory;
         private readonly Dictionary<Type, ServiceHost> serviceHosts = new Dictionary<Type, ServiceHost>();
         private readonly List<ICoreService> startedServices = new List<ICoreService>();
+        private readonly TcpPortSharing portSharing = new TcpPortSharing(32103);
         private TrackingExportProvider exportProvider;
         private CompositionContainer container;
 
@@ -63,6 +64,7 @@ namespace RenlaLioService
                 }
             }
 
+            portSharing.Start();
             exportProvider = new TrackingExportProvider(catalog);
             container = new CompositionContainer(CompositionOptions.IsThreadSafe, exportProvider);
             exportProvider.SourceProvider = container;
@@ -122,6 +124,7 @@ namespace RenlaLioService
             {
                 UnregisterService(new ServiceInfo(null, contract, true));
             }
+            portSharing.Stop();
             exportProvider.SaveConfigStores();
             container.Dispose();
             ServiceLocator.ResetServiceResolver();
@@ -138,7 +141,7 @@ namespace RenlaLioService
             // The same binding the clients get from WCFChannelFactory.
             var binding = (Binding)typeof(WCFChannelFactory).GetMethod("CreateBinding", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { serviceInfo.WCFContractType.FullName });
-            host.AddServiceEndpoint(serviceInfo.WCFContractType, binding, address);
+            host.AddServiceEndpoint(serviceInfo.WCFContractType, binding, address, portSharing.Add(new Uri(address)));
             host.Open();
             lock (serviceHosts)
             {
@@ -156,6 +159,7 @@ namespace RenlaLioService
                     return;
                 serviceHosts.Remove(serviceInfo.WCFContractType);
             }
+            portSharing.Remove(new Uri("net.tcp://localhost:32103/" + serviceInfo.WCFContractType.FullName));
             try
             {
                 host.Close(TimeSpan.FromSeconds(5));

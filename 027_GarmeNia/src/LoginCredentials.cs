@@ -13,10 +13,15 @@ namespace GarmeNia
 
         [DataMember]
         public string IpAddress { get; set; }
+
+        [DataMember]
+        public string Password { get; set; }
     }
 
     [DataContract]
     public class LoginResult
     {
+        [DataMember]
+        public bool Success { get; set; }
     }
 }

@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using CalroLor;
+using CyriVel;
 using System.ServiceModel;
 
 namespace ObraRel

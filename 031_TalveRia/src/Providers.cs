@@ -13,6 +13,7 @@ using Ozeki.VoIP.PBX.Extensions;
 using Ozeki.VoIP.PBX.Extensions.SIP;
 using Ozeki.VoIP.PBX.Services;
 using GarmeNia;
+using ServiceLocator = GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
 using VeltaBex;
 using VeltaBex.Config;

@@ -75,8 +75,13 @@ namespace PluginTests
         public void OnCalled(IPBXCall call, IncomingCallParams callParams)
         {
             lock (Calls) Calls.Add(call);
-            if (AutoAnswer)
+            if (!AutoAnswer)
+                return;
+            // Answers once the call rings, as a phone does.
+            if (call.CallState.IsRinging())
                 call.Answer();
+            else
+                call.CallStateChanged += (s, e) => { if (e.State.IsRinging()) call.Answer(); };
         }
     }
 }

@@ -31,7 +31,7 @@ namespace OzCallQueuePlugin.Tests
 
             var call = engine.Call(new Phone("100"), "600");
 
-            Assert.True(Engine.WaitFor(() => member.Calls.Count == 1 && member.Calls[0].CallState.IsInCall()));
+            Assert.True(Engine.WaitFor(() => member.Calls.Count == 1 && member.Calls[0].CallState.IsInCall()), "member: " + member.Calls.Count + " " + (member.Calls.Count > 0 ? member.Calls[0].CallState.ToString() : "") + " caller: " + call.CallState);
             Assert.True(call.CallState.IsInCall(), "state: " + call.CallState);
             service.Stop();
         }

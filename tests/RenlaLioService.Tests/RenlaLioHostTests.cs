@@ -31,6 +31,22 @@ namespace RenlaLioService.Tests
         }
     }
 
+    [ServiceContract]
+    public interface IUpperService
+    {
+        [OperationContract]
+        string Upper(string text);
+    }
+
+    [WCFService(typeof(UpperService), typeof(IUpperService))]
+    public class UpperService : IUpperService
+    {
+        public string Upper(string text)
+        {
+            return text.ToUpperInvariant();
+        }
+    }
+
     [Export(typeof(ICoreService))]
     public class RecordingCoreService : ICoreService
     {
@@ -67,14 +83,16 @@ namespace RenlaLioService.Tests
         }
 
         [Fact]
-        public void WcfServiceAnswersOnPort32103()
+        public void TwoWcfServicesAnswerOnPort32103()
         {
             var host = StartHost();
             try
             {
-                string answer = null;
+                string answer = null, upper = null;
                 WCFServiceUtil.Invoke<IEchoService>(service => answer = service.Echo("hello"));
+                WCFServiceUtil.Invoke<IUpperService>(service => upper = service.Upper("hello"));
                 Assert.Equal("echo: hello", answer);
+                Assert.Equal("HELLO", upper);
             }
             finally
             {

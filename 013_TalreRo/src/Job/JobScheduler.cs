@@ -15,6 +15,7 @@ namespace TalreRo.Job {
         private readonly Dictionary<string, Job> _running = new Dictionary<string, Job>();
         private DialerConfig _config;
         private bool _started;
+        private System.Threading.Timer _startTimer;
 
         public event EventHandler<JobEventArgs> JobPrepared;
 
@@ -22,9 +23,13 @@ namespace TalreRo.Job {
             _jobStore = jobStore;
         }
 
+        /// <summary>
+        /// The first jobs start a second later, once the core service has put the extension (the
+        /// calls' source) into the extension container.
+        /// </summary>
         public void Start() {
             _started = true;
-            Schedule();
+            _startTimer = new System.Threading.Timer(state => Schedule(), null, 1000, System.Threading.Timeout.Infinite);
         }
 
         public void ConfigurationChanged(DialerConfig config) {

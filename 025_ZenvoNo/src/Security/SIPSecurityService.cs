@@ -257,7 +257,7 @@ namespace ZenvoNo.Security
             SIPSecurityStatistics stats;
 
             if (statistics.TryRemove(extension_id, out stats))
-                ILogEx.LogWithCode(logger, PBXLogCodes.Removing_Login_Statistics, GetIPAddress(extension_id));
+                ILogEx.LogWithCode(logger, PBXLogCodes.Removing_Login_Statistics, GetIPAddressAndAuthName(stats.Extension));
         }
 
         private SIPSecurityStatistics GetSecurityStatistics(ISIPExtension extension)

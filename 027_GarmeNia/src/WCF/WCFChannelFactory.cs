@@ -60,7 +60,18 @@ namespace GarmeNia.WCF
 
             // Each call gets its own channel. The wrapper aborts that channel on dispose, while
             // the factory stays cached.
-            return new WcfClientWrapper<T>(channelFactory.CreateChannel());
+            try
+            {
+                return new WcfClientWrapper<T>(channelFactory.CreateChannel());
+            }
+            catch (ObjectDisposedException)
+            {
+                // Mono disposes the factory's inner channel factory when one of its channels is
+                // aborted, while the factory still reads Opened: it is replaced once.
+                channelFactory = CreateFactory<T>(serviceFullName);
+                channelFactories[serviceFullName] = channelFactory;
+                return new WcfClientWrapper<T>(channelFactory.CreateChannel());
+            }
         }
         private static bool CheckFaultedState<T>(ChannelFactory<T> factory)
         {

@@ -1,0 +1,55 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using BrireRex.Drivers.Common;
+using BrireRex.SmsProtocols.Smpp;
+using BrireRex.SmsProtocols.Smpp.Pdus;
+using BrireRex.SmsProtocols.Smpp.Session;
+using log4net;
+using PridaRa.Config;
+using VeltaBex.Message.SMS;
+using Xunit;
+
+namespace BrireRex.Tests
+{
+    public class SmppTests
+    {
+        [Fact]
+        public void ASmsSubmittedByTheSmppClientReachesTheSmppServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Envelope received = null;
+            var done = new ManualResetEventSlim();
+            listener.BeginAcceptSocket(ar =>
+            {
+                var server = new SmppServerClient(listener.EndAcceptSocket(ar));
+                server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, e.LoginName == "esme" && e.Password == "secret");
+                server.SubmittedEnvelopeReceived += (s, e) =>
+                {
+                    received = e.Envelope;
+                    server.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROK);
+                    done.Set();
+                };
+            }, null);
+            var config = new ConfigSmppDriver
+            {
+                SmppServerAddress = "127.0.0.1", SmppServerPort = ((IPEndPoint)listener.LocalEndpoint).Port,
+                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver
+            };
+            var client = new SmppClient(config, LogManager.GetLogger("test"), new DeliveryReportRegistry());
+            var bound = new ManualResetEventSlim();
+            client.SmppSessionOpenCompleted += (s, e) => { if (e.Item) bound.Set(); };
+
+            client.Bind();
+            Assert.True(bound.Wait(5000));
+            client.SubmitMessage(new EnvelopeSMSText("msg1", "5550100", "5550199", "Hello árvíztűrő"));
+
+            Assert.True(done.Wait(5000));
+            Assert.Equal("5550199", received.Recipient);
+            Assert.Equal("Hello árvíztűrő", received.MessageData);
+            client.Unbind();
+            listener.Stop();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Net;
+using System.Net.Sockets;
+using DradaRia;
+using DradaRia.Config;
+using DradaRia.HttpListener;
+using DradaRia.Notification;
+using GarmeNia.ServiceLocator;
+using Ozeki.Media;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Dialplan;
+using Ozeki.VoIP.PBX.Services;
+using PluginTests;
+using VeltaBex;
+using VeltaBex.Config.HTTP;
+using Xunit;
+
+namespace DradaRia.Tests
+{
+    public class HttpApiTests
+    {
+        [Export(typeof(IPhoneSystemDialplanProvider))]
+        public class Dialplan : IPhoneSystemDialplanProvider
+        {
+            public readonly List<ICallRoutingInterceptor> Interceptors = new List<ICallRoutingInterceptor>();
+            public string Name { get { return "test"; } }
+            public IDialplanResult GetDestination(RouteInfo routeInfo) { return null; }
+            public SessionMode GetSessionMode(IBaseCall caller, IBaseCall callee, SessionMode defaultSessionMode) { return defaultSessionMode; }
+            public void RegisterInterceptor(ICallRoutingInterceptor routingInterceptor) { Interceptors.Add(routingInterceptor); }
+            public void UnregisterInterceptor(ICallRoutingInterceptor routingInterceptor) { Interceptors.Remove(routingInterceptor); }
+        }
+
+        [Fact]
+        public void AnHttpRequestRunsItsCommandAndGetsTheResultAsXml()
+        {
+            var engine = Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan));
+            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("100"));
+            var service = new HttpService();
+            Assert.Single(((Dialplan)ServiceLocator.GetService<IPhoneSystemDialplanProvider>()).Interceptors);
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = new HttpSettings { Enabled = true };
+            settings.Prefixes.Add("127.0.0.1:" + port + "/");
+            ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
+            try
+            {
+                string response = null;
+                Engine.WaitFor(() =>
+                {
+                    try { response = new WebClient().DownloadString("http://127.0.0.1:" + port + "/?command=ListExtensions"); }
+                    catch (WebException) { }
+                    return response != null;
+                });
+
+                Assert.NotNull(response);
+                Assert.Contains("100", response);
+            }
+            finally
+            {
+                settings = new HttpSettings { Enabled = false };
+                ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
+            }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Net;
+using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX.Extensions;
+using Ozeki.VoIP.SIP.Authentication;
+using Xunit;
+using ZenvoNo.GUI.Security.Blacklist;
+using ZenvoNo.GUI.Security.BlacklistEntry;
+using ZenvoNo.GUI.Security.Interfaces;
+using ZenvoNo.GUI.Security.SecurityIncidents;
+using ZenvoNo.Security;
+
+namespace ZenvoNo.Tests
+{
+    public class SecurityTests
+    {
+        [Fact]
+        public void RepeatedFailedAuthenticationBlacklistsTheAddressForTheConfiguredTime()
+        {
+            Pbx.Start(new[] { typeof(SIPSecurityService), typeof(SecurityConfigStore), typeof(BlacklistConfigStore) });
+            var settings = ServiceLocator.GetService<ISecurityConfigStore>().Settings;
+            settings.Enabled = true;
+            settings.FailedAuthenticationRequests = 3;
+            settings.BackListIntervalInMinutes = 30;
+            ServiceLocator.GetService<ISecurityConfigStore>().Settings = settings;
+            var security = ServiceLocator.GetService<ISIPSecurityService>();
+            var attacker = new Phone("101", "192.0.2.10");
+            var neighbour = new Phone("102", "192.0.2.11");
+
+            security.AuthenticationFailed(attacker);
+            security.AuthenticationFailed(attacker);
+            security.AuthenticationFailed(neighbour);
+            Assert.False(security.IsBlocked(attacker));
+
+            security.AuthenticationFailed(attacker);
+            BlacklistEntryConfig entry;
+            Assert.True(security.IsBlocked("192.0.2.10", out entry));
+            Assert.InRange(entry.ExpirationDate, DateTime.Now.AddMinutes(28), DateTime.Now.AddMinutes(30));
+            Assert.False(security.IsBlocked(neighbour));
+        }
+
+        class Phone : ISIPExtension
+        {
+            public Phone(string id, string address)
+            {
+                ExtensionID = id;
+                InstanceInfo = new SIPInstanceInfo();
+                InstanceInfo.Transport.RemoteEndPoint = new IPEndPoint(IPAddress.Parse(address), 5060);
+            }
+            public string ExtensionID { get; private set; }
+            public string Type { get { return "SIP"; } }
+            public string AuthName { get { return ExtensionID; } }
+            public SIPInstanceInfo InstanceInfo { get; private set; }
+            public SIPExtensionBaseConfig BaseConfig { get { return null; } }
+            public AuthenticationResult CheckPassword(string authName, string password, RequestAuthenticationInfo info) { return new AuthenticationResult(false); }
+            public void OnMessageReceived(Message message) { }
+        }
+    }
+}
