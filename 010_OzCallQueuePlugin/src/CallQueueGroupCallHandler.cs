@@ -62,7 +62,9 @@ namespace OzCallQueuePlugin
                 if (started || !e.State.IsRinging())
                     return;
                 started = true;
-                waitTimer = new System.Threading.Timer(WaitTimeEarned, null, config.MaximumQueueWaitTime * 1000, Timeout.Infinite);
+                // A maximum wait time of 0 sets no limit.
+                if (config.MaximumQueueWaitTime > 0)
+                    waitTimer = new System.Threading.Timer(WaitTimeEarned, null, config.MaximumQueueWaitTime * 1000, Timeout.Infinite);
             }
             streamPlayer.TryPlayIntroPrompt();
         }

@@ -14,6 +14,7 @@ namespace VeltaBex . GroupCaller
 
         // Names the callers use for the members above.
         Answered = Success,
-        NoAnswer = RingGroupNobodyAnswered
+        NoAnswer = RingGroupNobodyAnswered,
+        NoMember = RingGroupNobodyAnswered
     } ;
 }

@@ -8,11 +8,11 @@ using DradaRia.Config;
 using DradaRia.HttpListener;
 using DradaRia.Notification;
 using GarmeNia.ServiceLocator;
-using Ozeki.Media;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Dialplan;
 using Ozeki.VoIP.PBX.Services;
+using Ozeki.VoIP.PBX.Session;
 using PluginTests;
 using VeltaBex;
 using VeltaBex.Config.HTTP;
@@ -37,7 +37,8 @@ namespace DradaRia.Tests
         public void AnHttpRequestRunsItsCommandAndGetsTheResultAsXml()
         {
             var engine = Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan));
-            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("100"));
+            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("200") { AutoAnswer = true });
+            engine.Call(new Phone("100"), "200");
             var service = new HttpService();
             Assert.Single(((Dialplan)ServiceLocator.GetService<IPhoneSystemDialplanProvider>()).Interceptors);
 
@@ -48,23 +49,27 @@ namespace DradaRia.Tests
             var settings = new HttpSettings { Enabled = true };
             settings.Prefixes.Add("127.0.0.1:" + port + "/");
             ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
+            service.Start();
             try
             {
                 string response = null;
                 Engine.WaitFor(() =>
                 {
-                    try { response = new WebClient().DownloadString("http://127.0.0.1:" + port + "/?command=ListExtensions"); }
+                    var request = WebRequest.Create("http://127.0.0.1:" + port + "/?command=ListActiveCalls");
+                    request.Timeout = 2000;
+                    try { using (var reader = new System.IO.StreamReader(request.GetResponse().GetResponseStream())) response = reader.ReadToEnd(); }
                     catch (WebException) { }
                     return response != null;
                 });
 
                 Assert.NotNull(response);
-                Assert.Contains("100", response);
+                Assert.Contains("<Source>100</Source>", response);
+                Assert.Contains("<Destination>200</Destination>", response);
             }
             finally
             {
-                settings = new HttpSettings { Enabled = false };
-                ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
+                ServiceLocator.GetService<IHttpConfigStore>().Settings = new HttpSettings { Enabled = false };
+                service.Stop();
             }
         }
     }

@@ -49,7 +49,7 @@ namespace JalriDex.Tests
         }
 
         [Fact]
-        public void ARecordAndPlayCallIsAnsweredAndWelcomed()
+        public void ARecordAndPlayCallIsAnswered()
         {
             var engine = Engine.Start(Store);
             ServiceLocator.GetService<IEchoSoundConfigStore>().Add(new EchoSoundConfig("700", "", "Hello there, leave a message.", "Bye", 3, true, EchoTestType.RecordAndPlay));
@@ -60,6 +60,24 @@ namespace JalriDex.Tests
 
             Assert.True(Engine.WaitFor(() => call.CallState.IsInCall()), "state: " + call.CallState);
             call.HangUp();
+            service.Stop();
+        }
+    
+
+        [Fact]
+        public void AMessageGetsAnEchoReply()
+        {
+            var engine = Engine.Start(Store);
+            ServiceLocator.GetService<IEchoSoundConfigStore>().Add(new EchoSoundConfig("700", "", "Hello", "Bye", 5, true, EchoTestType.DirectEcho));
+            var service = new EchoSoundTestService();
+            service.Start();
+            var phone = new Phone("100");
+
+            engine.Get<IExtensionContainer>().GetExtension("700").OnMessageReceived(new Message(phone, "100", "700", "ping"));
+
+            var reply = Assert.Single(phone.Messages);
+            Assert.Equal("100", reply.Recipient);
+            Assert.Contains("'ping'", reply.Content);
             service.Stop();
         }
     }

@@ -30,5 +30,26 @@ namespace JalvoNix.Tests
             first.HangUp();
             service.Stop();
         }
+    
+
+        [Fact]
+        public void AMessageToTheRoomReachesTheOtherParticipantsOnly()
+        {
+            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
+            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, 0, "Hi."));
+            var service = new ConferenceRoomService();
+            service.Start();
+            var alice = new Phone("100");
+            var bob = new Phone("101");
+            var first = engine.Call(alice, "800");
+            var second = engine.Call(bob, "800");
+            Assert.True(Engine.WaitFor(() => first.CallState.IsInCall() && second.CallState.IsInCall()));
+
+            engine.Get<IExtensionContainer>().GetExtension("800").OnMessageReceived(new Message(alice, "100", "800", "hello"));
+
+            Assert.Equal("hello", Assert.Single(bob.Messages).Content);
+            Assert.Empty(alice.Messages);
+            service.Stop();
+        }
     }
 }

@@ -45,7 +45,8 @@ namespace TalreRo.Job {
             lock (_sync) {
                 _running.Remove(job.JobId);
             }
-            Schedule();
+            // Scheduled from the thread pool, so jobs that end at once do not nest one call per job.
+            System.Threading.ThreadPool.QueueUserWorkItem(state => Schedule());
         }
 
         private void Schedule() {

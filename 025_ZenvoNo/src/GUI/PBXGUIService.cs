@@ -23,15 +23,12 @@ using VeltaBex.Config.User;
 using VeltaBex.GUI;
 using VeltaBex.GUI.Extension;
 using VeltaBex.Helpers;
-using VeltaBex.Hints;
 using VeltaBex.History;
 using VeltaBex.NotificationManager;
-using VeltaBex.Registration;
 using VeltaBex.Util;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Settings;
-using GarmeNia.StatusInfo;
 using GarmeNia.Util;
 using GarmeNia.Util.Log;
 using GarmeNia.WCF;
@@ -183,7 +180,7 @@ namespace ZenvoNo.GUI
                 // reported as a trunk state change.
                 if (extensionInfo.ExtensionType != ExtensionType.InternalVoiceMail)
                 {
-                    notificationManager.SendNotification(extensionInfo.ExtensionType == ExtensionType.External ? NotificationMessageType.ExtensionStateInfo : NotificationMessageType.TrunkStateInfo, displayName, $"Actual state is {(state ? "Enabled" : "Disabled")}. Modified by {userName}");
+                    notificationManager.SendNotification(extensionInfo.ExtensionType == ExtensionType.External ? NotificationMessageType.ExtensionStateChanged : NotificationMessageType.OutsideLineStateChanged, displayName, $"Actual state is {(state ? "Enabled" : "Disabled")}. Modified by {userName}");
                 }
             }
         }
@@ -323,7 +320,7 @@ namespace ZenvoNo.GUI
                 // The status-type filter always applies once a template is given; it is skipped
                 // only by choosing OnlineStatus.All, compared as integers across the two enum
                 // types.
-                searchCriteria.SearchExpression = x => x.StatusType.Equals(searchCriteria.SearchTemplate.StatusType) || (int)searchCriteria.SearchTemplate.StatusType == (int)OnlineStatus.All;               
+                searchCriteria.SearchExpression = x => x.StatusType.Equals(searchCriteria.SearchTemplate.StatusType) || (int)searchCriteria.SearchTemplate.StatusType == (int)ExtensionGUIStatusType.All;               
                 ordered = ordered.Where(searchCriteria.SearchExpression.Compile());
             }
             return ordered;

@@ -39,10 +39,10 @@ namespace ZenvoNo.MessageComponents
         /// all use these arrays, so a status added to one array changes all three operations
         /// together. A status in no array never appears in any folder view except ALL.
         /// </summary>
-        private static DeliveryStatus[] inbox = new DeliveryStatus[] { DeliveryStatus.DELIVERED, DeliveryStatus.READ, DeliveryStatus.INBOX_INCOMING };
-        private static DeliveryStatus[] outbox = new DeliveryStatus[] { DeliveryStatus.SENDING, DeliveryStatus.QUEUED };
-        private static DeliveryStatus[] notsent = new DeliveryStatus[] { DeliveryStatus.SENDING_FAILED, DeliveryStatus.GIVING_UP };
-        private static DeliveryStatus[] sent = new DeliveryStatus[] { DeliveryStatus.STORED, DeliveryStatus.SENT_OUTGOING };
+        private static DeliveryStatus[] inbox = new DeliveryStatus[] { DeliveryStatus.Delivered, DeliveryStatus.Incoming };
+        private static DeliveryStatus[] outbox = new DeliveryStatus[] { DeliveryStatus.Sending, DeliveryStatus.Queued };
+        private static DeliveryStatus[] notsent = new DeliveryStatus[] { DeliveryStatus.NotSent, DeliveryStatus.Undelivered };
+        private static DeliveryStatus[] sent = new DeliveryStatus[] { DeliveryStatus.Sent };
 
         public MessageManagerGuiService()
         {
@@ -84,7 +84,7 @@ namespace ZenvoNo.MessageComponents
                     if (folder == null)
                     {
                         //Search by Status
-                        if (searchCriteria.SearchTemplate.MessageStatus != DeliveryStatus.NONE)
+                        if (searchCriteria.SearchTemplate.MessageStatus != DeliveryStatus.All)
                         {
                             queryResult = queryResult.Where(entry => entry.MessageStatus == searchCriteria.SearchTemplate.MessageStatus);
                         }

@@ -373,7 +373,7 @@ namespace ZenvoNo.MessageComponents
     }
 
     public void NotifyMessageMovingAction(String messageOwner, string messageId = null,
-        MessageRoutingAction action = MessageRoutingAction.FileOnSource, DeliveryStatus status = DeliveryStatus.Unknown)
+        MessageRoutingAction action = MessageRoutingAction.DeliveryStatusChanged, DeliveryStatus status = DeliveryStatus.All)
     {
       var extension = extensionContainer.GetExtension(messageOwner);
       if (extension == null)
@@ -713,7 +713,7 @@ namespace ZenvoNo.MessageComponents
             ILogEx.LogWithCode(logger, PBXLogCodes.MessageQueueManager_RouteMessage_MessageDestination_NotFound);
             OnMessageNotSent(new MessageEventArgs(
                 new SubmitMessage(message.ID, message.Source, message.ID, message.Source.ExtensionID, false),
-                DeliveryStatus.Failed, message.ID));
+                DeliveryStatus.NotSent, message.ID));
             continue;
           }
 

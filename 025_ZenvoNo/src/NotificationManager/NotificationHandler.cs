@@ -109,10 +109,8 @@ namespace ZenvoNo.NotificationManager
             switch (type)
             {
                 case NotificationMessageType.OutsideLineStateChanged:
-                case NotificationMessageType.DynamicConnectorState:
                     return Settings.OutsideLineStateChanged;
                 case NotificationMessageType.ExtensionStateChanged:
-                case NotificationMessageType.UserState:
                     return Settings.ExtensionStateChanged;
                 case NotificationMessageType.NewVersionAvailable:
                     return Settings.NewVersionAvailable;

@@ -184,7 +184,7 @@ namespace ZenvoNo.NotificationManager
 
             // The source name combines entity kind and extension, for example "Extension: 101", so
             // lines and extensions with the same number are deduplicated apart.
-            SendNotification((isOutsideLine) ? NotificationMessageType.DynamicConnectorState : NotificationMessageType.UserState, entity + ": " + extension, notificationMessage);
+            SendNotification((isOutsideLine) ? NotificationMessageType.OutsideLineStateChanged : NotificationMessageType.ExtensionStateChanged, entity + ": " + extension, notificationMessage);
             // The state event is raised even when the notification was suppressed as unchanged.
             OnEntityStateChanged(new StateChangedEventArgs(state, extension));
         }

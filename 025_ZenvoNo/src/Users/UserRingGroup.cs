@@ -27,7 +27,7 @@ namespace ZenvoNo.Users
             PhoneNumber = phoneNumber;
             // Every device listed for the user rings at once for 60 seconds, and the group's ID is
             // the user's phone number, so dialing that number reaches it.
-            RingingGroupConfig config = new RingingGroupConfig{ID = phoneNumber,Members=devices,RingingStrategy = RingingStrategyType.Simultaneous, RingTime = 60};
+            RingingGroupConfig config = new RingingGroupConfig{ID = phoneNumber,Members=devices,RingingStrategy = RingingStrategyType.RingAll, RingTime = 60};
             this._ringGroup = new RingingGroupExtension(config);
             _extensionContainer = ServiceLocator.GetService<IExtensionContainer>();
             // The return value of TryAddExtension is ignored, so an ID already in use leaves this

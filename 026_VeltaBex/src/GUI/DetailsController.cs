@@ -60,7 +60,7 @@ namespace VeltaBex.GUI
             return new DetailsCategory("Solutions", "EntityDetails/Solutions", model);
         }
 
-        protected virtual PostURL GetConfigureAction(string id)
+        protected virtual PostURL GetConfigureAction(string id = null)
         {
             return new PostURL(
                 "Index",

@@ -22,7 +22,7 @@ namespace VeltaBex.Message
 
         public string CallbackId { get; private set; }
 
-        public string Destination { get; private set; }
+        public string Destination { get; set; }
 
         /// <summary>
         /// Set when the message went to its destination without passing the queue.

@@ -352,7 +352,7 @@ namespace GarmeNia.Settings
                     list = Array.CreateInstance(elementType, elements.Count);
                     for (int i = 0; i < elements.Count; i++)
                     {
-                        ((dynamic)list)[i] = CreateValue(elementType, elements[i], isAttribute);
+                        ((dynamic)list)[i] = (dynamic)CreateValue(elementType, elements[i], isAttribute);
                     }
 
                 }
@@ -364,7 +364,7 @@ namespace GarmeNia.Settings
                     list = Activator.CreateInstance(typeDescription);
                     for (int i = 0; i < elements.Count; i++)
                     {
-                        ((dynamic)list).Add(CreateValue(elementType, elements[i], isAttribute));
+                        ((dynamic)list).Add((dynamic)CreateValue(elementType, elements[i], isAttribute));
                     }
                 }
 

@@ -35,7 +35,7 @@ namespace ZenvoNo.RingGroup.RingingStrategy
 
         protected BaseRingingGroupRingingStrategy(IPBXCall incomingCall, IExtension ownerExtension,
             RingingGroupConfig ringingGroupConfig, ILog logger)
-            : base(incomingCall, ownerExtension, logger, ringingGroupConfig.RingGroupType == RingGroupType.OverFlow)
+            : base(incomingCall, ownerExtension, logger, ringingGroupConfig.RingGroupType == RingGroupType.Conference)
         {
             Config = ringingGroupConfig;
             // RingTime is in seconds; for example a RingTime of 20 gives an Interval of 20000 ms.

@@ -23,11 +23,12 @@ namespace ZenvoNo.RingGroup.RingingStrategy
                 var ringingGroupConfig = config as RingingGroupConfig;
                 // FindNext groups always ring all members at once, ignoring the configured ringing
                 // strategy.
-                if (ringingGroupConfig.RingGroupType == RingGroupType.FindNext)
-                {
-                    return new RingingStrategies.RingingGroupRingAll(incomingCall, ownerExtension, config as RingingGroupConfig,
-                                                            logger);
-                }
+                // VeltaBex's RingGroupType has no FindNext (only Standard and Conference), so this branch cannot apply.
+                //if (ringingGroupConfig.RingGroupType == RingGroupType.FindNext)
+                //{
+                //    return new RingingStrategies.RingingGroupRingAll(incomingCall, ownerExtension, config as RingingGroupConfig,
+                //                                            logger);
+                //}
                 switch (ringingGroupConfig.RingingStrategy)
                 {
                     case RingingStrategyType.RingAll:

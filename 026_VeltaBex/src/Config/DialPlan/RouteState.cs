@@ -12,6 +12,11 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		Normal,
 		[EnumMember]
-		Missed
+		Missed,
+
+        // Name 025 uses for the member above.
+        Ringing = Normal,
+        // Names 025 uses with no counterpart above; nothing here produces them.
+        Connected = 100, NoneRoute
 	}
 }

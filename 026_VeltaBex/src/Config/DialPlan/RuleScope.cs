@@ -9,6 +9,11 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		Calls,
 		[EnumMember]
-		Messages
+		Messages,
+
+        // Names 025 uses for the members above.
+        Call = Calls, Calling = Calls, Messaging = Messages,
+        // Names 025 uses with no counterpart above; nothing here produces them.
+        Transfer = 100, Unmated
 	}
 }

@@ -42,7 +42,6 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
     #line hidden
     
     #line 7 "..\..\GUI\Views\DialPlan\RuleEditor\Row.cshtml"
-    using VeltaBex.Validation;
     
     #line default
     #line hidden

@@ -1,0 +1,11 @@
+using GarmeNia.Settings;
+
+namespace VeltaBex.Config.TimeProfiles
+{
+    /// <summary>
+    /// Store of the time profiles.
+    /// </summary>
+    public interface ITimeProfileConfigStore : IBaseCollectionConfigStore<TimeProfile>
+    {
+    }
+}

@@ -1,0 +1,78 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using PluginTests;
+using TalnoTro.Config;
+using VeltaBex.Config.Email;
+using VeltaBex.Message.Email;
+using VeltaBex.NotificationManager;
+using Xunit;
+
+namespace TalnoTro.Tests
+{
+    public class EmailTests
+    {
+        [System.ComponentModel.Composition.Export(typeof(INotificationManager))]
+        public class Notifications : INotificationManager
+        {
+            public event System.EventHandler<StateChangedEventArgs> EntityStateChanged;
+            public void SendNotification(NotificationMessageType messageType, string sourceName, string extraInformation = null) { }
+            public void ExtensionStateChanged(bool connected, string extension) { }
+            public void OutsideLineStateChanged(bool connected, string extension) { }
+        }
+
+        /// <summary>A one-mail SMTP peer on loopback that keeps what it is given after DATA.</summary>
+        private static TcpListener SmtpSink(StringBuilder mail, ManualResetEventSlim received)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            listener.BeginAcceptTcpClient(ar =>
+            {
+                using (var client = listener.EndAcceptTcpClient(ar))
+                using (var reader = new StreamReader(client.GetStream()))
+                using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    writer.WriteLine("220 sink ready");
+                    string line;
+                    bool data = false;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        if (data)
+                        {
+                            if (line == ".") { data = false; writer.WriteLine("250 queued"); received.Set(); }
+                            else mail.AppendLine(line);
+                        }
+                        else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 go on"); }
+                        else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
+                        else writer.WriteLine("250 ok");
+                    }
+                }
+            }, null);
+            return listener;
+        }
+
+        [Fact]
+        public void AMessageRoutedToTheEmailProviderIsSentAsSmtpMail()
+        {
+            Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications));
+            var mail = new StringBuilder();
+            var received = new ManualResetEventSlim();
+            var sink = SmtpSink(mail, received);
+            var config = new EmailConfig("127.0.0.1", ((IPEndPoint)sink.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "pbx@example.com", "mail1");
+            var extension = new EmailExtension(config);
+
+            extension.OnMessageReceived(new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "You have a missed call.", "Missed call"));
+
+            Assert.True(received.Wait(10000));
+            var text = mail.ToString().Replace("\r", "");
+            var body = Encoding.UTF8.GetString(System.Convert.FromBase64String(text.Substring(text.IndexOf("\n\n") + 2).Replace("\n", "")));
+            Assert.Contains("Subject: Missed call", text);
+            Assert.StartsWith("You have a missed call.", body);
+            Assert.Contains("Line: mail1, E-mail: #1", body);
+            sink.Stop();
+        }
+    }
+}
