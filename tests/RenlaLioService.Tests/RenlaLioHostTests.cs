@@ -89,10 +89,15 @@ namespace RenlaLioService.Tests
             try
             {
                 string answer = null, upper = null;
-                WCFServiceUtil.Invoke<IEchoService>(service => answer = service.Echo("hello"));
                 WCFServiceUtil.Invoke<IUpperService>(service => upper = service.Upper("hello"));
-                Assert.Equal("echo: hello", answer);
                 Assert.Equal("HELLO", upper);
+                // A client of the same contract that is closed meanwhile leaves this one working.
+                using (var open = WCFChannelFactory.CreateChannel<IEchoService>())
+                {
+                    WCFServiceUtil.Invoke<IEchoService>(service => answer = service.Echo("hello"));
+                    Assert.Equal("echo: hello", answer);
+                    Assert.Equal("echo: again", open.Service.Echo("again"));
+                }
             }
             finally
             {

@@ -35,7 +35,10 @@ namespace GarmeNia.WCF
         {
             var serviceType = typeof(T);
             string serviceFullName = serviceType.FullName;
-            var channelFactory = GetFactory<T>(serviceFullName);
+            // Under Mono, aborting a channel disposes its factory's inner channel factory, and with it
+            // every other channel of that factory, while the factory still reads Opened: there each
+            // channel gets a factory of its own.
+            var channelFactory = Type.GetType("Mono.Runtime") != null ? CreateFactory<T>(serviceFullName) : GetFactory<T>(serviceFullName);
             // A closed or faulted factory can't make channels, so it is swapped for a fresh one.
             if (CheckFaultedState(channelFactory))
             {
@@ -60,18 +63,7 @@ namespace GarmeNia.WCF
 
             // Each call gets its own channel. The wrapper aborts that channel on dispose, while
             // the factory stays cached.
-            try
-            {
-                return new WcfClientWrapper<T>(channelFactory.CreateChannel());
-            }
-            catch (ObjectDisposedException)
-            {
-                // Mono disposes the factory's inner channel factory when one of its channels is
-                // aborted, while the factory still reads Opened: it is replaced once.
-                channelFactory = CreateFactory<T>(serviceFullName);
-                channelFactories[serviceFullName] = channelFactory;
-                return new WcfClientWrapper<T>(channelFactory.CreateChannel());
-            }
+            return new WcfClientWrapper<T>(channelFactory.CreateChannel());
         }
         private static bool CheckFaultedState<T>(ChannelFactory<T> factory)
         {
