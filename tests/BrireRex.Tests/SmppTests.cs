@@ -10,6 +10,8 @@ using PridaRa.Config;
 using VeltaBex.Message.SMS;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BrireRex.Tests
 {
     public class SmppTests

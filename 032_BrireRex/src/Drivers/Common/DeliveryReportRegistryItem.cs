@@ -87,9 +87,13 @@ namespace BrireRex.Drivers.Common
             return Pop(GetRegistryItem(messageId));
         }
 
+        /// <summary>
+        /// Reference ids are stored in lowercase, so the callback id is matched in lowercase too.
+        /// </summary>
         public DeliveryReportRegistryItem GetRegistryItemFromCallbackId(string callbackId)
         {
-            return GetAll().ToList().FirstOrDefault(i => i.ReferenceIds.Contains(callbackId));
+            var key = callbackId == null ? null : callbackId.ToLower();
+            return GetAll().ToList().FirstOrDefault(i => i.ReferenceIds.Contains(key));
         }
 
         public DeliveryReportRegistryItem PopRegisterItemByCallbackId(string callbackId)
