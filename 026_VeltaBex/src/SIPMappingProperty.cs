@@ -55,6 +55,9 @@ namespace VeltaBex . Config . SIP
 /// The only member that is not a call or account property; its value comes from the rule itself.
 /// </summary>
 [Display(Name = "Custom value")]
-		CustomValue
+		CustomValue ,
+
+[Display(Name = "'UserAgent': the User-Agent of the caller")]
+		UserAgent
 	}
 }

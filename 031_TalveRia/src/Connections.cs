@@ -88,7 +88,7 @@ namespace TalveRia
                 if (!trunkConfig.Enabled)
                     return;
 
-                if (trunkConfig.Mode == PSTNMode.NoRegister)
+                if (trunkConfig.Mode == PSTNMode.SIPTrunk)
                 {
                     var sipConfig = new SIPExtensionConfiguration(trunkConfig.ID);
                     sipConfig.RemoteAddress = trunkConfig.GatewayAddress;
@@ -246,7 +246,7 @@ namespace TalveRia
             foreach (var trunk in sipTrunkConfigStore.GetAll())
             {
                 // If trunk mode is Regisration then trying to find trunk with the same owner and return it's logger.
-                if (trunk.Mode == PSTNMode.Register)
+                if (trunk.Mode == PSTNMode.SIPClient)
                 {
                     if (trunk.Username == userName)
                     {

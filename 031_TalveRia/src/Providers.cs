@@ -57,7 +57,7 @@ namespace TalveRia
             var trunkConfigs = sipTrunkConfigStore.GetAll();
             foreach (var trunkConfig in trunkConfigs)
             {
-                if (trunkConfig.Mode == PSTNMode.Register)
+                if (trunkConfig.Mode == PSTNMode.SIPClient)
                 {
                     if (trunkConfig.Username == sipExtension.InstanceInfo.Identity.UserName)
                     {
@@ -117,7 +117,7 @@ namespace TalveRia
         public List<string> GetReservedIDs()
         {
             // Return the username of the PSTN providers for the reservation list.
-            return pstnConfigStore.GetAll().Where(item => item.Mode == PSTNMode.Register).Select(item => item.Username).ToList();
+            return pstnConfigStore.GetAll().Where(item => item.Mode == PSTNMode.SIPClient).Select(item => item.Username).ToList();
         }
 
         #endregion

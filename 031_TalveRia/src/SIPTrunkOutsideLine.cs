@@ -32,7 +32,7 @@ namespace TalveRia
 
         public override AuthenticationResult CheckPassword(string authName, string password, RequestAuthenticationInfo authInfo)
         {
-            if (pstnConfig.Mode == PSTNMode.NoRegister)
+            if (pstnConfig.Mode == PSTNMode.SIPTrunk)
                 return new AuthenticationResult(true);
 
             return base.CheckPassword(authName, password, authInfo);
@@ -42,7 +42,7 @@ namespace TalveRia
 			base(extension)
 		{
             this.pstnConfig = pstnConfig;
-            AuthenticationRequired = pstnConfig.Mode == PSTNMode.Register;
+            AuthenticationRequired = pstnConfig.Mode == PSTNMode.SIPClient;
             Extension = extension;
             LineId = pstnConfig.ID;
 
@@ -101,7 +101,7 @@ namespace TalveRia
         /// <param name="authInfo">Information about the server request authentication.</param>
         public AuthenticationResult CheckPassword(RequestAuthenticationInfo authInfo)
         {
-            if (pstnConfig.Mode == PSTNMode.NoRegister)
+            if (pstnConfig.Mode == PSTNMode.SIPTrunk)
                 return new AuthenticationResult(true);
 
             return Extension.CheckPassword(pstnConfig.AuthorizationName, pstnConfig.Password, authInfo);

@@ -268,11 +268,11 @@ namespace RennoMex
                 // as '<' or '&' would break the XML.
                 playback = playback.Replace("$greetingmessagemode", string.Format("<Play>{0}</Play>", this.greetingMessage));
             }
-            else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.TTS && !string.IsNullOrEmpty(this.voiceMailConfig.TTSGreetingText))
+            else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.TextToSpeech && !string.IsNullOrEmpty(this.voiceMailConfig.TTSGreetingText))
             {
                 playback = playback.Replace("$greetingmessagemode", string.Format("<Speak>{0}</Speak>", this.voiceMailConfig.TTSGreetingText));
             }
-            else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.File && !string.IsNullOrEmpty(this.voiceMailConfig.GreetingMessageSoundFile) && File.Exists(this.voiceMailConfig.GreetingMessageSoundFile))
+            else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && !string.IsNullOrEmpty(this.voiceMailConfig.GreetingMessageSoundFile) && File.Exists(this.voiceMailConfig.GreetingMessageSoundFile))
             {
                 playback = playback.Replace("$greetingmessagemode", string.Format("<Play>{0}</Play>", this.voiceMailConfig.GreetingMessageSoundFile));
             }

@@ -39,6 +39,8 @@ namespace IISExpress
         public override string GetServerName() { return request.Url.Host; }
         public override bool IsSecure() { return request.IsSecureConnection; }
         public override string GetProtocol() { return request.Url.Scheme; }
+        // Mono's HttpResponse chunk-encodes HTTP/1.1 bodies itself unless the gateway is CGI; HttpListener frames them here.
+        public override string GetServerVariable(string name) { return name == "GATEWAY_INTERFACE" ? "CGI/1.1" : base.GetServerVariable(name); }
 
         public override string GetKnownRequestHeader(int index)
         {

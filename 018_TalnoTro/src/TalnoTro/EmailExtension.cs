@@ -318,7 +318,7 @@ namespace TalnoTro
                 }
                 // Invalid addresses are reported as failed here. An exception instead returns null
                 // with no failure event.
-                OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, message.ID, message.Source.ExtensionID, false), DeliveryStatus.Failed, message.ID, null));
+                OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, message.ID, message.Source.ExtensionID, false), DeliveryStatus.NotSent, message.ID, null));
             }
             catch (Exception){
             }
@@ -435,7 +435,7 @@ namespace TalnoTro
                 }
                 else
                 {
-                    OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, emailMessage.ID, emailMessage.Source.ExtensionID, false), DeliveryStatus.Failed, emailMessage.ID, null));
+                    OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, emailMessage.ID, emailMessage.Source.ExtensionID, false), DeliveryStatus.NotSent, emailMessage.ID, null));
                     try{
                         emailMessage.FileDeletionEnabled();
                         emailMessage.Dispose();
@@ -470,7 +470,7 @@ namespace TalnoTro
                     logger.LogWithCode(LogCodes.WarnEmailRemovedFromReSenderCollection, emailConfig.ID, emailMessage.Sender, emailMessage.Recipient, emailMessage.Subject, emailMessage.ID, alreadySentEarlierEmail.CountOfAttempt);
                     State = EmailState.AfterRepatingFailed;
                     emailReSendStore.Remove(alreadySentEarlierEmail);
-                    OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, emailMessage.ID, emailMessage.Source.ExtensionID, false), DeliveryStatus.Failed, null, null));
+                    OnMessageNotSent(new MessageEventArgs(new SubmitMessage(this, emailMessage.ID, emailMessage.Source.ExtensionID, false), DeliveryStatus.NotSent, null, null));
                     try {
                         emailMessage.FileDeletionEnabled();
                         emailMessage.Dispose();

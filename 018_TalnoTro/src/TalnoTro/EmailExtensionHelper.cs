@@ -41,29 +41,29 @@ namespace TalnoTro
             SmtpClient smtpClient = new SmtpClient(config.SMTPServerName, config.Port);
             switch (config.AuthenticationType)
             {
-                case AuthenticationType.NoneAccepted:
+                case AuthenticationType.NoAuthentication:
                     smtpClient.Credentials = new NetworkCredential();
                     break;
-                case AuthenticationType.PlainText:
+                case AuthenticationType.PlainPassword:
                     smtpClient.Credentials = new NetworkCredential(config.UserName, config.Password);
                     break;
                 // PlainText and CRAM_MD5 hand over the same user name and password. Nothing here
                 // picks the auth mechanism.
-                case AuthenticationType.CRAM_MD5:
+                case AuthenticationType.EncryptedPassword:
                     smtpClient.Credentials = new NetworkCredential(config.UserName, config.Password);
                     break;
             }
             switch (config.SSLType)
             {
-                case SSLType.No:
+                case SSLType.None:
                     smtpClient.EnableSsl = false;
                     break;
                 // SSL and TSL both only switch EnableSsl on, so the port in the config decides how
                 // the server is reached.
-                case SSLType.SSL:
+                case SSLType.SslTls:
                     smtpClient.EnableSsl = true;
                     break;
-                case SSLType.TSL:
+                case SSLType.StartTls:
                     smtpClient.EnableSsl = true;
                     break;
             }

@@ -74,16 +74,16 @@ namespace DradaRia.HttpListener
             // Filter message source
             if (!clientFilter.IsAllowed(e.RemoteAddress.Address))
             {
-                commandResult = new CommandResult(ResponseCodes.PermisionDenied);
+                commandResult = new CommandResult(ResponseCodes.ForbiddenAddress);
 
                 SendMessageResponse(e.Context, Encoding.UTF8.GetBytes(commandResult.ToXml()),                                    
-                                    ContentTypes.txt.AsString());
+                                    ContentTypes.Plain.AsString());
                 return;
             }
 
             commandResult = ProcessRequest(e.Message);
             SendMessageResponse(e.Context,
-                                Encoding.UTF8.GetBytes(commandResult.ToXml()), ContentTypes.txt.AsString());
+                                Encoding.UTF8.GetBytes(commandResult.ToXml()), ContentTypes.Plain.AsString());
         }
 
         private CommandResult ProcessRequest(string query)
@@ -95,7 +95,7 @@ namespace DradaRia.HttpListener
             if (configStore.Settings.UserAuth)
             {               
                 if (username == null || password == null)
-                    return new CommandResult(ResponseCodes.MissingParam);
+                    return new CommandResult(ResponseCodes.AuthRequired);
 
                 UserConfig config = users.Get(username);
                 // Check username and password
@@ -105,7 +105,7 @@ namespace DradaRia.HttpListener
                 var acl = acls.Get(config.AccessProfileId);
                 // Check API access permission
                 if (acl == null || !acl.ConfigureThroughAPI)
-                    return new CommandResult(ResponseCodes.GartaTorNotPermited);                
+                    return new CommandResult(ResponseCodes.ForbiddenUser);                
             }
             
 

@@ -11,6 +11,20 @@ namespace VeltaBex.Message
     /// </summary>
     public class MessageDao : Dao<MongoDBMessage>
     {
+        private const int entryLimit = 1000;
+
+        /// <summary>
+        /// Keeps the newest entryLimit messages by date and deletes the rest.
+        /// </summary>
+        public void TrimTables()
+        {
+            InvokeOnDb(() =>
+            {
+                foreach (var m in GetAll().OrderByDescending(m => m.Date).Skip(entryLimit).ToList())
+                    Delete(m);
+            });
+        }
+
         public MongoDBMessage GetMessageById(string messageId)
         {
             return GetAll().Where(m => m.MessageId == messageId).ToList().FirstOrDefault();

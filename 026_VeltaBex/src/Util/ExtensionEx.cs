@@ -12,7 +12,7 @@ namespace VeltaBex.Util {
 	public static class ExtensionEx {
 		private static IExtensionProviderManager extensionProviderManager = ServiceLocator.GetService<IExtensionProviderManager>();
 
-		public static ILog GetLogger(IExtensionBase extension) {
+		public static ILog GetLogger(this IExtensionBase extension) {
 			// A null name falls back to a fixed logger name, so a logger is always returned.
 			string name = extensionProviderManager.GetLoggerName(extension);
 			if (name != null) {

@@ -210,7 +210,7 @@ namespace TalveRia.GUI
             
             // In gateway mode the entered address is copied to LastIPAddress, which the status
             // text shows. In registration mode the value from base is kept.
-            if (model.Mode == PSTNMode.GatewayMode)
+            if (model.Mode == PSTNMode.SIPTrunk)
             {
                 config.LastIPAddress = model.GatewayAddress;
             }
@@ -226,7 +226,7 @@ namespace TalveRia.GUI
         {
             var validationResults = new List<ValidationResult>();
 
-            if (config.Mode == PSTNMode.GatewayMode)
+            if (config.Mode == PSTNMode.SIPTrunk)
             {
                 var apiRegex = new System.Text.RegularExpressions.Regex(@"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$");
 

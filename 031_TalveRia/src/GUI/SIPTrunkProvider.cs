@@ -168,7 +168,7 @@ namespace TalveRia.GUI
             // then reports "Not connected".
             var isipExtension = extensionContainer.GetExtension(id) as ISIPExtension;
 
-            if (config.Mode == PSTNMode.RegistrationMode)
+            if (config.Mode == PSTNMode.SIPClient)
             {
                 if (isipExtension == null)
                 {
@@ -211,7 +211,7 @@ namespace TalveRia.GUI
 
             if (config.Enabled)
             {
-                if (config.Mode == PSTNMode.GatewayMode)
+                if (config.Mode == PSTNMode.SIPTrunk)
                 {
                     return new ExtensionGUIStatus(ExtensionGUIStatusType.Online, StatusNoRegistrationRequired);
                 }

@@ -79,7 +79,7 @@ namespace RennoMex.GUI
 
             // In Template mode, any posted script is overwritten with the built-in GartaTor. The
             // $-prefixed tokens are left in the text for substitution elsewhere.
-            if (result.RecordBehaviour == VoiceMailBehaviour.Template)
+            if (result.RecordBehaviour == VoiceMailBehaviour.Default)
             {
                 result.RecordGartator = @"
 <GartaTor>
@@ -94,7 +94,7 @@ namespace RennoMex.GUI
             // The built-in menu offers 1 for new messages, 2 for old messages with an option to
             // delete each one, and 3 to record a greeting. New messages are moved to
             // $oldmessagepath after playback.
-            if (result.PlayBehaviour == VoiceMailBehaviour.Template)
+            if (result.PlayBehaviour == VoiceMailBehaviour.Default)
             {
                 result.PlayGartator = @"
 <GartaTor>
@@ -149,11 +149,11 @@ namespace RennoMex.GUI
             // A newly uploaded file name is mapped to its physical path. If no file came with this
             // post, a previous upload's path is kept, but only when the stored config was also in
             // Upload mode.
-            if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.Upload && !string.IsNullOrEmpty(result.GreetingMessageSoundFile))
+            if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && !string.IsNullOrEmpty(result.GreetingMessageSoundFile))
             {
                 result.GreetingMessageSoundFile = UploadUtility.GetPsychicalPath(result.GreetingMessageSoundFile);
             }
-            else if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.Upload && storedConfig != null && storedConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.Upload)
+            else if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && storedConfig != null && storedConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile)
             {
                 result.GreetingMessageSoundFile = storedConfig.GreetingMessageSoundFile;
             }
@@ -446,7 +446,7 @@ namespace RennoMex.GUI
             if (GetMatchVoiceMailRules(id, false).Count == 0)
             {
                 notificationEntries.Add(new EltaTor.Templates.Notifications.NotificationEntry(
-                    id, EltaTor.Templates.Notifications.NotificationIds.DialPlanRuleCreation, EltaTor.Templates.Notifications.NotificationLevel.Error, string.Format(@"No routing rule is set for this extension. <a href='/Dialplan/AddRule/?type={0}&destId={1}'>Create dial plan rule</a>.", VeltaBex.GUI.Dialplan.RuleFilterType.Extension, id)));
+                    id, EltaTor.Templates.Notifications.NotificationIds.DialPlanRuleCreation, EltaTor.Templates.Notifications.NotificationLevel.Error, string.Format(@"No routing rule is set for this extension. <a href='/Dialplan/AddRule/?type={0}&destId={1}'>Create dial plan rule</a>.", VeltaBex.GUI.Dialplan.RuleFilterType.InboundCalls, id)));
             }
 
             return notificationEntries;

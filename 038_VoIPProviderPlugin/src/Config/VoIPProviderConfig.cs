@@ -54,19 +54,19 @@ namespace VoIPProviderPlugin.Config
             // Default header-to-field mappings. On save, the edit form replaces both sets
             // wholesale from the posted text.
             OutboundParameterMapping = new SIPMappingConfig();
-            OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.OutgoingCaller, SIPMappingProperty.Username, null));
-            OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.OutgoingCallerDisplayName, SIPMappingProperty.DisplayName, null));
-                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundTo, SIPMappingProperty.CalleeNumber, null));
-                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundToUser, SIPMappingProperty.Username, null));
-                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundFrom, SIPMappingProperty.DisplayName, null));
-                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundFromUser, SIPMappingProperty.Username, null));
+            OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_User, SIPMappingProperty.Username, null));
+            OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_DisplayName, SIPMappingProperty.CallerDisplayName, null));
+                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.To_DisplayName, SIPMappingProperty.CalledNumber, null));
+                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.To_User, SIPMappingProperty.Username, null));
+                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_DisplayName, SIPMappingProperty.CallerDisplayName, null));
+                OutboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_User, SIPMappingProperty.Username, null));
                 
                 InboundParameterMapping = new SIPMappingConfig();
-                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundTo, SIPMappingProperty.UserChannelName, null));
-                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundToUser, SIPMappingProperty.VirtualExtensionNumber, null));
-                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundUserAgent, SIPMappingProperty.UserAgent, null));
-                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundFrom, SIPMappingProperty.DisplayName, null));
-                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.InboundFromUser, SIPMappingProperty.CallerUsername, null));
+                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.To_DisplayName, SIPMappingProperty.CalledDisplayName, null));
+                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.To_User, SIPMappingProperty.CalledNumber, null));
+                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.UserAgent, SIPMappingProperty.UserAgent, null));
+                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_DisplayName, SIPMappingProperty.CallerDisplayName, null));
+                InboundParameterMapping.Mappings.Add(new SIPMappingItem(SIPHeaderPart.From_User, SIPMappingProperty.CallerID, null));
         }
 
         #region Properties

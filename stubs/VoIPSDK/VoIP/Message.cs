@@ -58,10 +58,12 @@ namespace Ozeki.VoIP
             return m;
         }
 
+        /// <summary>A copy with new sender, recipient and content; a null argument keeps the current value
+        /// (the message router passes only what a dial plan rule rewrote).</summary>
         public Message CloneAndModify(string sender, string recipient, string content)
         {
             var m = Clone();
-            m.Sender = sender; m.Recipient = recipient; m.Content = content;
+            m.Sender = sender ?? Sender; m.Recipient = recipient ?? Recipient; m.Content = content ?? Content;
             return m;
         }
 

@@ -58,10 +58,10 @@ namespace Ozeki.VoIP
 
     public enum CallState
     {
-        Setup, Initiating, Ringing, Answered, InCall, Connected, Hold, HoldPending, ResumePending, InConference,
+        Setup, Initiating, Ringing, Answered, InCall, Hold, HoldPending, ResumePending, InConference,
         Transfering, Transfered, TransferCompleted, TransferFailed, TransferBusy, TransferNotFound,
         Busy, Rejected, CallCanceled, CallFailed, Error, InternalError,
-        Completed, WaitingAuthentication, WaitingAutherntication = WaitingAuthentication
+        Completed, WaitingAuthentication, WaitingAutherntication = WaitingAuthentication, Connected = InCall
     }
 
     public static class CallStateEx

@@ -6,7 +6,7 @@ namespace VeltaBex.GartaTor.Messsage
     /// <summary>
     /// This is temporary until SDK provides support for sms delivery reports.
     /// </summary>
-    internal interface ISmsDeliveryManager
+    public interface ISmsDeliveryManager
     {
         /// <summary>
         /// Records a sent sms so a later delivery report can be matched to it.

@@ -8,7 +8,7 @@ namespace VeltaBex.GartaTor.Messsage
     /// <summary>
     /// Pairs a sent SMS with the URL that should receive its delivery report.
     /// </summary>
-    internal class SmsWithDeliveryUrl
+    public class SmsWithDeliveryUrl
     {
         public SmsMessage message;
         public string url;

@@ -11,7 +11,7 @@ namespace VeltaBex.Message.Email
     /// PBX message carrying an e-mail: subject, HTML flag and attachments (kept in memory, at most
     /// 25 MB together). MessageType is "Email".
     /// </summary>
-    public class EmailMessage : Ozeki.VoIP.Message
+    public class EmailMessage : Ozeki.VoIP.Message, IDisposable
     {
         private const long MaxAttachmentsSize = 25 * 1024 * 1024;
 
@@ -86,6 +86,36 @@ namespace VeltaBex.Message.Email
             if (size + attachment.Attachment.ContentStream.Length > MaxAttachmentsSize)
                 throw new AttachmentsOverSizedException();
             AttachmentsWithFilePaths.Add(attachment);
+        }
+
+        private bool deleteFiles;
+
+        /// <summary>
+        /// Lets Dispose delete the attachments' files.
+        /// </summary>
+        public void FileDeletionEnabled()
+        {
+            deleteFiles = true;
+        }
+
+        /// <summary>
+        /// Closes the attachments' in-memory copies; the file paths are kept.
+        /// </summary>
+        public void ReleaseAttachmentsStreams()
+        {
+            foreach (var attachment in AttachmentsWithFilePaths)
+                attachment.Attachment.Dispose();
+        }
+
+        /// <summary>
+        /// Releases the attachments and, when file deletion is enabled, deletes their files.
+        /// </summary>
+        public void Dispose()
+        {
+            ReleaseAttachmentsStreams();
+            if (deleteFiles)
+                foreach (var attachment in AttachmentsWithFilePaths.Where(a => a.Filepath != null))
+                    File.Delete(attachment.Filepath);
         }
 
         /// <summary>

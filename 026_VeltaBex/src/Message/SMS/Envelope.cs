@@ -223,7 +223,15 @@ namespace VeltaBex.Message.SMS
             [EnumMember]
             ServiceProviderRejectedSending,
             [EnumMember]
-            UnsuccessfullSend
+            UnsuccessfullSend,
+            // Outcomes of the delivery reports, and the names 032 uses for the members above.
+            [EnumMember]
+            Delivered,
+            [EnumMember]
+            Undelivered,
+            [EnumMember]
+            TimedOut,
+            Sent = SentSuccessfully, Rejected = ServiceProviderRejectedSending
         };
 
         public abstract string GetTypeString();

@@ -261,7 +261,7 @@ namespace BrireRex.Drivers.Common
                         this.OnMessageNotSent (new MessageEventArgs (
                             new SubmitMessage (msgPacket.Envelope.MessageId, this, msgPacket.Envelope.MessageId,
                                 msgPacket.Envelope.ExtensionCreatedby),
-                            DeliveryStatus.Undefined,
+                            DeliveryStatus.NotSent,
                             msgPacket.Envelope.MessageId));
                         ILogEx.LogWithCode (this.Logger, LogCodes.InfoDriverEnvelopeNotSent,
                              msgPacket.Envelope.GetLastHistoryEntry ());
@@ -337,7 +337,7 @@ namespace BrireRex.Drivers.Common
             switch (status) {
                 case SmsProcessingStatus.Failed: {
                     this.OnMessageNotSent (new MessageEventArgs (new SubmitMessage (messageId, this, messageId, owner),
-                        DeliveryStatus.Undefined, 
+                        DeliveryStatus.NotSent, 
                         messageId));
                     ILogEx.LogWithCode (this.Logger, LogCodes.InfoDriverEnvelopeNotSent, messageId);
                 }
@@ -345,7 +345,7 @@ namespace BrireRex.Drivers.Common
                 case SmsProcessingStatus.Transfer:  
                 case SmsProcessingStatus.Sent: {
                     this.OnMessageSent (new MessageEventArgs (new SubmitMessage (messageId, this, messageId, owner, true),
-                        DeliveryStatus.MessageSent, 
+                        DeliveryStatus.Sent, 
                         messageId));
                     ILogEx.LogWithCode (this.logger, LogCodes.InfoDriverEnvelopeSent, messageId);
                 }
@@ -405,12 +405,12 @@ namespace BrireRex.Drivers.Common
             switch (e.State) {
                 case Envelope.States.Delivered:
                     this.OnMessageDelivered (new MessageEventArgs(new ReportMessage (e.MessageId, this, e.MessageId, true, e.Owner),
-                         DeliveryStatus.MessageDelivered, 
+                         DeliveryStatus.Delivered, 
                         e.MessageId));
                     break;
                  default:
                     this.OnMessageUndelivered (new MessageEventArgs (new ReportMessage (e.MessageId, this, e.MessageId, false, e.Owner),
-                        DeliveryStatus.MessageUndelivered, 
+                        DeliveryStatus.Undelivered, 
                         e.MessageId));
                     break;
             }

@@ -174,8 +174,6 @@ namespace Ozeki.VoIP.Engine
             var created = SessionCreated;
             if (created != null) created(this, new VoIPEventArgs<ISession>(session));
 
-            caller.SetState(CallState.Ringing);
-            callee.SetState(CallState.Ringing);
             int ringTime = dest.RingTime > 0 ? dest.RingTime : DefaultRingTime;
             if (ringTime > 0 && ringTime < int.MaxValue / 1000)
             {
@@ -203,6 +201,13 @@ namespace Ozeki.VoIP.Engine
             {
                 var sip = SIPCallRequested;
                 if (sip != null) sip(this, new VoIPEventArgs<IPBXCall>(callee));
+            }
+            // The legs ring after the callee's owner has had the call, so handlers it attached in
+            // OnCalled see Ringing; a call answered or ended meanwhile does not ring.
+            if (callee.CallState == CallState.Setup)
+            {
+                caller.SetState(CallState.Ringing);
+                callee.SetState(CallState.Ringing);
             }
         }
 
@@ -271,6 +276,8 @@ namespace Ozeki.VoIP.Engine
             callee.SetState(CallState.InCall);
             session.Caller.SetState(CallState.InCall);
             session.SetState(SessionState.InCall);
+            // A leg answered by an extension of the PBX itself goes on into its conference state.
+            if (callee.Owner is IExtension) callee.SetState(CallState.InConference);
         }
 
         internal void Rejected(ServerCall callee)

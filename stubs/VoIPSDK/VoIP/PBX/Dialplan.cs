@@ -18,6 +18,7 @@ namespace Ozeki.VoIP.PBX.Dialplan
     public class Destination : IDialplanResult
     {
         public Destination(string extensionID) { ExtensionID = extensionID; AdditionalParameters = new Dictionary<string, string>(); }
+        public Destination(DialInfo dialInfo) : this(dialInfo.Dialed) { DialInfo = dialInfo; }
         public string ExtensionID { get; set; }
         /// <summary>Seconds to ring before the call counts as unanswered; 0: the call manager's DefaultRingTime.</summary>
         public int RingTime { get; set; }

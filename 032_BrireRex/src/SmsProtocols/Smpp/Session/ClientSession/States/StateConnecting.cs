@@ -37,7 +37,6 @@ namespace BrireRex.SmsProtocols.Smpp.Session.ClientSession.States
             { 
                 case BindResult.Successfull:
                     ILogEx.LogWithCode(this.Logger, LogCodes.InfoDriverLoginSuccessful, e.SystemId);
-                    this.Client.RaiseSmppSessionOpenCompleted(true);
                     // The bind type is not consulted; every successful bind, whatever mode was
                     // requested, leads to the transceiver bound state.
                     newState = this.SelectBoundState(e.BindType);
@@ -54,6 +53,9 @@ namespace BrireRex.SmsProtocols.Smpp.Session.ClientSession.States
             // Any other bind result leaves newState null, and the client's current state becomes
             // null.
             this.ChangeState(newState);
+            // Raised once bound, so a submit made from the handler is not refused by this state.
+            if (e.BindResult == BindResult.Successfull)
+                this.Client.RaiseSmppSessionOpenCompleted(true);
         }
 
         private StateClientSmppSessionBase SelectBoundState(BindType bindType)

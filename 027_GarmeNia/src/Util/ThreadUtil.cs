@@ -1,0 +1,29 @@
+using System;
+using System.Threading.Tasks;
+
+namespace GarmeNia.Util
+{
+    /// <summary>
+    /// Runs work on the thread pool: fire and forget, or waiting a limited time for its result.
+    /// </summary>
+    public static class ThreadUtil
+    {
+        public static void Invoke(Action action)
+        {
+            Task.Factory.StartNew(action);
+        }
+
+        /// <summary>
+        /// Returns the function's result, or default(T) after calling onTimeout when it takes
+        /// longer than timeoutSeconds.
+        /// </summary>
+        public static T WaitForResult<T>(Func<T> function, int timeoutSeconds, Action onTimeout)
+        {
+            var task = Task.Factory.StartNew(function);
+            if (task.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+                return task.Result;
+            onTimeout();
+            return default(T);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System.Linq;
+using GarmeNia;
+using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Extensions;
+using Ozeki.VoIP.PBX.Services;
+using VeltaBex;
+using VeltaBex.Config.DialPlan;
+using VeltaBex.Config.DialPlan.Conditions;
+using VeltaBex.Config.DialPlan.Modifiers;
+using Xunit;
+
+namespace ZenvoNo.Tests
+{
+    public class DialplanTests
+    {
+        [Fact]
+        public void RulesRouteBySourceAndDialedNumberAndABusyCalleeDropsTheOldCall()
+        {
+            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
+                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            var rules = ServiceLocator.GetService<IDialplanConfigStore>();
+            var fromOther = new RuleInfo(new RuleSource(SourceType.Extension, "555"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+            fromOther.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "88"));
+            rules.Add(fromOther);
+            var toDesk = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+            toDesk.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "77"));
+            toDesk.Modifiers.Add(new RoutingPropertyModifier(RoutingPropertyType.CallerID, RoutingPropertyModifierOperation.AddDigitsFront, "9"));
+            rules.Add(toDesk);
+            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
+            pbx.Start();
+            try
+            {
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Desk());
+                var calls = ServiceLocator.GetService<IPBXCallFactory>();
+                var manager = ServiceLocator.GetService<ICallManager>();
+
+                var unmatched = calls.CreateServerCall(SystemExtension.Instance, "88");
+                manager.RouteCall(unmatched);
+                Assert.Equal(CallState.CallFailed, unmatched.CallState);
+
+                var first = calls.CreateServerCall(SystemExtension.Instance, "77");
+                manager.RouteCall(first);
+                var session = manager.ActiveSessions.Single();
+                Assert.Equal("700", session.CalleeInfo.Owner.ExtensionID);
+                Assert.Equal("9SYSTEM", session.CalleeInfo.DialInfo.CallerID);
+
+                var second = calls.CreateServerCall(SystemExtension.Instance, "77");
+                manager.RouteCall(second);
+                // The callee is busy with the same caller: that session is hung up and the call routed again.
+                Assert.True(first.CallState.IsCallEnded());
+                Assert.Equal(second.CallID, manager.ActiveSessions.Single().CallerInfo.CallID);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        /// <summary>A desk phone that keeps ringing.</summary>
+        class Desk : IExtension
+        {
+            public string ExtensionID { get { return "700"; } }
+            public string Type { get { return "Desk"; } }
+            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { }
+            public void OnMessageReceived(Message message) { }
+        }
+    }
+}
