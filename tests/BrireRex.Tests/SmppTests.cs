@@ -44,10 +44,10 @@ namespace BrireRex.Tests
             client.SmppSessionOpenCompleted += (s, e) => { if (e.Item) bound.Set(); };
 
             client.Bind();
-            Assert.True(bound.Wait(5000), "bind");
+            Assert.True(bound.Wait(5000));
             client.SubmitMessage(new EnvelopeSMSText("msg1", "5550100", "5550199", "Hello árvíztűrő"));
 
-            Assert.True(done.Wait(5000), "submit");
+            Assert.True(done.Wait(5000));
             Assert.Equal("5550199", received.Recipient);
             Assert.Equal("Hello árvíztűrő", received.MessageData);
             client.Unbind();

@@ -1,9 +1,10 @@
 using System.Reflection;
 using System.Threading;
 using GarmeNia.ServiceLocator;
-using VeltaBex;
+using VeltaBex.Config.SecurityToken;
 using Xunit;
-using ZenvoNo.SecurityToken;
+using SecurityTokenExpirationChecker = ZenvoNo.SecurityToken.SecurityTokenExpirationChecker;
+using SecurityTokenConfigStore = ZenvoNo.SecurityToken.SecurityTokenConfigStore;
 
 namespace ZenvoNo.Tests
 {

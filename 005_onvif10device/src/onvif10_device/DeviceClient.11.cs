@@ -5,8 +5,6 @@ namespace onvif10_device {
     using System.Xml.Serialization;
     using System.ServiceModel;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class DeviceClient : System.ServiceModel.ClientBase<Device>, Device {
 
         private object[] OnEndDeleteDot1XConfiguration(System.IAsyncResult result) {
@@ -17,9 +15,9 @@ namespace onvif10_device {
         }
 
         private void OnDeleteDot1XConfigurationCompleted(object state) {
-            if ((this.deleteDot1XConfigurationCompleted != null)) {
+            if ((this.DeleteDot1XConfigurationCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.deleteDot1XConfigurationCompleted(this, new DeleteDot1XConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.DeleteDot1XConfigurationCompleted(this, new DeleteDot1XConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -68,9 +66,9 @@ namespace onvif10_device {
         }
         
         private void OnGetDot11CapabilitiesCompleted(object state) {
-            if ((this.getDot11CapabilitiesCompleted != null)) {
+            if ((this.GetDot11CapabilitiesCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.getDot11CapabilitiesCompleted(this, new GetDot11CapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetDot11CapabilitiesCompleted(this, new GetDot11CapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -119,9 +117,9 @@ namespace onvif10_device {
         }
         
         private void OnGetDot11StatusCompleted(object state) {
-            if ((this.getDot11StatusCompleted != null)) {
+            if ((this.GetDot11StatusCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.getDot11StatusCompleted(this, new GetDot11StatusCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetDot11StatusCompleted(this, new GetDot11StatusCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -170,9 +168,9 @@ namespace onvif10_device {
         }
         
         private void OnScanAvailableDot11NetworksCompleted(object state) {
-            if ((this.scanAvailableDot11NetworksCompleted != null)) {
+            if ((this.ScanAvailableDot11NetworksCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.scanAvailableDot11NetworksCompleted(this, new ScanAvailableDot11NetworksCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.ScanAvailableDot11NetworksCompleted(this, new ScanAvailableDot11NetworksCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -221,9 +219,9 @@ namespace onvif10_device {
         }
         
         private void OnGetSystemUrisCompleted(object state) {
-            if ((this.getSystemUrisCompleted != null)) {
+            if ((this.GetSystemUrisCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.getSystemUrisCompleted(this, new GetSystemUrisCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetSystemUrisCompleted(this, new GetSystemUrisCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -272,9 +270,9 @@ namespace onvif10_device {
         }
         
         private void OnStartFirmwareUpgradeCompleted(object state) {
-            if ((this.startFirmwareUpgradeCompleted != null)) {
+            if ((this.StartFirmwareUpgradeCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.startFirmwareUpgradeCompleted(this, new StartFirmwareUpgradeCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.StartFirmwareUpgradeCompleted(this, new StartFirmwareUpgradeCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -323,9 +321,9 @@ namespace onvif10_device {
         }
         
         private void OnStartSystemRestoreCompleted(object state) {
-            if ((this.startSystemRestoreCompleted != null)) {
+            if ((this.StartSystemRestoreCompleted != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.startSystemRestoreCompleted(this, new StartSystemRestoreCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.StartSystemRestoreCompleted(this, new StartSystemRestoreCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 

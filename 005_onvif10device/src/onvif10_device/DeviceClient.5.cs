@@ -561,9 +561,9 @@ namespace onvif10_device {
         /// on Results, Error, Cancelled and UserState.
         /// </summary>
         private void OnGetRemoteUserCompleted(object state) {
-            if ((this.GetRemoteUserCompleted != null)) {
+            if ((this.getRemoteUserHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetRemoteUserCompleted(this, new GetRemoteUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getRemoteUserHandler(this, new GetRemoteUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -623,9 +623,9 @@ namespace onvif10_device {
         /// moment of completion.
         /// </summary>
         private void OnSetRemoteUserCompleted(object state) {
-            if ((this.SetRemoteUserCompleted != null)) {
+            if ((this.setRemoteUserHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetRemoteUserCompleted(this, new SetRemoteUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setRemoteUserHandler(this, new SetRemoteUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 

@@ -81,13 +81,13 @@ namespace onvif10_device {
         private void OnGetUsersCompleted(object state) {
             // With no handler attached, the reply, any error and the cancelled flag are dropped
             // without notice. A handler attached only after the call completes sees nothing.
-            if ((this.GetUsersCompleted != null)) {
+            if ((this.getUsersHandler != null)) {
                 // InvokeAsync hands its InvokeAsyncCompletedEventArgs to this callback as the
                 // untyped state.
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
                 // UserState comes back unchanged, so a caller that started several GetUsersAsync
                 // calls can match each event to its own call.
-                this.GetUsersCompleted(this, new GetUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getUsersHandler(this, new GetUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -153,9 +153,9 @@ namespace onvif10_device {
         /// goes unseen.
         /// </summary>
         private void OnCreateUsersCompleted(object state) {
-            if ((this.CreateUsersCompleted != null)) {
+            if ((this.createUsersHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.CreateUsersCompleted(this, new CreateUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.createUsersHandler(this, new CreateUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -214,9 +214,9 @@ namespace onvif10_device {
         /// With no handler attached, the result and any error of the delete are dropped.
         /// </summary>
         private void OnDeleteUsersCompleted(object state) {
-            if ((this.DeleteUsersCompleted != null)) {
+            if ((this.deleteUsersHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.DeleteUsersCompleted(this, new DeleteUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.deleteUsersHandler(this, new DeleteUsersCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -274,9 +274,9 @@ namespace onvif10_device {
         /// Without a handler, a failed SetUser goes unnoticed by the caller.
         /// </summary>
         private void OnSetUserCompleted(object state) {
-            if ((this.SetUserCompleted != null)) {
+            if ((this.setUserHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SetUserCompleted(this, new SetUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setUserHandler(this, new SetUserCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -333,9 +333,9 @@ namespace onvif10_device {
         /// Without a handler, the reply from the device is discarded.
         /// </summary>
         private void OnGetWsdlUrlCompleted(object state) {
-            if ((this.GetWsdlUrlCompleted != null)) {
+            if ((this.getWsdlUrlHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetWsdlUrlCompleted(this, new GetWsdlUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getWsdlUrlHandler(this, new GetWsdlUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -393,9 +393,9 @@ namespace onvif10_device {
         /// Without a handler, the reply from the device is discarded.
         /// </summary>
         private void OnGetCapabilitiesCompleted(object state) {
-            if ((this.GetCapabilitiesCompleted != null)) {
+            if ((this.getCapabilitiesHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetCapabilitiesCompleted(this, new GetCapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getCapabilitiesHandler(this, new GetCapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -453,9 +453,9 @@ namespace onvif10_device {
         /// Without a handler, the reply from the device is discarded.
         /// </summary>
         private void OnGetHostnameCompleted(object state) {
-            if ((this.GetHostnameCompleted != null)) {
+            if ((this.getHostnameHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetHostnameCompleted(this, new GetHostnameCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getHostnameHandler(this, new GetHostnameCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -512,9 +512,9 @@ namespace onvif10_device {
         /// Without a handler, a failed host name change is not reported anywhere.
         /// </summary>
         private void OnSetHostnameCompleted(object state) {
-            if ((this.SetHostnameCompleted != null)) {
+            if ((this.setHostnameHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SetHostnameCompleted(this, new SetHostnameCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setHostnameHandler(this, new SetHostnameCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -572,9 +572,9 @@ namespace onvif10_device {
         /// Without a handler, the result and any error are dropped.
         /// </summary>
         private void OnSetHostnameFromDHCPCompleted(object state) {
-            if ((this.SetHostnameFromDHCPCompleted != null)) {
+            if ((this.setHostnameFromDhcpHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SetHostnameFromDHCPCompleted(this, new SetHostnameFromDHCPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setHostnameFromDhcpHandler(this, new SetHostnameFromDHCPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -632,9 +632,9 @@ namespace onvif10_device {
         /// Without a handler, the reply from the device is discarded.
         /// </summary>
         private void OnGetDNSCompleted(object state) {
-            if ((this.GetDNSCompleted != null)) {
+            if ((this.getDnsHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetDNSCompleted(this, new GetDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getDnsHandler(this, new GetDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -692,9 +692,9 @@ namespace onvif10_device {
         /// Without a handler, a failed DNS change is not reported anywhere.
         /// </summary>
         private void OnSetDNSCompleted(object state) {
-            if ((this.SetDNSCompleted != null)) {
+            if ((this.setDnsHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.SetDNSCompleted(this, new SetDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setDnsHandler(this, new SetDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

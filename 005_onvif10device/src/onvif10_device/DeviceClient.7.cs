@@ -79,12 +79,12 @@ namespace onvif10_device {
         /// never rethrown.
         /// </summary>
         private void OnGetNTPCompleted(object state) {
-            if ((this.GetNTPCompleted != null)) {
+            if ((this.getNtpHandler != null)) {
                 // The state is always the InvokeAsyncCompletedEventArgs built by ClientBase. It
                 // carries the results, the error, the cancellation flag and the caller's
                 // userState, which is passed through unchanged.
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetNTPCompleted(this, new GetNTPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getNtpHandler(this, new GetNTPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -151,9 +151,9 @@ namespace onvif10_device {
         /// dropped.
         /// </summary>
         private void OnSetNTPCompleted(object state) {
-            if ((this.SetNTPCompleted != null)) {
+            if ((this.setNtpHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetNTPCompleted(this, new SetNTPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setNtpHandler(this, new SetNTPCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -216,9 +216,9 @@ namespace onvif10_device {
         /// No handler means the response and any error are discarded.
         /// </summary>
         private void OnGetDynamicDNSCompleted(object state) {
-            if ((this.GetDynamicDNSCompleted != null)) {
+            if ((this.getDynamicDnsHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetDynamicDNSCompleted(this, new GetDynamicDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getDynamicDnsHandler(this, new GetDynamicDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -276,9 +276,9 @@ namespace onvif10_device {
         /// Errors reach the caller only through this event. Without a handler they are lost.
         /// </summary>
         private void OnSetDynamicDNSCompleted(object state) {
-            if ((this.SetDynamicDNSCompleted != null)) {
+            if ((this.setDynamicDnsHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetDynamicDNSCompleted(this, new SetDynamicDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setDynamicDnsHandler(this, new SetDynamicDNSCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -341,9 +341,9 @@ namespace onvif10_device {
         /// Without a subscriber the interface list and any error are dropped.
         /// </summary>
         private void OnGetNetworkInterfacesCompleted(object state) {
-            if ((this.GetNetworkInterfacesCompleted != null)) {
+            if ((this.getNetworkInterfacesHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetNetworkInterfacesCompleted(this, new GetNetworkInterfacesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getNetworkInterfacesHandler(this, new GetNetworkInterfacesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -402,9 +402,9 @@ namespace onvif10_device {
         /// unnoticed.
         /// </summary>
         private void OnSetNetworkInterfacesCompleted(object state) {
-            if ((this.SetNetworkInterfacesCompleted != null)) {
+            if ((this.setNetworkInterfacesHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetNetworkInterfacesCompleted(this, new SetNetworkInterfacesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setNetworkInterfacesHandler(this, new SetNetworkInterfacesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -463,9 +463,9 @@ namespace onvif10_device {
         /// No handler means the result and any error are discarded.
         /// </summary>
         private void OnGetNetworkProtocolsCompleted(object state) {
-            if ((this.GetNetworkProtocolsCompleted != null)) {
+            if ((this.getNetworkProtocolsHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetNetworkProtocolsCompleted(this, new GetNetworkProtocolsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getNetworkProtocolsHandler(this, new GetNetworkProtocolsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -523,9 +523,9 @@ namespace onvif10_device {
         /// Errors from the set reach callers only here. Without a handler they are lost.
         /// </summary>
         private void OnSetNetworkProtocolsCompleted(object state) {
-            if ((this.SetNetworkProtocolsCompleted != null)) {
+            if ((this.setNetworkProtocolsHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetNetworkProtocolsCompleted(this, new SetNetworkProtocolsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setNetworkProtocolsHandler(this, new SetNetworkProtocolsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -584,9 +584,9 @@ namespace onvif10_device {
         /// No handler means the gateway result and any error are dropped.
         /// </summary>
         private void OnGetNetworkDefaultGatewayCompleted(object state) {
-            if ((this.GetNetworkDefaultGatewayCompleted != null)) {
+            if ((this.getNetworkDefaultGatewayHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetNetworkDefaultGatewayCompleted(this, new GetNetworkDefaultGatewayCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getNetworkDefaultGatewayHandler(this, new GetNetworkDefaultGatewayCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -647,9 +647,9 @@ namespace onvif10_device {
         /// A failed gateway change is visible only through e.Error on this event.
         /// </summary>
         private void OnSetNetworkDefaultGatewayCompleted(object state) {
-            if ((this.SetNetworkDefaultGatewayCompleted != null)) {
+            if ((this.setNetworkDefaultGatewayHandler != null)) {
                 System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Device>.InvokeAsyncCompletedEventArgs)(state));
-                this.SetNetworkDefaultGatewayCompleted(this, new SetNetworkDefaultGatewayCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setNetworkDefaultGatewayHandler(this, new SetNetworkDefaultGatewayCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -44,9 +44,9 @@ namespace onvif10_media {
         }
         
         private void OnAddVideoEncoderConfigurationCompleted(object state) {
-            if ((this.AddVideoEncoderConfigurationCompleted != null)) {
+            if ((this.addVideoEncoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddVideoEncoderConfigurationCompleted(this, new AddVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addVideoEncoderConfigurationCompletedHandler(this, new AddVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -92,9 +92,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveVideoEncoderConfigurationCompleted(object state) {
-            if ((this.RemoveVideoEncoderConfigurationCompleted != null)) {
+            if ((this.removeVideoEncoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveVideoEncoderConfigurationCompleted(this, new RemoveVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeVideoEncoderConfigurationCompletedHandler(this, new RemoveVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -140,9 +140,9 @@ namespace onvif10_media {
         }
         
         private void OnAddVideoSourceConfigurationCompleted(object state) {
-            if ((this.AddVideoSourceConfigurationCompleted != null)) {
+            if ((this.addVideoSourceConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddVideoSourceConfigurationCompleted(this, new AddVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addVideoSourceConfigurationCompletedHandler(this, new AddVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -188,9 +188,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveVideoSourceConfigurationCompleted(object state) {
-            if ((this.RemoveVideoSourceConfigurationCompleted != null)) {
+            if ((this.removeVideoSourceConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveVideoSourceConfigurationCompleted(this, new RemoveVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeVideoSourceConfigurationCompletedHandler(this, new RemoveVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -236,9 +236,9 @@ namespace onvif10_media {
         }
         
         private void OnAddAudioEncoderConfigurationCompleted(object state) {
-            if ((this.AddAudioEncoderConfigurationCompleted != null)) {
+            if ((this.addAudioEncoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddAudioEncoderConfigurationCompleted(this, new AddAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addAudioEncoderConfigurationCompletedHandler(this, new AddAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -284,9 +284,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveAudioEncoderConfigurationCompleted(object state) {
-            if ((this.RemoveAudioEncoderConfigurationCompleted != null)) {
+            if ((this.removeAudioEncoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveAudioEncoderConfigurationCompleted(this, new RemoveAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeAudioEncoderConfigurationCompletedHandler(this, new RemoveAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -332,9 +332,9 @@ namespace onvif10_media {
         }
         
         private void OnAddAudioSourceConfigurationCompleted(object state) {
-            if ((this.AddAudioSourceConfigurationCompleted != null)) {
+            if ((this.addAudioSourceConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddAudioSourceConfigurationCompleted(this, new AddAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addAudioSourceConfigurationCompletedHandler(this, new AddAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -380,9 +380,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveAudioSourceConfigurationCompleted(object state) {
-            if ((this.RemoveAudioSourceConfigurationCompleted != null)) {
+            if ((this.removeAudioSourceConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveAudioSourceConfigurationCompleted(this, new RemoveAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeAudioSourceConfigurationCompletedHandler(this, new RemoveAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -428,9 +428,9 @@ namespace onvif10_media {
         }
         
         private void OnAddPTZConfigurationCompleted(object state) {
-            if ((this.AddPTZConfigurationCompleted != null)) {
+            if ((this.addPtzConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddPTZConfigurationCompleted(this, new AddPTZConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addPtzConfigurationCompletedHandler(this, new AddPTZConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

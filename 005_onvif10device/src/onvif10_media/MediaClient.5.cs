@@ -8,12 +8,12 @@ namespace onvif10_media {
             // The event is checked for null before the state is cast, so with no subscriber the
             // completed result is dropped without being touched. The sender passed on is this
             // client, not the channel.
-            if ((this.RemovePTZConfigurationCompleted != null)) {
+            if ((this.removePtzConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is the array built by the matching end helper, so the event args
                 // expect the response at index 0. Passing e.Error and e.Cancelled through lets
                 // handlers check them before reading the result.
-                this.RemovePTZConfigurationCompleted(this, new RemovePTZConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removePtzConfigurationCompletedHandler(this, new RemovePTZConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -96,9 +96,9 @@ namespace onvif10_media {
         /// would mean the state was not the completed args InvokeAsync posts.
         /// </summary>
         private void OnAddVideoAnalyticsConfigurationCompleted(object state) {
-            if ((this.AddVideoAnalyticsConfigurationCompleted != null)) {
+            if ((this.addVideoAnalyticsConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddVideoAnalyticsConfigurationCompleted(this, new AddVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addVideoAnalyticsConfigurationCompletedHandler(this, new AddVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -160,9 +160,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveVideoAnalyticsConfigurationCompleted(object state) {
-            if ((this.RemoveVideoAnalyticsConfigurationCompleted != null)) {
+            if ((this.removeVideoAnalyticsConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveVideoAnalyticsConfigurationCompleted(this, new RemoveVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeVideoAnalyticsConfigurationCompletedHandler(this, new RemoveVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -221,9 +221,9 @@ namespace onvif10_media {
         }
         
         private void OnAddMetadataConfigurationCompleted(object state) {
-            if ((this.AddMetadataConfigurationCompleted != null)) {
+            if ((this.addMetadataConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddMetadataConfigurationCompleted(this, new AddMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addMetadataConfigurationCompletedHandler(this, new AddMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -282,9 +282,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveMetadataConfigurationCompleted(object state) {
-            if ((this.RemoveMetadataConfigurationCompleted != null)) {
+            if ((this.removeMetadataConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveMetadataConfigurationCompleted(this, new RemoveMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeMetadataConfigurationCompletedHandler(this, new RemoveMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -341,9 +341,9 @@ namespace onvif10_media {
         }
         
         private void OnAddAudioOutputConfigurationCompleted(object state) {
-            if ((this.AddAudioOutputConfigurationCompleted != null)) {
+            if ((this.addAudioOutputConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddAudioOutputConfigurationCompleted(this, new AddAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addAudioOutputConfigurationCompletedHandler(this, new AddAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -400,9 +400,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveAudioOutputConfigurationCompleted(object state) {
-            if ((this.RemoveAudioOutputConfigurationCompleted != null)) {
+            if ((this.removeAudioOutputConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveAudioOutputConfigurationCompleted(this, new RemoveAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeAudioOutputConfigurationCompletedHandler(this, new RemoveAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -460,9 +460,9 @@ namespace onvif10_media {
         }
         
         private void OnAddAudioDecoderConfigurationCompleted(object state) {
-            if ((this.AddAudioDecoderConfigurationCompleted != null)) {
+            if ((this.addAudioDecoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.AddAudioDecoderConfigurationCompleted(this, new AddAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.addAudioDecoderConfigurationCompletedHandler(this, new AddAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -519,9 +519,9 @@ namespace onvif10_media {
         }
         
         private void OnRemoveAudioDecoderConfigurationCompleted(object state) {
-            if ((this.RemoveAudioDecoderConfigurationCompleted != null)) {
+            if ((this.removeAudioDecoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.RemoveAudioDecoderConfigurationCompleted(this, new RemoveAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.removeAudioDecoderConfigurationCompletedHandler(this, new RemoveAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -583,9 +583,9 @@ namespace onvif10_media {
         /// goes unseen.
         /// </summary>
         private void OnDeleteProfileCompleted(object state) {
-            if ((this.DeleteProfileCompleted != null)) {
+            if ((this.deleteProfileCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.DeleteProfileCompleted(this, new DeleteProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.deleteProfileCompletedHandler(this, new DeleteProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -47,12 +47,12 @@ namespace onvif10_media {
         /// error are dropped without notice.
         /// </summary>
         private void OnGetVideoSourceConfigurationsCompleted(object state) {
-            if ((this.GetVideoSourceConfigurationsCompleted != null)) {
+            if ((this.getVideoSourceConfigurationsCompletedHandler != null)) {
                 // InvokeAsync always passes InvokeAsyncCompletedEventArgs as the state, so the
                 // cast holds. Error, Cancelled and UserState are passed through unchanged, and a
                 // fault from End arrives here as e.Error rather than as a thrown exception.
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetVideoSourceConfigurationsCompleted(this, new GetVideoSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoSourceConfigurationsCompletedHandler(this, new GetVideoSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -129,9 +129,9 @@ namespace onvif10_media {
         /// runs on the context captured at the Async call.
         /// </summary>
         private void OnGetVideoEncoderConfigurationsCompleted(object state) {
-            if ((this.GetVideoEncoderConfigurationsCompleted != null)) {
+            if ((this.getVideoEncoderConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetVideoEncoderConfigurationsCompleted(this, new GetVideoEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoEncoderConfigurationsCompletedHandler(this, new GetVideoEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -195,9 +195,9 @@ namespace onvif10_media {
         /// exceptions.
         /// </summary>
         private void OnGetAudioSourceConfigurationsCompleted(object state) {
-            if ((this.GetAudioSourceConfigurationsCompleted != null)) {
+            if ((this.getAudioSourceConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetAudioSourceConfigurationsCompleted(this, new GetAudioSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioSourceConfigurationsCompletedHandler(this, new GetAudioSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -257,9 +257,9 @@ namespace onvif10_media {
         /// captured at the call.
         /// </summary>
         private void OnGetAudioEncoderConfigurationsCompleted(object state) {
-            if ((this.GetAudioEncoderConfigurationsCompleted != null)) {
+            if ((this.getAudioEncoderConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetAudioEncoderConfigurationsCompleted(this, new GetAudioEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioEncoderConfigurationsCompletedHandler(this, new GetAudioEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -319,9 +319,9 @@ namespace onvif10_media {
         /// without a handler.
         /// </summary>
         private void OnGetVideoAnalyticsConfigurationsCompleted(object state) {
-            if ((this.GetVideoAnalyticsConfigurationsCompleted != null)) {
+            if ((this.getVideoAnalyticsConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetVideoAnalyticsConfigurationsCompleted(this, new GetVideoAnalyticsConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoAnalyticsConfigurationsCompletedHandler(this, new GetVideoAnalyticsConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -381,9 +381,9 @@ namespace onvif10_media {
         /// synchronization context.
         /// </summary>
         private void OnGetMetadataConfigurationsCompleted(object state) {
-            if ((this.GetMetadataConfigurationsCompleted != null)) {
+            if ((this.getMetadataConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetMetadataConfigurationsCompleted(this, new GetMetadataConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getMetadataConfigurationsCompletedHandler(this, new GetMetadataConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -441,9 +441,9 @@ namespace onvif10_media {
         /// Without a subscriber, both the result and any error are dropped.
         /// </summary>
         private void OnGetAudioOutputConfigurationsCompleted(object state) {
-            if ((this.GetAudioOutputConfigurationsCompleted != null)) {
+            if ((this.getAudioOutputConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetAudioOutputConfigurationsCompleted(this, new GetAudioOutputConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioOutputConfigurationsCompletedHandler(this, new GetAudioOutputConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -501,9 +501,9 @@ namespace onvif10_media {
         /// It is raised only with a subscriber, on the context captured when the Async call began.
         /// </summary>
         private void OnGetAudioDecoderConfigurationsCompleted(object state) {
-            if ((this.GetAudioDecoderConfigurationsCompleted != null)) {
+            if ((this.getAudioDecoderConfigurationsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetAudioDecoderConfigurationsCompleted(this, new GetAudioDecoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioDecoderConfigurationsCompletedHandler(this, new GetAudioDecoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -563,9 +563,9 @@ namespace onvif10_media {
         /// reported.
         /// </summary>
         private void OnGetVideoSourceConfigurationCompleted(object state) {
-            if ((this.GetVideoSourceConfigurationCompleted != null)) {
+            if ((this.getVideoSourceConfigurationCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetVideoSourceConfigurationCompleted(this, new GetVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoSourceConfigurationCompletedHandler(this, new GetVideoSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -629,9 +629,9 @@ namespace onvif10_media {
         /// context.
         /// </summary>
         private void OnGetVideoEncoderConfigurationCompleted(object state) {
-            if ((this.GetVideoEncoderConfigurationCompleted != null)) {
+            if ((this.getVideoEncoderConfigurationCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetVideoEncoderConfigurationCompleted(this, new GetVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoEncoderConfigurationCompletedHandler(this, new GetVideoEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 

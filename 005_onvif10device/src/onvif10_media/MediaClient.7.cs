@@ -1,6 +1,4 @@
 namespace onvif10_media {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class MediaClient : System.ServiceModel.ClientBase<Media>, Media {
 
         #region Asynchronous operations
@@ -46,9 +44,9 @@ namespace onvif10_media {
         }
 
         private void OnGetAudioSourceConfigurationCompleted(object state) {
-            if ((this.audioSourceConfigurationHandler != null)) {
+            if ((this.getAudioSourceConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioSourceConfigurationHandler(this, new GetAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioSourceConfigurationCompletedHandler(this, new GetAudioSourceConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -96,9 +94,9 @@ namespace onvif10_media {
         }
 
         private void OnGetAudioEncoderConfigurationCompleted(object state) {
-            if ((this.audioEncoderConfigurationHandler != null)) {
+            if ((this.getAudioEncoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioEncoderConfigurationHandler(this, new GetAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioEncoderConfigurationCompletedHandler(this, new GetAudioEncoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -146,9 +144,9 @@ namespace onvif10_media {
         }
 
         private void OnGetVideoAnalyticsConfigurationCompleted(object state) {
-            if ((this.videoAnalyticsConfigurationHandler != null)) {
+            if ((this.getVideoAnalyticsConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.videoAnalyticsConfigurationHandler(this, new GetVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoAnalyticsConfigurationCompletedHandler(this, new GetVideoAnalyticsConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -196,9 +194,9 @@ namespace onvif10_media {
         }
 
         private void OnGetMetadataConfigurationCompleted(object state) {
-            if ((this.metadataConfigurationHandler != null)) {
+            if ((this.getMetadataConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.metadataConfigurationHandler(this, new GetMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getMetadataConfigurationCompletedHandler(this, new GetMetadataConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -246,9 +244,9 @@ namespace onvif10_media {
         }
 
         private void OnGetAudioOutputConfigurationCompleted(object state) {
-            if ((this.audioOutputConfigurationHandler != null)) {
+            if ((this.getAudioOutputConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioOutputConfigurationHandler(this, new GetAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioOutputConfigurationCompletedHandler(this, new GetAudioOutputConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -296,9 +294,9 @@ namespace onvif10_media {
         }
 
         private void OnGetAudioDecoderConfigurationCompleted(object state) {
-            if ((this.audioDecoderConfigurationHandler != null)) {
+            if ((this.getAudioDecoderConfigurationCompletedHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioDecoderConfigurationHandler(this, new GetAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioDecoderConfigurationCompletedHandler(this, new GetAudioDecoderConfigurationCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -346,9 +344,9 @@ namespace onvif10_media {
         }
 
         private void OnGetCompatibleVideoEncoderConfigurationsCompleted(object state) {
-            if ((this.compatibleVideoEncoderConfigurationsHandler != null)) {
+            if ((this.GetCompatibleVideoEncoderConfigurationsCompleted != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.compatibleVideoEncoderConfigurationsHandler(this, new GetCompatibleVideoEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetCompatibleVideoEncoderConfigurationsCompleted(this, new GetCompatibleVideoEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -396,9 +394,9 @@ namespace onvif10_media {
         }
 
         private void OnGetCompatibleVideoSourceConfigurationsCompleted(object state) {
-            if ((this.compatibleVideoSourceConfigurationsHandler != null)) {
+            if ((this.GetCompatibleVideoSourceConfigurationsCompleted != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.compatibleVideoSourceConfigurationsHandler(this, new GetCompatibleVideoSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetCompatibleVideoSourceConfigurationsCompleted(this, new GetCompatibleVideoSourceConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -446,9 +444,9 @@ namespace onvif10_media {
         }
 
         private void OnGetCompatibleAudioEncoderConfigurationsCompleted(object state) {
-            if ((this.compatibleAudioEncoderConfigurationsHandler != null)) {
+            if ((this.GetCompatibleAudioEncoderConfigurationsCompleted != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.compatibleAudioEncoderConfigurationsHandler(this, new GetCompatibleAudioEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetCompatibleAudioEncoderConfigurationsCompleted(this, new GetCompatibleAudioEncoderConfigurationsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 

@@ -46,9 +46,9 @@ namespace onvif10_media {
 
         /// <remarks/>
         private void OnGetAudioOutputConfigurationOptionsCompleted(object state) {
-            if ((this.audioOutputConfigurationOptionsCompletedHandler != null)) {
+            if ((this.audioOutputConfigurationOptionsHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioOutputConfigurationOptionsCompletedHandler(this, new GetAudioOutputConfigurationOptionsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.audioOutputConfigurationOptionsHandler(this, new GetAudioOutputConfigurationOptionsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -102,9 +102,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnGetAudioDecoderConfigurationOptionsCompleted(object state) {
-            if ((this.audioDecoderConfigurationOptionsCompletedHandler != null)) {
+            if ((this.audioDecoderConfigurationOptionsHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.audioDecoderConfigurationOptionsCompletedHandler(this, new GetAudioDecoderConfigurationOptionsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.audioDecoderConfigurationOptionsHandler(this, new GetAudioDecoderConfigurationOptionsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -158,9 +158,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnGetGuaranteedNumberOfVideoEncoderInstancesCompleted(object state) {
-            if ((this.guaranteedVideoEncoderInstancesCompletedHandler != null)) {
+            if ((this.guaranteedVideoEncoderInstancesHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.guaranteedVideoEncoderInstancesCompletedHandler(this, new GetGuaranteedNumberOfVideoEncoderInstancesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.guaranteedVideoEncoderInstancesHandler(this, new GetGuaranteedNumberOfVideoEncoderInstancesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -214,9 +214,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnGetStreamUriCompleted(object state) {
-            if ((this.streamUriCompletedHandler != null)) {
+            if ((this.streamUriHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.streamUriCompletedHandler(this, new GetStreamUriCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.streamUriHandler(this, new GetStreamUriCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -270,9 +270,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnStartMulticastStreamingCompleted(object state) {
-            if ((this.startMulticastStreamingCompletedHandler != null)) {
+            if ((this.startMulticastStreamingHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.startMulticastStreamingCompletedHandler(this, new StartMulticastStreamingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.startMulticastStreamingHandler(this, new StartMulticastStreamingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -326,9 +326,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnStopMulticastStreamingCompleted(object state) {
-            if ((this.stopMulticastStreamingCompletedHandler != null)) {
+            if ((this.stopMulticastStreamingHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.stopMulticastStreamingCompletedHandler(this, new StopMulticastStreamingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.stopMulticastStreamingHandler(this, new StopMulticastStreamingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -382,9 +382,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnSetSynchronizationPointCompleted(object state) {
-            if ((this.setSynchronizationPointCompletedHandler != null)) {
+            if ((this.setSynchronizationPointHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.setSynchronizationPointCompletedHandler(this, new SetSynchronizationPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.setSynchronizationPointHandler(this, new SetSynchronizationPointCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -438,9 +438,9 @@ namespace onvif10_media {
         
         /// <remarks/>
         private void OnGetSnapshotUriCompleted(object state) {
-            if ((this.snapshotUriCompletedHandler != null)) {
+            if ((this.snapshotUriHandler != null)) {
                 System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Media>.InvokeAsyncCompletedEventArgs)(state));
-                this.snapshotUriCompletedHandler(this, new GetSnapshotUriCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.snapshotUriHandler(this, new GetSnapshotUriCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

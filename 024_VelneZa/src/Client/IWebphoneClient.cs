@@ -35,7 +35,7 @@ namespace VelneZa.Client
         /// mediaType is a flags value. Audio with video arrives as 6 (2 | 4), which is not a single
         /// named member.
         /// </summary>
-        void NotifyIncomingCall(string callId, string callerPhoneNumber, string callerDisplayName, MediaType mediaType, string transferer);
+        void NotifyIncomingCall(string callId, string callerPhoneNumber, string callerDisplayName, MediaType mediaType, string transferer = null);
 
         event EventHandler<VoIPEventArgs<string>> AcceptCall;
         event EventHandler<VoIPEventArgs<string>> RejectCall;
@@ -55,7 +55,7 @@ namespace VelneZa.Client
         event EventHandler<VoIPEventArgs<string>> StreamPublicationCompleted;
 
         event EventHandler<VoIPEventArgs<string>> StreamPlayingStarted;
-        void PlayStream(string callId, string streamName, string remoteExtensionId);
+        void PlayStream(string callId, string streamName, string remoteExtensionId = null);
 
         void Close();
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Jint;
 using Jint.Native;
+using Jint.Parser;
 
 namespace VelneZa.JsEngine
 {
@@ -11,7 +12,7 @@ namespace VelneZa.JsEngine
     public class JsEngine
     {
         private string rawCode;
-        private JintEngine jsEngine;
+        private Engine jsEngine;
 
         public List<JsClass> Classes { get; private set; }
         public string AdditionalJavascript { get; set; }
@@ -30,7 +31,7 @@ namespace VelneZa.JsEngine
         public JsEngine()
         {
             Classes = new List<JsClass>();
-            jsEngine = new JintEngine();
+            jsEngine = new Engine();
             rawCode = null;
         }
 
@@ -39,7 +40,7 @@ namespace VelneZa.JsEngine
 
         public void SetParameter(string parameterName, object parameterValue)
         {
-            jsEngine.SetParameter(parameterName, parameterValue);
+            jsEngine.SetValue(parameterName, parameterValue);
         }
 
         public T Execute<T>() where T : class
@@ -50,20 +51,20 @@ namespace VelneZa.JsEngine
             {
                 foreach (KeyValuePair<string, System.Delegate> kvp in jsClass.Functions)
                 {
-                    jsEngine.SetFunction(jsClass.ClassName + kvp.Key, kvp.Value);
+                    jsEngine.SetValue(jsClass.ClassName + kvp.Key, kvp.Value);
                 }
             }
            
-            object returnValue = jsEngine.Run(JsCode);
+            JsValue returnValue = jsEngine.Execute(JsCode, new ParserOptions { Tolerant = true }).GetCompletionValue();
 
-            if (returnValue is JsObject) //converting a JavaScript object (JsObject instance) to a C# object
+            if (returnValue.IsObject()) //converting a JavaScript object (JsObject instance) to a C# object
             {
-                return ((JsObject)returnValue).ToClass<T>();
+                return returnValue.AsObject().ToClass<T>();
             }
            
              // A result of another type is cast with "as", so a mismatch yields null rather than
              // an exception.
-             return returnValue as T;
+             return returnValue.ToObject() as T;
         }
 
         private string GetConcatenatedCode(string rawCode)

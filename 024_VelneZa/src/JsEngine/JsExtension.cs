@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Jint.Delegates;
+using Jint.Native.Object;
 using Jint.Native;
 
 namespace VelneZa.JsEngine
@@ -58,7 +58,7 @@ namespace VelneZa.JsEngine
         /// matching property, a null value or a failed conversion is skipped. If T cannot be
         /// created, default(T) is returned.
         /// </summary>
-        public static T ToClass<T>(this JsObject obj)
+        public static T ToClass<T>(this ObjectInstance obj)
         {
             Type classType = typeof(T);
 
@@ -66,7 +66,7 @@ namespace VelneZa.JsEngine
             {
                 T instance = Activator.CreateInstance<T>();
 
-                foreach (var objKeyValue in obj)
+                foreach (var objKeyValue in obj.GetOwnProperties())
                 {
                     PropertyInfo prop = classType.GetProperty(objKeyValue.Key);
 
@@ -78,7 +78,7 @@ namespace VelneZa.JsEngine
                             {
                                 // Convert.ChangeType needs an IConvertible target. For example, a
                                 // JS number 3.0 becomes 3 for an int property.
-                                prop.SetValue(instance, Convert.ChangeType(objKeyValue.Value.Value, prop.PropertyType),
+                                prop.SetValue(instance, Convert.ChangeType(objKeyValue.Value.Value.ToObject(), prop.PropertyType),
                                               null);
                             }
                         }

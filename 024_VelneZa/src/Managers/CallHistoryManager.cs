@@ -5,6 +5,7 @@ using VelneZa.Info.CallHistory;
 using VelneZa.Util;
 using VeltaBex.CallHistory;
 using VeltaBex.GUI;
+using CallHistoryEntry = VeltaBex.CallHistory.CallHistoryEntry;
 using GarmeNia.ServiceLocator;
 
 namespace VelneZa.Managers

@@ -13,6 +13,12 @@ namespace GarmeNia.Util
             Task.Factory.StartNew(action);
         }
 
+        /// <summary>Runs the action on the thread pool after the given delay in milliseconds.</summary>
+        public static void Invoke(Action action, int delayMilliseconds)
+        {
+            Task.Delay(delayMilliseconds).ContinueWith(t => action());
+        }
+
         /// <summary>
         /// Returns the function's result, or default(T) after calling onTimeout when it takes
         /// longer than timeoutSeconds.

@@ -16,7 +16,7 @@ namespace Ozeki.MediaGateway
     /// <summary>An ActionScript object: named values.</summary>
     public class AsObject : Dictionary<string, object>
     {
-        public IEnumerable<KeyValuePair<string, object>> GetProperties() { return this.ToList(); }
+        public Dictionary<string, object> GetProperties() { return new Dictionary<string, object>(this); }
     }
 
     public interface IClient

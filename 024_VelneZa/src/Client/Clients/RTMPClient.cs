@@ -16,7 +16,6 @@ using VelneZa.Info.Session;
 using VelneZa.Util;
 using VeltaBex.Config.SecurityToken;
 using VeltaBex.MessageQueue;
-using VeltaBex.Tests;
 using GarmeNia.Concurrent;
 using GarmeNia.ServiceLocator;
 using GarmeNia.Util;

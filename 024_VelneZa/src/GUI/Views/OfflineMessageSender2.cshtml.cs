@@ -1,18 +1,19 @@
 namespace VelneZa.GUI.Views
 {
     using System.Web.Mvc;
+    using System.Web.Mvc.Html;
     using System.Net.Mail;
     using System.Web.WebPages;
     
     #line 1 "..\..\GUI\Views\OfflineMessageSender2.cshtml"
-    using VeltaBex.GUI.WebphoneModels;
+    using VelneZa.GUI.Models;
     
     #line default
     #line hidden
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/OfflineMessageSender2.cshtml")]
-    public partial class OfflineMessageSender2 : System.Web.Mvc.WebViewPage<VeltaBex.GUI.WebphoneModels.SendOfflineMessageModel>
+    public partial class OfflineMessageSender2 : System.Web.Mvc.WebViewPage<VelneZa.GUI.Models.SendOfflineMessageModel>
     {
         public OfflineMessageSender2()
         {

@@ -16,7 +16,6 @@ namespace VelneZa.GUI.Views
     using System.Web.UI;
     
     #line 3 "..\..\GUI\Views\WebphoneExtension.cshtml"
-    using VeltaBex.Managers;
     
     #line default
     #line hidden

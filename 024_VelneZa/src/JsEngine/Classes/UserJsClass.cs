@@ -24,9 +24,9 @@ namespace VelneZa.JsEngine.Classes
         {
             userConfigStore = ServiceLocator.GetService<IUserConfigStore>();
 
-            Functions.Add("getUsers", new Jint.Delegates.Func<List<UserInfo>>(GetUsers));
-            Functions.Add("getUserById", new Jint.Delegates.Func<string, UserInfo>(GetUserById));
-            Functions.Add("getUserByDevice", new Jint.Delegates.Func<string, UserInfo>(GetUserByDevice));
+            Functions.Add("getUsers", new System.Func<List<UserInfo>>(GetUsers));
+            Functions.Add("getUserById", new System.Func<string, UserInfo>(GetUserById));
+            Functions.Add("getUserByDevice", new System.Func<string, UserInfo>(GetUserByDevice));
         }
 
 

@@ -29,7 +29,7 @@ namespace VelneZa.GUI.ConfigForms.Extension
             {
                 return new EmptyResult();
             }
-            if (extensionConfig.WebphoneExtensionType == WebphoneExtensionType.Developer)
+            if (extensionConfig.WebphoneExtensionType == WebphoneExtensionType.DeveloperFriendly)
             {
                 ViewBag.ServerAddress = GetServerAddress();
                 ViewBag.ServerPort = GetServerPort();

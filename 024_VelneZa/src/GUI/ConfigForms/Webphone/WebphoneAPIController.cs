@@ -12,6 +12,7 @@ using System.IO;
 using EltaTor.ConfigGenerator.Attributes;
 using System.Reflection;
 using Jint;
+using VeltaBex.GUI;
 namespace VelneZa.GUI.ConfigForms.Webphone
 {
     [ControllerExport("WebphoneAPI")]

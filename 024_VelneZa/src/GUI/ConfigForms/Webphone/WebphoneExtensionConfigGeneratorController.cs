@@ -15,6 +15,7 @@ using EltaTor.ConfigGenerator.Attributes;
 using VeltaBex.GUI.Abstract;
 using System.Drawing;
 using Jint;
+using VeltaBex.GUI;
 using System.IO;
 using Microsoft.Win32;
 using System.Drawing.Imaging;

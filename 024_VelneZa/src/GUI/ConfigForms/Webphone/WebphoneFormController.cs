@@ -204,7 +204,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             var config = Get(id);
             if (config != null)
             {
-                ILogEx.LogWithCode(LogManager.GetLogger(GetLoggerName(id)), msg == "offline" ? LogCodes.WebphonePageLoadedOffline : LogCodes.WebphonePageLoadedOnline, ip, id);
+                ILogEx.LogWithCode(LogManager.GetLogger(GetLoggerName(id)), msg == "offline" ? LogCodes.InfoWebphoneClientTestingOffline : LogCodes.InfoWebphoneClientTestingOnline, ip, id);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using VelneZa.Config;
-using VelneZa.GUI.Code;
 using VelneZa.GUI.Models;
 using VeltaBex.GUI;
 using EltaTor;

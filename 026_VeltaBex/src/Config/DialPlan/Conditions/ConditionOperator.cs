@@ -25,6 +25,8 @@ namespace VeltaBex.Config.DialPlan.Conditions
 		LengthMin,
 		[EnumMember]
 		LengthMax,
+		[EnumMember]
+		NotEqual,
 
         // Names the callers use for the members above.
         Equal = Equals,

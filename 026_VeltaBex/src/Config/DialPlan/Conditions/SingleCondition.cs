@@ -58,6 +58,8 @@ namespace VeltaBex.Config.DialPlan.Conditions
             {
                 case ConditionOperator.Equals:
                     return val == parameter || val == addparam;
+                case ConditionOperator.NotEqual:
+                    return val != parameter;
                 case ConditionOperator.Contains:
                     return val.Contains(parameter);
                 case ConditionOperator.StartsWith:

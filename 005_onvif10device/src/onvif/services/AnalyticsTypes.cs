@@ -1,0 +1,11 @@
+// Added: ONVIF data types that the contracts and AnalyticsOperations name but the first commit does not declare.
+namespace onvif.services
+{
+    public class DeviceEntity { }
+    public class ConfigurationEntity { }
+    public class AnalyticsEngine { }
+    public class AnalyticsEngineControl { }
+    public class AnalyticsEngineInput { }
+    public class VideoAnalyticsConfiguration { }
+    public class StreamSetup { }
+}

@@ -1,0 +1,14 @@
+// Added: the interface the JavaScript dial-plan interceptor is exported under (missing in the first commit).
+namespace VelneZa.DialPlan
+{
+    using System.Collections.Generic;
+    using VelneZa.GUI.Models;
+
+    public interface IDialPlanJavascriptRoutingInterceptor
+    {
+        string GetJavascript();
+        void SourceFileChanged();
+        TestResultModel Test(Dictionary<string, object> values);
+        void SetJavascriptRoutingInterception(bool enabled);
+    }
+}
