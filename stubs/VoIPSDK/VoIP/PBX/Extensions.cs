@@ -93,13 +93,14 @@ namespace Ozeki.VoIP.PBX.Extensions.SIP
     /// <summary>Base for application classes that stand in front of a SIP client (provider) extension.</summary>
     public class SIPClientWrapper : SIPExtensionWrapper, ISIPClientExtension
     {
-        public SIPClientWrapper(ISIPClientExtension client) : base(client) { SIPClient = client; }
-        public ISIPClientExtension SIPClient { get; private set; }
-        public event EventHandler<RegistrationStateChangedArgs> RegistrationStateChanged
+        public SIPClientWrapper(ISIPClientExtension client) : base(client)
         {
-            add { SIPClient.RegistrationStateChanged += value; }
-            remove { SIPClient.RegistrationStateChanged -= value; }
+            SIPClient = client;
+            // The wrapper re-raises the line's registration changes as their sender.
+            client.RegistrationStateChanged += (s, e) => { var h = RegistrationStateChanged; if (h != null) h(this, e); };
         }
+        public ISIPClientExtension SIPClient { get; private set; }
+        public event EventHandler<RegistrationStateChangedArgs> RegistrationStateChanged;
         public SIPAccount SIPAccount { get { return SIPClient.SIPAccount; } }
         public PhoneLineConfiguration Config { get { return SIPClient.Config; } }
         public RegState RegState { get { return SIPClient.RegState; } }
