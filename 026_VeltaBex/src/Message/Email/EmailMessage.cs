@@ -35,11 +35,11 @@ namespace VeltaBex.Message.Email
         }
 
         /// <summary>
-        /// A message with no source extension (system mail).
+        /// A system mail: its source is the system extension.
         /// </summary>
         public EmailMessage(string sender, string recipient, string content, string subject,
             int hopCount = 10, bool isBodyHtml = false, List<IMessageHeader> headers = null)
-            : this(Guid.NewGuid().ToString(), null, sender, recipient, content, subject, hopCount, isBodyHtml, headers)
+            : this(Guid.NewGuid().ToString(), SystemExtension.Instance, sender, recipient, content, subject, hopCount, isBodyHtml, headers)
         {
         }
 
