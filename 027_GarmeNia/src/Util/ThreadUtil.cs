@@ -4,15 +4,10 @@ using System.Threading.Tasks;
 namespace GarmeNia.Util
 {
     /// <summary>
-    /// Runs work on the thread pool: fire and forget, or waiting a limited time for its result.
+    /// Runs work on the thread pool: after a delay, or waiting a limited time for its result.
     /// </summary>
     public static class ThreadUtil
     {
-        public static void Invoke(Action action)
-        {
-            Task.Factory.StartNew(action);
-        }
-
         /// <summary>Runs the action on the thread pool after the given delay in milliseconds.</summary>
         public static void Invoke(Action action, int delayMilliseconds)
         {
