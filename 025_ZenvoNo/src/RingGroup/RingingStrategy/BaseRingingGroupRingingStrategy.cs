@@ -107,9 +107,12 @@ namespace ZenvoNo.RingGroup.RingingStrategy
 
         protected void RestartRingTimer()
         {
-            // Setting Interval on a System.Timers.Timer restarts its countdown, which is what
-            // makes this a restart.
+            // Setting Interval restarts a running countdown; Start runs it again once a member's
+            // ring time ran out and stopped it. A disposed strategy leaves it stopped.
+            if (isDisposed != 0)
+                return;
             RingTimer.Interval = 1000 * Config.RingTime;
+            RingTimer.Start();
         }
 
         protected override void OnMemberAnswered(ICall outgoingCall)

@@ -317,7 +317,8 @@ namespace Ozeki.VoIP.Engine
             Route(Redial(caller, target), null, RoutingState.Transfer, new Destination(callee.Owner.ExtensionID), null, null, 0);
         }
 
-        /// <summary>The transferor's partner is routed to the target; the transferor leaves the call.</summary>
+        /// <summary>The transferor's partner is routed to the target as a new call (Initial, with the transferee given);
+        /// the transferor leaves the call.</summary>
         internal void BlindTransfer(ServerCall transferor, string target)
         {
             var session = transferor == null ? null : transferor.Session;
@@ -333,7 +334,7 @@ namespace Ozeki.VoIP.Engine
             Finish(session, SessionState.Transferred, transferor == session.Caller ? CallState.Transfered : (CallState?)null,
                 transferor == session.Callee ? CallState.Transfered : (CallState?)null);
             transferor.RaiseTransferState(TransferState.Success);
-            Route(Redial(transferee, target), null, RoutingState.Transfer, new Destination(transferor.Owner.ExtensionID), null, transferee, 0);
+            Route(Redial(transferee, target), null, RoutingState.Initial, new Destination(transferor.Owner.ExtensionID), null, transferee, 0);
         }
 
         /// <summary>The transferor's partner and the target leg's partner are joined in a new session; both transferor legs end.</summary>

@@ -90,10 +90,12 @@ namespace Ozeki.VoIP.Engine
             SetState(callerHolds && calleeHolds ? SessionState.BothHeld : calleeHolds ? SessionState.WeHeld : callerHolds ? SessionState.OtherHeld : SessionState.InCall);
         }
 
-        public void Hold() { Caller.Hold(); Callee.Hold(); }
-        public void Unhold() { Caller.Unhold(); Callee.Unhold(); }
+        /// <summary>The PBX holds the whole session (InHold) and resumes it; the phones' own holds are the legs'.</summary>
+        public void Hold() { if (SessionState.IsInCall() && SessionState != SessionState.Transferring) SetState(SessionState.InHold); }
+        public void Unhold() { if (SessionState == SessionState.InHold) HoldChanged(); }
         public void Forward(string target) { manager.Forward(Callee, target); }
-        public void BlindTransfer(CallParty party, string target) { manager.BlindTransfer(Other(Leg(party)), target); }
+        /// <summary>The given party is the transferor; its partner goes on to the target.</summary>
+        public void BlindTransfer(CallParty party, string target) { manager.BlindTransfer(Leg(party), target); }
         public void AttendedTransfer(string otherSessionId) { manager.AttendedTransfer(this, otherSessionId); }
         public void Close() { manager.CloseSession(this, false); }
         public void CloseWithHangUp() { manager.CloseSession(this, true); }

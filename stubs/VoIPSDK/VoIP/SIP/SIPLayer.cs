@@ -2,7 +2,8 @@
 // reach the PBX hooks at the ports SetListenPort opens: REGISTER with an MD5 digest challenge (RFC 2617) checked
 // through OnAuthenticationRequired/OnAuthenticationRequest (the extension's CheckPassword), expiry and unregister;
 // INVITE/ACK/BYE/CANCEL from registered phones, routed through the in-memory call manager, and out to registered
-// phones the call manager rings; MESSAGE in through OnMessageReceived and out to a registered phone.
+// phones the call manager rings; hold and resume by re-INVITE; REFER as a blind transfer, or with Replaces as an
+// attended one; MESSAGE in through OnMessageReceived and out to a registered phone.
 // No RTP: the SDP is passed from one leg to the other. TCP/TLS endpoints are only recorded.
 using System;
 using System.Collections.Generic;
@@ -10,6 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Ozeki.Network;
 using TransportType = Ozeki.Network.TransportType;
@@ -124,6 +126,7 @@ namespace Ozeki.VoIP.Engine
                     case "ACK": break;
                     case "BYE": OnBye(l, from, m); break;
                     case "CANCEL": OnCancel(l, from, m); break;
+                    case "REFER": OnRefer(l, from, m); break;
                     case "MESSAGE": OnMessage(l, from, m); break;
                     case "OPTIONS": Reply(l, from, m, 200, null); break;
                     default: Reply(l, from, m, 501, null); break;
@@ -298,9 +301,14 @@ namespace Ozeki.VoIP.Engine
             Dialog d;
             if (SIPMessageText.ParamOf(request["To"], "tag") != null)
             {
-                // re-INVITE: the session stays as it is; the earlier answer is repeated.
-                if (dialogs.TryGetValue(request["Call-ID"] ?? "", out d) && d.Answered) Reply(l, from, request, 200, d.LocalTag, "Contact", "<sip:" + l.Host + ">", d.LocalSdp ?? OwnSdp(l));
-                else Reply(l, from, request, 481, null);
+                // re-INVITE: an offer that stops sending (sendonly, inactive, no address) holds the other party, any other resumes;
+                // the earlier answer is repeated.
+                if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d) || !d.Answered) { Reply(l, from, request, 481, null); return; }
+                if (!string.IsNullOrEmpty(request.Body))
+                {
+                    if (Regex.IsMatch(request.Body, "a=sendonly|a=inactive|c=IN IP4 0\\.0\\.0\\.0")) d.Leg.Hold(); else d.Leg.Unhold();
+                }
+                Reply(l, from, request, 200, d.LocalTag, "Contact", "<sip:" + l.Host + ">", d.LocalSdp ?? OwnSdp(l));
                 return;
             }
             var caller = Binding(SIPMessageText.UserOf(request["From"]), from);
@@ -424,6 +432,23 @@ namespace Ozeki.VoIP.Engine
             if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d) || !d.Uas) { Reply(l, from, request, 481, null); return; }
             Reply(l, from, request, 200, d.LocalTag);
             if (!d.Final) d.Leg.HangUp();
+        }
+
+        /// <summary>REFER in an answered call: the other party goes on to the Refer-To number (blind transfer), or, when Refer-To
+        /// names the phone's other call (Replaces), is joined with that call's other party (attended transfer).</summary>
+        void OnRefer(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            Dialog d, other = null;
+            string referTo = request["Refer-To"], target = SIPMessageText.UserOf(referTo);
+            if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d) || !d.Answered) { Reply(l, from, request, 481, null); return; }
+            var replaces = Regex.Match(referTo ?? "", "Replaces=([^&>]+)", RegexOptions.IgnoreCase);
+            if (string.IsNullOrEmpty(target) || (replaces.Success && !dialogs.TryGetValue(System.Uri.UnescapeDataString(replaces.Groups[1].Value).Split(';')[0], out other)))
+            {
+                Reply(l, from, request, replaces.Success ? 481 : 400, null);
+                return;
+            }
+            Reply(l, from, request, 202, d.LocalTag);
+            if (other != null) d.Leg.AttendedTransfer(other.Leg); else d.Leg.BlindTransfer(target);
         }
 
         #endregion

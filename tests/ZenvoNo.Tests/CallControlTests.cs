@@ -1,0 +1,179 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using GarmeNia;
+using GarmeNia.ServiceLocator;
+using Ozeki.Media.MediaHandlers;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Extensions;
+using Ozeki.VoIP.PBX.Services;
+using Ozeki.VoIP.PBX.Session;
+using VeltaBex;
+using VeltaBex.Config.SIP;
+using Xunit;
+
+namespace ZenvoNo.Tests
+{
+    /// <summary>Calls between in-process extensions of the started PBX: status check, transfer filter, music on hold.</summary>
+    public class CallControlTests
+    {
+        [Fact]
+        public void UnknownUnregisteredAndUnconfiguredSipCalleesAreRefusedAndCallingBackDropsTheRingingCall()
+        {
+            var pbx = StartPbx();
+            try
+            {
+                ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("101", "101", "secret", true));
+                var desk = new Phone("700");
+                var other = new Phone("701");
+                Add(desk, other, new Phone("102", "SIP"));
+
+                Assert.Equal("CallFailed 404 Not Found", Ended(other, "999"));
+                // 101 is a configured account that has not registered.
+                Assert.Equal("CallFailed 404 Not Found", Ended(other, "101"));
+                // 102 is a SIP extension without a configured account.
+                Assert.Equal("Busy 480 Busy", Ended(other, "102"));
+
+                var first = Dial(other, "700");
+                Assert.Equal("Busy 486 Busy", Ended(desk, "701"));
+                Assert.Equal(CallState.CallCanceled, first.CallState);
+                Assert.Empty(ServiceLocator.GetService<ICallManager>().ActiveSessions);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        [Fact]
+        public void AttendedTransferJoinsThePartiesButNotToTheTransfereeItselfOrBetweenTwoOutsideLines()
+        {
+            var pbx = StartPbx();
+            try
+            {
+                var a = new Phone("700");
+                var b = new Phone("701");
+                var c = new Phone("702");
+                Line line1 = new Line("9001"), line2 = new Line("9002"), line3 = new Line("9003");
+                Add(a, b, c, line1, line2, line3);
+                var manager = ServiceLocator.GetService<ICallManager>();
+
+                Dial(line1, "700");
+                Assert.Equal(TransferState.Success, Transfer(a.Calls.Last(), Dial(a, "701")));
+                var joined = manager.ActiveSessions.Single();
+                Assert.Equal("9001", joined.CallerInfo.Owner.ExtensionID);
+                Assert.Equal("701", joined.CalleeInfo.Owner.ExtensionID);
+
+                Assert.Equal(TransferState.Failed, Transfer(Dial(a, "702"), Dial(b, "702")));
+                Dial(line2, "700");
+                Assert.Equal(TransferState.Failed, Transfer(a.Calls.Last(), Dial(a, "9003")));
+                Assert.Equal(5, manager.ActiveSessions.Count());
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheHeldPartyHearsTheDefaultHoldMusicUntilUnholdOrHangUp()
+        {
+            var pbx = StartPbx();
+            try
+            {
+                var desk = new Phone("700");
+                var other = new Phone("701");
+                Add(desk, other);
+                var call = Dial(other, "700");
+                var answered = desk.Calls.Single();
+                answered.Answer();
+                var session = ServiceLocator.GetService<ICallManager>().ActiveSessions.Single();
+                var toCaller = Player(session, CallParty.Caller);
+                var toCallee = Player(session, CallParty.Callee);
+                Assert.False(toCaller.IsStreaming || toCallee.IsStreaming);
+
+                call.Hold();
+                Assert.True(toCallee.IsStreaming);
+                Assert.False(toCaller.IsStreaming);
+                call.Unhold();
+                Assert.False(toCallee.IsStreaming);
+
+                answered.Hold();
+                Assert.True(toCaller.IsStreaming);
+                Assert.False(toCallee.IsStreaming);
+                call.HangUp();
+                Assert.False(toCaller.IsStreaming);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        internal static global::ZenvoNo.ZenvoNo StartPbx()
+        {
+            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
+                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
+            pbx.Start();
+            return pbx;
+        }
+
+        static void Add(params IExtensionBase[] extensions)
+        {
+            foreach (var extension in extensions)
+                Assert.True(ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(extension));
+        }
+
+        static IPBXCall Dial(IExtensionBase from, string number)
+        {
+            var call = ServiceLocator.GetService<IPBXCallFactory>().CreateServerCall(from, number);
+            ServiceLocator.GetService<ICallManager>().RouteCall(call);
+            return call;
+        }
+
+        /// <summary>The last state and reason of a call that could not be put through.</summary>
+        static string Ended(IExtensionBase from, string number)
+        {
+            string end = null;
+            var call = ServiceLocator.GetService<IPBXCallFactory>().CreateServerCall(from, number);
+            call.CallStateChanged += (s, e) => end = e.State + " " + e.Error;
+            ServiceLocator.GetService<ICallManager>().RouteCall(call);
+            return end;
+        }
+
+        static TransferState? Transfer(IPBXCall transferor, IPBXCall consultation)
+        {
+            TransferState? result = null;
+            transferor.TransferStateChanged += (s, e) => result = e.Item;
+            transferor.AttendedTransfer(consultation);
+            return result;
+        }
+
+        /// <summary>The player connected to a party (the stand-in session keeps what ConnectAudioSender attached).</summary>
+        static AudioStreamPlayback Player(ISession session, CallParty party)
+        {
+            var getMedia = session.GetType().GetMethod("GetMedia", BindingFlags.NonPublic | BindingFlags.Instance);
+            return ((IEnumerable<object>)getMedia.Invoke(session, new object[] { party })).OfType<AudioStreamPlayback>().Single();
+        }
+
+        /// <summary>An extension of the PBX itself that lets its calls ring.</summary>
+        class Phone : IExtension
+        {
+            public readonly List<IPBXCall> Calls = new List<IPBXCall>();
+            public Phone(string id, string type = "Desk") { ExtensionID = id; Type = type; }
+            public string ExtensionID { get; private set; }
+            public string Type { get; private set; }
+            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { Calls.Add(call); }
+            public void OnMessageReceived(Message message) { }
+        }
+
+        class Line : Phone, IOutsideLine
+        {
+            public Line(string id) : base(id, "Line") { }
+            public string LineId { get { return ExtensionID; } }
+            public IEnumerable<string> GetPhoneNumbers() { return new string[0]; }
+        }
+    }
+}
