@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -64,14 +65,26 @@ namespace TalnoTro.Tests
                 null, null, "pbx@example.com", "mail1");
             var extension = new EmailExtension(config);
 
-            extension.OnMessageReceived(new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "You have a missed call.", "Missed call"));
+            string recording = Path.GetTempFileName();
+            File.WriteAllText(recording, "RIFF");
+            var message = new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "You have a missed call.", "Missed call");
+            message.AddAttachment(recording, "call.wav");
+            extension.OnMessageReceived(message);
 
             Assert.True(received.Wait(10000));
+            // After sending, the attachment's temporary copy is deleted, the attached file is kept.
+            string copy = message.AttachmentsWithFilePaths.Single().Filepath;
+            for (int i = 0; i < 100 && File.Exists(copy); i++)
+                Thread.Sleep(100);
+            Assert.False(File.Exists(copy));
+            Assert.True(File.Exists(recording));
             var text = mail.ToString().Replace("\r", "");
-            var body = Encoding.UTF8.GetString(System.Convert.FromBase64String(text.Substring(text.IndexOf("\n\n") + 2).Replace("\n", "")));
+            var part = text.Substring(text.IndexOf("base64\n") + 7);
+            var body = Encoding.UTF8.GetString(System.Convert.FromBase64String(part.Substring(0, part.IndexOf("--")).Replace("\n", ""))).TrimStart('\uFEFF');
             Assert.Contains("Subject: Missed call", text);
             Assert.StartsWith("You have a missed call.", body);
             Assert.Contains("Line: mail1, E-mail: #1", body);
+            Assert.Contains("name=call.wav", text);
             sink.Stop();
         }
     }

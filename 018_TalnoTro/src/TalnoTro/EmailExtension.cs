@@ -141,6 +141,10 @@ namespace TalnoTro
         {
             HashSet<SmtpClient> oldSmtpClients;
             lock (sync) {
+                // The extension's own save of the config it holds (sent counter, valid SMTP) changes
+                // nothing here, so the mail being sent is not cancelled.
+                if (ReferenceEquals(emailConfig, pEmailConfig))
+                    return;
                 emailConfig = pEmailConfig;
                 // Snapshot first so the cancel loop does not enumerate the live set. Cancelled
                 // clients reach the SendCompleted handler with Cancelled set and leave state and

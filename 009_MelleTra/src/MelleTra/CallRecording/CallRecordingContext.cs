@@ -91,6 +91,7 @@ namespace MelleTra.CallRecording
                                                        return;
                                                    try
                                                    {
+                                                       recordStart = DateTime.Now;
                                                        connector_context.Start();
 
                                                        logger.LogWithCode(PBXLogCodes.CALL_RECORDING_STARTED, config.ProfileName, session);

@@ -50,12 +50,12 @@ namespace VeltaBex.Message.Email
         public List<AttachmentWithFilePath> AttachmentsWithFilePaths { get; private set; }
 
         /// <summary>
-        /// Attaches a copy of the file; throws when it cannot be read.
+        /// Attaches a copy of the file (the file itself is left alone); throws when it cannot be read.
         /// </summary>
         public void AddAttachment(string filePath, string name)
         {
             using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
-                Add(stream, name, filePath);
+                Add(stream, name);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace VeltaBex.Message.Email
         /// </summary>
         public void AddAttachment(Stream stream, string name)
         {
-            Add(stream, name, null);
+            Add(stream, name);
         }
 
         public void AddAttachment(List<AttachmentWithFilePath> attachments)
@@ -72,12 +72,20 @@ namespace VeltaBex.Message.Email
                 AddAttachment(attachment);
         }
 
-        private void Add(Stream stream, string name, string filePath)
+        /// <summary>
+        /// Keeps the content in memory and in a temporary file, which a resend reads once the streams
+        /// are released and which is deleted with the message.
+        /// </summary>
+        private void Add(Stream stream, string name)
         {
             var copy = new MemoryStream();
             stream.CopyTo(copy);
+            if (AttachmentsWithFilePaths.Sum(a => a.Attachment.ContentStream.Length) + copy.Length > MaxAttachmentsSize)
+                throw new AttachmentsOverSizedException();
+            string tempFile = Path.GetTempFileName();
+            File.WriteAllBytes(tempFile, copy.ToArray());
             copy.Position = 0;
-            AddAttachment(new AttachmentWithFilePath(new Attachment(copy, name), filePath));
+            AttachmentsWithFilePaths.Add(new AttachmentWithFilePath(new Attachment(copy, name), tempFile));
         }
 
         private void AddAttachment(AttachmentWithFilePath attachment)
@@ -108,7 +116,7 @@ namespace VeltaBex.Message.Email
         }
 
         /// <summary>
-        /// Releases the attachments and, when file deletion is enabled, deletes their files.
+        /// Releases the attachments and, when file deletion is enabled, deletes their temporary files.
         /// </summary>
         public void Dispose()
         {
@@ -137,7 +145,7 @@ namespace VeltaBex.Message.Email
     }
 
     /// <summary>
-    /// An e-mail attachment and the file it was read from (null when it came from a stream).
+    /// An e-mail attachment and the temporary file that holds its content.
     /// </summary>
     public class AttachmentWithFilePath
     {

@@ -9,6 +9,28 @@ namespace VeltaBex.Message.MessageTemplate
     /// </summary>
     public class MessageTemplateDao : Dao<MessageTemplateDao.StoredTemplate>
     {
+        /// <summary>
+        /// The default templates the program ships with (call recording and voicemail e-mails),
+        /// stored on first use so that they can be edited.
+        /// </summary>
+        private static readonly MessageTemplate[] ShippedTemplates =
+        {
+            new MessageTemplate(null, "C25D8F3A-0B06-4B7C-8B8D-6BB099AE3969",
+                "Call recorded by profile $profilename.\r\nDate: $date\r\nDuration: $duration\r\nFrom: $source, caller ID $callerid\r\n" +
+                "To: $destination, dialed $dialednumber\r\nState: $callstate\r\nFile: $filename ($fileformat)\r\nPBX: $pbxip",
+                "Call recording: $source -> $destination") { TemplateName = "Call recording e-mail" },
+            new MessageTemplate(null, "FBF10B38-F022-454A-B1BE-15836318E8CA",
+                "You have a new voice message from $from.\r\nFile: $filename ($fileformat)",
+                "Voice message from $from") { TemplateName = "Voicemail e-mail" }
+        };
+
+        public MessageTemplateDao()
+        {
+            foreach (var template in ShippedTemplates)
+                if (Repository != null && Find(null, template.TemplateId) == null)
+                    SetMessageTemplate(template);
+        }
+
         public class StoredTemplate : MongoDBEntity
         {
             public string ExtensionId { get; set; }

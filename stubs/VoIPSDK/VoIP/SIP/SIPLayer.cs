@@ -312,7 +312,13 @@ namespace Ozeki.VoIP.Engine
                 return;
             }
             var caller = Binding(SIPMessageText.UserOf(request["From"]), from);
-            if (caller == null) { Reply(l, from, request, 403, null); return; }
+            if (caller == null)
+            {
+                Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused: no registration of "
+                    + SIPMessageText.UserOf(request["From"]) + " from there (registered: " + string.Join(", ", registrar.All.Select(e => e.ExtensionID + "@" + e.InstanceInfo.Transport.RemoteEndPoint)) + ")");
+                Reply(l, from, request, 403, null);
+                return;
+            }
             Reply(l, from, request, 100, null);
             var leg = manager.CreateCall(caller, new DialParameters(new DialInfo(SIPMessageText.UserOf(request.Uri) ?? "", SIPMessageText.AddressOf(request["From"]))));
             leg.MediaDescription = SIPMessageText.MediaOf(request.Body);
