@@ -1,4 +1,9 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using TransportType = Ozeki.Network.TransportType;
+using Ozeki.VoIP.PBX.Configuration;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using VeltaBex.Config.ACL;
@@ -29,6 +34,43 @@ namespace ZenvoNo.Tests
             var acl = ServiceLocator.GetService<IACLConfigStore>();
             Assert.Equal("Admin Profile", acl.Get("007").ProfileName);
             Assert.False(acl.Get("008").AllowCallControl);
+        }
+
+        [Fact]
+        public void ANewSIPListenPortIsOpenedByReinitializing()
+        {
+            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
+                typeof(VeltaBex.IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
+            pbx.Start();
+            try
+            {
+                var configStore = ServiceLocator.GetService<IPBXConfigStore>();
+                // As the preferences page saves: a new configuration, here with a second UDP port.
+                string address = ServiceLocator.GetService<IConfigurator>().ListenedEndpoints.First().Address;
+                var config = new PBXConfig();
+                config.ListenedPorts.Clear();
+                config.ListenedPorts.Add(new TransportInfoConfig(address, TransportType.Udp, 5060, true));
+                config.ListenedPorts.Add(new TransportInfoConfig(address, TransportType.Udp, 5091, true));
+                configStore.Settings = config;
+                // The PBX answers a SIP OPTIONS on the new port once it is reinitialized.
+                var endpoint = new IPEndPoint(IPAddress.Parse(address), 5091);
+                var options = Encoding.ASCII.GetBytes("OPTIONS sip:" + address + ":5091 SIP/2.0\r\nVia: SIP/2.0/UDP " + address + ":5092;branch=z9hG4bK1\r\n" +
+                    "From: <sip:test@" + address + ">;tag=1\r\nTo: <sip:" + address + ">\r\nCall-ID: reinit\r\nCSeq: 1 OPTIONS\r\nContent-Length: 0\r\n\r\n");
+                bool listening = false;
+                using (var client = new UdpClient(new IPEndPoint(IPAddress.Parse(address), 5092)) { Client = { ReceiveTimeout = 1000 } })
+                    for (int i = 0; i < 30 && !listening; i++)
+                    {
+                        client.Send(options, options.Length, endpoint);
+                        try { listening = Encoding.ASCII.GetString(client.Receive(ref endpoint)).StartsWith("SIP/2.0 200"); }
+                        catch (SocketException) { }
+                    }
+                Assert.True(listening);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
         }
     }
 }

@@ -76,9 +76,11 @@ namespace Ozeki.VoIP.PBX
             registrar.Clear();
         }
 
-        /// <summary>Takes a new RTP port range (used for media relays; nothing is relayed in memory).</summary>
+        /// <summary>Stops the engine (OnStop, sessions, listeners, registrations) and takes a new RTP port range (used for
+        /// media relays; nothing is relayed in memory); the next Start builds it again with the listen ports set then.</summary>
         public void Reinitialize(int minRtpPort, int maxRtpPort)
         {
+            Stop();
             MinRTPPort = minRtpPort;
             MaxRTPPort = maxRtpPort;
         }
