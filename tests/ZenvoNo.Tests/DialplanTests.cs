@@ -1,14 +1,18 @@
+using System;
 using System.Linq;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Dialplan;
 using Ozeki.VoIP.PBX.Extensions;
 using Ozeki.VoIP.PBX.Services;
 using VeltaBex;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.Config.DialPlan.Conditions;
 using VeltaBex.Config.DialPlan.Modifiers;
+using VeltaBex.Config.TimeProfiles;
+using EltaTor.ConfigGenerator;
 using Xunit;
 
 namespace ZenvoNo.Tests
@@ -56,6 +60,58 @@ namespace ZenvoNo.Tests
             {
                 pbx.Stop();
             }
+        }
+
+        [Fact]
+        public void ATimeProfileRuleMatchesInItsPeriodOnlyAndAnInterceptorRoutesFirst()
+        {
+            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
+                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            var today = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today, End = DateTime.Today.AddSeconds(86399) } } };
+            var yesterday = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today.AddDays(-1), End = DateTime.Today.AddSeconds(-1) } } };
+            ServiceLocator.GetService<ITimeProfileConfigStore>().Add(today);
+            ServiceLocator.GetService<ITimeProfileConfigStore>().Add(yesterday);
+            var rules = ServiceLocator.GetService<IDialplanConfigStore>();
+            foreach (var profile in new[] { today, yesterday })
+            {
+                var rule = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+                rule.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, profile == today ? "66" : "67"));
+                rule.Conditions.AddCondition(new SingleCondition(ConditionType.Time, ConditionOperator.Equals) { AdditionalParameter = profile.ID });
+                rules.Add(rule);
+            }
+            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
+            pbx.Start();
+            try
+            {
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Desk());
+                ServiceLocator.GetService<IPhoneSystemDialplanProvider>().RegisterInterceptor(new NightService());
+                var calls = ServiceLocator.GetService<IPBXCallFactory>();
+                var manager = ServiceLocator.GetService<ICallManager>();
+
+                var inPeriod = calls.CreateServerCall(SystemExtension.Instance, "66");
+                manager.RouteCall(inPeriod);
+                Assert.Equal(CallState.Ringing, inPeriod.CallState);
+                inPeriod.HangUp();
+
+                var outOfPeriod = calls.CreateServerCall(SystemExtension.Instance, "67");
+                manager.RouteCall(outOfPeriod);
+                Assert.Equal(CallState.CallFailed, outOfPeriod.CallState);
+
+                // No rule names 55; the interceptor routes it before the rules are read.
+                var intercepted = calls.CreateServerCall(SystemExtension.Instance, "55");
+                manager.RouteCall(intercepted);
+                Assert.Equal("700", manager.ActiveSessions.Single().CalleeInfo.Owner.ExtensionID);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        class NightService : ICallRoutingInterceptor
+        {
+            public string Name { get { return "night service"; } }
+            public IDialplanResult GetDestination(RouteInfo call) { return call.DialInfo.Dialed == "55" ? new Destination("700") : null; }
         }
 
         /// <summary>A desk phone that keeps ringing.</summary>
