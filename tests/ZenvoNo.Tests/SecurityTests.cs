@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using GarmeNia.Encryption;
+using VeltaBex.Config.EncryptionKeys;
+using VeltaBex.GUI.EncryptionKeys;
+using ZenvoNo.Config;
+using ZenvoNo.GUI.EncryptionKeys;
 using System.Net;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
@@ -55,6 +61,38 @@ namespace ZenvoNo.Tests
             public SIPExtensionBaseConfig BaseConfig { get { return null; } }
             public AuthenticationResult CheckPassword(string authName, string password, RequestAuthenticationInfo info) { return new AuthenticationResult(false); }
             public void OnMessageReceived(Message message) { }
+        }
+
+        [Fact]
+        public void AGeneratedKeyPairEncryptsWithTheStoredPublicKeyForItsPrivateKeyOnly()
+        {
+            Pbx.Start(new[] { typeof(EncryptionKeysService), typeof(EncryptionKeysConfigStore) });
+            var service = ServiceLocator.GetService<IEncryptionKeysService>();
+            var keys = service.GenerateKeyPair();
+            Assert.True(service.Add(new EncryptionKey("k1", "recordings", keys.PublicKey)));
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var data = new byte[3000];
+            new Random(5).NextBytes(data);
+            File.WriteAllBytes(Path.Combine(dir, "call.wav"), data);
+
+            Assert.True(Crypt(WorkType.Encryption, service.Get("k1").EncryptedKey, Path.Combine(dir, "call.wav"), Path.Combine(dir, "call.enc")));
+            Assert.NotEqual(data, File.ReadAllBytes(Path.Combine(dir, "call.enc")));
+            Assert.True(Crypt(WorkType.Decryption, keys.PrivateKey, Path.Combine(dir, "call.enc"), Path.Combine(dir, "call.dec")));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "call.dec")));
+            Assert.False(Crypt(WorkType.Decryption, service.GenerateKeyPair().PrivateKey, Path.Combine(dir, "call.enc"), Path.Combine(dir, "bad.dec")));
+            Directory.Delete(dir, true);
+        }
+
+        static bool Crypt(WorkType type, string key, string source, string target)
+        {
+            var crypto = CryptoService.FromString(type, key);
+            var done = new System.Threading.ManualResetEventSlim();
+            bool result = false;
+            crypto.Completed += (s, e) => { result = e.Result; done.Set(); };
+            crypto.Start(source, target);
+            Assert.True(done.Wait(30000));
+            return result;
         }
     }
 }
