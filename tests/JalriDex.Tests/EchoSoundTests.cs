@@ -33,11 +33,13 @@ namespace JalriDex.Tests
             service.Stop();
         }
 
-        [Fact]
-        public void ADirectEchoCallIsAnswered()
+        [Theory]
+        [InlineData(EchoTestType.DirectEcho)]
+        [InlineData(EchoTestType.RecordAndPlay)]
+        public void AnEchoCallOfEitherTypeIsAnswered(EchoTestType type)
         {
             var engine = Engine.Start(Store);
-            ServiceLocator.GetService<IEchoSoundConfigStore>().Add(new EchoSoundConfig("700", "", "Hello", "Bye", 5, true, EchoTestType.DirectEcho));
+            ServiceLocator.GetService<IEchoSoundConfigStore>().Add(new EchoSoundConfig("700", "", "Hello there, leave a message.", "Bye", 3, true, type));
             var service = new EchoSoundTestService();
             service.Start();
 
@@ -47,22 +49,6 @@ namespace JalriDex.Tests
             call.HangUp();
             service.Stop();
         }
-
-        [Fact]
-        public void ARecordAndPlayCallIsAnswered()
-        {
-            var engine = Engine.Start(Store);
-            ServiceLocator.GetService<IEchoSoundConfigStore>().Add(new EchoSoundConfig("700", "", "Hello there, leave a message.", "Bye", 3, true, EchoTestType.RecordAndPlay));
-            var service = new EchoSoundTestService();
-            service.Start();
-
-            var call = engine.Call(new Phone("100"), "700");
-
-            Assert.True(Engine.WaitFor(() => call.CallState.IsInCall()), "state: " + call.CallState);
-            call.HangUp();
-            service.Stop();
-        }
-    
 
         [Fact]
         public void AMessageGetsAnEchoReply()

@@ -21,7 +21,7 @@ namespace ZenvoNo.Tests
         [Fact]
         public void UnknownUnregisteredAndUnconfiguredSipCalleesAreRefusedAndCallingBackDropsTheRingingCall()
         {
-            var pbx = StartPbx();
+            var pbx = Pbx.StartModule();
             try
             {
                 ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("101", "101", "secret", true));
@@ -49,7 +49,7 @@ namespace ZenvoNo.Tests
         [Fact]
         public void AttendedTransferJoinsThePartiesButNotToTheTransfereeItselfOrBetweenTwoOutsideLines()
         {
-            var pbx = StartPbx();
+            var pbx = Pbx.StartModule();
             try
             {
                 var a = new Phone("700");
@@ -79,7 +79,7 @@ namespace ZenvoNo.Tests
         [Fact]
         public void TheHeldPartyHearsTheDefaultHoldMusicUntilUnholdOrHangUp()
         {
-            var pbx = StartPbx();
+            var pbx = Pbx.StartModule();
             try
             {
                 var desk = new Phone("700");
@@ -109,15 +109,6 @@ namespace ZenvoNo.Tests
             {
                 pbx.Stop();
             }
-        }
-
-        internal static global::ZenvoNo.ZenvoNo StartPbx()
-        {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
-            return pbx;
         }
 
         static void Add(params IExtensionBase[] extensions)
@@ -156,17 +147,6 @@ namespace ZenvoNo.Tests
         {
             var getMedia = session.GetType().GetMethod("GetMedia", BindingFlags.NonPublic | BindingFlags.Instance);
             return ((IEnumerable<object>)getMedia.Invoke(session, new object[] { party })).OfType<AudioStreamPlayback>().Single();
-        }
-
-        /// <summary>An extension of the PBX itself that lets its calls ring.</summary>
-        class Phone : IExtension
-        {
-            public readonly List<IPBXCall> Calls = new List<IPBXCall>();
-            public Phone(string id, string type = "Desk") { ExtensionID = id; Type = type; }
-            public string ExtensionID { get; private set; }
-            public string Type { get; private set; }
-            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { Calls.Add(call); }
-            public void OnMessageReceived(Message message) { }
         }
 
         class Line : Phone, IOutsideLine

@@ -22,21 +22,20 @@ namespace ZenvoNo.Tests
         [Fact]
         public void RulesRouteBySourceAndDialedNumberAndABusyCalleeDropsTheOldCall()
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var rules = ServiceLocator.GetService<IDialplanConfigStore>();
-            var fromOther = new RuleInfo(new RuleSource(SourceType.Extension, "555"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
-            fromOther.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "88"));
-            rules.Add(fromOther);
-            var toDesk = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
-            toDesk.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "77"));
-            toDesk.Modifiers.Add(new RoutingPropertyModifier(RoutingPropertyType.CallerID, RoutingPropertyModifierOperation.AddDigitsFront, "9"));
-            rules.Add(toDesk);
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
+            var pbx = Pbx.StartModule(() =>
+            {
+                var rules = ServiceLocator.GetService<IDialplanConfigStore>();
+                var fromOther = new RuleInfo(new RuleSource(SourceType.Extension, "555"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+                fromOther.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "88"));
+                rules.Add(fromOther);
+                var toDesk = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+                toDesk.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, "77"));
+                toDesk.Modifiers.Add(new RoutingPropertyModifier(RoutingPropertyType.CallerID, RoutingPropertyModifierOperation.AddDigitsFront, "9"));
+                rules.Add(toDesk);
+            });
             try
             {
-                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Desk());
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Phone("700"));
                 var calls = ServiceLocator.GetService<IPBXCallFactory>();
                 var manager = ServiceLocator.GetService<ICallManager>();
 
@@ -65,25 +64,24 @@ namespace ZenvoNo.Tests
         [Fact]
         public void ATimeProfileRuleMatchesInItsPeriodOnlyAndAnInterceptorRoutesFirst()
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var today = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today, End = DateTime.Today.AddSeconds(86399) } } };
-            var yesterday = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today.AddDays(-1), End = DateTime.Today.AddSeconds(-1) } } };
-            ServiceLocator.GetService<ITimeProfileConfigStore>().Add(today);
-            ServiceLocator.GetService<ITimeProfileConfigStore>().Add(yesterday);
-            var rules = ServiceLocator.GetService<IDialplanConfigStore>();
-            foreach (var profile in new[] { today, yesterday })
+            var pbx = Pbx.StartModule(() =>
             {
-                var rule = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
-                rule.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, profile == today ? "66" : "67"));
-                rule.Conditions.AddCondition(new SingleCondition(ConditionType.Time, ConditionOperator.Equals) { AdditionalParameter = profile.ID });
-                rules.Add(rule);
-            }
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
+                var today = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today, End = DateTime.Today.AddSeconds(86399) } } };
+                var yesterday = new TimeProfile { Periods = { new TimePeriod { Start = DateTime.Today.AddDays(-1), End = DateTime.Today.AddSeconds(-1) } } };
+                ServiceLocator.GetService<ITimeProfileConfigStore>().Add(today);
+                ServiceLocator.GetService<ITimeProfileConfigStore>().Add(yesterday);
+                var rules = ServiceLocator.GetService<IDialplanConfigStore>();
+                foreach (var profile in new[] { today, yesterday })
+                {
+                    var rule = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls);
+                    rule.Conditions.AddCondition(new SingleCondition(ConditionType.DialedNum, ConditionOperator.Equals, profile == today ? "66" : "67"));
+                    rule.Conditions.AddCondition(new SingleCondition(ConditionType.Time, ConditionOperator.Equals) { AdditionalParameter = profile.ID });
+                    rules.Add(rule);
+                }
+            });
             try
             {
-                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Desk());
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Phone("700"));
                 ServiceLocator.GetService<IPhoneSystemDialplanProvider>().RegisterInterceptor(new NightService());
                 var calls = ServiceLocator.GetService<IPBXCallFactory>();
                 var manager = ServiceLocator.GetService<ICallManager>();
@@ -112,15 +110,6 @@ namespace ZenvoNo.Tests
         {
             public string Name { get { return "night service"; } }
             public IDialplanResult GetDestination(RouteInfo call) { return call.DialInfo.Dialed == "55" ? new Destination("700") : null; }
-        }
-
-        /// <summary>A desk phone that keeps ringing.</summary>
-        class Desk : IExtension
-        {
-            public string ExtensionID { get { return "700"; } }
-            public string Type { get { return "Desk"; } }
-            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { }
-            public void OnMessageReceived(Message message) { }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ZenvoNo.Tests
                 Rule(ConditionOperator.Equals, "66", DestinationType.None, null));
             try
             {
-                var desk = new Desk("700");
+                var desk = new Phone("700");
                 ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
                 var queue = ServiceLocator.GetService<IMessageQueueManager>();
                 Assert.Equal(LicenseState.Trial, ServiceLocator.GetService<ILicenseManager>().LicenseState);
@@ -65,8 +65,8 @@ namespace ZenvoNo.Tests
                 var templates = ServiceLocator.GetService<IMessageTemplateService>();
                 templates.SetMessageTemplate(new MessageTemplate(null, "greeting", "Hello $name", "Hi"));
                 templates.SetMessageTemplate(new MessageTemplate("700", "greeting", "Dear $name at the desk", "Hi"));
-                var desk = new Desk("700");
-                var other = new Desk("701");
+                var desk = new Phone("700");
+                var other = new Phone("701");
                 ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
                 ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(other);
                 var queue = ServiceLocator.GetService<IMessageQueueManager>();
@@ -117,13 +117,11 @@ namespace ZenvoNo.Tests
 
         static global::ZenvoNo.ZenvoNo Start(params RuleInfo[] rules)
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            foreach (var rule in rules)
-                ServiceLocator.GetService<IDialplanConfigStore>().Add(rule);
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
-            return pbx;
+            return Pbx.StartModule(() =>
+            {
+                foreach (var rule in rules)
+                    ServiceLocator.GetService<IDialplanConfigStore>().Add(rule);
+            });
         }
 
         static RuleInfo Rule(ConditionOperator op, string recipient, DestinationType type, string destination)
@@ -131,16 +129,6 @@ namespace ZenvoNo.Tests
             var rule = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(type, destination), RuleScope.Messages);
             rule.Conditions.AddCondition(new SingleCondition(ConditionType.Recipient, op, recipient));
             return rule;
-        }
-
-        class Desk : IExtension
-        {
-            public readonly List<Message> Received = new List<Message>();
-            public Desk(string id) { ExtensionID = id; }
-            public string ExtensionID { get; private set; }
-            public string Type { get { return "Desk"; } }
-            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { }
-            public void OnMessageReceived(Message message) { Received.Add(message); }
         }
 
         class SmsLine : MessageSenderQueueHandler

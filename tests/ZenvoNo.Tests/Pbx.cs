@@ -6,6 +6,9 @@ using System.IO;
 using System.Linq;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Extensions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,9 +38,37 @@ namespace ZenvoNo.Tests
             return container;
         }
 
+        /// <summary>
+        /// Composes all of GarmeNia, VeltaBex and ZenvoNo, lets the test configure the stores, then
+        /// starts the PBX module as the service host does.
+        /// </summary>
+        public static global::ZenvoNo.ZenvoNo StartModule(Action configure = null)
+        {
+            var container = Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
+                typeof(VeltaBex.IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            if (configure != null)
+                configure();
+            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
+            pbx.Start();
+            return pbx;
+        }
+
         private static string PartType(System.ComponentModel.Composition.Primitives.ComposablePartDefinition part)
         {
             return ReflectionModelServices.GetPartType(part).Value.FullName;
         }
+    }
+
+    /// <summary>An extension of the PBX itself that lets its calls ring and keeps its calls and messages.</summary>
+    class Phone : IExtension
+    {
+        public readonly List<IPBXCall> Calls = new List<IPBXCall>();
+        public readonly List<Message> Received = new List<Message>();
+        public Phone(string id, string type = "Desk") { ExtensionID = id; Type = type; }
+        public IPBXCall Call { get { return Calls.Last(); } }
+        public string ExtensionID { get; private set; }
+        public string Type { get; private set; }
+        public void OnCalled(IPBXCall call, IncomingCallParams callParams) { lock (Calls) Calls.Add(call); }
+        public void OnMessageReceived(Message message) { Received.Add(message); }
     }
 }

@@ -17,17 +17,17 @@ namespace ZenvoNo.Tests
         [Fact]
         public void StartSeedsTheAclProfilesAndResetsAnInvalidRtpRange()
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(VeltaBex.IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var configStore = ServiceLocator.GetService<IPBXConfigStore>();
-            var config = configStore.Settings;
-            config.MinRTPPort = 12000;
-            config.MaxRTPPort = 10000;
-            configStore.Settings = config;
-
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
+            var pbx = Pbx.StartModule(() =>
+            {
+                var store = ServiceLocator.GetService<IPBXConfigStore>();
+                var config = store.Settings;
+                config.MinRTPPort = 12000;
+                config.MaxRTPPort = 10000;
+                store.Settings = config;
+            });
             pbx.Stop();
+
+            var configStore = ServiceLocator.GetService<IPBXConfigStore>();
 
             Assert.Equal(5000, configStore.Settings.MinRTPPort);
             Assert.Equal(10000, configStore.Settings.MaxRTPPort);
@@ -39,10 +39,7 @@ namespace ZenvoNo.Tests
         [Fact]
         public void ANewSIPListenPortIsOpenedByReinitializing()
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(VeltaBex.IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-            pbx.Start();
+            var pbx = Pbx.StartModule();
             try
             {
                 var configStore = ServiceLocator.GetService<IPBXConfigStore>();

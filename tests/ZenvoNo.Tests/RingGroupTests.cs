@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading;
 using GarmeNia;
@@ -140,7 +139,7 @@ namespace ZenvoNo.Tests
                 var users = ServiceLocator.GetService<IUserConfigStore>();
                 users.Add(new UserConfig { Username = "alice", PhoneNumber = "5000", Devices = { "701", "702" } });
                 users.Add(new UserConfig { Username = "bob", PhoneNumber = " " });
-                var service = pbx.Container.GetExportedValues<ICoreService>().OfType<UserService>().Single();
+                var service = ServiceLocator.GetServices<ICoreService>().OfType<UserService>().Single();
                 service.Start();
                 try
                 {
@@ -179,17 +178,15 @@ namespace ZenvoNo.Tests
         /// <summary>The whole PBX module started over the given ring groups; SYSTEM places the calls.</summary>
         class RunningPbx : IDisposable
         {
-            public readonly CompositionContainer Container;
             private readonly global::ZenvoNo.ZenvoNo pbx;
 
             public RunningPbx(params RingingGroupConfig[] groups)
             {
-                Container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                    typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-                foreach (var group in groups)
-                    ServiceLocator.GetService<IRingGroupConfigStore>().Add(group);
-                pbx = Container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
-                pbx.Start();
+                pbx = Pbx.StartModule(() =>
+                {
+                    foreach (var group in groups)
+                        ServiceLocator.GetService<IRingGroupConfigStore>().Add(group);
+                });
             }
 
             public ICallManager Manager { get { return ServiceLocator.GetService<ICallManager>(); } }
@@ -211,18 +208,6 @@ namespace ZenvoNo.Tests
             }
 
             public void Dispose() { pbx.Stop(); }
-        }
-
-        /// <summary>A phone that keeps ringing; the test answers or rejects its calls.</summary>
-        class Phone : IExtension
-        {
-            public readonly List<IPBXCall> Calls = new List<IPBXCall>();
-            public Phone(string id) { ExtensionID = id; }
-            public IPBXCall Call { get { return Calls.Last(); } }
-            public string ExtensionID { get; private set; }
-            public string Type { get { return "Phone"; } }
-            public void OnCalled(IPBXCall call, IncomingCallParams callParams) { lock (Calls) Calls.Add(call); }
-            public void OnMessageReceived(Message message) { }
         }
     }
 }

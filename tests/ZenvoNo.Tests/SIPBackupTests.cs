@@ -4,7 +4,6 @@ using GarmeNia;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP.PBX.Extensions;
 using Ozeki.VoIP.PBX.Services;
-using VeltaBex;
 using VeltaBex.Config.SIP;
 using Xunit;
 using ZenvoNo.Config.SIPBackup;
@@ -16,17 +15,16 @@ namespace ZenvoNo.Tests
         [Fact]
         public void RegistrationsSavedOnStopAreRestoredOnStartUnlessExpired()
         {
-            var container = Pbx.Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
-                typeof(IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
-            var accounts = ServiceLocator.GetService<ISIPExtensionConfigStore>();
-            accounts.Add(new SIPExtensionInfo("101", "101", "secret", true));
-            accounts.Add(new SIPExtensionInfo("102", "102", "secret", true));
+            var pbx = Pbx.StartModule(() =>
+            {
+                var accounts = ServiceLocator.GetService<ISIPExtensionConfigStore>();
+                accounts.Add(new SIPExtensionInfo("101", "101", "secret", true));
+                accounts.Add(new SIPExtensionInfo("102", "102", "secret", true));
+                ServiceLocator.GetService<ISIPBackupConfigStore>().Save(new[] { Saved("101", DateTime.Now), Saved("102", DateTime.Now.AddHours(-2)) });
+            });
             var backups = ServiceLocator.GetService<ISIPBackupConfigStore>();
-            backups.Save(new[] { Saved("101", DateTime.Now), Saved("102", DateTime.Now.AddHours(-2)) });
-            var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();
             var extensions = ServiceLocator.GetService<IExtensionContainer>();
 
-            pbx.Start();
             Assert.IsAssignableFrom<ISIPExtension>(extensions.GetExtension("101"));
             Assert.Null(extensions.GetExtension("102"));
             pbx.Stop();
