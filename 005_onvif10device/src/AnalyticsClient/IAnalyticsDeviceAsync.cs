@@ -1,4 +1,3 @@
-// Added: the analytics device interface AnalyticsOperations calls, and the call closure (aig) of its delete-control workflow.
 namespace odm.onvif
 {
     using Microsoft.FSharp.Control;

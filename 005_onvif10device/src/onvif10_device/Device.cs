@@ -1,4 +1,3 @@
-// Added: the Device service contract the generated client implements (missing in the first commit).
 namespace onvif10_device {
     using System;
     using System.ServiceModel;

@@ -1,4 +1,3 @@
-// Added: the cached delegates and event backing fields the generated DeviceClient pieces use but no piece declares.
 namespace onvif10_device {
     using System.Threading;
 

@@ -1,4 +1,3 @@
-// Added: the message contracts and completed-event arguments of the Device operations (none in the first commit).
 namespace onvif10_device {
     using System;
     using System.ComponentModel;

@@ -1,4 +1,3 @@
-// Added: the Media service contract the generated client implements (missing in the first commit).
 namespace onvif10_media {
     using System;
     using System.ServiceModel;

@@ -1,4 +1,3 @@
-// Added: the message contracts and completed-event arguments of the Media operations (none in the first commit).
 namespace onvif10_media {
     using System;
     using System.ComponentModel;

@@ -1,4 +1,3 @@
-// Added: the message contracts and completed-event arguments of the Receiver operations (none in the first commit).
 namespace onvif10_receiver {
     using System;
     using System.ComponentModel;

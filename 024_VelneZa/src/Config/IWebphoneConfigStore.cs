@@ -1,4 +1,3 @@
-// Added: the store interfaces the webphone config stores are exported under (missing in the first commit).
 using GarmeNia.Settings;
 
 namespace VelneZa.Config

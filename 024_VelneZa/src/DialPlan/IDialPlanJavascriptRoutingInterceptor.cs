@@ -1,4 +1,3 @@
-// Added: the interface the JavaScript dial-plan interceptor is exported under (missing in the first commit).
 namespace VelneZa.DialPlan
 {
     using System.Collections.Generic;

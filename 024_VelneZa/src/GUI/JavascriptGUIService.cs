@@ -1,5 +1,3 @@
-// Added (missing in the first commit): the service behind IJavascriptGUIService, which the JavaScript API settings
-// and the "Active clients" grid (JavascriptApiClientsGridController) call; nothing in the first commit implements it.
 using System.Collections.Generic;
 using System.Linq;
 using VelneZa.Config;

@@ -1,4 +1,3 @@
-// Added (missing in the first commit): the version that the webphone pages append to their script and style links.
 namespace VelneZa.GUI
 {
     public static class ProductVersion

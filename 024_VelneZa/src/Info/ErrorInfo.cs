@@ -1,4 +1,3 @@
-// Added: the info objects sent to the browser client (missing in the first commit); AsObjectExtension turns their properties into AsObjects.
 using Ozeki.MediaGateway;
 using VelneZa.Session.Actions;
 

@@ -1,5 +1,3 @@
-// Added (missing in the first commit): a JavaScript class definition for JsEngine. JsExtension.ToJsClass writes it as a JS
-// constructor; JsEngine.Execute registers each entry of Functions as the global ClassName + key.
 using System;
 using System.Collections.Generic;
 

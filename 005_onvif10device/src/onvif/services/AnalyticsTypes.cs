@@ -1,4 +1,3 @@
-// Added: ONVIF data types that the contracts and AnalyticsOperations name but the first commit does not declare.
 namespace onvif.services
 {
     public class DeviceEntity { }

@@ -1,4 +1,3 @@
-// Added: the VelneZa.GUI.Models classes the controllers, views and GUI services use (missing in the first commit).
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using EltaTor.Templates.Grid;

@@ -1,7 +1,7 @@
 namespace VelneZa.GUI.Views
 {
     /// <summary>
-    /// Added (missing in the first commit): the test form of the dial plan interceptor editor. It posts the routing
+    /// The test form of the dial plan interceptor editor. It posts the routing
     /// values and the edited script to Test and shows the result and the console entries.
     /// </summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/DialPlanTester.cshtml")]

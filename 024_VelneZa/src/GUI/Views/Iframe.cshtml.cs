@@ -2,7 +2,7 @@ namespace VelneZa.GUI.Views
 {
     using EltaTor;
 
-    /// <summary>Added (missing in the first commit): shows the page in ViewBag.Src (the test webphone) in a frame.</summary>
+    /// <summary>Shows the page in ViewBag.Src (the test webphone) in a frame.</summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/Iframe.cshtml")]
     public class Iframe : System.Web.Mvc.WebViewPage<dynamic>
     {

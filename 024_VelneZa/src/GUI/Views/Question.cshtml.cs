@@ -3,7 +3,7 @@ namespace VelneZa.GUI.Views
     using VelneZa.GUI.Models;
 
     /// <summary>
-    /// Added (missing in the first commit): asks a website visitor for the webphone's input fields before the call;
+    /// Asks a website visitor for the webphone's input fields before the call;
     /// QuestionResult keeps the answers in a cookie and opens the client.
     /// </summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/Question.cshtml")]

@@ -4,7 +4,7 @@ namespace VelneZa.GUI.Views
     using EltaTor.ConfigGenerator;
 
     /// <summary>
-    /// Added (missing in the first commit): the user list behind the "Find user" link (ShowAvailableUsers) of the
+    /// The user list behind the "Find user" link (ShowAvailableUsers) of the
     /// webphone extension form; picking a user sets the extension's UserID.
     /// </summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/SIPAvailableUsers.cshtml")]

@@ -3,7 +3,7 @@ namespace VelneZa.GUI.Views
     using System;
     using EltaTor.ConfigGenerator;
 
-    /// <summary>Added (missing in the first commit): the webphone type choice of the website webphone form, one radio button per type.</summary>
+    /// <summary>The webphone type choice of the website webphone form, one radio button per type.</summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/WebphoneType.cshtml")]
     public class WebphoneType : System.Web.Mvc.WebViewPage<ConfigGeneratorModel>
     {

@@ -1,5 +1,3 @@
-// Added: extension info sent to browser clients and to dial-plan scripts (missing in the first commit); the
-// names are the ones the default dial-plan script reads (ExtensionId, ExtensionType, ExtensionConnectionType).
 namespace VelneZa.Info.Extension
 {
     public class ExtensionInfo

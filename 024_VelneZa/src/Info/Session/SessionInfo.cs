@@ -1,4 +1,3 @@
-// Added: session info sent to browser clients (missing in the first commit).
 using Ozeki.VoIP.PBX.Session;
 
 namespace VelneZa.Info.Session

@@ -1,4 +1,3 @@
-// Added: user info sent to browser clients and scripts (missing in the first commit).
 using System.Collections.Generic;
 using VeltaBex.GUI.User;
 

@@ -1,6 +1,3 @@
-// Added (missing in the first commit): the script classes of the dial-plan interceptor. Their JavaScript names are the
-// ones the default script in DialPlanInterceptorController uses (CountryCodeService.getCountryCodeByPhoneNumber,
-// ExtensionInfoService.getExtensionById, console.log, new Destination(callerId, dialedNumber, destination, ringTime)).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,7 @@ namespace VelneZa.GUI.Views.JsEditor
     using VelneZa.GUI.JsEditor;
 
     /// <summary>
-    /// Added (missing in the first commit): the script editor page of a BaseJavascriptEditorController. The classes
+    /// The script editor page of a BaseJavascriptEditorController. The classes
     /// and instances the engine puts before the script are shown read-only; Save posts the script to the
     /// controller's Save action (which writes the file), and the test form (TestViewLocation) posts it to Test.
     /// </summary>
