@@ -36,7 +36,8 @@ namespace ZenvoNo
 
         public bool IsExtensionConfigured(string username)
         {
-            return extensionConfigStore.Get(username)!=null;
+            SIPExtensionInfo excfg = extensionConfigStore.Get(username);
+            return excfg != null && excfg.Enabled;
         }
 
 

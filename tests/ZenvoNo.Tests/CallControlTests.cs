@@ -27,18 +27,45 @@ namespace ZenvoNo.Tests
                 ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("101", "101", "secret", true));
                 var desk = new Phone("700");
                 var other = new Phone("701");
-                Add(desk, other, new Phone("102", "SIP"));
+                ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("103", "103", "secret", false));
+                Add(desk, other, new Phone("102", "SIP"), new Phone("103", "SIP"));
 
                 Assert.Equal("CallFailed 404 Not Found", Ended(other, "999"));
                 // 101 is a configured account that has not registered.
                 Assert.Equal("CallFailed 404 Not Found", Ended(other, "101"));
                 // 102 is a SIP extension without a configured account.
                 Assert.Equal("Busy 480 Busy", Ended(other, "102"));
+                // 103 is registered, and its account has been disabled since.
+                Assert.Equal("Busy 480 Busy", Ended(other, "103"));
 
                 var first = Dial(other, "700");
                 Assert.Equal("Busy 486 Busy", Ended(desk, "701"));
                 Assert.Equal(CallState.CallCanceled, first.CallState);
                 Assert.Empty(ServiceLocator.GetService<ICallManager>().ActiveSessions);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheUnactivatedLicenceRefusesAThirdConcurrentCallUntilOneEnds()
+        {
+            var pbx = Pbx.StartModule();
+            try
+            {
+                Phone a = new Phone("700"), b = new Phone("701"), c = new Phone("702"), d = new Phone("703"), e = new Phone("704"), f = new Phone("705");
+                Add(a, b, c, d, e, f);
+                var first = Dial(a, "701");
+                Dial(c, "703");
+
+                Assert.Equal("CallFailed 503 Service Unavailable", Ended(e, "705"));
+                Assert.Empty(f.Calls);
+
+                first.HangUp();
+                Dial(e, "705");
+                Assert.Equal(CallState.Ringing, f.Call.CallState);
             }
             finally
             {
@@ -64,11 +91,16 @@ namespace ZenvoNo.Tests
                 var joined = manager.ActiveSessions.Single();
                 Assert.Equal("9001", joined.CallerInfo.Owner.ExtensionID);
                 Assert.Equal("701", joined.CalleeInfo.Owner.ExtensionID);
+                // The unactivated licence allows two calls at once: each case ends its calls.
+                b.Call.HangUp();
 
-                Assert.Equal(TransferState.Failed, Transfer(Dial(a, "702"), Dial(b, "702")));
+                IPBXCall fromA = Dial(a, "702"), fromB = Dial(b, "702");
+                Assert.Equal(TransferState.Failed, Transfer(fromA, fromB));
+                fromA.HangUp();
+                fromB.HangUp();
                 Dial(line2, "700");
                 Assert.Equal(TransferState.Failed, Transfer(a.Calls.Last(), Dial(a, "9003")));
-                Assert.Equal(5, manager.ActiveSessions.Count());
+                Assert.Equal(2, manager.ActiveSessions.Count());
             }
             finally
             {

@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using GarmeNia;
 using GarmeNia.License;
+using GarmeNia.Settings;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
@@ -21,17 +23,26 @@ namespace ZenvoNo.Tests
 {
     public class MessageQueueTests
     {
-        [Fact]
-        public void MessagesFollowTheMessagingRulesAndEverySixthCarriesTheTrialNotice()
+        /// <summary>The trial notice stays after the trial, and a first start later than now counts as expired.</summary>
+        [Theory]
+        [InlineData(0, LicenseState.Trial)]
+        [InlineData(31, LicenseState.Expired)]
+        [InlineData(-1, LicenseState.Expired)]
+        public void MessagesFollowTheMessagingRulesAndEverySixthCarriesTheTrialNotice(int daysSinceFirstStart, LicenseState state)
         {
-            var pbx = Start(Rule(ConditionOperator.Equals, "77", DestinationType.Extension, "700"),
-                Rule(ConditionOperator.Equals, "66", DestinationType.None, null));
+            var pbx = Pbx.StartModule(() =>
+            {
+                ServiceLocator.GetService<ISettingsManager>().GetSettingsStore("License").WriteSettings(
+                    new LicenseConfig { FirstStartTicks = DateTime.UtcNow.AddDays(-daysSinceFirstStart).Ticks }, "License");
+                ServiceLocator.GetService<IDialplanConfigStore>().Add(Rule(ConditionOperator.Equals, "77", DestinationType.Extension, "700"));
+                ServiceLocator.GetService<IDialplanConfigStore>().Add(Rule(ConditionOperator.Equals, "66", DestinationType.None, null));
+            });
             try
             {
                 var desk = new Phone("700");
                 ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
                 var queue = ServiceLocator.GetService<IMessageQueueManager>();
-                Assert.Equal(LicenseState.Trial, ServiceLocator.GetService<ILicenseManager>().LicenseState);
+                Assert.Equal(state, ServiceLocator.GetService<ILicenseManager>().LicenseState);
 
                 for (int i = 1; i <= 6; i++)
                 {

@@ -26,7 +26,7 @@ namespace ZenvoNo.Tests
             Assert.Null(manager.GetSIPExtensionInfo("102"));
             Assert.Null(manager.GetSIPExtensionInfo("103"));
             Assert.Equal("db-secret", manager.GetSIPExtensionInfo("8000").Password);
-            Assert.True(manager.IsExtensionConfigured("102"));
+            Assert.False(manager.IsExtensionConfigured("102"));
             Assert.Equal(new[] { "101", "102", "8000" }, manager.GetConfiguredExtensions().ToArray());
         }
 

@@ -513,9 +513,9 @@ namespace ZenvoNo.MessageComponents
         }
       }
 
-      // In trial mode every sixth prepared message has its content replaced by the trial notice,
+      // Unless the licence is activated (in the trial and after it), every sixth prepared message has its content replaced by the trial notice,
       // and the counter then starts again from zero.
-      if (licenseManager.LicenseState == LicenseState.Trial)
+      if (licenseManager.LicenseState != LicenseState.Activated)
       {
         // Creating the trial message - when license has not been installed
         Interlocked.Increment(ref trialMessageCounter);

@@ -44,7 +44,12 @@ namespace GarmeNia.License
 
         public int RemainingDays
         {
-            get { return Math.Max(0, TrialDays - (int)(DateTime.UtcNow - new DateTime(config.FirstStartTicks, DateTimeKind.Utc)).TotalDays); }
+            get
+            {
+                // A first start later than now counts as expired: no date lengthens the trial.
+                var sinceFirstStart = DateTime.UtcNow - new DateTime(config.FirstStartTicks, DateTimeKind.Utc);
+                return sinceFirstStart < TimeSpan.Zero ? 0 : Math.Max(0, TrialDays - (int)sinceFirstStart.TotalDays);
+            }
         }
 
         public string UserId { get; private set; }

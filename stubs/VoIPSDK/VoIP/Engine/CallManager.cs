@@ -137,6 +137,14 @@ namespace Ozeki.VoIP.Engine
             };
             if (ids != null) { routeInfo.SessionIds.MasterSessionId = ids[1]; routeInfo.SessionIds.ParentSessionId = ids[2]; }
 
+            var filter = CallFilter;
+            if (filter != null && state == RoutingState.Initial && ids == null && transferee == null && step == 0
+                && !filter.IsCallAllowed(caller, ActiveSessions.Count()))
+            {
+                EndUnrouted(caller, state, "503 Service Unavailable");
+                return;
+            }
+
             var provider = DialplanProvider;
             IDialplanResult result = given ?? (provider != null ? provider.GetDestination(routeInfo) : new Destination(caller.DialInfo.Dialed));
             var dest = result as Destination;

@@ -25,7 +25,11 @@ namespace Ozeki.VoIP.PBX.CallManager
         bool IsBlindTransferAllowed(ISession transferringSession, SessionBlindTransferEventArgs transferInfo);
     }
 
-    public interface ICallFilter { }
+    public interface ICallFilter
+    {
+        /// <summary>Asked before a new call is routed; false refuses the call (503).</summary>
+        bool IsCallAllowed(IBaseCall call, int activeSessionCount);
+    }
 
     public interface ICallManagerExtensions
     {
