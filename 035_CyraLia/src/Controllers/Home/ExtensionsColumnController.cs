@@ -74,12 +74,12 @@ namespace CyraLia.Controllers.Home
             {
                 if (extension.CallInfoUrl != null)
                 {
-                    result.Add(new Entity(extension.Id, extension.Id, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { extensionId = extension.Id }),
+                    result.Add(new Entity(extension.Id, extension.Id, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { id = extension.Id }),
                         string.Empty, extension.StatusIconURL, extension.DisplayName, extension.ClientInfo, new ActionLink(extension.CallInfoUrl.Header, extension.CallInfoUrl.Action, extension.CallInfoUrl.Controller, new { extensionId = extension.Id })));
                 }
                 else
                 {
-                    result.Add(new Entity(extension.Id, extension.Id, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { extensionId = extension.Id }),
+                    result.Add(new Entity(extension.Id, extension.Id, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { id = extension.Id }),
                         string.Empty, extension.StatusIconURL, extension.Description, extension.ClientInfo, null));
                 }
             }

@@ -71,7 +71,7 @@ namespace CyraLia.Controllers.Home
 
             foreach (ExtensionInfo extension in extensions.PageExtensionInfos)
             {
-                result.Add(new Entity(extension.Id, extension.Name, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { extensionId = extension.Id }),
+                result.Add(new Entity(extension.Id, extension.Name, extension.Status, extension.DisplayType, new ActionLink("View", extension.DetailsURL.Action, extension.DetailsURL.Controller, new { id = extension.Id }),
                     string.Empty, extension.StatusIconURL, "", extension.ClientInfo, new ActionLink(extension.CallInfoUrl.Header, extension.CallInfoUrl.Action, extension.CallInfoUrl.Controller, new { extensionId = extension.Id })));
             }
 
