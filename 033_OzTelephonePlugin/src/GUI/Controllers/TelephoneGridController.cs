@@ -84,7 +84,7 @@ namespace OzTelephonePlugin.GUI.Controllers
             
             return new GridPageModelData
             {
-                InstallURL = new ActionLink("Add phone", @"javascript:loadConfigForm(\'\')")
+                InstallURL = new ActionLink("Add phone", "javascript:loadConfigForm('')")
             };
         }
 
