@@ -115,6 +115,39 @@ namespace ZenvoNo.Tests
             }
         }
 
+        [Fact]
+        public void AQueuedMessageToAnExtensionThatIsNotASenderIsDelivered()
+        {
+            var pbx = Start(Rule(ConditionOperator.Equals, "77", DestinationType.Extension, "700"));
+            try
+            {
+                var desk = new Phone("700");
+                // A source with a new name each run, so messages queued by an earlier run stay out.
+                var table = new SmsTable("sql" + System.Guid.NewGuid().ToString("N"));
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(table);
+                var queue = ServiceLocator.GetService<IMessageQueueManager>();
+                queue.SetMessagesPerSecond(10);
+
+                var sms = new Message(table, "5550100", "77", "queued hi") { MessageType = "SMS" };
+                Assert.Equal(ResultStatus.Queued, queue.EnqueueMessage(sms).Status);
+
+                var watch = Stopwatch.StartNew();
+                while (table.Reports.Count == 0 && watch.Elapsed.TotalSeconds < 10)
+                    Thread.Sleep(100);
+                var received = Assert.IsType<VeltaBex.Message.SMS.SmsMessage>(Assert.Single(desk.Received));
+                Assert.Equal("queued hi", received.Content);
+                // The source learns that its message went out, as the SQL API marks its row sent.
+                var report = Assert.IsType<SubmitMessage>(Assert.Single(table.Reports));
+                Assert.Equal(sms.ID, report.CallbackId);
+                Assert.True(report.Status);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
         static global::ZenvoNo.ZenvoNo Start(params RuleInfo[] rules)
         {
             return Pbx.StartModule(() =>
@@ -129,6 +162,16 @@ namespace ZenvoNo.Tests
             var rule = new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(type, destination), RuleScope.Messages);
             rule.Conditions.AddCondition(new SingleCondition(ConditionType.Recipient, op, recipient));
             return rule;
+        }
+
+        class SmsTable : MessageSourceQueueHandler
+        {
+            public readonly List<Message> Reports = new List<Message>();
+            public SmsTable(string id) : base(id) { }
+            protected override void SendIncomingMessage(Message message) { }
+            public override void OnMessageReceived(Message message) { lock (Reports) Reports.Add(message); }
+            public override bool IsConnected() { return true; }
+            public override string Type { get { return "SmsApi"; } }
         }
 
         class SmsLine : MessageSenderQueueHandler

@@ -731,9 +731,12 @@ namespace ZenvoNo.MessageComponents
 
           if (sender == null)
           {
-            logger.WarnFormat("No message sender has been found for message {0}.", m.MessageId);
-            // Sender not found yet as well, send back message to queue
-            UpdateMessage(message);
+            // As in EnqueueMessage, the destination extension receives the message directly
+            destExt.OnMessageReceived(PrepareMessage(message, dest, destExt));
+            OnMessageSent(new MessageEventArgs(
+                new SubmitMessage(message.ID, message.Source, message.ID, message.Source.ExtensionID, true),
+                DeliveryStatus.Sent, message.ID));
+            Interlocked.Increment(ref messageProcessed);
           }
           else
           {
@@ -1007,9 +1010,14 @@ namespace ZenvoNo.MessageComponents
       var ext = extensionContainer.GetExtension(message.Owner);
       if (message.MessageType == "Email")
       {
-        // E-mail messages rebuilt from the database always start with a hop count of 10, while
-        // text messages keep the hop count they had when stored.
+        // E-mail and SMS messages rebuilt from the database always start with a hop count of 10,
+        // while text messages keep the hop count they had when stored.
         return new EmailMessage(message.MessageId, ext, message.From, message.To, message.MessageText, message.Subject, 10, false){ MessageType = message.MessageType };
+      }
+
+      if (message.MessageType == "SMS")
+      {
+        return new VeltaBex.Message.SMS.SmsMessage(message.MessageId, ext, message.From, message.To, message.MessageText);
       }
 
       return new Message(message.MessageId, ext, message.From, message.To, message.MessageText, "text/plain", message.HopCount) { MessageType = message.MessageType };
