@@ -17,7 +17,7 @@ namespace BrireRex.Tests
     public class SmppTests
     {
         [Fact]
-        public void ASmsSubmittedByTheSmppClientReachesTheSmppServer()
+        public void ASmsSubmittedByTheSmppClientReachesTheSmppServerWhichAnswersItsUnbind()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -37,7 +37,7 @@ namespace BrireRex.Tests
             var config = new ConfigSmppDriver
             {
                 SmppServerAddress = "127.0.0.1", SmppServerPort = ((IPEndPoint)listener.LocalEndpoint).Port,
-                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver
+                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver, SendUnbind = true
             };
             var client = new SmppClient(config, LogManager.GetLogger("test"), new DeliveryReportRegistry());
             var bound = new ManualResetEventSlim();
@@ -50,7 +50,11 @@ namespace BrireRex.Tests
             Assert.True(done.Wait(5000));
             Assert.Equal("5550199", received.Recipient);
             Assert.Equal("Hello árvíztűrő", received.MessageData);
+            // The client closes its session when the unbind_resp comes, else only after its 20 s timeout.
+            var closed = new ManualResetEventSlim();
+            client.SmppSessionClosed += (s, e) => closed.Set();
             client.Unbind();
+            Assert.True(closed.Wait(5000));
             listener.Stop();
         }
     }

@@ -252,6 +252,11 @@ namespace BrireRex.SmsProtocols.Smpp.Session
                 var resp = ((RequestPdu)request).CreateResponse();
                 transport.Send(resp);
             }
+            else if (request.PduHeader.CommandId == CommandType.UnBind)
+            {
+                // The ESME closes the connection once it has the unbind_resp.
+                transport.Send(((RequestPdu)request).CreateResponse());
+            }
             else if (request.PduHeader.CommandId == CommandType.QuerySm)
             {
                 var query = (QuerySmRequest)request;
