@@ -172,9 +172,12 @@ namespace BrireRex.Drivers.Common
                 if (envelopehelper.EnvelopeIsDelivered (out delivered)) {
                     var state = delivered ? Envelope.States.Delivered : Envelope.States.TimedOut;
                     OnEnvelopeUpdated (new DeliveryUpdateEventArgs (envelopehelper.MessageId, envelopehelper.Owner, state));
+                    // A finished item is not kept, so a reused SMSC id cannot match it again.
+                    this.registryDao.Delete (envelopehelper);
+                } else {
+                    // We have to save the changes, because we'll need to look for this later to, to know the delivery status (that is probably not yet empty)'
+                    this.registryDao.Save (envelopehelper);
                 }
-                // We have to save the changes, because we'll need to look for this later to, to know the delivery status (that is probably not yet empty)'
-                this.registryDao.Save (envelopehelper);
             }
         }
 

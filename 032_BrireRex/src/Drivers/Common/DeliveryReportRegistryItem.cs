@@ -72,14 +72,26 @@ namespace BrireRex.Drivers.Common
     /// </summary>
     class DeliveryReportRegistryDao : Dao<DeliveryReportRegistryItem>
     {
+        private static readonly object sync = new object();
+
         public DeliveryReportRegistryItem GetRegistryItem(string messageId)
         {
             return GetAll().ToList().FirstOrDefault(i => i.MessageId == messageId);
         }
 
+        /// <summary>
+        /// Each part works on its own copy of the item: the reference ids that other parts stored
+        /// meanwhile are added to the copy before it is saved.
+        /// </summary>
         public void SetRegistryItem(DeliveryReportRegistryItem item)
         {
-            Save(item);
+            lock (sync)
+            {
+                var stored = item.id == null ? null : GetAll().ToList().FirstOrDefault(i => i.id == item.id);
+                if (stored != null)
+                    stored.ReferenceIds.ForEach(item.AddReferenceId);
+                Save(item);
+            }
         }
 
         public DeliveryReportRegistryItem PopRegistryItem(string messageId)
@@ -96,9 +108,16 @@ namespace BrireRex.Drivers.Common
             return GetAll().ToList().FirstOrDefault(i => i.ReferenceIds.Contains(key));
         }
 
+        /// <summary>
+        /// Takes the reported part's reference id off the item; the item stays for the reports of
+        /// the other parts, and the caller saves or deletes it.
+        /// </summary>
         public DeliveryReportRegistryItem PopRegisterItemByCallbackId(string callbackId)
         {
-            return Pop(GetRegistryItemFromCallbackId(callbackId));
+            var item = GetRegistryItemFromCallbackId(callbackId);
+            if (item != null)
+                item.ReferenceIds.Remove(callbackId.ToLower());
+            return item;
         }
 
         public void DeleteOutdatedRegistryItems()
