@@ -24,6 +24,15 @@ namespace TalnoTro.Tests
             public void OutsideLineStateChanged(bool connected, string extension) { }
         }
 
+        /// <summary>The web GUI's port, which the test mail names.</summary>
+        [System.ComponentModel.Composition.Export(typeof(EltaTor.Config.IWebServerConfigStore))]
+        public class WebServerSettings : GarmeNia.Settings.BaseCollectionConfigStore<EltaTor.Config.WebServerConfig>, EltaTor.Config.IWebServerConfigStore
+        {
+            protected override string LoggerName { get { return "test.WebServerSettings"; } }
+            protected override string ConfigName { get { return "WebServerSettings"; } }
+            protected override string GetId(EltaTor.Config.WebServerConfig config) { return config.ConfigSection; }
+        }
+
         /// <summary>A one-mail SMTP peer on loopback that keeps what it is given after DATA.</summary>
         private static TcpListener SmtpSink(StringBuilder mail, ManualResetEventSlim received)
         {
@@ -85,6 +94,31 @@ namespace TalnoTro.Tests
             Assert.StartsWith("You have a missed call.", body);
             Assert.Contains("Line: mail1, E-mail: #1", body);
             Assert.Contains("name=call.wav", text);
+            sink.Stop();
+        }
+
+        [Fact]
+        public void ATestedLineLeavesTheStoredOneAsItWas()
+        {
+            Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications), typeof(WebServerSettings));
+            var mail = new StringBuilder();
+            var received = new ManualResetEventSlim();
+            var sink = SmtpSink(mail, received);
+            var store = GarmeNia.ServiceLocator.ServiceLocator.GetService<IEmailConfigStore>();
+            var stored = new EmailConfig("smtp.example.com", 25, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "office@example.com", "mail2") { Enabled = true };
+            store.Add(stored);
+
+            // The line is not running, so its form's test builds a line of its own from the form's settings.
+            var tested = new EmailConfig("127.0.0.1", ((IPEndPoint)sink.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "tester@example.com", "mail2");
+            Assert.Equal("Success", new EmailExtension(tested).TestEmail(tested));
+
+            Assert.True(received.Wait(10000));
+            Assert.Same(stored, store.Get("mail2"));
+            Assert.Equal("office@example.com", stored.DefaultSenderAddress);
+            Assert.Equal(0, stored.NumberOfSentMessages);
+            Assert.True(stored.Enabled);
             sink.Stop();
         }
     }

@@ -520,7 +520,10 @@ namespace TalnoTro
 
                 emailConfig.NumberOfSentMessages += 1;
                 emailConfig.SetIsValidSmtPtoTrue();
-                emailConfigstore.Modify(emailConfig);
+                // Only the stored line saves its config: a line tested before it is saved, or while
+                // it is not running, leaves the stored one as it was.
+                if (ReferenceEquals(emailConfigstore.Get(emailConfig.ID), emailConfig))
+                    emailConfigstore.Modify(emailConfig);
                 logger.LogWithCode(LogCodes.InfoSMTPServerTestSuccess, config.ID, config.SMTPServerName, config.SSLType, config.AuthenticationType, config.Port);
                 // Callers receive "Success", the SMTP status text, or "Unsuccess".
                 return "Success";
