@@ -72,5 +72,15 @@ namespace DradaRia.Tests
                 service.Stop();
             }
         }
+
+        [Fact]
+        public void TheApiDocsListTheNotificationsWithTheirParameters()
+        {
+            var notifications = new DradaRia.GUI.HttpGUIService().GetNotificationInfos();
+
+            var alarmSent = Assert.Single(notifications, n => n.Name == "AlarmSent");
+            Assert.Equal(VeltaBex.GartaTor.CommandCategory.ApiExtension, alarmSent.Category);
+            Assert.Contains(alarmSent.NotificationParams, p => p.Name == "CallLegID");
+        }
     }
 }

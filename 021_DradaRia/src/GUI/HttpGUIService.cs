@@ -132,7 +132,8 @@ namespace DradaRia.GUI
 
         private static IEnumerable<Type> GetNotificationTypes()
         {
-            Type[] assemblyTypes = System.Reflection.Assembly.GetExecutingAssembly().GetTypes();
+            // The notifications are declared beside their attribute, in VeltaBex.
+            Type[] assemblyTypes = typeof(NotificationDescription).Assembly.GetTypes();
             foreach (var type in assemblyTypes)
             {
                 if (type.GetCustomAttributes(typeof(NotificationDescription), true).Length > 0)
