@@ -1,4 +1,3 @@
-using System.IO;
 using OzTelephonePlugin;
 using PluginTests;
 using Xunit;
@@ -8,27 +7,18 @@ namespace OzTelephonePlugin.Tests
     public class TelephoneServiceTests
     {
         [Fact]
-        public void ResolvePhoneModelFindsTheBrandByMacThenByUserAgent()
+        public void ResolvePhoneModelFindsTheBrandOfTheShippedPhoneInfoByMacThenByUserAgent()
         {
             Engine.Start(typeof(TelephoneConfigStore));
-            File.WriteAllText(Path.Combine(Path.GetDirectoryName(typeof(TelephoneService).Assembly.Location), "phoneinfo.xml"),
-                "<PhoneTemplates><Templates>" +
-                "<PhoneTemplate><Brand>Yealink</Brand><DefaultConfigPort>80</DefaultConfigPort>" +
-                "<ManufacturerMacAddressPossibilites><string>00-15-65</string></ManufacturerMacAddressPossibilites>" +
-                "<ManufacturerUserAgentPossibilities><string>Yealink SIP</string></ManufacturerUserAgentPossibilities></PhoneTemplate>" +
-                "<PhoneTemplate><Brand>Snom</Brand><DefaultConfigPort>8080</DefaultConfigPort>" +
-                "<ManufacturerMacAddressPossibilites><string>00-04-13</string></ManufacturerMacAddressPossibilites>" +
-                "<ManufacturerUserAgentPossibilities><string>snom</string></ManufacturerUserAgentPossibilities></PhoneTemplate>" +
-                "</Templates></PhoneTemplates>");
             var service = new TelephoneService();
 
             var byMac = service.ResolvePhoneModel("unknown agent", "00-04-13-aa-bb-cc");
-            var byAgent = service.ResolvePhoneModel("Yealink SIP-T46S 66.86", null);
+            var byAgent = service.ResolvePhoneModel("Yealink SIP-T46S 66.86.0.15", null);
 
             Assert.Equal("Snom", byMac.Brand);
-            Assert.Equal(8080, byMac.DefaultConfigPort);
+            Assert.Equal(80, byMac.DefaultConfigPort);
             Assert.Equal("Yealink", byAgent.Brand);
-            Assert.Null(service.ResolvePhoneModel("Grandstream", "00-0b-82-00-00-01"));
+            Assert.Null(service.ResolvePhoneModel("sipp", "00-00-5e-00-00-01"));
         }
     }
 }
