@@ -44,6 +44,9 @@ namespace OzCallQueuePlugin.GUI
         [DataMember]
         public Dictionary<string, string> AvailableMembers { get; set; }
 
+        [ScaffoldColumn(true)]
+        public List<string> Members { get; set; }
+
         [Display(Name = "Call busy members")]
         [DataMember]
         public bool CallBusyMembers { get; set; }

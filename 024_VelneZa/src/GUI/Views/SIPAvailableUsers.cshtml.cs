@@ -5,7 +5,7 @@ namespace VelneZa.GUI.Views
 
     /// <summary>
     /// The user list behind the "Find user" link (ShowAvailableUsers) of the
-    /// webphone extension form; picking a user sets the extension's UserID.
+    /// webphone extension form; the "User" combo box (UserIDs) posts the extension's UserID.
     /// </summary>
     [System.Web.WebPages.PageVirtualPathAttribute("~/GUI/Views/SIPAvailableUsers.cshtml")]
     public class SIPAvailableUsers : System.Web.Mvc.WebViewPage<ConfigGeneratorModel>
@@ -15,7 +15,7 @@ namespace VelneZa.GUI.Views
             var users = Model.property.GetValue(Model.OriginalModel, null) as Dictionary<string, string> ?? new Dictionary<string, string>();
             var userIdProperty = Model.OriginalModel.GetType().GetProperty("UserID");
             var userId = userIdProperty == null ? null : userIdProperty.GetValue(Model.OriginalModel, null) as string;
-            WriteLiteral("<div id=\"availableUsers\" style=\"display:none\"><select name=\"UserID\"><option value=\"\"></option>\r\n");
+            WriteLiteral("<div id=\"availableUsers\" style=\"display:none\"><select><option value=\"\"></option>\r\n");
             foreach (var user in users)
             {
                 WriteLiteral("<option value=\""); Write(user.Key); WriteLiteral(user.Key == userId ? "\" selected=\"selected\">" : "\">");
