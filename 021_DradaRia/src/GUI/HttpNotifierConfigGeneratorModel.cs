@@ -44,8 +44,8 @@ namespace DradaRia.GUI
 
 
         /// <summary>
-        /// The ScaffoldColumn fields are carried as hidden state; ApiExtension holds the selected
-        /// extension and serves as the entity key.
+        /// The ScaffoldColumn fields are carried as hidden state; ApiExtension holds the extension
+        /// selected in ApiExtensions and serves as the entity key.
         /// </summary>
         [ScaffoldColumn(true)]
         [DataMember]
@@ -55,8 +55,8 @@ namespace DradaRia.GUI
         [ScaffoldColumn(true)]
         public bool Enabled { get; set; }
 
-        [ScaffoldColumn(true)]
         [DataMember]
+        [Required]
         public string ApiExtension { get; set; }
 
         [DataMember]

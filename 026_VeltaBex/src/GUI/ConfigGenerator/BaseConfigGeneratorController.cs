@@ -32,7 +32,7 @@ namespace VeltaBex.GUI.ConfigGenerator
             var oldConfig = GUIService.GetSettings();
             TConfig newConfig = GetConfigFromModel(receivedModel, oldConfig, receivedData);
 
-            List<ValidationResult> additionalValidationResults = GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel);
+            List<ValidationResult> additionalValidationResults = GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel));
             string additionalActions = GetAdditionalActions(newConfig, oldConfig, GUIService, receivedModel);
 
             if (additionalValidationResults == null || additionalValidationResults.Count == 0)

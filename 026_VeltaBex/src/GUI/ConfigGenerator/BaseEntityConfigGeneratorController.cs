@@ -93,7 +93,7 @@ namespace VeltaBex.GUI.ConfigGenerator
             string id = this.GetIdFromProperty(m);
             TConfig storedConfig = GUIService.Get(id);
             TConfig config = this.GetConfigFromModel(m, storedConfig, receivedData);
-            List<ValidationResult> additionalValidationResults = this.GetAdditionalValidationResults(config, storedConfig, GUIService, m);
+            List<ValidationResult> additionalValidationResults = this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m));
             // Additional actions are computed before validation, and also for submissions that
             // will fail. Only successful saves return them.
             string additionalActions = this.GetAdditionalActions(config, storedConfig, GUIService, m);

@@ -225,6 +225,28 @@ namespace VeltaBex.GUI.ConfigGenerator
         }
 
         /// <summary>
+        /// Validates the received model by its data annotation attributes ([Required], [Range], [RegularExpression],
+        /// [StringLength], ...), one result for each failing check. ScaffoldColumn properties are the form's helper
+        /// fields and [Html(Disabled)] ones are enabled by their page's script: custom views draw them and their
+        /// controllers check them.
+        /// </summary>
+        /// <param name="model">The model built from the received form data.</param>
+        /// <param name="additionalValidationResults">The results of the additional checks, added after them; may be null.</param>
+        /// <returns>The validation results, empty if the model is valid.</returns>
+        protected List<ValidationResult> GetValidationResults(TModel model, List<ValidationResult> additionalValidationResults)
+        {
+            var results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
+            foreach (PropertyInfo property in typeof(TModel).GetProperties().Where(p => p.GetCustomAttribute<System.ComponentModel.DataAnnotations.ScaffoldColumnAttribute>() == null
+                && (p.GetCustomAttribute<HtmlAttribute>() == null || p.GetCustomAttribute<HtmlAttribute>().Disabled == null)))
+            {
+                System.ComponentModel.DataAnnotations.Validator.TryValidateProperty(property.GetValue(model, null),
+                    new System.ComponentModel.DataAnnotations.ValidationContext(model, null, null) { MemberName = property.Name }, results);
+            }
+            return results.Select(result => new ValidationResult(result.MemberNames.FirstOrDefault(), result.ErrorMessage))
+                .Concat(additionalValidationResults ?? new List<ValidationResult>()).ToList();
+        }
+
+        /// <summary>
         /// Gets an additional validation result that should be added to the results that comes from data annotation validation.
         /// </summary>
         /// <param name="model">The model of the plugin that should be validated.</param>

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Web;
+using System.Web.Mvc;
+using DradaRia.Config;
+using DradaRia.GUI;
+using GarmeNia.ServiceLocator;
+using PluginTests;
+using Xunit;
+
+namespace DradaRia.Tests
+{
+    public class SubscriptionFormTests
+    {
+        /// <summary>
+        /// The subscription form's controller with its GUI service in process: made without its constructor,
+        /// which opens the WCF channels to the service host.
+        /// </summary>
+        class SubscriptionForm : HttpNotifierExtensionConfigGeneratorController
+        {
+            public static SubscriptionForm Create()
+            {
+                var form = (SubscriptionForm)FormatterServices.GetUninitializedObject(typeof(SubscriptionForm));
+                form.GUIService = new HttpNotifierGUIService();
+                return form;
+            }
+        }
+
+        // The form as the page posts it: with no API extension to choose, the field's message comes
+        // back and nothing is stored; with one chosen, the subscription is stored under it.
+        [Fact]
+        public void ASubscriptionWithoutAnApiExtensionIsRefused()
+        {
+            Engine.Start(typeof(HttpNotifierConfigStore));
+            var store = ServiceLocator.GetService<IHttpNotifierConfigStore>();
+            var form = SubscriptionForm.Create();
+
+            var refused = form.Receive(new FormCollection(HttpUtility.ParseQueryString("action=add&ErrorUrl=&IncomingCallUrl=http://127.0.0.1:9/call&IncomingMessageUrl=")));
+            var result = Assert.Single((List<EltaTor.ConfigGenerator.ValidationResult>)refused.Data.GetType().GetProperty("ValidationResults").GetValue(refused.Data, null));
+            Assert.Equal("ApiExtension", result.PropertyName);
+            Assert.Equal("The ApiExtension field is required.", result.ErrorMessage);
+            Assert.Empty(store.GetAll());
+
+            form.Receive(new FormCollection(HttpUtility.ParseQueryString("action=add&ApiExtension=9999&ErrorUrl=&IncomingCallUrl=http://127.0.0.1:9/call&IncomingMessageUrl=")));
+            Assert.Equal("http://127.0.0.1:9/call", Assert.Single(store.GetAll()).IncomingCallUrl);
+        }
+    }
+}
