@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
 using log4net;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
@@ -138,6 +139,9 @@ namespace RenlaLioService
             var host = new ServiceHost(serviceInfo.WCFServiceType);
             host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode =
                 serviceInfo.PerCall ? InstanceContextMode.PerCall : InstanceContextMode.Single;
+            // Mono's defaults are .NET 3.5's (10 sessions): the limits .NET Framework 4.8 has by default.
+            host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = 16 * Environment.ProcessorCount,
+                MaxConcurrentSessions = 100 * Environment.ProcessorCount, MaxConcurrentInstances = 116 * Environment.ProcessorCount });
             // The same binding the clients get from WCFChannelFactory.
             var binding = (Binding)typeof(WCFChannelFactory).GetMethod("CreateBinding", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { serviceInfo.WCFContractType.FullName });

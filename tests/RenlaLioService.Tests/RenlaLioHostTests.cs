@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.ServiceModel;
+using System.Threading.Tasks;
 using ActivationServer;
 using GarmeNia;
 using GarmeNia.License;
@@ -101,6 +103,31 @@ namespace RenlaLioService.Tests
             }
             finally
             {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void EleventhOpenClientIsAnswered()
+        {
+            var host = StartHost();
+            var clients = new List<WcfClientWrapper<IEchoService>>();
+            try
+            {
+                // Each client keeps its session open, as the setup wizard's channels do.
+                for (int i = 1; i <= 11; i++)
+                {
+                    var client = WCFChannelFactory.CreateChannel<IEchoService>();
+                    clients.Add(client);
+                    var text = i.ToString();
+                    var answer = Task.Run(() => client.Service.Echo(text));
+                    Assert.True(answer.Wait(TimeSpan.FromSeconds(10)), "client " + text + " not answered");
+                    Assert.Equal("echo: " + text, answer.Result);
+                }
+            }
+            finally
+            {
+                clients.ForEach(client => client.Dispose());
                 host.Stop();
             }
         }
