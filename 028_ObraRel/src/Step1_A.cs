@@ -88,7 +88,7 @@ namespace ObraRel
                 ISettingsWizardService proxy = factory.CreateChannel();
                 AdminInfo info = proxy.GetDefaultAdminInfo();
                 
-                if (info.Username == "admin" && info.Password == "12345")
+                if (info.Username == null || info.Username == "admin" && info.Password == "12345")
                 {
                     Step1A_TB_Pwd.Focus();
                     return false;
