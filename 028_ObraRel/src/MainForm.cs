@@ -24,6 +24,8 @@ namespace ObraRel
             InitializeComponent();
             Text="Ozeki Phone System XE Setup - Step 1";
             FormBorderStyle = FormBorderStyle.FixedSingle;
+            // Mono scales a step's controls but not the step itself: each step fills the scaled window.
+            step1_A1.Dock = step21.Dock = step31.Dock = DockStyle.Fill;
 
             // These flags are static, so each new form resets them.
             SteppedBackFromStep3 = false;
