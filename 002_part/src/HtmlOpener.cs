@@ -16,7 +16,7 @@ class HtmlOpener
             // service must listen on exactly that path for the call to connect.
             binding += typeof(ISettingsWizardService).FullName;
             ISettingsWizardService svc = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(), binding).CreateChannel();
-            Process.Start(String.Format("http://localhost:{0}", svc.GetDefaultPort()));
+            Process.Start(Browser(String.Format("http://localhost:{0}", svc.GetDefaultPort())));
         }
         catch(Exception e)
         {
@@ -24,7 +24,13 @@ class HtmlOpener
             Console.WriteLine(e.Message);
             // Any failure, including one thrown by the remote call, opens the page on this
             // fallback port after printing the message.
-            Process.Start("http://localhost:7777");
+            Process.Start(Browser("http://localhost:7777"));
         }
+    }
+
+    // Mono's shell execute gives up on a URL before it tries xdg-open, so there xdg-open is started itself.
+    static ProcessStartInfo Browser(string url)
+    {
+        return Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("xdg-open", url) : new ProcessStartInfo(url);
     }
 }

@@ -1,32 +1,30 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Xunit;
 
 namespace HtmlOpener.Tests
 {
     public class HtmlOpenerTests
     {
-        // Mono 6.8 cannot open a URL through Process.Start (it throws "Cannot find the specified
-        // file"), so the test checks that the failed wizard call led to the fallback's Process.Start.
+        // The browser is the one xdg-open takes from $BROWSER: here a script that writes down the URL it got.
         [Fact]
-        public void WithoutTheWizardServiceItFallsBackToPort7777()
+        public void WithoutTheWizardServiceTheBrowserOpensPort7777()
         {
-            var output = new StringWriter();
-            var before = Console.Out;
-            Console.SetOut(output);
-            Exception thrown = null;
-            try
-            {
-                Assembly.Load("HtmlOpener").GetType("HtmlOpener")
-                    .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
-            }
-            catch (TargetInvocationException e) { thrown = e.InnerException; }
-            finally { Console.SetOut(before); }
+            var folder = Path.Combine(Path.GetTempPath(), "HtmlOpenerTests");
+            Directory.CreateDirectory(folder);
+            var opened = Path.Combine(folder, "opened.txt");
+            File.Delete(opened);
+            File.WriteAllText(Path.Combine(folder, "browser.sh"), "echo \"$1\" > " + opened + ".part && mv " + opened + ".part " + opened + "\n");
+            Environment.SetEnvironmentVariable("BROWSER", "sh " + Path.Combine(folder, "browser.sh"));
 
-            Assert.NotEmpty(output.ToString().Trim());
-            if (thrown != null)
-                Assert.IsType<System.ComponentModel.Win32Exception>(thrown);
+            Assembly.Load("HtmlOpener").GetType("HtmlOpener")
+                .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+
+            for (int i = 0; i < 100 && !File.Exists(opened); i++)
+                Thread.Sleep(100);
+            Assert.Equal("http://localhost:7777", File.ReadAllText(opened).Trim());
         }
     }
 }
