@@ -176,7 +176,7 @@ namespace IxvaVia
 
                 try
                 {
-                    var logPath = Path.Combine(service.GetInstallDirecoryLocation(), "MongoDb", "db");
+                    var logPath = Path.Combine(service.GetInstallDirecoryLocation(), "Database");
                     lock (_objectLock)
                     {
                         _generationStates[id].MaxFiles = Directory.GetFiles(logPath, "*.*", SearchOption.AllDirectories).Length;

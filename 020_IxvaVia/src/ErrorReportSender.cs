@@ -13,7 +13,7 @@ namespace IxvaVia
         {
             get
             {
-                return "http://support.example/index.php?owpn=622&type=error";
+                return System.Configuration.ConfigurationManager.AppSettings["ErrorReportUploadUrl"] ?? "http://support.example/index.php?owpn=622&type=error";
             }
         }
 

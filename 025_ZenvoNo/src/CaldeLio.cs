@@ -100,6 +100,8 @@ namespace ZenvoNo
 			Ozeki.Common.Logger.Logger.Open();
 			var voipSDKLogger = new VoIPSDKLogger();
 			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKLogger, voipSDKLogger.Config);
+			var voipSDKFileLogger = new VoIPSDKFileLogger();
+			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKFileLogger, voipSDKFileLogger.Config);
 			IPacketLogger service2 = ServiceLocator.GetService<IPacketLogger>();
 			service2.RegisterPacketFilterClass((IPacketFilterClass)new SipRtpFilter());
 		}

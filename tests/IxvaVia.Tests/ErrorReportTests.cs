@@ -16,7 +16,7 @@ namespace IxvaVia.Tests
             Engine.Start();
             var settings = Path.Combine(LocationHelper.InstallDirectory, "Settings");
             Directory.CreateDirectory(settings);
-            foreach (var folder in new[] { "MongoDb/db", "Logs/Packet", "Logs/System" })
+            foreach (var folder in new[] { "Database", "Logs/Packet", "Logs/System" })
                 Directory.CreateDirectory(Path.Combine(LocationHelper.InstallDirectory, folder));
             File.WriteAllText(Path.Combine(settings, "HttpSettings.xml"), "<HttpSettings />");
             var service = new ErrorReportingGUIService();

@@ -1,11 +1,15 @@
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using TransportType = Ozeki.Network.TransportType;
 using Ozeki.VoIP.PBX.Configuration;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
+using ICSharpCode.SharpZipLib.Zip;
+using IxvaVia;
 using VeltaBex.Config.ACL;
 using VeltaBex.Config.PBX;
 using Xunit;
@@ -34,6 +38,30 @@ namespace ZenvoNo.Tests
             var acl = ServiceLocator.GetService<IACLConfigStore>();
             Assert.Equal("Admin Profile", acl.Get("007").ProfileName);
             Assert.False(acl.Get("008").AllowCallControl);
+        }
+
+        [Fact]
+        public void OnACleanInstallTheErrorReportCollectsTheDatabaseAndThePacketLogFolder()
+        {
+            // Logs/System is log4net's, which the service configures.
+            Directory.CreateDirectory(Path.Combine(LocationHelper.InstallDirectory, "Logs", "System"));
+            foreach (var folder in new[] { "Database", "Logs/Packet", "ErrorReport" })
+                if (Directory.Exists(Path.Combine(LocationHelper.InstallDirectory, folder)))
+                    Directory.Delete(Path.Combine(LocationHelper.InstallDirectory, folder), true);
+            var pbx = Pbx.StartModule();
+            try
+            {
+                ErrorReportGenerator.GenerateReportPackage("clean", "Calls drop after 30 s");
+
+                Assert.True(SpinWait.SpinUntil(() => ErrorReportGenerator.GetCurrentGenerationState("clean") == "Success", 30000), ErrorReportGenerator.GetCurrentGenerationState("clean"));
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+            Assert.True(Directory.Exists(Path.Combine(LocationHelper.InstallDirectory, "Logs", "Packet")));
+            using (var zip = new ZipFile(ErrorReportHelper.GetFilePathById("clean")))
+                Assert.Contains(zip.Cast<ZipEntry>(), e => e.Name.StartsWith("MongoDb/"));
         }
 
         [Fact]
