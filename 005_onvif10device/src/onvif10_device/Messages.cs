@@ -2,251 +2,253 @@ namespace onvif10_device {
     using System;
     using System.ComponentModel;
     using System.ServiceModel;
+    using System.Xml;
+    using System.Xml.Serialization;
 
-    [MessageContract(IsWrapped=false)] public partial class AddIPAddressFilterRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddIPAddressFilterResponse { }
+    [MessageContract(WrapperName="AddIPAddressFilter", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class AddIPAddressFilterRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddIPAddressFilterResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class AddIPAddressFilterResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddIPAddressFilterCompletedEventArgs : AsyncCompletedEventArgs { public AddIPAddressFilterCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddScopesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddScopesResponse { }
+    [MessageContract(WrapperName="AddScopes", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class AddScopesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddScopesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class AddScopesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddScopesCompletedEventArgs : AsyncCompletedEventArgs { public AddScopesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class CreateCertificateRequest { }
-    [MessageContract(IsWrapped=false)] public partial class CreateCertificateResponse { }
+    [MessageContract(WrapperName="CreateCertificate", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateCertificateRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="CreateCertificateResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateCertificateResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class CreateCertificateCompletedEventArgs : AsyncCompletedEventArgs { public CreateCertificateCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class CreateDot1XConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class CreateDot1XConfigurationResponse { }
+    [MessageContract(WrapperName="CreateDot1XConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateDot1XConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="CreateDot1XConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateDot1XConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class CreateDot1XConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public CreateDot1XConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class CreateUsersRequest { }
-    [MessageContract(IsWrapped=false)] public partial class CreateUsersResponse { }
+    [MessageContract(WrapperName="CreateUsers", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateUsersRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="CreateUsersResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class CreateUsersResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class CreateUsersCompletedEventArgs : AsyncCompletedEventArgs { public CreateUsersCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class DeleteCertificatesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class DeleteCertificatesResponse { }
+    [MessageContract(WrapperName="DeleteCertificates", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteCertificatesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="DeleteCertificatesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteCertificatesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class DeleteCertificatesCompletedEventArgs : AsyncCompletedEventArgs { public DeleteCertificatesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class DeleteDot1XConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class DeleteDot1XConfigurationResponse { }
+    [MessageContract(WrapperName="DeleteDot1XConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteDot1XConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="DeleteDot1XConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteDot1XConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class DeleteDot1XConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public DeleteDot1XConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class DeleteUsersRequest { }
-    [MessageContract(IsWrapped=false)] public partial class DeleteUsersResponse { }
+    [MessageContract(WrapperName="DeleteUsers", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteUsersRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="DeleteUsersResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class DeleteUsersResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class DeleteUsersCompletedEventArgs : AsyncCompletedEventArgs { public DeleteUsersCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAccessPolicyRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAccessPolicyResponse { }
+    [MessageContract(WrapperName="GetAccessPolicy", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetAccessPolicyRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAccessPolicyResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetAccessPolicyResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAccessPolicyCompletedEventArgs : AsyncCompletedEventArgs { public GetAccessPolicyCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCACertificatesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCACertificatesResponse { }
+    [MessageContract(WrapperName="GetCACertificates", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCACertificatesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCACertificatesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCACertificatesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCACertificatesCompletedEventArgs : AsyncCompletedEventArgs { public GetCACertificatesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCapabilitiesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCapabilitiesResponse { }
+    [MessageContract(WrapperName="GetCapabilities", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCapabilitiesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCapabilitiesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCapabilitiesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCapabilitiesCompletedEventArgs : AsyncCompletedEventArgs { public GetCapabilitiesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificateInformationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificateInformationResponse { }
+    [MessageContract(WrapperName="GetCertificateInformation", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificateInformationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCertificateInformationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificateInformationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCertificateInformationCompletedEventArgs : AsyncCompletedEventArgs { public GetCertificateInformationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificatesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificatesResponse { }
+    [MessageContract(WrapperName="GetCertificates", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificatesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCertificatesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificatesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCertificatesCompletedEventArgs : AsyncCompletedEventArgs { public GetCertificatesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificatesStatusRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCertificatesStatusResponse { }
+    [MessageContract(WrapperName="GetCertificatesStatus", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificatesStatusRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCertificatesStatusResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetCertificatesStatusResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCertificatesStatusCompletedEventArgs : AsyncCompletedEventArgs { public GetCertificatesStatusCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetClientCertificateModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetClientCertificateModeResponse { }
+    [MessageContract(WrapperName="GetClientCertificateMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetClientCertificateModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetClientCertificateModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetClientCertificateModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetClientCertificateModeCompletedEventArgs : AsyncCompletedEventArgs { public GetClientCertificateModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDNSRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDNSResponse { }
+    [MessageContract(WrapperName="GetDNS", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDNSRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDNSResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDNSResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDNSCompletedEventArgs : AsyncCompletedEventArgs { public GetDNSCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDPAddressesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDPAddressesResponse { }
+    [MessageContract(WrapperName="GetDPAddresses", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDPAddressesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDPAddressesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDPAddressesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDPAddressesCompletedEventArgs : AsyncCompletedEventArgs { public GetDPAddressesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDeviceInformationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDeviceInformationResponse { }
+    [MessageContract(WrapperName="GetDeviceInformation", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDeviceInformationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDeviceInformationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDeviceInformationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDeviceInformationCompletedEventArgs : AsyncCompletedEventArgs { public GetDeviceInformationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDiscoveryModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDiscoveryModeResponse { }
+    [MessageContract(WrapperName="GetDiscoveryMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDiscoveryModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDiscoveryModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDiscoveryModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDiscoveryModeCompletedEventArgs : AsyncCompletedEventArgs { public GetDiscoveryModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDot11CapabilitiesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDot11CapabilitiesResponse { }
+    [MessageContract(WrapperName="GetDot11Capabilities", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot11CapabilitiesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDot11CapabilitiesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot11CapabilitiesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDot11CapabilitiesCompletedEventArgs : AsyncCompletedEventArgs { public GetDot11CapabilitiesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDot11StatusRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDot11StatusResponse { }
+    [MessageContract(WrapperName="GetDot11Status", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot11StatusRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDot11StatusResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot11StatusResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDot11StatusCompletedEventArgs : AsyncCompletedEventArgs { public GetDot11StatusCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDot1XConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDot1XConfigurationResponse { }
+    [MessageContract(WrapperName="GetDot1XConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot1XConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDot1XConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot1XConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDot1XConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetDot1XConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDot1XConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDot1XConfigurationsResponse { }
+    [MessageContract(WrapperName="GetDot1XConfigurations", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot1XConfigurationsRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDot1XConfigurationsResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDot1XConfigurationsResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDot1XConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetDot1XConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetDynamicDNSRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetDynamicDNSResponse { }
+    [MessageContract(WrapperName="GetDynamicDNS", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDynamicDNSRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetDynamicDNSResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetDynamicDNSResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetDynamicDNSCompletedEventArgs : AsyncCompletedEventArgs { public GetDynamicDNSCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetEndpointReferenceRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetEndpointReferenceResponse { }
+    [MessageContract(WrapperName="GetEndpointReference", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetEndpointReferenceRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetEndpointReferenceResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetEndpointReferenceResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetEndpointReferenceCompletedEventArgs : AsyncCompletedEventArgs { public GetEndpointReferenceCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetHostnameRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetHostnameResponse { }
+    [MessageContract(WrapperName="GetHostname", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetHostnameRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetHostnameResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetHostnameResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetHostnameCompletedEventArgs : AsyncCompletedEventArgs { public GetHostnameCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetIPAddressFilterRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetIPAddressFilterResponse { }
+    [MessageContract(WrapperName="GetIPAddressFilter", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetIPAddressFilterRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetIPAddressFilterResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetIPAddressFilterResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetIPAddressFilterCompletedEventArgs : AsyncCompletedEventArgs { public GetIPAddressFilterCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetNTPRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetNTPResponse { }
+    [MessageContract(WrapperName="GetNTP", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNTPRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetNTPResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNTPResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetNTPCompletedEventArgs : AsyncCompletedEventArgs { public GetNTPCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkDefaultGatewayRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkDefaultGatewayResponse { }
+    [MessageContract(WrapperName="GetNetworkDefaultGateway", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkDefaultGatewayRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetNetworkDefaultGatewayResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkDefaultGatewayResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetNetworkDefaultGatewayCompletedEventArgs : AsyncCompletedEventArgs { public GetNetworkDefaultGatewayCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkInterfacesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkInterfacesResponse { }
+    [MessageContract(WrapperName="GetNetworkInterfaces", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkInterfacesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetNetworkInterfacesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkInterfacesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetNetworkInterfacesCompletedEventArgs : AsyncCompletedEventArgs { public GetNetworkInterfacesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkProtocolsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetNetworkProtocolsResponse { }
+    [MessageContract(WrapperName="GetNetworkProtocols", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkProtocolsRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetNetworkProtocolsResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetNetworkProtocolsResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetNetworkProtocolsCompletedEventArgs : AsyncCompletedEventArgs { public GetNetworkProtocolsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetPkcs10RequestRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetPkcs10RequestResponse { }
+    [MessageContract(WrapperName="GetPkcs10Request", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetPkcs10RequestRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetPkcs10RequestResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetPkcs10RequestResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetPkcs10RequestCompletedEventArgs : AsyncCompletedEventArgs { public GetPkcs10RequestCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetRelayOutputsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetRelayOutputsResponse { }
+    [MessageContract(WrapperName="GetRelayOutputs", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRelayOutputsRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetRelayOutputsResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRelayOutputsResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetRelayOutputsCompletedEventArgs : AsyncCompletedEventArgs { public GetRelayOutputsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetRemoteDiscoveryModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetRemoteDiscoveryModeResponse { }
+    [MessageContract(WrapperName="GetRemoteDiscoveryMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRemoteDiscoveryModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetRemoteDiscoveryModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRemoteDiscoveryModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetRemoteDiscoveryModeCompletedEventArgs : AsyncCompletedEventArgs { public GetRemoteDiscoveryModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetRemoteUserRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetRemoteUserResponse { }
+    [MessageContract(WrapperName="GetRemoteUser", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRemoteUserRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetRemoteUserResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetRemoteUserResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetRemoteUserCompletedEventArgs : AsyncCompletedEventArgs { public GetRemoteUserCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetScopesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetScopesResponse { }
+    [MessageContract(WrapperName="GetScopes", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetScopesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetScopesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetScopesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetScopesCompletedEventArgs : AsyncCompletedEventArgs { public GetScopesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetServiceCapabilitiesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetServiceCapabilitiesResponse { }
+    [MessageContract(WrapperName="GetServiceCapabilities", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetServiceCapabilitiesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetServiceCapabilitiesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetServiceCapabilitiesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetServiceCapabilitiesCompletedEventArgs : AsyncCompletedEventArgs { public GetServiceCapabilitiesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetServicesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetServicesResponse { }
+    [MessageContract(WrapperName="GetServices", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetServicesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetServicesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetServicesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetServicesCompletedEventArgs : AsyncCompletedEventArgs { public GetServicesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemBackupRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemBackupResponse { }
+    [MessageContract(WrapperName="GetSystemBackup", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemBackupRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSystemBackupResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemBackupResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSystemBackupCompletedEventArgs : AsyncCompletedEventArgs { public GetSystemBackupCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemDateAndTimeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemDateAndTimeResponse { }
+    [MessageContract(WrapperName="GetSystemDateAndTime", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemDateAndTimeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSystemDateAndTimeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemDateAndTimeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSystemDateAndTimeCompletedEventArgs : AsyncCompletedEventArgs { public GetSystemDateAndTimeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemLogRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemLogResponse { }
+    [MessageContract(WrapperName="GetSystemLog", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemLogRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSystemLogResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemLogResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSystemLogCompletedEventArgs : AsyncCompletedEventArgs { public GetSystemLogCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemSupportInformationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemSupportInformationResponse { }
+    [MessageContract(WrapperName="GetSystemSupportInformation", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemSupportInformationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSystemSupportInformationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemSupportInformationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSystemSupportInformationCompletedEventArgs : AsyncCompletedEventArgs { public GetSystemSupportInformationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemUrisRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSystemUrisResponse { }
+    [MessageContract(WrapperName="GetSystemUris", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemUrisRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSystemUrisResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetSystemUrisResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSystemUrisCompletedEventArgs : AsyncCompletedEventArgs { public GetSystemUrisCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetUsersRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetUsersResponse { }
+    [MessageContract(WrapperName="GetUsers", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetUsersRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetUsersResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetUsersResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetUsersCompletedEventArgs : AsyncCompletedEventArgs { public GetUsersCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetWsdlUrlRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetWsdlUrlResponse { }
+    [MessageContract(WrapperName="GetWsdlUrl", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetWsdlUrlRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetWsdlUrlResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetWsdlUrlResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetWsdlUrlCompletedEventArgs : AsyncCompletedEventArgs { public GetWsdlUrlCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetZeroConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetZeroConfigurationResponse { }
+    [MessageContract(WrapperName="GetZeroConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetZeroConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetZeroConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class GetZeroConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetZeroConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetZeroConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class LoadCACertificatesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class LoadCACertificatesResponse { }
+    [MessageContract(WrapperName="LoadCACertificates", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCACertificatesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="LoadCACertificatesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCACertificatesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class LoadCACertificatesCompletedEventArgs : AsyncCompletedEventArgs { public LoadCACertificatesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class LoadCertificateWithPrivateKeyRequest { }
-    [MessageContract(IsWrapped=false)] public partial class LoadCertificateWithPrivateKeyResponse { }
+    [MessageContract(WrapperName="LoadCertificateWithPrivateKey", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCertificateWithPrivateKeyRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="LoadCertificateWithPrivateKeyResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCertificateWithPrivateKeyResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class LoadCertificateWithPrivateKeyCompletedEventArgs : AsyncCompletedEventArgs { public LoadCertificateWithPrivateKeyCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class LoadCertificatesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class LoadCertificatesResponse { }
+    [MessageContract(WrapperName="LoadCertificates", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCertificatesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="LoadCertificatesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class LoadCertificatesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class LoadCertificatesCompletedEventArgs : AsyncCompletedEventArgs { public LoadCertificatesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveIPAddressFilterRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveIPAddressFilterResponse { }
+    [MessageContract(WrapperName="RemoveIPAddressFilter", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RemoveIPAddressFilterRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveIPAddressFilterResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RemoveIPAddressFilterResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveIPAddressFilterCompletedEventArgs : AsyncCompletedEventArgs { public RemoveIPAddressFilterCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveScopesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveScopesResponse { }
+    [MessageContract(WrapperName="RemoveScopes", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RemoveScopesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveScopesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RemoveScopesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveScopesCompletedEventArgs : AsyncCompletedEventArgs { public RemoveScopesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RestoreSystemRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RestoreSystemResponse { }
+    [MessageContract(WrapperName="RestoreSystem", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RestoreSystemRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RestoreSystemResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class RestoreSystemResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RestoreSystemCompletedEventArgs : AsyncCompletedEventArgs { public RestoreSystemCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class ScanAvailableDot11NetworksRequest { }
-    [MessageContract(IsWrapped=false)] public partial class ScanAvailableDot11NetworksResponse { }
+    [MessageContract(WrapperName="ScanAvailableDot11Networks", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class ScanAvailableDot11NetworksRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="ScanAvailableDot11NetworksResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class ScanAvailableDot11NetworksResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class ScanAvailableDot11NetworksCompletedEventArgs : AsyncCompletedEventArgs { public ScanAvailableDot11NetworksCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SendAuxiliaryCommandRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SendAuxiliaryCommandResponse { }
+    [MessageContract(WrapperName="SendAuxiliaryCommand", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SendAuxiliaryCommandRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SendAuxiliaryCommandResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SendAuxiliaryCommandResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SendAuxiliaryCommandCompletedEventArgs : AsyncCompletedEventArgs { public SendAuxiliaryCommandCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetAccessPolicyRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetAccessPolicyResponse { }
+    [MessageContract(WrapperName="SetAccessPolicy", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetAccessPolicyRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetAccessPolicyResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetAccessPolicyResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetAccessPolicyCompletedEventArgs : AsyncCompletedEventArgs { public SetAccessPolicyCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetCertificatesStatusRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetCertificatesStatusResponse { }
+    [MessageContract(WrapperName="SetCertificatesStatus", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetCertificatesStatusRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetCertificatesStatusResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetCertificatesStatusResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetCertificatesStatusCompletedEventArgs : AsyncCompletedEventArgs { public SetCertificatesStatusCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetClientCertificateModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetClientCertificateModeResponse { }
+    [MessageContract(WrapperName="SetClientCertificateMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetClientCertificateModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetClientCertificateModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetClientCertificateModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetClientCertificateModeCompletedEventArgs : AsyncCompletedEventArgs { public SetClientCertificateModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetDNSRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetDNSResponse { }
+    [MessageContract(WrapperName="SetDNS", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDNSRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetDNSResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDNSResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetDNSCompletedEventArgs : AsyncCompletedEventArgs { public SetDNSCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetDPAddressesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetDPAddressesResponse { }
+    [MessageContract(WrapperName="SetDPAddresses", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDPAddressesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetDPAddressesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDPAddressesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetDPAddressesCompletedEventArgs : AsyncCompletedEventArgs { public SetDPAddressesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetDiscoveryModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetDiscoveryModeResponse { }
+    [MessageContract(WrapperName="SetDiscoveryMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDiscoveryModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetDiscoveryModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDiscoveryModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetDiscoveryModeCompletedEventArgs : AsyncCompletedEventArgs { public SetDiscoveryModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetDot1XConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetDot1XConfigurationResponse { }
+    [MessageContract(WrapperName="SetDot1XConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDot1XConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetDot1XConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDot1XConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetDot1XConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetDot1XConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetDynamicDNSRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetDynamicDNSResponse { }
+    [MessageContract(WrapperName="SetDynamicDNS", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDynamicDNSRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetDynamicDNSResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetDynamicDNSResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetDynamicDNSCompletedEventArgs : AsyncCompletedEventArgs { public SetDynamicDNSCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetHostnameRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetHostnameResponse { }
+    [MessageContract(WrapperName="SetHostname", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetHostnameRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetHostnameResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetHostnameResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetHostnameCompletedEventArgs : AsyncCompletedEventArgs { public SetHostnameCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetHostnameFromDHCPRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetHostnameFromDHCPResponse { }
+    [MessageContract(WrapperName="SetHostnameFromDHCP", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetHostnameFromDHCPRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetHostnameFromDHCPResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetHostnameFromDHCPResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetHostnameFromDHCPCompletedEventArgs : AsyncCompletedEventArgs { public SetHostnameFromDHCPCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetIPAddressFilterRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetIPAddressFilterResponse { }
+    [MessageContract(WrapperName="SetIPAddressFilter", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetIPAddressFilterRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetIPAddressFilterResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetIPAddressFilterResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetIPAddressFilterCompletedEventArgs : AsyncCompletedEventArgs { public SetIPAddressFilterCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetNTPRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetNTPResponse { }
+    [MessageContract(WrapperName="SetNTP", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNTPRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetNTPResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNTPResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetNTPCompletedEventArgs : AsyncCompletedEventArgs { public SetNTPCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkDefaultGatewayRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkDefaultGatewayResponse { }
+    [MessageContract(WrapperName="SetNetworkDefaultGateway", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkDefaultGatewayRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetNetworkDefaultGatewayResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkDefaultGatewayResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetNetworkDefaultGatewayCompletedEventArgs : AsyncCompletedEventArgs { public SetNetworkDefaultGatewayCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkInterfacesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkInterfacesResponse { }
+    [MessageContract(WrapperName="SetNetworkInterfaces", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkInterfacesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetNetworkInterfacesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkInterfacesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetNetworkInterfacesCompletedEventArgs : AsyncCompletedEventArgs { public SetNetworkInterfacesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkProtocolsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetNetworkProtocolsResponse { }
+    [MessageContract(WrapperName="SetNetworkProtocols", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkProtocolsRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetNetworkProtocolsResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetNetworkProtocolsResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetNetworkProtocolsCompletedEventArgs : AsyncCompletedEventArgs { public SetNetworkProtocolsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetRelayOutputSettingsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetRelayOutputSettingsResponse { }
+    [MessageContract(WrapperName="SetRelayOutputSettings", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRelayOutputSettingsRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetRelayOutputSettingsResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRelayOutputSettingsResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetRelayOutputSettingsCompletedEventArgs : AsyncCompletedEventArgs { public SetRelayOutputSettingsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetRelayOutputStateRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetRelayOutputStateResponse { }
+    [MessageContract(WrapperName="SetRelayOutputState", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRelayOutputStateRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetRelayOutputStateResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRelayOutputStateResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetRelayOutputStateCompletedEventArgs : AsyncCompletedEventArgs { public SetRelayOutputStateCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetRemoteDiscoveryModeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetRemoteDiscoveryModeResponse { }
+    [MessageContract(WrapperName="SetRemoteDiscoveryMode", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRemoteDiscoveryModeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetRemoteDiscoveryModeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRemoteDiscoveryModeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetRemoteDiscoveryModeCompletedEventArgs : AsyncCompletedEventArgs { public SetRemoteDiscoveryModeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetRemoteUserRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetRemoteUserResponse { }
+    [MessageContract(WrapperName="SetRemoteUser", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRemoteUserRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetRemoteUserResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetRemoteUserResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetRemoteUserCompletedEventArgs : AsyncCompletedEventArgs { public SetRemoteUserCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetScopesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetScopesResponse { }
+    [MessageContract(WrapperName="SetScopes", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetScopesRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetScopesResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetScopesResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetScopesCompletedEventArgs : AsyncCompletedEventArgs { public SetScopesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetSystemDateAndTimeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetSystemDateAndTimeResponse { }
+    [MessageContract(WrapperName="SetSystemDateAndTime", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetSystemDateAndTimeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetSystemDateAndTimeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetSystemDateAndTimeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetSystemDateAndTimeCompletedEventArgs : AsyncCompletedEventArgs { public SetSystemDateAndTimeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetSystemFactoryDefaultRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetSystemFactoryDefaultResponse { }
+    [MessageContract(WrapperName="SetSystemFactoryDefault", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetSystemFactoryDefaultRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetSystemFactoryDefaultResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetSystemFactoryDefaultResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetSystemFactoryDefaultCompletedEventArgs : AsyncCompletedEventArgs { public SetSystemFactoryDefaultCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetUserRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetUserResponse { }
+    [MessageContract(WrapperName="SetUser", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetUserRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetUserResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetUserResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetUserCompletedEventArgs : AsyncCompletedEventArgs { public SetUserCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetZeroConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetZeroConfigurationResponse { }
+    [MessageContract(WrapperName="SetZeroConfiguration", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetZeroConfigurationRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetZeroConfigurationResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SetZeroConfigurationResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetZeroConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetZeroConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class StartFirmwareUpgradeRequest { }
-    [MessageContract(IsWrapped=false)] public partial class StartFirmwareUpgradeResponse { }
+    [MessageContract(WrapperName="StartFirmwareUpgrade", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class StartFirmwareUpgradeRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="StartFirmwareUpgradeResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class StartFirmwareUpgradeResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class StartFirmwareUpgradeCompletedEventArgs : AsyncCompletedEventArgs { public StartFirmwareUpgradeCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class StartSystemRestoreRequest { }
-    [MessageContract(IsWrapped=false)] public partial class StartSystemRestoreResponse { }
+    [MessageContract(WrapperName="StartSystemRestore", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class StartSystemRestoreRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="StartSystemRestoreResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class StartSystemRestoreResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class StartSystemRestoreCompletedEventArgs : AsyncCompletedEventArgs { public StartSystemRestoreCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SystemRebootRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SystemRebootResponse { }
+    [MessageContract(WrapperName="SystemReboot", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SystemRebootRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SystemRebootResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class SystemRebootResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SystemRebootCompletedEventArgs : AsyncCompletedEventArgs { public SystemRebootCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class UpgradeSystemFirmwareRequest { }
-    [MessageContract(IsWrapped=false)] public partial class UpgradeSystemFirmwareResponse { }
+    [MessageContract(WrapperName="UpgradeSystemFirmware", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class UpgradeSystemFirmwareRequest { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="UpgradeSystemFirmwareResponse", WrapperNamespace=DeviceWsdl.Ns, IsWrapped=true)] public partial class UpgradeSystemFirmwareResponse { [MessageBodyMember(Namespace=DeviceWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class UpgradeSystemFirmwareCompletedEventArgs : AsyncCompletedEventArgs { public UpgradeSystemFirmwareCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
 }

@@ -2,218 +2,220 @@ namespace onvif10_media {
     using System;
     using System.ComponentModel;
     using System.ServiceModel;
+    using System.Xml;
+    using System.Xml.Serialization;
 
-    [MessageContract(IsWrapped=false)] public partial class AddAudioDecoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioDecoderConfigurationResponse { }
+    [MessageContract(WrapperName="AddAudioDecoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioDecoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddAudioDecoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioDecoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddAudioDecoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddAudioDecoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="AddAudioEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddAudioEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddAudioEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddAudioEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioOutputConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioOutputConfigurationResponse { }
+    [MessageContract(WrapperName="AddAudioOutputConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioOutputConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddAudioOutputConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioOutputConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddAudioOutputConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddAudioOutputConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddAudioSourceConfigurationResponse { }
+    [MessageContract(WrapperName="AddAudioSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddAudioSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddAudioSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddAudioSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddAudioSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddMetadataConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddMetadataConfigurationResponse { }
+    [MessageContract(WrapperName="AddMetadataConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddMetadataConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddMetadataConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddMetadataConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddMetadataConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddMetadataConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddPTZConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddPTZConfigurationResponse { }
+    [MessageContract(WrapperName="AddPTZConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddPTZConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddPTZConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddPTZConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddPTZConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddPTZConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoAnalyticsConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoAnalyticsConfigurationResponse { }
+    [MessageContract(WrapperName="AddVideoAnalyticsConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoAnalyticsConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddVideoAnalyticsConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoAnalyticsConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddVideoAnalyticsConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddVideoAnalyticsConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="AddVideoEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddVideoEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddVideoEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddVideoEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class AddVideoSourceConfigurationResponse { }
+    [MessageContract(WrapperName="AddVideoSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="AddVideoSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class AddVideoSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class AddVideoSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public AddVideoSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class CreateProfileRequest { }
-    [MessageContract(IsWrapped=false)] public partial class CreateProfileResponse { }
+    [MessageContract(WrapperName="CreateProfile", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class CreateProfileRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="CreateProfileResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class CreateProfileResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class CreateProfileCompletedEventArgs : AsyncCompletedEventArgs { public CreateProfileCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class DeleteProfileRequest { }
-    [MessageContract(IsWrapped=false)] public partial class DeleteProfileResponse { }
+    [MessageContract(WrapperName="DeleteProfile", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class DeleteProfileRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="DeleteProfileResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class DeleteProfileResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class DeleteProfileCompletedEventArgs : AsyncCompletedEventArgs { public DeleteProfileCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationResponse { }
+    [MessageContract(WrapperName="GetAudioDecoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioDecoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioDecoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioDecoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetAudioDecoderConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioDecoderConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioDecoderConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioDecoderConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioDecoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetAudioDecoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioDecoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioDecoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioDecoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioDecoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="GetAudioEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetAudioEncoderConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioEncoderConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioEncoderConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioEncoderConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioEncoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetAudioEncoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioEncoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioEncoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioEncoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioEncoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationResponse { }
+    [MessageContract(WrapperName="GetAudioOutputConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioOutputConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioOutputConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioOutputConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetAudioOutputConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioOutputConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioOutputConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioOutputConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputConfigurationsResponse { }
+    [MessageContract(WrapperName="GetAudioOutputConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioOutputConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioOutputConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioOutputConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioOutputsResponse { }
+    [MessageContract(WrapperName="GetAudioOutputs", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioOutputsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioOutputsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioOutputsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioOutputsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationResponse { }
+    [MessageContract(WrapperName="GetAudioSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetAudioSourceConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioSourceConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioSourceConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioSourceConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourceConfigurationsResponse { }
+    [MessageContract(WrapperName="GetAudioSourceConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioSourceConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourceConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioSourceConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioSourceConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourcesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetAudioSourcesResponse { }
+    [MessageContract(WrapperName="GetAudioSources", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourcesRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetAudioSourcesResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetAudioSourcesResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetAudioSourcesCompletedEventArgs : AsyncCompletedEventArgs { public GetAudioSourcesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioDecoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioDecoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleAudioDecoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioDecoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleAudioDecoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioDecoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleAudioDecoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleAudioDecoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioEncoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioEncoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleAudioEncoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioEncoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleAudioEncoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioEncoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleAudioEncoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleAudioEncoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioOutputConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioOutputConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleAudioOutputConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioOutputConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleAudioOutputConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioOutputConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleAudioOutputConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleAudioOutputConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioSourceConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleAudioSourceConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleAudioSourceConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioSourceConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleAudioSourceConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleAudioSourceConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleAudioSourceConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleAudioSourceConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleMetadataConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleMetadataConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleMetadataConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleMetadataConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleMetadataConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleMetadataConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleMetadataConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleMetadataConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoAnalyticsConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoAnalyticsConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleVideoAnalyticsConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoAnalyticsConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleVideoAnalyticsConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoAnalyticsConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleVideoAnalyticsConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleVideoAnalyticsConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoEncoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoEncoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleVideoEncoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoEncoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleVideoEncoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoEncoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleVideoEncoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleVideoEncoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoSourceConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetCompatibleVideoSourceConfigurationsResponse { }
+    [MessageContract(WrapperName="GetCompatibleVideoSourceConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoSourceConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetCompatibleVideoSourceConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetCompatibleVideoSourceConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetCompatibleVideoSourceConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetCompatibleVideoSourceConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetGuaranteedNumberOfVideoEncoderInstancesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetGuaranteedNumberOfVideoEncoderInstancesResponse { }
+    [MessageContract(WrapperName="GetGuaranteedNumberOfVideoEncoderInstances", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetGuaranteedNumberOfVideoEncoderInstancesRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetGuaranteedNumberOfVideoEncoderInstancesResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetGuaranteedNumberOfVideoEncoderInstancesResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetGuaranteedNumberOfVideoEncoderInstancesCompletedEventArgs : AsyncCompletedEventArgs { public GetGuaranteedNumberOfVideoEncoderInstancesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationResponse { }
+    [MessageContract(WrapperName="GetMetadataConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetMetadataConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetMetadataConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetMetadataConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetMetadataConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetMetadataConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetMetadataConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetMetadataConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetMetadataConfigurationsResponse { }
+    [MessageContract(WrapperName="GetMetadataConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetMetadataConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetMetadataConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetMetadataConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetMetadataConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetProfileRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetProfileResponse { }
+    [MessageContract(WrapperName="GetProfile", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetProfileRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetProfileResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetProfileResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetProfileCompletedEventArgs : AsyncCompletedEventArgs { public GetProfileCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetProfilesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetProfilesResponse { }
+    [MessageContract(WrapperName="GetProfiles", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetProfilesRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetProfilesResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetProfilesResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetProfilesCompletedEventArgs : AsyncCompletedEventArgs { public GetProfilesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetServiceCapabilitiesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetServiceCapabilitiesResponse { }
+    [MessageContract(WrapperName="GetServiceCapabilities", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetServiceCapabilitiesRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetServiceCapabilitiesResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetServiceCapabilitiesResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetServiceCapabilitiesCompletedEventArgs : AsyncCompletedEventArgs { public GetServiceCapabilitiesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetSnapshotUriRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetSnapshotUriResponse { }
+    [MessageContract(WrapperName="GetSnapshotUri", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetSnapshotUriRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetSnapshotUriResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetSnapshotUriResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetSnapshotUriCompletedEventArgs : AsyncCompletedEventArgs { public GetSnapshotUriCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetStreamUriRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetStreamUriResponse { }
+    [MessageContract(WrapperName="GetStreamUri", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetStreamUriRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetStreamUriResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetStreamUriResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetStreamUriCompletedEventArgs : AsyncCompletedEventArgs { public GetStreamUriCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoAnalyticsConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoAnalyticsConfigurationResponse { }
+    [MessageContract(WrapperName="GetVideoAnalyticsConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoAnalyticsConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoAnalyticsConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoAnalyticsConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoAnalyticsConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoAnalyticsConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoAnalyticsConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoAnalyticsConfigurationsResponse { }
+    [MessageContract(WrapperName="GetVideoAnalyticsConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoAnalyticsConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoAnalyticsConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoAnalyticsConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoAnalyticsConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoAnalyticsConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="GetVideoEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetVideoEncoderConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoEncoderConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoEncoderConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoEncoderConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoEncoderConfigurationsResponse { }
+    [MessageContract(WrapperName="GetVideoEncoderConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoEncoderConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoEncoderConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoEncoderConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoEncoderConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationResponse { }
+    [MessageContract(WrapperName="GetVideoSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationOptionsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationOptionsResponse { }
+    [MessageContract(WrapperName="GetVideoSourceConfigurationOptions", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationOptionsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoSourceConfigurationOptionsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationOptionsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoSourceConfigurationOptionsCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoSourceConfigurationOptionsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationsRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourceConfigurationsResponse { }
+    [MessageContract(WrapperName="GetVideoSourceConfigurations", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationsRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoSourceConfigurationsResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourceConfigurationsResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoSourceConfigurationsCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoSourceConfigurationsCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourcesRequest { }
-    [MessageContract(IsWrapped=false)] public partial class GetVideoSourcesResponse { }
+    [MessageContract(WrapperName="GetVideoSources", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourcesRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="GetVideoSourcesResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class GetVideoSourcesResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class GetVideoSourcesCompletedEventArgs : AsyncCompletedEventArgs { public GetVideoSourcesCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioDecoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioDecoderConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveAudioDecoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioDecoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveAudioDecoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioDecoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveAudioDecoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveAudioDecoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveAudioEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveAudioEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveAudioEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveAudioEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioOutputConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioOutputConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveAudioOutputConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioOutputConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveAudioOutputConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioOutputConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveAudioOutputConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveAudioOutputConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveAudioSourceConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveAudioSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveAudioSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveAudioSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveAudioSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveAudioSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveMetadataConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveMetadataConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveMetadataConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveMetadataConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveMetadataConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveMetadataConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveMetadataConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveMetadataConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemovePTZConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemovePTZConfigurationResponse { }
+    [MessageContract(WrapperName="RemovePTZConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemovePTZConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemovePTZConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemovePTZConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemovePTZConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemovePTZConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoAnalyticsConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoAnalyticsConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveVideoAnalyticsConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoAnalyticsConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveVideoAnalyticsConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoAnalyticsConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveVideoAnalyticsConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveVideoAnalyticsConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveVideoEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveVideoEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveVideoEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveVideoEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class RemoveVideoSourceConfigurationResponse { }
+    [MessageContract(WrapperName="RemoveVideoSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="RemoveVideoSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class RemoveVideoSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class RemoveVideoSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public RemoveVideoSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioDecoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioDecoderConfigurationResponse { }
+    [MessageContract(WrapperName="SetAudioDecoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioDecoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetAudioDecoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioDecoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetAudioDecoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetAudioDecoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="SetAudioEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetAudioEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetAudioEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetAudioEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioOutputConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioOutputConfigurationResponse { }
+    [MessageContract(WrapperName="SetAudioOutputConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioOutputConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetAudioOutputConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioOutputConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetAudioOutputConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetAudioOutputConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetAudioSourceConfigurationResponse { }
+    [MessageContract(WrapperName="SetAudioSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetAudioSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetAudioSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetAudioSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetAudioSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetMetadataConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetMetadataConfigurationResponse { }
+    [MessageContract(WrapperName="SetMetadataConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetMetadataConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetMetadataConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetMetadataConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetMetadataConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetMetadataConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetSynchronizationPointRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetSynchronizationPointResponse { }
+    [MessageContract(WrapperName="SetSynchronizationPoint", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetSynchronizationPointRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetSynchronizationPointResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetSynchronizationPointResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetSynchronizationPointCompletedEventArgs : AsyncCompletedEventArgs { public SetSynchronizationPointCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoAnalyticsConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoAnalyticsConfigurationResponse { }
+    [MessageContract(WrapperName="SetVideoAnalyticsConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoAnalyticsConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetVideoAnalyticsConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoAnalyticsConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetVideoAnalyticsConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetVideoAnalyticsConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoEncoderConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoEncoderConfigurationResponse { }
+    [MessageContract(WrapperName="SetVideoEncoderConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoEncoderConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetVideoEncoderConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoEncoderConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetVideoEncoderConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetVideoEncoderConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoSourceConfigurationRequest { }
-    [MessageContract(IsWrapped=false)] public partial class SetVideoSourceConfigurationResponse { }
+    [MessageContract(WrapperName="SetVideoSourceConfiguration", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoSourceConfigurationRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="SetVideoSourceConfigurationResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class SetVideoSourceConfigurationResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class SetVideoSourceConfigurationCompletedEventArgs : AsyncCompletedEventArgs { public SetVideoSourceConfigurationCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class StartMulticastStreamingRequest { }
-    [MessageContract(IsWrapped=false)] public partial class StartMulticastStreamingResponse { }
+    [MessageContract(WrapperName="StartMulticastStreaming", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class StartMulticastStreamingRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="StartMulticastStreamingResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class StartMulticastStreamingResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class StartMulticastStreamingCompletedEventArgs : AsyncCompletedEventArgs { public StartMulticastStreamingCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
-    [MessageContract(IsWrapped=false)] public partial class StopMulticastStreamingRequest { }
-    [MessageContract(IsWrapped=false)] public partial class StopMulticastStreamingResponse { }
+    [MessageContract(WrapperName="StopMulticastStreaming", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class StopMulticastStreamingRequest { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
+    [MessageContract(WrapperName="StopMulticastStreamingResponse", WrapperNamespace=MediaWsdl.Ns, IsWrapped=true)] public partial class StopMulticastStreamingResponse { [MessageBodyMember(Namespace=MediaWsdl.Ns, Order=0), XmlAnyElement] public XmlElement[] Any; }
     public partial class StopMulticastStreamingCompletedEventArgs : AsyncCompletedEventArgs { public StopMulticastStreamingCompletedEventArgs(object[] results, Exception e, bool cancelled, object state) : base(e, cancelled, state) { } }
 }
