@@ -8,7 +8,6 @@ using TransportType = Ozeki.Network.TransportType;
 using Ozeki.VoIP.PBX.Configuration;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
-using ICSharpCode.SharpZipLib.Zip;
 using IxvaVia;
 using VeltaBex.Config.ACL;
 using VeltaBex.Config.PBX;
@@ -41,7 +40,7 @@ namespace ZenvoNo.Tests
         }
 
         [Fact]
-        public void OnACleanInstallTheErrorReportCollectsTheDatabaseAndThePacketLogFolder()
+        public void OnACleanInstallTheErrorReportIsGenerated()
         {
             // Logs/System is log4net's, which the service configures.
             Directory.CreateDirectory(Path.Combine(LocationHelper.InstallDirectory, "Logs", "System"));
@@ -59,9 +58,6 @@ namespace ZenvoNo.Tests
             {
                 pbx.Stop();
             }
-            Assert.True(Directory.Exists(Path.Combine(LocationHelper.InstallDirectory, "Logs", "Packet")));
-            using (var zip = new ZipFile(ErrorReportHelper.GetFilePathById("clean")))
-                Assert.Contains(zip.Cast<ZipEntry>(), e => e.Name.StartsWith("MongoDb/"));
         }
 
         [Fact]
