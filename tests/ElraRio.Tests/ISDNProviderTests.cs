@@ -4,6 +4,8 @@ using System.Linq;
 using ElraRio;
 using GarmeNia.ServiceLocator;
 using Mommosoft.Capi;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX.Dialplan;
 using Ozeki.VoIP.PBX.Services;
 using PluginTests;
 using VeltaBex.Config.ISDN;
@@ -40,6 +42,40 @@ namespace ElraRio.Tests
                 Assert.True(Engine.WaitFor(() => phone.Calls.Count == 1));
                 Assert.Equal("100", phone.Calls[0].DialInfo.Dialed);
                 Assert.Equal("0612345678", phone.Calls[0].DialInfo.CallerID);
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+
+        [Fact]
+        public void ACallOutOnTheLineComesBackInAnsweredCarriesDtmfAndLeavesTheLineFree()
+        {
+            var engine = Engine.Start(typeof(ISDNProviderConfigStore), typeof(Notifications));
+            var caller = new Phone("200");
+            var called = new Phone("100") { AutoAnswer = true };
+            engine.Get<IExtensionContainer>().TryAddExtension(caller);
+            engine.Get<IExtensionContainer>().TryAddExtension(called);
+            ServiceLocator.GetService<IISDNProviderConfigStore>().Add(new ISDNProviderInfo { ID = "isdn1", Device = "1", PhoneNumbers = "5550100" });
+            var service = new ISDNProviderService();
+            service.Start();
+            try
+            {
+                // The loopback card answers at once: each call must still reach the caller as answered and end with the line free.
+                for (int i = 1; i <= 5; i++)
+                {
+                    var call = engine.Get<IPBXCallFactory>().CreateServerCall(caller, "100");
+                    engine.Get<ICallManager>().RouteCall(call, new Destination("isdn1") { DialInfo = new DialInfo("100", "200") });
+                    Assert.True(Engine.WaitFor(() => call.CallState == CallState.InCall), "call " + i + ": " + call.CallState);
+                    var keys = "";
+                    called.Calls[i - 1].DtmfReceived += (s, e) => keys += DtmfNamedEventConverter.DtmfNamedEventsToString(e.Item.Signal.Signal);
+                    call.StartDTMFSignal(DtmfNamedEvents.Dtmf7);
+                    call.StopDTMFSignal(DtmfNamedEvents.Dtmf7);
+                    Assert.True(Engine.WaitFor(() => keys == "7"));
+                    call.HangUp();
+                    Assert.True(Engine.WaitFor(() => !engine.Get<ICallManager>().ActiveSessions.Any()));
+                }
             }
             finally
             {

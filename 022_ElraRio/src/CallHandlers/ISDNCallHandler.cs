@@ -232,13 +232,14 @@ namespace ElraRio.CallHandlers
                                     {
                                         ILogEx.LogWithCode(logger, LogCodes.DebugOutgoingISDNCall, pbxCall.Owner.ExtensionID, _isdnSourceNumber, pbxCall.DialInfo.Dialed);
 
+                                        // The handlers are subscribed before Connect, so state
+                                        // and DTMF events of the new connection reach this handler
+                                        // even when the other end answers at once; they wait on
+                                        // sync until isdnConnection is set. Cleanup removes them.
+                                        _capiController.Application.ConnectionStatusChanged += ISDNConnectionStateChanged;
+                                        _capiController.Application.DTFMIndication += ISDNDtmfReceived;
                                         var conn = _capiController.Connect(_isdnSourceNumber, pbxCall.DialInfo.Dialed, CIPServices.CF_ATT_VOICE, B1Protocol.Telephony_56000, B2Protocol.Transparent, B3Protocol.Transparent);
                                         isdnConnection = conn;
-                                        // The handlers are subscribed right after Connect, so
-                                        // state and DTMF events of the new connection reach this
-                                        // handler. Cleanup removes them.
-                                        isdnConnection.Controller.Application.ConnectionStatusChanged += ISDNConnectionStateChanged;
-                                        isdnConnection.Controller.Application.DTFMIndication += ISDNDtmfReceived;
                                     }
                                     catch (Exception exception)
                                     {
