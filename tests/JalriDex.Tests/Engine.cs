@@ -4,6 +4,8 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
@@ -26,6 +28,19 @@ namespace PluginTests
         public Engine() : base(20000, 20100) { base.Start(); }
 
         public T Get<T>() where T : class { return GetService<T>(); }
+
+        /// <summary>Opens SIP on a free UDP port of 127.0.0.1 and returns the port.</summary>
+        public int Listen()
+        {
+            int port;
+            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            SetListenPort("127.0.0.1", port, Ozeki.Network.TransportType.Udp);
+            return port;
+        }
+
+        /// <summary>SIP phones register without a password.</summary>
+        protected override bool OnAuthenticationRequired(ISIPExtension extension, Ozeki.VoIP.SIP.Authentication.RequestAuthenticationInfo info) { return false; }
 
         public static Engine Start(params Type[] parts)
         {

@@ -34,7 +34,7 @@ namespace Ozeki.VoIP.Engine
             DefaultRingTime = 90;
         }
 
-        /// <summary>Raised for a leg that rings at a SIP extension; the SIP layer (a later issue) sends the INVITE.</summary>
+        /// <summary>Raised for a leg that rings at a SIP extension or line; the SIP layer sends the INVITE.</summary>
         internal event EventHandler<VoIPEventArgs<IPBXCall>> SIPCallRequested;
 
         #region ICallManager, ICallManagerExtensions, ISessionContainer

@@ -1,5 +1,5 @@
 // Stand-in for the maker's SIP/media engine (VoIPSDK): the in-memory SIP extensions (a registered phone, a SIP
-// trunk, a SIP client account at a provider). They keep what the SIP layer (a later issue) learns: contact,
+// trunk, a SIP client account at a provider). They keep what the SIP layer (SIP/SIPLayer.cs) learns: contact,
 // transport, registration. Passwords are checked against the digest check that layer attaches; without one
 // a password check fails.
 using System;

@@ -146,6 +146,9 @@ namespace Ozeki.VoIP.Engine
 
         public ExtensionFactory(Registrar registrar) { this.registrar = registrar; }
 
+        /// <summary>Raised for a SIP client account that joins (the SIP layer registers it at its server) and one that leaves.</summary>
+        internal event EventHandler<VoIPEventArgs<ISIPClientExtension>> ClientAdded, ClientRemoved;
+
         public ISIPExtension CreateSIPTrunk(SIPExtensionConfiguration config)
         {
             var trunk = new SIPExtension(config.ExtensionID, null, "SIPTrunk") { IsTrunk = true };
@@ -165,13 +168,12 @@ namespace Ozeki.VoIP.Engine
             return config == null || config.SIPAccount == null ? null : new SIPClientExtension(extensionID, config);
         }
 
-        /// <summary>An account that needs no registration is ready at once; one that does waits for the SIP layer.</summary>
+        /// <summary>The SIP layer registers the account at its server (one that needs no registration is ready at once).</summary>
         public bool RegisterSIPClientExtension(ISIPClientExtension client)
         {
             if (!Add(clients, client)) return false;
-            var inner = Unwrap(client);
-            if (inner != null)
-                inner.SetRegState(client.SIPAccount.RegistrationRequired ? RegState.RegistrationRequested : RegState.RegistrationSucceeded);
+            var handler = ClientAdded;
+            if (handler != null && Unwrap(client) != null) handler(this, new VoIPEventArgs<ISIPClientExtension>(client));
             return true;
         }
 
@@ -180,6 +182,8 @@ namespace Ozeki.VoIP.Engine
             bool removed;
             lock (clients) removed = clients.Remove(client);
             var inner = Unwrap(client);
+            var handler = ClientRemoved;
+            if (removed && inner != null && handler != null) handler(this, new VoIPEventArgs<ISIPClientExtension>(client));
             if (removed && inner != null && inner.RegState != RegState.NotRegistered) inner.SetRegState(RegState.NotRegistered);
             return removed;
         }
@@ -193,7 +197,7 @@ namespace Ozeki.VoIP.Engine
             lock (list) { if (list.Contains(item)) return false; list.Add(item); return true; }
         }
 
-        static SIPClientExtension Unwrap(ISIPClientExtension client)
+        internal static SIPClientExtension Unwrap(ISIPClientExtension client)
         {
             var wrapper = client as PBX.Extensions.SIP.SIPClientWrapper;
             return (wrapper != null ? wrapper.SIPClient : client) as SIPClientExtension;

@@ -106,7 +106,7 @@ namespace Ozeki.VoIP.PBX.Extensions.SIP
         public RegState RegState { get { return SIPClient.RegState; } }
         public RegistrationInfo RegistrationInfo { get { return SIPClient.RegistrationInfo; } }
         /// <summary>Called when a call goes out over this line; caller is the calling side.</summary>
-        protected virtual void OnCalled(ISessionCall call, ISessionCall caller) { }
+        protected internal virtual void OnCalled(ISessionCall call, ISessionCall caller) { }
         public virtual void Close() { }
     }
 }

@@ -56,7 +56,7 @@ namespace Ozeki.VoIP.PBX
                 services.Add(new ExtensionFactory(registrar));
                 services.Add(new NotifierService());
                 services.Add(new BackupService(registrar, (e, from, expires) => Register(e, from, expires)));
-                sip = new SIPLayer(this, callManager, registrar, configurator);
+                sip = new SIPLayer(this, callManager, registrar, configurator, services.OfType<ExtensionFactory>().First());
                 IsRunning = true;
             }
             OnStart();

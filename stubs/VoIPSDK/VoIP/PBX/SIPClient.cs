@@ -1,5 +1,5 @@
 // Stand-in for the maker's SIP/media engine (VoIPSDK): SIP accounts, SIP client (provider) and SIP trunk extensions.
-// Written from how this project's code uses them; see README "Stand-ins". No SIP is sent here (a later issue).
+// Written from how this project's code uses them; see README "Stand-ins". The SIP layer (SIP/SIPLayer.cs) registers the accounts.
 using System;
 using Ozeki.VoIP.PBX.Session;
 using Ozeki.VoIP.SIP;

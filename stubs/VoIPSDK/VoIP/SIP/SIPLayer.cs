@@ -4,6 +4,8 @@
 // INVITE/ACK/BYE/CANCEL from registered phones, routed through the in-memory call manager, and out to registered
 // phones the call manager rings; hold and resume by re-INVITE; REFER as a blind transfer, or with Replaces as an
 // attended one; MESSAGE in through OnMessageReceived and out to a registered phone.
+// SIP client (provider) lines: REGISTER at the account's server (answering its digest challenge), again before it
+// expires; calls to the line go out as INVITE to that server, its INVITEs come in as calls from the line.
 // No RTP: the SDP is passed from one leg to the other. TCP/TLS endpoints are only recorded.
 using System;
 using System.Collections.Generic;
@@ -28,28 +30,39 @@ namespace Ozeki.VoIP.Engine
         /// <summary>One call leg seen as a SIP dialog: the caller's leg (we are UAS) or a callee's leg (we are UAC).</summary>
         class Dialog
         {
-            public ServerCall Leg; public bool Uas; public Listener Via; public IPEndPoint Remote;
+            public ServerCall Leg; public bool Uas; public Listener Via; public IPEndPoint Remote; public Line Line;
             public SIPMessageText Invite; public string CallId, LocalTag, RemoteTag, Target, Sdp, LocalSdp;
             public int CSeq = 1; public bool Final, Answered, ByeReceived; public DateTime Ended = DateTime.MaxValue;
+        }
+
+        /// <summary>A SIP client account at a provider's server (a provider line).</summary>
+        class Line
+        {
+            public PBX.Extensions.ISIPClientExtension Client; public SIPClientExtension Inner; public Listener Via; public IPEndPoint Server;
+            public SIPMessageText Register; public string CallId, Tag; public int CSeq; public bool Pending; public DateTime Refresh = DateTime.MaxValue;
         }
 
         readonly PBXBase pbx;
         readonly CallManager manager;
         readonly Registrar registrar;
         readonly Configurator config;
+        readonly ExtensionFactory factory;
         readonly object sync = new object();
         readonly List<Listener> listeners = new List<Listener>();
         readonly Dictionary<string, DateTime> nonces = new Dictionary<string, DateTime>();
         readonly Dictionary<string, KeyValuePair<DateTime, string>> sentResponses = new Dictionary<string, KeyValuePair<DateTime, string>>();
         readonly Dictionary<string, Dialog> dialogs = new Dictionary<string, Dialog>();
+        readonly List<Line> lines = new List<Line>();
         readonly Random random = new Random();
         readonly Timer timer;
         bool closed;
 
-        public SIPLayer(PBXBase pbx, CallManager manager, Registrar registrar, Configurator config)
+        public SIPLayer(PBXBase pbx, CallManager manager, Registrar registrar, Configurator config, ExtensionFactory factory)
         {
-            this.pbx = pbx; this.manager = manager; this.registrar = registrar; this.config = config;
+            this.pbx = pbx; this.manager = manager; this.registrar = registrar; this.config = config; this.factory = factory;
             manager.SIPCallRequested += OnCallRequested;
+            factory.ClientAdded += OnClientAdded;
+            factory.ClientRemoved += OnClientRemoved;
             timer = new Timer(_ => Tick(), null, 1000, 1000);
         }
 
@@ -76,6 +89,8 @@ namespace Ozeki.VoIP.Engine
                 listeners.Clear();
             }
             manager.SIPCallRequested -= OnCallRequested;
+            factory.ClientAdded -= OnClientAdded;
+            factory.ClientRemoved -= OnClientRemoved;
         }
 
         /// <summary>Messages to this extension go out as SIP MESSAGE requests.</summary>
@@ -286,9 +301,127 @@ namespace Ozeki.VoIP.Engine
                     foreach (var k in sentResponses.Where(r => (now - r.Value.Key).TotalSeconds > 32).Select(r => r.Key).ToList()) sentResponses.Remove(k);
                     foreach (var k in nonces.Where(n => (now - n.Value).TotalSeconds > 600).Select(n => n.Key).ToList()) nonces.Remove(k);
                     foreach (var k in dialogs.Where(d => (now - d.Value.Ended).TotalSeconds > 32).Select(d => d.Key).ToList()) dialogs.Remove(k);
+                    foreach (var line in lines.Where(x => x.Refresh <= now).ToList())
+                    {
+                        if (!line.Pending) { SendRegister(line, line.Client.Config.ExpirationTime); continue; }
+                        line.Pending = false;
+                        line.Refresh = now.AddSeconds(60);
+                        SetLineState(line, RegState.Error, RegError.Timeout, "Request Timeout");
+                    }
                 }
             }
             catch (Exception ex) { Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Error, "VoIPSDK.SIP", ex.ToString()); }
+        }
+
+        #endregion
+
+        #region Provider lines
+
+        /// <summary>A SIP client account joins: it registers at its server (or outbound proxy, "host[:port]") when the account asks for
+        /// registration, and is ready at once when it does not.</summary>
+        void OnClientAdded(object sender, VoIPEventArgs<PBX.Extensions.ISIPClientExtension> e)
+        {
+            lock (sync)
+            {
+                var client = e.Item;
+                var account = client.SIPAccount;
+                var line = new Line { Client = client, Inner = ExtensionFactory.Unwrap(client), CallId = NewId() + "@" + Dns.GetHostName(), Tag = NewId() };
+                try
+                {
+                    var server = (string.IsNullOrEmpty(account.OutboundProxy) ? account.DomainServerHost : account.OutboundProxy).Split(':');
+                    line.Server = new IPEndPoint(Dns.GetHostAddresses(server[0]).First(a => a.AddressFamily == AddressFamily.InterNetwork), server.Length > 1 ? int.Parse(server[1]) : 5060);
+                }
+                catch (Exception ex) { SetLineState(line, RegState.Error, RegError.NotFound, ex.Message); return; }
+                line.Via = listeners.Where(x => x.Local.Port == client.Config.LocalPort)
+                    .OrderBy(x => IPAddress.IsLoopback(x.Local.Address) != IPAddress.IsLoopback(line.Server.Address)).FirstOrDefault() ?? listeners.FirstOrDefault();
+                var transport = line.Inner.InstanceInfo.Transport;
+                transport.RemoteEndPoint = line.Server;
+                transport.LocalEndPoint = line.Via == null ? null : line.Via.Local;
+                transport.Protocol = TransportType.Udp;
+                lines.Add(line);
+                if (!account.RegistrationRequired) SetLineState(line, RegState.RegistrationSucceeded);
+                else if (line.Via == null) SetLineState(line, RegState.Error, RegError.ServiceUnavailable, "No SIP listener");
+                else SendRegister(line, client.Config.ExpirationTime);
+            }
+        }
+
+        /// <summary>The account leaves: a registered one unregisters (Expires: 0).</summary>
+        void OnClientRemoved(object sender, VoIPEventArgs<PBX.Extensions.ISIPClientExtension> e)
+        {
+            lock (sync)
+            {
+                var line = lines.FirstOrDefault(x => x.Client == e.Item);
+                if (line == null) return;
+                lines.Remove(line);
+                if (line.Client.SIPAccount.RegistrationRequired && line.Inner.RegState == RegState.RegistrationSucceeded && !closed) SendRegister(line, 0);
+            }
+        }
+
+        void SendRegister(Line line, int expires)
+        {
+            var account = line.Client.SIPAccount;
+            string aor = "<sip:" + account.UserName + "@" + account.DomainServerHost + ">";
+            line.Register = Request(line.Via, "REGISTER", "sip:" + account.DomainServerHost, aor + ";tag=" + line.Tag, aor, line.CallId, ++line.CSeq)
+                .Add("Contact", "<sip:" + account.UserName + "@" + line.Via.Host + ">").Add("Expires", expires.ToString());
+            line.Pending = true;
+            line.Refresh = DateTime.Now.AddSeconds(32);
+            if (line.Client.RegState != RegState.RegistrationSucceeded && expires > 0) SetLineState(line, RegState.RegistrationRequested);
+            Send(line.Via, line.Server, line.Register, null);
+        }
+
+        /// <summary>The server's answer to a REGISTER: a challenge is answered with the account's credentials (once), 2xx registers
+        /// the line until half its granted time has passed, an error is reported and tried again after a minute.</summary>
+        void OnRegisterResponse(SIPMessageText response)
+        {
+            var line = lines.FirstOrDefault(x => x.CallId == response["Call-ID"]);
+            if (line == null || !line.Pending || response.Code < 200 || response["CSeq"] != line.Register["CSeq"]) return;
+            if (Challenged(line.Register, response))
+            {
+                line.Register = WithCredentials(line, line.Register, response, ++line.CSeq);
+                Send(line.Via, line.Server, line.Register, null);
+                return;
+            }
+            line.Pending = false;
+            int expires;
+            if (response.Code >= 300)
+            {
+                line.Refresh = DateTime.Now.AddSeconds(60);
+                int code = response.Code;
+                SetLineState(line, RegState.Error, code == 401 || code == 403 || code == 407 ? RegError.Forbidden : code == 404 ? RegError.NotFound
+                    : code == 408 ? RegError.Timeout : code == 486 || code == 600 ? RegError.Busy : code == 503 ? RegError.ServiceUnavailable : RegError.None, response.Code + " " + response.Reason);
+                return;
+            }
+            if (!int.TryParse(SIPMessageText.ParamOf(response["Contact"], "expires") ?? response["Expires"] ?? line.Register["Expires"], out expires)) expires = line.Client.Config.ExpirationTime;
+            line.Refresh = DateTime.Now.AddSeconds(Math.Max(expires / 2, 1));
+            line.Inner.RegistrationInfo.UserAgentName = response["Server"];
+            SetLineState(line, RegState.RegistrationSucceeded);
+        }
+
+        void SetLineState(Line line, RegState state, RegError error = RegError.None, string reason = null)
+        {
+            if (state != line.Inner.RegState || state == RegState.Error) line.Inner.SetRegState(state, error, reason);
+        }
+
+        /// <summary>A 401/407 to a request that carried no credentials yet.</summary>
+        static bool Challenged(SIPMessageText request, SIPMessageText response)
+        {
+            return (response.Code == 401 || response.Code == 407) && request["Authorization"] == null && request["Proxy-Authorization"] == null;
+        }
+
+        /// <summary>The request again (next CSeq, new branch) with the account's digest credentials for the challenge (RFC 2617).</summary>
+        SIPMessageText WithCredentials(Line line, SIPMessageText request, SIPMessageText challenge, int cseq)
+        {
+            var account = line.Client.SIPAccount;
+            var r = Request(line.Via, request.Method, request.Uri, request["From"], request["To"], request["Call-ID"], cseq);
+            foreach (var h in request.Headers.Where(h => !r.Headers.Any(x => string.Equals(x.Key, h.Key, StringComparison.OrdinalIgnoreCase)))) r.Add(h.Key, h.Value);
+            r.Body = request.Body;
+            var c = SIPMessageText.DigestParams(challenge[challenge.Code == 407 ? "Proxy-Authenticate" : "WWW-Authenticate"]);
+            var p = new Dictionary<string, string> { { "username", string.IsNullOrEmpty(account.AuthName) ? account.UserName : account.AuthName }, { "uri", request.Uri } };
+            foreach (var name in new[] { "realm", "nonce", "opaque" }) if (c.ContainsKey(name)) p[name] = c[name];
+            if (c.ContainsKey("qop")) { p["qop"] = "auth"; p["nc"] = "00000001"; p["cnonce"] = NewId(); }
+            p["response"] = SIPMessageText.Digest(p, request.Method, account.Password);
+            r.Add(challenge.Code == 407 ? "Proxy-Authorization" : "Authorization", "Digest " + string.Join(", ", p.Select(x => x.Key + (x.Key == "qop" || x.Key == "nc" ? "=" + x.Value : "=\"" + x.Value + "\""))) + ", algorithm=MD5");
+            return r;
         }
 
         #endregion
@@ -311,7 +444,7 @@ namespace Ozeki.VoIP.Engine
                 Reply(l, from, request, 200, d.LocalTag, "Contact", "<sip:" + l.Host + ">", d.LocalSdp ?? OwnSdp(l));
                 return;
             }
-            var caller = Binding(SIPMessageText.UserOf(request["From"]), from);
+            var caller = (IExtensionBase)Binding(SIPMessageText.UserOf(request["From"]), from) ?? lines.Where(x => from.Equals(x.Server)).Select(x => x.Client).FirstOrDefault();
             if (caller == null)
             {
                 Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused: no registration of "
@@ -337,28 +470,33 @@ namespace Ozeki.VoIP.Engine
                 var leg = (ServerCall)e.Item;
                 var extension = leg.Owner as PBX.Extensions.ISIPExtension;
                 var transport = extension == null ? null : extension.InstanceInfo.Transport;
-                var l = transport == null || transport.RemoteEndPoint == null ? null : ListenerFor(transport.LocalEndPoint);
+                var line = lines.FirstOrDefault(x => x.Client == leg.Owner || x.Inner == leg.Owner);
+                var l = line != null ? line.Via : transport == null || transport.RemoteEndPoint == null ? null : ListenerFor(transport.LocalEndPoint);
                 if (l == null) { leg.Reject(); return; }
                 var contact = extension.InstanceInfo.Contact;
-                var d = new Dialog { Leg = leg, Via = l, Remote = transport.RemoteEndPoint, CallId = NewId() + "@" + l.Host.Split(':')[0], LocalTag = NewId(),
-                    Target = contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
+                var dial = leg.DialInfo;
+                // A provider line: the call goes to its server, from the account.
+                string host = line != null ? line.Client.SIPAccount.DomainServerHost : l.Host, user = line != null ? line.Client.SIPAccount.UserName : dial.CallerID;
+                var d = new Dialog { Leg = leg, Via = l, Remote = line != null ? line.Server : transport.RemoteEndPoint, CallId = NewId() + "@" + l.Host.Split(':')[0], LocalTag = NewId(), Line = line,
+                    Target = line != null ? "sip:" + dial.Dialed + "@" + host : contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
                 var other = leg.Session == null ? null : leg.Session.Caller;
                 Dialog otherDialog = other == null ? null : dialogs.Values.FirstOrDefault(x => x.Leg == other);
                 d.LocalSdp = otherDialog != null && !string.IsNullOrEmpty(otherDialog.Sdp) ? otherDialog.Sdp : OwnSdp(l);
-                var dial = leg.DialInfo;
-                var invite = Request(l, "INVITE", d.Target, FromHeader(dial.CallerDisplay, dial.CallerID, l) + ";tag=" + d.LocalTag, "<sip:" + dial.Dialed + "@" + l.Host + ">", d.CallId, d.CSeq)
-                    .Add("Contact", "<sip:" + dial.CallerID + "@" + l.Host + ">").Add("Content-Type", "application/sdp");
+                var invite = Request(l, "INVITE", d.Target, FromHeader(dial.CallerDisplay, user, host) + ";tag=" + d.LocalTag, "<sip:" + dial.Dialed + "@" + host + ">", d.CallId, d.CSeq)
+                    .Add("Contact", "<sip:" + user + "@" + l.Host + ">").Add("Content-Type", "application/sdp");
                 invite.Body = d.LocalSdp;
                 d.Invite = invite;
                 dialogs[d.CallId] = d;
                 leg.CallStateChanged += (s, args) => { lock (sync) OnLegState(d, args); };
+                var wrapper = line == null ? null : line.Client as PBX.Extensions.SIP.SIPClientWrapper;
+                if (wrapper != null) wrapper.OnCalled(leg, other);
                 Send(l, d.Remote, invite, extension.ExtensionID);
             }
         }
 
-        static string FromHeader(string display, string user, Listener l)
+        static string FromHeader(string display, string user, string host)
         {
-            return (string.IsNullOrEmpty(display) ? "" : "\"" + display + "\" ") + "<sip:" + user + "@" + l.Host + ">";
+            return (string.IsNullOrEmpty(display) ? "" : "\"" + display + "\" ") + "<sip:" + user + "@" + host + ">";
         }
 
         /// <summary>A leg changed state in the engine: the phone on that leg is told (180/200/error, BYE or CANCEL).</summary>
@@ -376,7 +514,7 @@ namespace Ozeki.VoIP.Engine
             {
                 d.Ended = DateTime.Now;
                 if (d.Uas && !d.Final) { d.Final = true; Reply(d.Via, d.Remote, d.Invite, ErrorCode(e), d.LocalTag); }
-                else if (!d.Uas && !d.Final) Send(d.Via, d.Remote, Request(d.Via, "CANCEL", d.Target, d.Invite["From"], d.Invite["To"], d.CallId, 1,
+                else if (!d.Uas && !d.Final) Send(d.Via, d.Remote, Request(d.Via, "CANCEL", d.Target, d.Invite["From"], d.Invite["To"], d.CallId, d.CSeq,
                     SIPMessageText.ParamOf(d.Invite["Via"], "branch")), null);
                 else if (d.Answered && !d.ByeReceived) SendInDialog(d, "BYE");
             }
@@ -394,7 +532,7 @@ namespace Ozeki.VoIP.Engine
         {
             string local = d.Uas ? d.Invite["To"] + ";tag=" + d.LocalTag : d.Invite["From"];
             string remote = d.Uas ? d.Invite["From"] : d.Invite["To"] + (d.RemoteTag == null ? "" : ";tag=" + d.RemoteTag);
-            int cseq = method == "ACK" ? 1 : d.Uas ? d.CSeq++ : ++d.CSeq;
+            int cseq = method == "ACK" ? d.CSeq : d.Uas ? d.CSeq++ : ++d.CSeq;
             Send(d.Via, d.Remote, Request(d.Via, method, d.Target, local, remote, d.CallId, cseq), null);
         }
 
@@ -402,6 +540,7 @@ namespace Ozeki.VoIP.Engine
         void OnResponse(SIPMessageText response)
         {
             Dialog d;
+            if ((response["CSeq"] ?? "").EndsWith("REGISTER")) { OnRegisterResponse(response); return; }
             if (!dialogs.TryGetValue(response["Call-ID"] ?? "", out d) || d.Uas || !(response["CSeq"] ?? "").EndsWith("INVITE") || response.Code < 200) return;
             d.RemoteTag = SIPMessageText.ParamOf(response["To"], "tag");
             if (response.Code < 300)
@@ -416,9 +555,16 @@ namespace Ozeki.VoIP.Engine
                 d.Leg.Answer();
                 return;
             }
-            var ack = Request(d.Via, "ACK", d.Target, d.Invite["From"], response["To"], d.CallId, 1, SIPMessageText.ParamOf(d.Invite["Via"], "branch"));
+            var ack = Request(d.Via, "ACK", d.Target, d.Invite["From"], response["To"], d.CallId, d.CSeq, SIPMessageText.ParamOf(d.Invite["Via"], "branch"));
             Send(d.Via, d.Remote, ack, null);
             if (d.Final) return;
+            // The provider asks for the account's credentials: the INVITE goes again with them (once).
+            if (d.Line != null && Challenged(d.Invite, response) && d.Ended == DateTime.MaxValue)
+            {
+                d.Invite = WithCredentials(d.Line, d.Invite, response, ++d.CSeq);
+                Send(d.Via, d.Remote, d.Invite, null);
+                return;
+            }
             d.Final = true;
             d.Leg.Reject();
         }
@@ -484,7 +630,7 @@ namespace Ozeki.VoIP.Engine
                 string target = contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint;
                 string from = e.Item.Sender;
                 if (from != null && from.StartsWith("sip:")) from = SIPMessageText.UserOf(from);
-                var m = Request(l, "MESSAGE", target, FromHeader(null, from, l) + ";tag=" + NewId(), "<sip:" + extension.ExtensionID + "@" + l.Host + ">", NewId() + "@" + l.Host.Split(':')[0], 1)
+                var m = Request(l, "MESSAGE", target, FromHeader(null, from, l.Host) + ";tag=" + NewId(), "<sip:" + extension.ExtensionID + "@" + l.Host + ">", NewId() + "@" + l.Host.Split(':')[0], 1)
                     .Add("Content-Type", e.Item.ContentType ?? "text/plain");
                 m.Body = e.Item.Content ?? "";
                 Send(l, transport.RemoteEndPoint, m, extension.ExtensionID);

@@ -137,14 +137,20 @@ namespace Ozeki.VoIP.Engine
         /// <summary>RFC 2617 digest response check (MD5, with or without qop=auth).</summary>
         public static bool DigestMatches(Dictionary<string, string> p, string method, string password)
         {
-            string user, realm, nonce, uri, response, qop;
+            string response;
+            return p.TryGetValue("response", out response) && string.Equals(Digest(p, method, password), response, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The RFC 2617 digest response for the parameters (username, realm, nonce, uri, and qop with nc and cnonce), or null.</summary>
+        public static string Digest(Dictionary<string, string> p, string method, string password)
+        {
+            string user, realm, nonce, uri, qop;
             if (!p.TryGetValue("username", out user) || !p.TryGetValue("realm", out realm) || !p.TryGetValue("nonce", out nonce)
-                || !p.TryGetValue("uri", out uri) || !p.TryGetValue("response", out response)) return false;
+                || !p.TryGetValue("uri", out uri)) return null;
             string ha1 = Md5(user + ":" + realm + ":" + password), ha2 = Md5(method + ":" + uri);
-            string expected = p.TryGetValue("qop", out qop)
+            return p.TryGetValue("qop", out qop)
                 ? Md5(ha1 + ":" + nonce + ":" + (p.ContainsKey("nc") ? p["nc"] : "") + ":" + (p.ContainsKey("cnonce") ? p["cnonce"] : "") + ":" + qop + ":" + ha2)
                 : Md5(ha1 + ":" + nonce + ":" + ha2);
-            return string.Equals(expected, response, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>The connection address and media ports of an SDP body (kept on the call; no RTP flows).</summary>
