@@ -3,7 +3,7 @@
 // through OnAuthenticationRequired/OnAuthenticationRequest (the extension's CheckPassword), expiry and unregister;
 // INVITE/ACK/BYE/CANCEL from registered phones, routed through the in-memory call manager, and out to registered
 // phones the call manager rings; hold and resume by re-INVITE; REFER as a blind transfer, or with Replaces as an
-// attended one; MESSAGE in through OnMessageReceived and out to a registered phone.
+// attended one; MESSAGE in through OnMessageReceived and out to a registered phone; DTMF by INFO (dtmf-relay).
 // SIP client (provider) lines: REGISTER at the account's server (answering its digest challenge), again before it
 // expires; calls to the line go out as INVITE to that server, its INVITEs come in as calls from the line.
 // No RTP: the SDP is passed from one leg to the other. TCP/TLS endpoints are only recorded.
@@ -143,6 +143,7 @@ namespace Ozeki.VoIP.Engine
                     case "CANCEL": OnCancel(l, from, m); break;
                     case "REFER": OnRefer(l, from, m); break;
                     case "MESSAGE": OnMessage(l, from, m); break;
+                    case "INFO": OnInfo(l, from, m); break;
                     case "OPTIONS": Reply(l, from, m, 200, null); break;
                     default: Reply(l, from, m, 501, null); break;
                 }
@@ -584,6 +585,28 @@ namespace Ozeki.VoIP.Engine
             if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d) || !d.Uas) { Reply(l, from, request, 481, null); return; }
             Reply(l, from, request, 200, d.LocalTag);
             if (!d.Final) d.Leg.HangUp();
+        }
+
+        /// <summary>INFO in a call: a key pressed on the phone (application/dtmf-relay, Signal= and Duration=) reaches the other party
+        /// as DTMF, as a tone that starts and then is complete.</summary>
+        void OnInfo(Listener l, IPEndPoint from, SIPMessageText request)
+        {
+            Dialog d;
+            if (!dialogs.TryGetValue(request["Call-ID"] ?? "", out d)) { Reply(l, from, request, 481, null); return; }
+            var signal = Regex.Match(request.Body, "^\\s*Signal\\s*=\\s*([0-9*#A-D])\\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            if (!(request["Content-Type"] ?? "").StartsWith("application/dtmf-relay", StringComparison.OrdinalIgnoreCase) || !signal.Success)
+            {
+                Reply(l, from, request, 415, null);
+                return;
+            }
+            Reply(l, from, request, 200, null);
+            int duration;
+            int.TryParse(Regex.Match(request.Body, "^\\s*Duration\\s*=\\s*(\\d+)", RegexOptions.Multiline | RegexOptions.IgnoreCase).Groups[1].Value, out duration);
+            var other = d.Leg.Session == null ? null : d.Leg.Session.Other(d.Leg);
+            if (other == null) return;
+            int key = (int)DtmfNamedEventConverter.FromString(signal.Groups[1].Value);
+            other.RaiseDtmf(true, new DtmfInfo(key, 0, DtmfSignallingMode.SIPInfo));
+            other.RaiseDtmf(false, new DtmfInfo(key, duration, DtmfSignallingMode.SIPInfo));
         }
 
         /// <summary>REFER in an answered call: the other party goes on to the Refer-To number (blind transfer), or, when Refer-To
