@@ -15,7 +15,9 @@ using Ozeki.VoIP.PBX.Services;
 using Ozeki.VoIP.PBX.Session;
 using PluginTests;
 using VeltaBex;
+using VeltaBex.Config.ACL;
 using VeltaBex.Config.HTTP;
+using VeltaBex.GUI.User;
 using Xunit;
 
 namespace DradaRia.Tests
@@ -33,21 +35,16 @@ namespace DradaRia.Tests
             public void UnregisterInterceptor(ICallRoutingInterceptor routingInterceptor) { Interceptors.Remove(routingInterceptor); }
         }
 
-        [Fact]
-        public void AnHttpRequestRunsItsCommandAndGetsTheResultAsXml()
+        /// <summary>Starts the HTTP API on a free port, sends the query and returns the answer (null if none came).</summary>
+        private static string Request(HttpSettings settings, string query)
         {
-            var engine = Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan));
-            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("200") { AutoAnswer = true });
-            engine.Call(new Phone("100"), "200");
-            var service = new HttpService();
-            Assert.Single(((Dialplan)ServiceLocator.GetService<IPhoneSystemDialplanProvider>()).Interceptors);
-
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var settings = new HttpSettings { Enabled = true };
+            settings.Enabled = true;
             settings.Prefixes.Add("127.0.0.1:" + port + "/");
+            var service = new HttpService();
             ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
             service.Start();
             try
@@ -55,22 +52,48 @@ namespace DradaRia.Tests
                 string response = null;
                 Engine.WaitFor(() =>
                 {
-                    var request = WebRequest.Create("http://127.0.0.1:" + port + "/?command=ListActiveCalls");
+                    var request = WebRequest.Create("http://127.0.0.1:" + port + "/?" + query);
                     request.Timeout = 2000;
                     try { using (var reader = new System.IO.StreamReader(request.GetResponse().GetResponseStream())) response = reader.ReadToEnd(); }
                     catch (WebException) { }
                     return response != null;
                 });
-
-                Assert.NotNull(response);
-                Assert.Contains("<Source>100</Source>", response);
-                Assert.Contains("<Destination>200</Destination>", response);
+                return response;
             }
             finally
             {
                 ServiceLocator.GetService<IHttpConfigStore>().Settings = new HttpSettings { Enabled = false };
                 service.Stop();
             }
+        }
+
+        [Fact]
+        public void AnHttpRequestRunsItsCommandAndGetsTheResultAsXml()
+        {
+            var engine = Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan));
+            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("200") { AutoAnswer = true });
+            engine.Call(new Phone("100"), "200");
+
+            var response = Request(new HttpSettings(), "command=ListActiveCalls");
+
+            Assert.Single(((Dialplan)ServiceLocator.GetService<IPhoneSystemDialplanProvider>()).Interceptors);
+            Assert.NotNull(response);
+            Assert.Contains("<Source>100</Source>", response);
+            Assert.Contains("<Destination>200</Destination>", response);
+        }
+
+        /// <summary>With user authentication on, the right password gets the command's answer.</summary>
+        [Theory]
+        [InlineData("12345", "<Code>200</Code>")]
+        [InlineData("wrong", "<Code>305</Code>")]
+        public void WithUserAuthenticationTheRightPasswordIsAnswered(string password, string code)
+        {
+            Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan),
+                Type.GetType("ZenvoNo.Config.UserConfigStore, ZenvoNo", true), Type.GetType("ZenvoNo.Config.ACLConfigStore, ZenvoNo", true));
+            ServiceLocator.GetService<IACLConfigStore>().Add(new ACLConfig("007", "Admin", true, true, true, ""));
+            ServiceLocator.GetService<IUserConfigStore>().Add(new UserConfig("admin", "12345", "", "", "", "007"));
+
+            Assert.Contains(code, Request(new HttpSettings { UserAuth = true }, "command=ListActiveCalls&username=admin&password=" + password) ?? "no answer");
         }
     }
 }

@@ -110,7 +110,7 @@ namespace DradaRia.HttpListener
             
 
             // No running call, so don't have to define any origin call
-            GartaTorEngine engine = new GartaTorEngine(null);
+            GartaTorEngine engine = new GartaTorEngine(new CommandContext(null, null));
 
             if (!String.IsNullOrEmpty(username))
                 engine.SetVar("auth_username", username);
