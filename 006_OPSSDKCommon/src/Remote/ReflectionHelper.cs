@@ -271,7 +271,7 @@ namespace OPSSDKCommon.Remote
 
                     for (int i = 0; i < elements.Count; i++)
                     {
-                        ((dynamic)enumerableObject).Add(CreateValue(atype, elements[i], isAttribute));
+                        ((IList)enumerableObject).Add(CreateValue(atype, elements[i], isAttribute));
                     }
                 }
 

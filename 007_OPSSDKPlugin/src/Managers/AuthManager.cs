@@ -39,9 +39,10 @@ namespace OPSSDKPlugin.Managers
             if (e.Version != ApiVersion)
             {
                 ILogEx.LogWithCode(Logger, Log.LogCodes.WarnVersionMistmatch, e.Version, ApiVersion);
+                // The connection stays open, as after a refused password: closing it here would
+                // drop these answers before they are sent. The client closes it.
                 client.OnAPIMismatch(ApiVersion);
                 client.OnLoginResponse(false);
-                client.Close();
                 return;
             }
 

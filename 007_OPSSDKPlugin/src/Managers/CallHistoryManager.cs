@@ -72,8 +72,8 @@ namespace OPSSDKPlugin.Managers
         private VeltaBex.CallHistory.CallHistoryEntry GetSearchCriteria(OPSSDKCommon.Model.CallHistory.CallHistoryRequest request)
         {
             // The session state is mapped by enum name, so every SDK SessionState name must exist
-            // in the PBX enum or Enum.Parse throws.
-            Ozeki.VoIP.PBX.Session.SessionState state = (Ozeki.VoIP.PBX.Session.SessionState)Enum.Parse(typeof(Ozeki.VoIP.PBX.Session.SessionState), request.SessionState.ToString());
+            // in the PBX enum or Enum.Parse throws. No state searches every state (None).
+            Ozeki.VoIP.PBX.Session.SessionState state = string.IsNullOrEmpty(request.SessionState) ? Ozeki.VoIP.PBX.Session.SessionState.None : (Ozeki.VoIP.PBX.Session.SessionState)Enum.Parse(typeof(Ozeki.VoIP.PBX.Session.SessionState), request.SessionState);
             return new VeltaBex.CallHistory.CallHistoryEntry(request.Source, request.CallerId, request.DialedNumber,
                                        request.Destination, state, request.FromDate);
         }

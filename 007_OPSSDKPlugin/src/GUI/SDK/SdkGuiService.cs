@@ -54,13 +54,13 @@ namespace OPSSDKPlugin.GUI.SDK
         }
 
         /// <summary>
-        /// Only Enabled changes. Assigning Settings back is what stores the change.
+        /// Only Enabled changes. A new settings object is stored, so the SDK service sees the old
+        /// and the new value and starts or stops its listener.
         /// </summary>
         public void EnableDisableSDK(bool isEnabled)
         {
             SdkConfig config = _configStore.Settings;
-            config.Enabled = isEnabled;
-            _configStore.Settings = config;
+            _configStore.Settings = new SdkConfig { Port = config.Port, Enabled = isEnabled, ConfigVersion = config.ConfigVersion, Header = config.Header };
         }
     }
 }

@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GarmeNia;
+using GarmeNia.ServiceLocator;
+using OPSSDKCommon;
+using OPSSDKCommon.Model;
+using OPSSDKCommon.Model.CallHistory;
+using OPSSDKPlugin.Config.SDK;
+using OPSSDKPlugin.Container;
+using OPSSDKPlugin.GUI.SDK;
+using OPSSDKPlugin.OPS.TCP;
+using Ozeki.VoIP.PBX.Services;
+using PluginTests;
+using VeltaBex;
+using VeltaBex.AccessControl;
+using VeltaBex.Config.ACL;
+using VeltaBex.GUI.User;
+using Xunit;
+
+namespace OPSSDKPlugin.Tests
+{
+    public class DotNetApiTests
+    {
+        /// <summary>A .NET API client: gets the server's remote calls as the SDK's client object does.</summary>
+        class Client
+        {
+            public readonly MessageProcessorClient Connection;
+            public readonly ManualResetEventSlim LoginAnswered = new ManualResetEventSlim(), HistoryAnswered = new ManualResetEventSlim();
+            public bool LoggedIn;
+            public string MismatchVersion;
+            public CallHistoryInfos History;
+
+            public Client(int port)
+            {
+                var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket.Connect(IPAddress.Loopback, port);
+                Connection = new MessageProcessorClient(new TCPClient(socket)) { ClientObj = this };
+                Connection.Ready();
+            }
+
+            private void OnLoginResponse(bool result) { LoggedIn = result; LoginAnswered.Set(); }
+            private void OnAPIMismatch(string version) { MismatchVersion = version; }
+            private void OnCallHistoryResponse(CallHistoryRequest request) { History = request.Result; HistoryAnswered.Set(); }
+
+            public bool Login(string password, string version = "1.8.0")
+            {
+                Connection.Invoke("Login", new LoginInfo { Username = "admin", Password = password, Version = version });
+                Assert.True(LoginAnswered.Wait(5000), "no login answer");
+                return LoggedIn;
+            }
+        }
+
+        /// <summary>The .NET API with its GUI service, the call history and an admin user, listening on a free port.</summary>
+        private static int StartApi(Engine engine)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            ServiceLocator.GetService<IACLConfigStore>().Add(new ACLConfig("007", "Admin", true, true, true, ""));
+            ServiceLocator.GetService<IUserConfigStore>().Add(new UserConfig("admin", "12345", "", "", "", "007"));
+            ServiceLocator.GetService<ISdkConfigStore>().Settings = new SdkConfig { Port = port };
+            ((ICoreService)ServiceLocator.GetService<ISdkService>()).Start();
+            return port;
+        }
+
+        private static Engine Start()
+        {
+            var parts = new[] { "ZenvoNo.Config.UserConfigStore, ZenvoNo", "ZenvoNo.Config.ACLConfigStore, ZenvoNo", "ZenvoNo.GUI.Extensions.ExtensionProviderManager, ZenvoNo",
+                "ZenvoNo.NotificationManager.NotificationManager, ZenvoNo", "ZenvoNo.GUI.SystemNotifications.SystemNotificationsConfigStore, ZenvoNo",
+                "ZenvoNo.GUI.SystemNotifications.PreviousNotificationsConfigStore, ZenvoNo",
+                "MelleTra.CallHistory.CallHistoryService, MelleTra", "MelleTra.GUI.CallHistory.CallHistoryInfoService, MelleTra" };
+            return Engine.Start(parts.Select(name => Type.GetType(name, true))
+                .Concat(new[] { typeof(SdkConfigStore), typeof(OpsClientContainer), typeof(OPSSDKService), typeof(AccessControlManager) }).ToArray());
+        }
+
+        /// <summary>A client logs in and reads the call history; a request with no session state searches every state.</summary>
+        [Fact]
+        public void AClientLogsInAndGetsTheCallHistoryWithoutAStateFilter()
+        {
+            var engine = Start();
+            foreach (var service in ServiceLocator.GetServices<ICoreService>().Where(s => s.GetType().Name == "CallHistoryService"))
+                service.Start();
+            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("201") { AutoAnswer = true });
+            var call = engine.Call(new Phone("101"), "201");
+            Assert.True(Engine.WaitFor(() => call.CallState == Ozeki.VoIP.CallState.InCall));
+            call.HangUp();
+            var client = new Client(StartApi(engine));
+            try
+            {
+                Assert.True(client.Login("12345"));
+
+                client.Connection.Invoke("GetCallHistory", new CallHistoryRequest { PageRows = 100, FromDate = DateTime.Today });
+
+                Assert.True(client.HistoryAnswered.Wait(5000), "no call history answer");
+                Assert.Contains(client.History.Items, item => item.Source == "101" && item.Destination == "201");
+            }
+            finally
+            {
+                client.Connection.Close();
+                ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
+            }
+        }
+
+        /// <summary>A refused login and a version mismatch are answered before anything closes the connection.</summary>
+        [Theory]
+        [InlineData("wrong", "1.8.0", null)]
+        [InlineData("12345", "1.0.0", "1.8.0")]
+        public void ARefusedLoginIsAnswered(string password, string version, string mismatch)
+        {
+            var client = new Client(StartApi(Start()));
+            try
+            {
+                Assert.False(client.Login(password, version));
+                Assert.Equal(mismatch, client.MismatchVersion);
+            }
+            finally
+            {
+                client.Connection.Close();
+                ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
+            }
+        }
+
+        /// <summary>Disable on the details page closes the port to logins; Enable opens it again.</summary>
+        [Fact]
+        public void ADisabledApiRefusesLogins()
+        {
+            int port = StartApi(Start());
+            var gui = new SdkGuiService();
+            try
+            {
+                gui.EnableDisableSDK(false);
+                Assert.False(ServiceLocator.GetService<ISdkConfigStore>().Settings.Enabled);
+                Assert.Throws<SocketException>(() => new Client(port));
+
+                gui.EnableDisableSDK(true);
+                var client = new Client(port);
+                Assert.True(client.Login("12345"));
+                client.Connection.Close();
+            }
+            finally
+            {
+                ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
+            }
+        }
+    }
+}
