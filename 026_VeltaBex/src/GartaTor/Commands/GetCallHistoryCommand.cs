@@ -233,9 +233,10 @@ namespace VeltaBex.GartaTor.Commands
 
             /// Parse call state.
 
-            SessionState state = SessionState.Created;
+            SessionState state = SessionState.None;
 
-            // An empty State falls back to Created, so the search entry always carries a state.
+            // An empty State falls back to None, so the search entry always carries a state, the
+            // one the call history search reads as any state.
             if (!string.IsNullOrEmpty(State) && !Enum.TryParse(State, true, out state))
             {
                 return new CommandResult(ResponseCodes.InvalidParameter, "State", Name);

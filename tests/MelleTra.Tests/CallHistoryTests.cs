@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using GarmeNia;
+using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX.Services;
+using Ozeki.VoIP.PBX.Session;
+using PluginTests;
+using VeltaBex.CallHistory;
+using VeltaBex.GartaTor;
+using VeltaBex.GUI;
+using Xunit;
+
+namespace MelleTra.Tests
+{
+    public class CallHistoryTests
+    {
+        /// <summary>The call history service with its query service; makes one answered call and returns its session id.</summary>
+        private static string AnsweredCall()
+        {
+            var engine = Engine.Start(new[] { "MelleTra.CallHistory.CallHistoryService, MelleTra", "MelleTra.GUI.CallHistory.CallHistoryInfoService, MelleTra",
+                "ZenvoNo.GUI.Extensions.ExtensionProviderManager, ZenvoNo" }.Select(name => Type.GetType(name, true)).ToArray());
+            ServiceLocator.GetServices<ICoreService>().Single(s => s.GetType().Name == "CallHistoryService").Start();
+            string sessionId = null;
+            engine.Get<ICallManager>().SessionCreated += (s, e) => sessionId = e.Item.SessionID;
+            engine.Get<IExtensionContainer>().TryAddExtension(new Phone("202") { AutoAnswer = true });
+            var call = engine.Call(new Phone("102"), "202");
+            Assert.True(Engine.WaitFor(() => call.CallState == CallState.InCall));
+            call.HangUp();
+            return sessionId;
+        }
+
+        /// <summary>An answered call is kept in the call history with the state it ended in.</summary>
+        [Fact]
+        public void AnAnsweredCallIsKeptInTheCallHistory()
+        {
+            var sessionId = AnsweredCall();
+            int total;
+
+            var page = ServiceLocator.GetService<ICallHistoryInfoService>().GetCallHistoryInfos(0, 20, null, null,
+                new SearchCriteria<CallHistoryEntry>(new CallHistoryEntry(null, null, null, null, SessionState.None, DateTime.Today), sessionId), out total);
+
+            var entry = Assert.Single(page.Items);
+            Assert.Equal("102", entry.Source);
+            Assert.Equal("202", entry.Destination);
+            Assert.True(entry.SessionState.IsSessionEnded());
+        }
+
+        /// <summary>The HTTP API's GetCallHistory: no State lists every call, a State only the calls that ended in it.</summary>
+        [Theory]
+        [InlineData("", true)]
+        [InlineData("&State=ByeSent", true)]
+        [InlineData("&State=Busy", false)]
+        public void GetCallHistoryFiltersByStateOnlyWhenOneIsGiven(string filter, bool listed)
+        {
+            var sessionId = AnsweredCall();
+
+            var answer = new GartaTorEngine(new CommandContext(null, null)).RunFromRequest("command=GetCallHistory" + filter).ToXml();
+
+            Assert.Equal(listed, answer.Contains("<CallId>" + sessionId + "</CallId>"));
+        }
+    }
+}
