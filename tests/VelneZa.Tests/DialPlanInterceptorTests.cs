@@ -1,7 +1,20 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using GarmeNia;
+using GarmeNia.WCF;
 using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Dialplan;
+using PluginTests;
 using VelneZa.DialPlan;
+using VeltaBex.GUI;
 using Xunit;
+using ZenvoNo.GUI;
 
 namespace VelneZa.Tests
 {
@@ -36,6 +49,40 @@ namespace VelneZa.Tests
                 { "CallerId", "5550100" }, { "DialedNumber", "100" }, { "CallState", "Initial" }, { "javascriptSource", "return new Destination(;" }
             });
             Assert.False(failed.Success);
+            Assert.StartsWith("Line 1:", failed.Result);
+        }
+
+        /// <summary>
+        /// A script saved in the editor is the one the interceptor runs: the editor writes it where the service
+        /// (its PBX GUI service over WCF names the install folder) loads it from, and it routes the call.
+        /// </summary>
+        [Fact]
+        public void ASavedScriptRoutesTheCall()
+        {
+            Engine.Start();
+            // Published as the service host does: port 32103 shared, the binding the clients use.
+            var sharing = new RenlaLioService.TcpPortSharing(32103);
+            sharing.Start();
+            var address = new Uri("net.tcp://localhost:32103/" + typeof(IPBXGUIService).FullName);
+            var binding = (Binding)typeof(WCFChannelFactory).GetMethod("CreateBinding", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { typeof(IPBXGUIService).FullName });
+            var host = new ServiceHost(typeof(PBXGUIService));
+            host.AddServiceEndpoint(typeof(IPBXGUIService), binding, address, sharing.Add(address));
+            host.Open();
+            try
+            {
+                using (var editor = new DialPlanInterceptorController())
+                    editor.Save("if (routeInfo.DialedNumber == '5555') {\r\n    return new Destination(routeInfo.CallerId, routeInfo.DialedNumber, '2001', 10);\r\n}");
+
+                var destination = new DialPlanJavascriptRoutingInterceptor().GetDestination(new RouteInfo(null, new DialInfo("5555", "2000"), RoutingState.Initial));
+
+                Assert.Equal("2001", Assert.IsType<Destination>(destination).DialInfo.Dialed);
+            }
+            finally
+            {
+                host.Abort();
+                sharing.Stop();
+                File.Delete(Path.Combine(LocationHelper.InstallDirectory, "Scripts", "DialPlanInterceptor.js"));
+            }
         }
     }
 }

@@ -158,11 +158,11 @@ namespace VelneZa.DialPlan
                 {
                     // Engine line numbers count the prelude lines as well. Subtracting its newline
                     // count maps them to the user's script. For example, a 40-newline prelude and
-                    // "Line: 45" gives "Line: 5". GetJavascript also switches the prelude to GUI
+                    // "Line 45:" gives "Line 5:". GetJavascript also switches the prelude to GUI
                     // form.
-                    if (message.Contains("Line:"))
+                    if (message.Contains("Line "))
                     {
-                        var regex = new Regex("Line: (\\d+)");
+                        var regex = new Regex("Line (\\d+):");
                         var match = regex.Match(message);
 
                         if (match.Success)

@@ -30,9 +30,9 @@ namespace VelneZa.GUI.JsEditor
         {
             get
             {
-                // Needs a live HTTP request because it uses HttpContext.Current. The result is
-                // file name plus ".js" under ~/Scripts, e.g. "DialPlanInterceptor.js".
-                return Path.Combine(System.Web.HttpContext.Current.Server.MapPath("~/Scripts"), this.JavascripSourceFileName + ".js");
+                // The file the engine-side service loads: file name plus ".js" under Scripts in
+                // the service's install folder, e.g. "Scripts/DialPlanInterceptor.js".
+                return Path.Combine(this.CreateWCFService<VeltaBex.GUI.IPBXGUIService>().GetInstallDirecoryLocation(), "Scripts", this.JavascripSourceFileName + ".js");
             }
         }
 
@@ -93,6 +93,7 @@ namespace VelneZa.GUI.JsEditor
                     System.IO.File.Delete(javascriptSourcePath);
                 }
 
+                Directory.CreateDirectory(Path.GetDirectoryName(javascriptSourcePath));
                 using (StreamWriter writer = new StreamWriter(javascriptSourcePath, false))
                 {
                     writer.Write(javascriptSource);
