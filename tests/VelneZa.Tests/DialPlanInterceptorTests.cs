@@ -1,11 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using GarmeNia;
-using GarmeNia.WCF;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
@@ -60,14 +55,7 @@ namespace VelneZa.Tests
         public void ASavedScriptRoutesTheCall()
         {
             Engine.Start();
-            // Published as the service host does: port 32103 shared, the binding the clients use.
-            var sharing = new RenlaLioService.TcpPortSharing(32103);
-            sharing.Start();
-            var address = new Uri("net.tcp://localhost:32103/" + typeof(IPBXGUIService).FullName);
-            var binding = (Binding)typeof(WCFChannelFactory).GetMethod("CreateBinding", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { typeof(IPBXGUIService).FullName });
-            var host = new ServiceHost(typeof(PBXGUIService));
-            host.AddServiceEndpoint(typeof(IPBXGUIService), binding, address, sharing.Add(address));
-            host.Open();
+            var pbxGuiService = new WcfService(typeof(IPBXGUIService), typeof(PBXGUIService));
             try
             {
                 using (var editor = new DialPlanInterceptorController())
@@ -79,8 +67,7 @@ namespace VelneZa.Tests
             }
             finally
             {
-                host.Abort();
-                sharing.Stop();
+                pbxGuiService.Dispose();
                 File.Delete(Path.Combine(LocationHelper.InstallDirectory, "Scripts", "DialPlanInterceptor.js"));
             }
         }

@@ -31,7 +31,7 @@ public class DaoTests
             var page = new AddressbookContactsDao().GetEntriesPaged(1, 2, false, new AddressbookFilter { Company = (string)AppDomain.CurrentDomain.GetData("tag") }, out total);
             AppDomain.CurrentDomain.SetData("r", total + ":" + string.Join(",", page.Select(p => p.FirstName + p.LastName + p.MobileTel)));
         });
-        Assert.Equal("4:BertChanged361234,Anna361234", restarted.GetData("r"));
+        Assert.Equal("4:BertChanged+361234,Anna+361234", restarted.GetData("r"));
         Assert.Equal(e.FirstName, dao.GetEntryById(e.id).FirstName);
         dao.Delete(e);
         Assert.Null(dao.GetEntryById(e.id));

@@ -36,8 +36,8 @@ namespace VeltaBex.Config.Addressbook {
         [DataMember]
         public string BusinessTel {
             get { return businessTel; }
-            // Each phone setter keeps digits only, e.g. "+1 (555) 010-2030" becomes "15550102030".
-            // Null stays null, and a value with no digits becomes "".
+            // Each phone setter keeps digits and a leading '+' only, e.g. "+1 (555) 010-2030"
+            // becomes "+15550102030". Null stays null, and a value with no digits becomes "".
             set { businessTel = PreparePhoneNumber(value); }
 		}
         [DataMember]
@@ -108,9 +108,10 @@ namespace VeltaBex.Config.Addressbook {
         private string PreparePhoneNumber(string phoneNumber) {
             if (phoneNumber == null)
                 return phoneNumber;
-            // Only the ASCII digits 0 to 9 are kept; all other characters, '+' included, are
-            // removed.
-            return new string(phoneNumber.Where(c => "0123456789".Contains(c)).ToArray());
+            // Only the ASCII digits 0 to 9 and a leading '+' of an international number are
+            // kept; all other characters are removed.
+            var digits = new string(phoneNumber.Where(c => "0123456789".Contains(c)).ToArray());
+            return digits.Length > 0 && phoneNumber.TrimStart().StartsWith("+") ? "+" + digits : digits;
         }
 	}
 }

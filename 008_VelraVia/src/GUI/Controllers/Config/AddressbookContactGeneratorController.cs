@@ -68,9 +68,14 @@ namespace VelraVia.GUI.Controllers.Config
         /// request being rejected.
         /// </summary>
         [ValidateInput(false)]
-        public JsonResult Receive(FormCollection receivedData)
+        public JsonResult Receive(FormCollection receivedData, string id)
         {
             AddressbookEntry config = GetConfigFromModel(null, null, receivedData);
+            // The contact's id is its posted field, else the posted or routed id (Receive/<id>); a
+            // provider not posted is the one that holds the contact.
+            config.id = config.id ?? id;
+            if (config.id != null && config.ProviderId == null)
+                config.ProviderId = GUIService.GetEntryById(config.id, User.Identity.Name)?.ProviderId;
 
             // A posted entry that has an id is treated as an edit of an existing contact; one
             // without an id is added as new.
