@@ -47,9 +47,9 @@ namespace OzDatabasePlugin.Tasks
 			this.logger = log4net.LogManager.GetLogger("Extension.OzDatabasePlugin.Connection." + this.ConnectionName);
 
 			this.backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				String.Format("LogBackup-{0}.sql", dbinfo.ID.Substring(0,8)));
+				String.Format("LogBackup-{0}.sql", dbinfo.ID));
 			this.errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				String.Format("LogError-{0}.sql", dbinfo.ID.Substring(0, 8)));
+				String.Format("LogError-{0}.sql", dbinfo.ID));
 
 			this.logQuery = new ParametrizedQueryTemplate(dbinfo.LogSQLTemplate, availableInsertFields, dbinfo.DataSource);
 

@@ -39,9 +39,9 @@ namespace OzDatabasePlugin.Tasks
 			this.sync = new object();
 
 			this.backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				String.Format("AuthBackup-{0}.sql", dbinfo.ID.Substring(0,8)));
+				String.Format("AuthBackup-{0}.sql", dbinfo.ID));
 			this.errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				String.Format("AuthError-{0}.sql", dbinfo.ID.Substring(0, 8)));
+				String.Format("AuthError-{0}.sql", dbinfo.ID));
 
 
 			// The auth template takes one value, the username.

@@ -62,10 +62,9 @@ namespace OzDatabasePlugin.Tasks
 			// ConnectionName reads dbinfo, so dbinfo must be assigned before this line.
 			logger = LogManager.GetLogger("Extension.OzDatabasePlugin.Connection." + ConnectionName);
             sync = new object();
-            // The first 8 characters of the connection ID keep backup and error files apart per
-            // connection; an ID shorter than 8 throws here.
-            backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), string.Format("MessageReportBackup-{0}.sql", dbinfo.ID.Substring(0, 8)));
-            errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), string.Format("MessageReportError-{0}.sql", dbinfo.ID.Substring(0, 8)));
+            // The connection ID keeps backup and error files apart per connection.
+            backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), string.Format("MessageReportBackup-{0}.sql", dbinfo.ID));
+            errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), string.Format("MessageReportError-{0}.sql", dbinfo.ID));
 
             insertQuery = new ParametrizedQueryTemplate(dbinfo.SQLMessageInsertTemplate, availableInsertFields, dbinfo.DataSource);
             updateQuery = new ParametrizedQueryTemplate(dbinfo.SQLMessageUpdateTemplate, availableUpdateFields, dbinfo.DataSource);

@@ -81,10 +81,9 @@ namespace OzDatabasePlugin.Tasks
                 recordingNotificationService.CallRecordingStarted += RecordingNotificationServiceOnCallRecordingStarted;
             }
 
-            // Backup and error file names use the first 8 characters of the setting ID, so the ID
-            // must be at least 8 long or the constructor throws.
-            backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), String.Format("ReportBackup-{0}.sql", dbinfo.ID.Substring(0,8)));
-            errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), String.Format("ReportError-{0}.sql", dbinfo.ID.Substring(0, 8)));
+            // Backup and error file names use the setting ID, one pair of files per connection.
+            backupFilename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), String.Format("ReportBackup-{0}.sql", dbinfo.ID));
+            errorFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), String.Format("ReportError-{0}.sql", dbinfo.ID));
 
             sqlTemplate = new ParametrizedQueryTemplate(dbinfo.SQLTemplate, reportFields, dbinfo.DataSource);
         }
