@@ -143,6 +143,10 @@ namespace RenlaLioService
                 .Invoke(null, new object[] { serviceInfo.WCFContractType.FullName });
             host.AddServiceEndpoint(serviceInfo.WCFContractType, binding, address, portSharing.Add(new Uri(address)));
             host.Open();
+            // Mono's ServiceHost.Open leaves a transaction of its own as the thread's ambient
+            // transaction; the core services started on this thread would work inside it (a
+            // MySQL connection enlists in it, and its statements are never committed).
+            System.Transactions.Transaction.Current = null;
             lock (serviceHosts)
             {
                 serviceHosts[serviceInfo.WCFContractType] = host;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.IO;
@@ -88,6 +89,8 @@ namespace RenlaLioService.Tests
             var host = StartHost();
             try
             {
+                // Publishing leaves no ambient transaction for the core services started after it.
+                Assert.Null(System.Transactions.Transaction.Current);
                 string answer = null, upper = null;
                 WCFServiceUtil.Invoke<IUpperService>(service => upper = service.Upper("hello"));
                 Assert.Equal("HELLO", upper);
@@ -102,6 +105,23 @@ namespace RenlaLioService.Tests
             finally
             {
                 host.Stop();
+            }
+        }
+
+        /// <summary>The MySQL data source (012, 008) gets the provider that the service's config registers.</summary>
+        [Fact]
+        public void TheMySqlDataSourceFindsItsProvider()
+        {
+            var domain = AppDomain.CreateDomain("service", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RenlaLioService.exe.config") });
+            try
+            {
+                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("factory", System.Data.Common.DbProviderFactories.GetFactory("MySql.Data.MySqlClient").GetType().FullName));
+                Assert.Equal("MySql.Data.MySqlClient.MySqlClientFactory", domain.GetData("factory"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
             }
         }
 
