@@ -1,7 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
+using GarmeNia;
 using GarmeNia.ServiceLocator;
+using Ozeki.VoIP;
+using Ozeki.VoIP.PBX;
+using Ozeki.VoIP.PBX.Dialplan;
+using PluginTests;
 using VelneZa.DialPlan;
+using VeltaBex.GUI;
 using Xunit;
+using ZenvoNo.GUI;
 
 namespace VelneZa.Tests
 {
@@ -36,6 +44,32 @@ namespace VelneZa.Tests
                 { "CallerId", "5550100" }, { "DialedNumber", "100" }, { "CallState", "Initial" }, { "javascriptSource", "return new Destination(;" }
             });
             Assert.False(failed.Success);
+            Assert.StartsWith("Line 1:", failed.Result);
+        }
+
+        /// <summary>
+        /// A script saved in the editor is the one the interceptor runs: the editor writes it where the service
+        /// (its PBX GUI service over WCF names the install folder) loads it from, and it routes the call.
+        /// </summary>
+        [Fact]
+        public void ASavedScriptRoutesTheCall()
+        {
+            Engine.Start();
+            var pbxGuiService = new WcfService(typeof(IPBXGUIService), typeof(PBXGUIService));
+            try
+            {
+                using (var editor = new DialPlanInterceptorController())
+                    editor.Save("if (routeInfo.DialedNumber == '5555') {\r\n    return new Destination(routeInfo.CallerId, routeInfo.DialedNumber, '2001', 10);\r\n}");
+
+                var destination = new DialPlanJavascriptRoutingInterceptor().GetDestination(new RouteInfo(null, new DialInfo("5555", "2000"), RoutingState.Initial));
+
+                Assert.Equal("2001", Assert.IsType<Destination>(destination).DialInfo.Dialed);
+            }
+            finally
+            {
+                pbxGuiService.Dispose();
+                File.Delete(Path.Combine(LocationHelper.InstallDirectory, "Scripts", "DialPlanInterceptor.js"));
+            }
         }
     }
 }
