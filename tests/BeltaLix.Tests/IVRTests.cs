@@ -32,5 +32,25 @@ namespace BeltaLix.Tests
                 service.Stop();
             }
         }
+
+        [Fact]
+        public void AnIncomingCallWaitingForItsScriptIsAnsweredByTheScript()
+        {
+            var engine = Engine.Start(typeof(GartaTorExtensionConfigStore));
+            ServiceLocator.GetService<IGartaTorExtensionConfigStore>().Add(new GartaTorExtensionConfig { ID = "700", Enabled = true, IncomingGartaTor = "<Response><Delay>1</Delay><Hangup /></Response>" });
+            var service = new IVRExtensionService();
+            service.Start();
+            try
+            {
+                var call = engine.Call(new Phone("101"), "700");
+
+                Assert.True(Engine.WaitFor(() => call.CallState.IsInCall()), "state: " + call.CallState);
+                Assert.True(Engine.WaitFor(() => call.CallState == CallState.Completed), "state: " + call.CallState);
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
     }
 }

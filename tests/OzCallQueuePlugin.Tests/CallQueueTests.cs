@@ -37,6 +37,26 @@ namespace OzCallQueuePlugin.Tests
         }
 
         [Fact]
+        public void WhenAMemberAnswersTheOtherMembersRingingLegIsCancelled()
+        {
+            var engine = Engine.Start(typeof(CallQueueService).Assembly.GetType("OzCallQueuePlugin.Config.CallQueueConfigStore"));
+            var first = new Phone("101");
+            var second = new Phone("102");
+            engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().TryAddExtension(first);
+            engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().TryAddExtension(second);
+            var service = StartQueue(engine, 60, "101", "102");
+
+            var call = engine.Call(new Phone("100"), "600");
+            Assert.True(Engine.WaitFor(() => first.Calls.Count == 1 && second.Calls.Count == 1 && second.Calls[0].CallState.IsRinging()));
+            first.Calls[0].Answer();
+
+            Assert.True(Engine.WaitFor(() => second.Calls[0].CallState == CallState.CallCanceled), "state: " + second.Calls[0].CallState);
+            Assert.True(call.CallState.IsInCall(), "state: " + call.CallState);
+            Assert.DoesNotContain(engine.Get<Ozeki.VoIP.PBX.Services.ICallManager>().ActiveSessions, s => s.CalleeInfo.Owner.ExtensionID == "102");
+            service.Stop();
+        }
+
+        [Fact]
         public void AtTheMaximumWaitTimeTheCallerHearsGoodbyeAndIsHungUp()
         {
             var engine = Engine.Start(typeof(CallQueueService).Assembly.GetType("OzCallQueuePlugin.Config.CallQueueConfigStore"));

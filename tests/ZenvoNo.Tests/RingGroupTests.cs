@@ -26,8 +26,8 @@ namespace ZenvoNo.Tests
             {
                 Phone a = pbx.AddPhone("701"), b = pbx.AddPhone("702");
                 var caller = pbx.Dial("800");
-                Assert.Equal(CallState.Ringing, a.Call.CallState);
-                Assert.Equal(CallState.Ringing, b.Call.CallState);
+                Assert.Equal(CallState.WaitingAuthentication, a.Call.CallState);
+                Assert.Equal(CallState.WaitingAuthentication, b.Call.CallState);
 
                 b.Call.Answer();
                 Assert.Equal(CallState.CallCanceled, a.Call.CallState);
@@ -52,11 +52,11 @@ namespace ZenvoNo.Tests
                 pbx.Dial("701");
                 var caller = pbx.Dial("800");
                 Assert.Single(busy.Calls);
-                Assert.Equal(CallState.Ringing, b.Call.CallState);
+                Assert.Equal(CallState.WaitingAuthentication, b.Call.CallState);
                 Assert.Empty(c.Calls);
 
                 b.Call.Reject();
-                Assert.Equal(CallState.Ringing, c.Call.CallState);
+                Assert.Equal(CallState.WaitingAuthentication, c.Call.CallState);
                 c.Call.Answer();
                 Assert.Equal(CallState.InCall, caller.CallState);
                 Assert.Equal("703", pbx.Manager.SessionContainer.GetSession(caller).CalleeInfo.Owner.ExtensionID);
@@ -146,8 +146,8 @@ namespace ZenvoNo.Tests
                     Assert.Equal(new[] { "5000" }, service.GetReservedIDs());
                     Phone a = pbx.AddPhone("701"), b = pbx.AddPhone("702");
                     pbx.Dial("5000");
-                    Assert.Equal(CallState.Ringing, a.Call.CallState);
-                    Assert.Equal(CallState.Ringing, b.Call.CallState);
+                    Assert.Equal(CallState.WaitingAuthentication, a.Call.CallState);
+                    Assert.Equal(CallState.WaitingAuthentication, b.Call.CallState);
 
                     users.Modify(new UserConfig { Username = "alice", PhoneNumber = "5001", Devices = { "701", "702" } });
                     Until(() => service.GetReservedIDs().SequenceEqual(new[] { "5001" }));

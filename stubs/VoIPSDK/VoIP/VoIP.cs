@@ -61,13 +61,16 @@ namespace Ozeki.VoIP
         Setup, Initiating, Ringing, Answered, InCall, Hold, HoldPending, ResumePending, InConference,
         Transfering, Transfered, TransferCompleted, TransferFailed, TransferBusy, TransferNotFound,
         Busy, Rejected, CallCanceled, CallFailed, Error, InternalError,
-        Completed, WaitingAuthentication, WaitingAutherntication = WaitingAuthentication, Connected = InCall
+        Completed, WaitingAuthentication, WaitingAutherntication = WaitingAuthentication,
+        /// <summary>The leg's media is connected: at an extension of the PBX itself before it rings, else on the answer and on resume.</summary>
+        Connected
     }
 
     public static class CallStateEx
     {
         public static bool IsHeld(this CallState s) { return s == CallState.Hold || s == CallState.HoldPending; }
-        public static bool IsRinging(this CallState s) { return s == CallState.Ringing || s == CallState.Setup || s == CallState.Initiating; }
+        /// <summary>Not answered yet: a leg ringing at an extension of the PBX itself waits there (WaitingAuthentication) for it to answer or reject.</summary>
+        public static bool IsRinging(this CallState s) { return s == CallState.Ringing || s == CallState.Setup || s == CallState.Initiating || s == CallState.WaitingAuthentication; }
         public static bool IsInSetupCall(this CallState s) { return s.IsRinging() || s == CallState.WaitingAuthentication; }
         public static bool IsInCall(this CallState s)
         {

@@ -196,6 +196,9 @@ namespace Ozeki.VoIP.Engine
             if (extension != null)
             {
                 extension.OnCalled(callee, callParams);
+                // A leg at an extension of the PBX itself has its media connected at once, so the extension
+                // can attach its media before it answers (or answer only once its media is ready).
+                if (callee.CallState == CallState.Setup) callee.SetState(CallState.Connected);
             }
             else
             {
@@ -204,7 +207,7 @@ namespace Ozeki.VoIP.Engine
             }
             // The legs ring after the callee's owner has had the call, so handlers it attached in
             // OnCalled see Ringing; a call answered or ended meanwhile does not ring.
-            if (callee.CallState == CallState.Setup)
+            if (callee.CallState == CallState.Setup || callee.CallState == CallState.Connected)
             {
                 caller.SetState(CallState.Ringing);
                 callee.SetState(CallState.Ringing);
@@ -273,6 +276,7 @@ namespace Ozeki.VoIP.Engine
             StopRingTimer(session);
             callee.SetState(CallState.Answered);
             session.Caller.SetState(CallState.Answered);
+            session.Caller.SetState(CallState.Connected);
             callee.SetState(CallState.InCall);
             session.Caller.SetState(CallState.InCall);
             session.SetState(SessionState.InCall);

@@ -58,7 +58,8 @@ namespace Ozeki.VoIP.Engine
             lock (sync)
             {
                 if (state == newState || state.IsCallEnded()) return false;
-                state = newState;
+                // A leg ringing at an extension of the PBX itself then waits for that extension to answer or reject it.
+                state = newState == CallState.Ringing && IsIncoming && Owner is PBX.Extensions.IExtension ? CallState.WaitingAuthentication : newState;
                 if (newState == CallState.Answered) IsAnswered = true;
                 if (newState.IsCallEnded()) Held = false;
             }
@@ -72,13 +73,16 @@ namespace Ozeki.VoIP.Engine
         public void Answer(CallType callType)
         {
             CallType = callType;
-            if (IsIncoming && CallState.IsRinging()) manager.Answered(this);
+            if (IsIncoming && Unanswered) manager.Answered(this);
         }
 
         public void Reject()
         {
-            if (IsIncoming && CallState.IsRinging()) manager.Rejected(this);
+            if (IsIncoming && Unanswered) manager.Rejected(this);
         }
+
+        /// <summary>Ringing, or connected before the answer (a leg at an extension of the PBX itself).</summary>
+        bool Unanswered { get { var s = CallState; return s.IsRinging() || s == CallState.Connected && !IsAnswered; } }
 
         public void HangUp()
         {
@@ -96,6 +100,8 @@ namespace Ozeki.VoIP.Engine
                 if (Held == hold || !(state.IsInCall())) return;
                 Held = hold;
             }
+            // On resume the media connects again (Connected), and the leg is in call.
+            if (!hold) SetState(CallState.Connected);
             SetState(hold ? CallState.Hold : CallState.InCall);
             var session = Session;
             if (session != null) session.HoldChanged();
