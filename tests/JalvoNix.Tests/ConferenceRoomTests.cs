@@ -33,6 +33,30 @@ namespace JalvoNix.Tests
     
 
         [Fact]
+        public void ACallerWhoHangsUpDuringTheGreetingIsNotCountedAndTheNextCallerGetsIn()
+        {
+            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
+            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, 1, "Hi."));
+            var service = new ConferenceRoomService();
+            service.Start();
+            var room = engine.Get<IExtensionContainer>().GetExtension("800");
+            var participants = room.GetType().GetProperty("ActiveParticipants");
+
+            var gone = engine.Call(new Phone("100"), "800");
+            Assert.True(Engine.WaitFor(() => gone.CallState.IsInCall()), "state: " + gone.CallState);
+            gone.HangUp();
+            // The greeting ("Hi. You are currently the only one in this conference.") takes about 4 s.
+            System.Threading.Thread.Sleep(6000);
+            Assert.Equal(0, (int)participants.GetValue(room, null));
+
+            var next = engine.Call(new Phone("101"), "800");
+            Assert.True(Engine.WaitFor(() => (int)participants.GetValue(room, null) == 1, 15000));
+            Assert.True(next.CallState.IsInCall(), "state: " + next.CallState);
+            next.HangUp();
+            service.Stop();
+        }
+
+        [Fact]
         public void AMessageToTheRoomReachesTheOtherParticipantsOnly()
         {
             var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));

@@ -40,7 +40,8 @@ namespace Ozeki.VoIP.PBX.Services
             Member m;
             lock (sync)
             {
-                if (members.Any(x => x.Call == call)) return false;
+                // A call that has ended (e.g. hung up while it waited to join) does not enter the room.
+                if (members.Any(x => x.Call == call) || call.CallState.IsCallEnded()) return false;
                 m = new Member { Call = call };
                 m.Sender.AttachToCall(call);
                 m.Receiver.AttachToCall(call);
