@@ -64,7 +64,12 @@ namespace RennoMex
 
         void call_CallStateChanged(object sender, CallStateChangedArgs e)
         {
-            if (e.State == CallState.InCall)
+            // The voicemail answers a ringing call itself; the command starts once it is in call.
+            if (e.State.IsRinging())
+            {
+                pbxCall.Answer();
+            }
+            else if (e.State == CallState.InCall)
             {
                 // Without a peer call there is no caller or routing history to decide on, so the
                 // state change is ignored.

@@ -45,10 +45,10 @@ namespace RennoMex
                 return new List<string>();
             }
 
-            // The pattern is built from the enum name, for example "*.WAV"; Windows file matching
-            // ignores case, so "x.wav" still matches.
-            List<string> files = new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.Wav));
-            files.AddRange(new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.MP3)));
+            // The pattern uses the extension the messages are saved with ("*.wav", "*.mp3"), as file
+            // matching may be case-sensitive.
+            List<string> files = new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.Wav.ToFileExtension()));
+            files.AddRange(new List<string>(Directory.GetFiles(directory, "*." + VoiceMailFileFormatType.MP3.ToFileExtension())));
             // Both formats are merged and sorted by path, so file names starting with the
             // timestamp come out in time order.
             files.Sort();

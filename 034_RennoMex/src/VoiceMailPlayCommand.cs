@@ -297,12 +297,13 @@ namespace RennoMex
 
                     string from = fileInformation[1];
 
-                    // Adding information to list
+                    // Adding information to list; the scripts read them as $item.message, $item.from
+                    // and $item.date.
                     messageList.Add(new
                     {
-                        FullPath = messageFile, 
-                        From = from, 
-                        When = time
+                        message = messageFile, 
+                        from = from, 
+                        date = time
                     });
                 }
                 catch

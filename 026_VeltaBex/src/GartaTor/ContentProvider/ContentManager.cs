@@ -22,6 +22,7 @@ namespace VeltaBex.GartaTor.ContentProvider
         private ConcurrentList<PendingDownload> currentDownloads = new ConcurrentList<PendingDownload>();
         public static string DynamicContentDir;
         public static string StaticContentDir;
+        private readonly string voiceMailDir;
         private ILog _logger = LogManager.GetLogger("DradaRia");
         private IContentMetaDataStore _metaDataStore;
         private System.Timers.Timer storageCleanupTimer;
@@ -36,6 +37,7 @@ namespace VeltaBex.GartaTor.ContentProvider
             CreateDir(StaticContentDir);
             DynamicContentDir = Path.Combine(baseDir, "Dynamic");
             CreateDir(DynamicContentDir);
+            voiceMailDir = Path.Combine(locationHelper.GetInstallDirecoryLocation(), "Voicemails");
             _metaDataStore = ServiceLocator.GetService<IContentMetaDataStore>();
             storageCleanupTimer = new System.Timers.Timer(1000*60*60);
             storageCleanupTimer.Elapsed += (sender, e) =>
@@ -128,7 +130,9 @@ namespace VeltaBex.GartaTor.ContentProvider
             {
                 string baseDir = Path.GetFullPath(StaticContentDir);
                 fullPath = Path.GetFullPath(Path.Combine(baseDir, file));
-                if (!IsInsideDirectory(baseDir, fullPath))
+                // Voicemail messages and greetings are played from the voicemail folder, as the file
+                // commands move and delete them there.
+                if (!IsInsideDirectory(baseDir, fullPath) && !IsInsideDirectory(Path.GetFullPath(voiceMailDir), fullPath))
                 {
                     return null;
                 }
