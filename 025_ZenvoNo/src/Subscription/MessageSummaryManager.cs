@@ -3,13 +3,16 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using log4net;
 using Ozeki.VoIP.SIP;
+using GarmeNia.ServiceLocator;
+using VeltaBex;
 using VeltaBex.Subscription;
 
 namespace ZenvoNo.Subscription
 {
     /// <summary>
-    /// Gathers the message-waiting summaries of the registered providers (e.g. voicemail). The
-    /// engine offers no message-summary subscriptions, so a notification is the logged summary.
+    /// Gathers the message-waiting summaries of the registered providers (e.g. voicemail). A
+    /// notification sends the user's summary to the phones of the user's devices (or of the
+    /// extension of that name) as a message-summary NOTIFY.
     /// </summary>
     [Export(typeof(IMessageSummaryManager))]
     public class MessageSummaryManager : IMessageSummaryManager
@@ -43,7 +46,11 @@ namespace ZenvoNo.Subscription
 
         public void SendNotification(string userName)
         {
-            logger.InfoFormat("Message summary of {0}: {1}", userName, GetMessageSummary(userName).ToString().Replace("\r\n", "; "));
+            var summary = GetMessageSummary(userName).ToString();
+            logger.InfoFormat("Message summary of {0}: {1}", userName, summary.Replace("\r\n", "; "));
+            var user = ServiceLocator.GetService<IUserConfigStore>().Get(userName);
+            foreach (var device in user != null ? user.Devices : new List<string> { userName })
+                ServiceLocator.GetService<NotifierService>().SendNotification(device, "message-summary", "application/simple-message-summary", summary);
         }
     }
 }

@@ -36,5 +36,14 @@ namespace ZenvoNo.Subscription
                     notifierService.RegisterNotifier(notifier);
             }
         }
+
+        public void SendNotification(string account, string eventPackage, string contentType, string content)
+        {
+            INotifierService current;
+            lock (notifiers)
+                current = notifierService;
+            if (current != null)
+                current.SendNotification(account, eventPackage, contentType, content);
+        }
     }
 }

@@ -203,7 +203,10 @@ namespace Ozeki.VoIP.Engine
     internal class NotifierService : INotifierService
     {
         readonly List<INotifier> notifiers = new List<INotifier>();
+        readonly Action<string, string, string, string> send;
+        public NotifierService(Action<string, string, string, string> send) { this.send = send; }
         public void RegisterNotifier(INotifier notifier) { lock (notifiers) if (!notifiers.Contains(notifier)) notifiers.Add(notifier); }
+        public void SendNotification(string account, string eventPackage, string contentType, string content) { send(account, eventPackage, contentType, content); }
         internal IEnumerable<INotifier> Notifiers { get { lock (notifiers) return notifiers.ToList(); } }
     }
 

@@ -54,7 +54,7 @@ namespace Ozeki.VoIP.PBX
                 services.Add(configurator);
                 services.Add(registrar);
                 services.Add(new ExtensionFactory(registrar));
-                services.Add(new NotifierService());
+                services.Add(new NotifierService((account, package, type, content) => { var layer = sip; if (layer != null) layer.Notify(account, package, type, content); }));
                 services.Add(new BackupService(registrar, (e, from, expires) => Register(e, from, expires)));
                 sip = new SIPLayer(this, callManager, registrar, configurator);
                 IsRunning = true;

@@ -69,6 +69,8 @@ namespace Ozeki.VoIP.PBX.Services
     public interface INotifierService
     {
         void RegisterNotifier(INotifier notifier);
+        /// <summary>Sends an event's state (e.g. message-summary) to the phones registered for the account, as a NOTIFY.</summary>
+        void SendNotification(string account, string eventPackage, string contentType, string content);
     }
 
     public interface IBindingsContainer

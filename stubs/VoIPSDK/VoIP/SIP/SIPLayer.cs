@@ -491,6 +491,26 @@ namespace Ozeki.VoIP.Engine
             }
         }
 
+        /// <summary>An event's state for an account goes to each phone registered for it as a NOTIFY (no SUBSCRIBE needed).</summary>
+        internal void Notify(string account, string eventPackage, string contentType, string content)
+        {
+            lock (sync)
+            {
+                foreach (var extension in registrar.All.Where(e => e.ExtensionID == account && e.InstanceInfo.RegInfo.IsRegistered))
+                {
+                    var transport = extension.InstanceInfo.Transport;
+                    var l = transport.RemoteEndPoint == null ? null : ListenerFor(transport.LocalEndPoint);
+                    if (l == null) continue;
+                    var contact = extension.InstanceInfo.Contact;
+                    string target = contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + account + "@" + transport.RemoteEndPoint;
+                    var m = Request(l, "NOTIFY", target, "<sip:" + account + "@" + l.Host + ">;tag=" + NewId(), "<sip:" + account + "@" + l.Host + ">", NewId() + "@" + l.Host.Split(':')[0], 1)
+                        .Add("Event", eventPackage).Add("Subscription-State", "active").Add("Content-Type", contentType);
+                    m.Body = content ?? "";
+                    Send(l, transport.RemoteEndPoint, m, account);
+                }
+            }
+        }
+
         #endregion
     }
 }
