@@ -29,7 +29,7 @@ namespace IP_Camera
             if (url == "::1")
                 url = "127.0.0.1";
 
-            return View("~/GUI/Views/ShowIPCamera.cshtml", new { ServerUrl = url, ExtensionID = id });
+            return View("~/GUI/Views/ShowIPCamera.cshtml", new { PBXAddress = url, IPCameraPhoneNumber = id });
         }
 
         [HttpPost]

@@ -36,7 +36,7 @@ namespace IP_Camera
                 {
                     Name = "Log",
                     Image = "/Content/_images/EntityDetails/eventlog.png",
-                    ActionLink = new ActionLink("Live video stream", "Index", DisplayCameraController.Name, new { ExtensionId = id }),
+                    ActionLink = new ActionLink("Live video stream", "Index", DisplayCameraController.Name, new { id = id }),
                     LoadTarget = DetailsLoadTarget.Tabber
                 };
 
