@@ -62,7 +62,7 @@ namespace Ozeki.VoIP
         Transfering, Transfered, TransferCompleted, TransferFailed, TransferBusy, TransferNotFound,
         Busy, Rejected, CallCanceled, CallFailed, Error, InternalError,
         Completed, WaitingAuthentication, WaitingAutherntication = WaitingAuthentication,
-        /// <summary>The leg's media is connected: at an extension of the PBX itself before it rings, else on the answer and on resume.</summary>
+        /// <summary>The leg's media is connected: a leg at an extension of the PBX itself before it rings, the caller's leg on the answer, a leg on resume.</summary>
         Connected
     }
 
