@@ -68,7 +68,6 @@ namespace BeltaLix.Tests
                 service.Stop();
             }
         }
-    
 
         [Fact]
         public void AnIncomingCallWaitingForItsScriptIsAnsweredByTheScript()
