@@ -65,7 +65,7 @@ namespace ZenvoNo.Tests
 
                 first.HangUp();
                 Dial(e, "705");
-                Assert.Equal(CallState.Ringing, f.Call.CallState);
+                Assert.True(f.Call.CallState.IsRinging());
             }
             finally
             {
