@@ -13,16 +13,12 @@ namespace JalvoNix.Tests
         [Fact]
         public void ACallerIsWelcomedIntoTheRoomAndACallerOverTheMemberLimitIsHungUp()
         {
-            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
-            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, 1, "Hi."));
-            var service = new ConferenceRoomService();
-            service.Start();
-            var room = engine.Get<IExtensionContainer>().GetExtension("800");
-            var participants = room.GetType().GetProperty("ActiveParticipants");
+            ConferenceRoomService service;
+            var engine = StartRoom(1, out service);
 
             var first = engine.Call(new Phone("100"), "800");
             Assert.True(Engine.WaitFor(() => first.CallState.IsInCall()), "state: " + first.CallState);
-            Assert.True(Engine.WaitFor(() => (int)participants.GetValue(room, null) == 1, 15000));
+            Assert.True(Engine.WaitFor(() => Participants(engine) == 1, 15000));
 
             var second = engine.Call(new Phone("101"), "800");
             Assert.True(Engine.WaitFor(() => second.CallState.IsCallEnded()), "state: " + second.CallState);
@@ -30,27 +26,22 @@ namespace JalvoNix.Tests
             first.HangUp();
             service.Stop();
         }
-    
 
         [Fact]
         public void ACallerWhoHangsUpDuringTheGreetingIsNotCountedAndTheNextCallerGetsIn()
         {
-            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
-            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, 1, "Hi."));
-            var service = new ConferenceRoomService();
-            service.Start();
-            var room = engine.Get<IExtensionContainer>().GetExtension("800");
-            var participants = room.GetType().GetProperty("ActiveParticipants");
+            ConferenceRoomService service;
+            var engine = StartRoom(1, out service);
 
             var gone = engine.Call(new Phone("100"), "800");
             Assert.True(Engine.WaitFor(() => gone.CallState.IsInCall()), "state: " + gone.CallState);
             gone.HangUp();
             // The greeting ("Hi. You are currently the only one in this conference.") takes about 4 s.
             System.Threading.Thread.Sleep(6000);
-            Assert.Equal(0, (int)participants.GetValue(room, null));
+            Assert.Equal(0, Participants(engine));
 
             var next = engine.Call(new Phone("101"), "800");
-            Assert.True(Engine.WaitFor(() => (int)participants.GetValue(room, null) == 1, 15000));
+            Assert.True(Engine.WaitFor(() => Participants(engine) == 1, 15000));
             Assert.True(next.CallState.IsInCall(), "state: " + next.CallState);
             next.HangUp();
             service.Stop();
@@ -59,10 +50,8 @@ namespace JalvoNix.Tests
         [Fact]
         public void AMessageToTheRoomReachesTheOtherParticipantsOnly()
         {
-            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
-            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, 0, "Hi."));
-            var service = new ConferenceRoomService();
-            service.Start();
+            ConferenceRoomService service;
+            var engine = StartRoom(0, out service);
             var alice = new Phone("100");
             var bob = new Phone("101");
             var first = engine.Call(alice, "800");
@@ -74,6 +63,23 @@ namespace JalvoNix.Tests
             Assert.Equal("hello", Assert.Single(bob.Messages).Content);
             Assert.Empty(alice.Messages);
             service.Stop();
+        }
+    
+
+        /// <summary>Starts the conference room 800 (greeting "Hi.") with the member limit given.</summary>
+        static Engine StartRoom(int maxMembers, out ConferenceRoomService service)
+        {
+            var engine = Engine.Start(typeof(ConferenceRoomService).Assembly.GetType("JalvoNix.Config.ConferenceRoomConfigStore"));
+            ServiceLocator.GetService<IConferenceRoomConfigStore>().Add(new ConferenceRoomConfig("800", "", true, maxMembers, "Hi."));
+            service = new ConferenceRoomService();
+            service.Start();
+            return engine;
+        }
+
+        static int Participants(Engine engine)
+        {
+            var room = engine.Get<IExtensionContainer>().GetExtension("800");
+            return (int)room.GetType().GetProperty("ActiveParticipants").GetValue(room, null);
         }
     }
 }
