@@ -43,8 +43,7 @@ WriteLiteral("\r\n\r\n\r\n<!DOCTYPE html>\r\n<html>\r\n<head>\r\n<link");
 
 WriteLiteral(" rel=\"stylesheet\"");
 
-WriteLiteral(" href=\"http://ajax.googleapis.com/ajax/libs/jqueryui/1.10.3/themes/ui-lightness/jquery" +
-"-ui.css\"");
+WriteLiteral(" href=\"/Content/jquery-ui-1.10.3.css\"");
 
 WriteLiteral(" type=\"text/css\"");
 
@@ -109,19 +108,19 @@ WriteLiteral(" type=\"text/javascript\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"http://ajax.googleapis.com/ajax/libs/jquery/1.10.2/jquery.min.js\"");
+WriteLiteral(" src=\"/Scripts/jquery-1.7.2.min.js\"");
 
 WriteLiteral("  type=\"text/javascript\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"http://ajax.googleapis.com/ajax/libs/jqueryui/1.10.3/jquery-ui.min.js\"");
+WriteLiteral(" src=\"/Scripts/jquery-ui-1.10.3.js\"");
 
 WriteLiteral("  type=\"text/javascript\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"/scripts/jquery.validationEngine-en.js\"");
+WriteLiteral(" src=\"/Scripts/jquery.validationEngine-en.js\"");
 
 WriteLiteral(" type=\"text/javascript\"");
 
@@ -129,7 +128,7 @@ WriteLiteral(" charset=\"utf-8\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"/scripts/jquery.validationEngine.js\"");
+WriteLiteral(" src=\"/Scripts/jquery.validationEngine.js\"");
 
 WriteLiteral(" type=\"text/javascript\"");
 
@@ -137,13 +136,13 @@ WriteLiteral(" charset=\"utf-8\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"/scripts/modal_dialog.js\"");
+WriteLiteral(" src=\"/Scripts/modal_dialog.js\"");
 
 WriteLiteral("  type=\"text/javascript\"");
 
 WriteLiteral("></script>\r\n<script");
 
-WriteLiteral(" src=\"/scripts/jquery.cookie.js\"");
+WriteLiteral(" src=\"/Scripts/jquery.cookie.js\"");
 
 WriteLiteral("  type=\"text/javascript\"");
 
@@ -448,7 +447,7 @@ function startLogin()
         return;
     
     if(!$('.remember_me').is(':checked'))    
-        $.cookie('webphone_auth', null);
+        $.removeCookie('webphone_auth', { path: '/' });
 
 
     loginForm.find("":input:not(input[type=button])"").prop('disabled', 'disabled'); // disable input fields
