@@ -38,7 +38,7 @@ namespace DradaRia.GUI.Views.HttpTester {
                             
                 WriteLiteral("\r\n\r\n<script");
 
-WriteLiteral(" src=\"DllResources/DradaRia/GUI/Scripts/testerHelper.js\"");
+WriteLiteral(" src=\"/DllResources/DradaRia/GUI/Scripts/testerHelper.js\"");
 
 WriteLiteral(" type=\"text/javascript\"");
 
