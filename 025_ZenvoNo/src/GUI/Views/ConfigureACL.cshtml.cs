@@ -52,6 +52,8 @@ namespace ZenvoNo.GUI.Views
 
         public override void Execute()
 		{
+            Layout = ViewContext.IsChildAction || IsAjax ? null : EltaTor.ViewConfig.Layout;
+
 WriteLiteral("<link");
 
 WriteLiteral(" href=\"/DllResources/ZenvoNo/GUI/Content/sipdetails.css\"");
@@ -68,7 +70,13 @@ WriteLiteral(" rel=\"stylesheet\"");
 
 WriteLiteral(" type=\"text/css\"");
 
-WriteLiteral(" />\r\n\r\n<script");
+WriteLiteral(" />\r\n<script");
+
+WriteLiteral(" src=\"/DllResources/ZenvoNo/GUI/Scripts/ACLScript.js\"");
+
+WriteLiteral(" type=\"text/javascript\"");
+
+WriteLiteral("></script>\r\n\r\n<script");
 
 WriteLiteral(" type=\"text/javascript\"");
 
