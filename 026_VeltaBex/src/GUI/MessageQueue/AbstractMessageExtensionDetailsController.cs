@@ -64,7 +64,7 @@ namespace VeltaBex.GUI.MessageQueue
             {
                 Name = "Compose",
                 Image = ComposeIcon,
-                ActionLink = new ActionLink("Compose", "Index", "Composer", new { type = DefaultMessageType, source = id })
+                ActionLink = new ActionLink("Compose", "Index", "Composer", new { messageType = DefaultMessageType, source = id })
             };
 
             ((Dictionary<string, object>)composeLink.ActionLink.HtmlAttributes).Add("style", "font-weight:bold;");

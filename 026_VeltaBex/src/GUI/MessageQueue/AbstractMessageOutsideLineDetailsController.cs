@@ -36,7 +36,7 @@ namespace VeltaBex.GUI.MessageQueue
             {
                 Name = "Compose",
                 Image = ComposeIcon,
-                ActionLink = new ActionLink("Compose", "Index", "Composer", new { type = DefaultMessageType, source = id })
+                ActionLink = new ActionLink("Compose", "Index", "Composer", new { messageType = DefaultMessageType, source = id })
             };
 
             var messageTemplateLink = new DetailsPanelLinkItem()
