@@ -1,6 +1,7 @@
 namespace EltaTor.ConfigGenerator
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     using System.Reflection;
     using EltaTor.ConfigGenerator.Extensions;
@@ -13,8 +14,9 @@ namespace EltaTor.ConfigGenerator
         /// </summary>
         /// <typeparam name="T">The class type of the model to create</typeparam>
         /// <param name="receivedData"></param>
+        /// <param name="bindingErrors">When given, gets one result for each number field that holds no number.</param>
         /// <returns></returns>
-        public static T GetObjectFromReceivedData<T>(this FormCollection receivedData)
+        public static T GetObjectFromReceivedData<T>(this FormCollection receivedData, List<ValidationResult> bindingErrors = null)
         {
             var retVal = System.Activator.CreateInstance<T>();
             var type = retVal.GetType();
@@ -54,6 +56,12 @@ namespace EltaTor.ConfigGenerator
                         property.SetValue(retVal, UploadUtility.GetPsychicalPath(value), null);
                     }
 
+                }
+                catch (Exception e) when ((e is FormatException || e is OverflowException) && bindingErrors != null && !property.PropertyType.IsEnum
+                    && Type.GetTypeCode(property.PropertyType) >= TypeCode.SByte && Type.GetTypeCode(property.PropertyType) <= TypeCode.Decimal && receivedData[property.Name].Trim() != "")
+                {
+                    var display = property.GetCustomAttribute<DisplayAttribute>();
+                    bindingErrors.Add(new ValidationResult(property.Name, string.Format("The value '{0}' is not valid for {1}.", receivedData[property.Name].Trim(), display != null && display.Name != null ? display.Name : property.Name)));
                 }
                 catch
                 {

@@ -1,6 +1,7 @@
 using VeltaBex.GUI.Abstract;
 using EltaTor.ConfigGenerator;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Mvc;
 
 namespace VeltaBex.GUI.ConfigGenerator
@@ -28,11 +29,12 @@ namespace VeltaBex.GUI.ConfigGenerator
         /// </summary>
         public JsonResult Receive(FormCollection receivedData)
         {
-            TModel receivedModel = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData);
+            var bindingErrors = new List<ValidationResult>();
+            TModel receivedModel = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData, bindingErrors);
             var oldConfig = GUIService.GetSettings();
             TConfig newConfig = GetConfigFromModel(receivedModel, oldConfig, receivedData);
 
-            List<ValidationResult> additionalValidationResults = GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel));
+            List<ValidationResult> additionalValidationResults = bindingErrors.Concat(GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel))).ToList();
             string additionalActions = GetAdditionalActions(newConfig, oldConfig, GUIService, receivedModel);
 
             if (additionalValidationResults == null || additionalValidationResults.Count == 0)

@@ -89,11 +89,12 @@ namespace VeltaBex.GUI.ConfigGenerator
         {
             // The id is read from the posted model, so a new item's id comes from the form field
             // named by IDPropertyName.
-            TModel m = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData);
+            var bindingErrors = new List<ValidationResult>();
+            TModel m = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData, bindingErrors);
             string id = this.GetIdFromProperty(m);
             TConfig storedConfig = GUIService.Get(id);
             TConfig config = this.GetConfigFromModel(m, storedConfig, receivedData);
-            List<ValidationResult> additionalValidationResults = this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m));
+            List<ValidationResult> additionalValidationResults = bindingErrors.Concat(this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m))).ToList();
             // Additional actions are computed before validation, and also for submissions that
             // will fail. Only successful saves return them.
             string additionalActions = this.GetAdditionalActions(config, storedConfig, GUIService, m);
