@@ -1,7 +1,6 @@
 using VeltaBex.GUI.Abstract;
 using EltaTor.ConfigGenerator;
 using System.Collections.Generic;
-using System.Linq;
 using System.Web.Mvc;
 
 namespace VeltaBex.GUI.ConfigGenerator
@@ -34,7 +33,7 @@ namespace VeltaBex.GUI.ConfigGenerator
             var oldConfig = GUIService.GetSettings();
             TConfig newConfig = GetConfigFromModel(receivedModel, oldConfig, receivedData);
 
-            List<ValidationResult> additionalValidationResults = bindingErrors.Concat(GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel))).ToList();
+            List<ValidationResult> additionalValidationResults = GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel), bindingErrors);
             string additionalActions = GetAdditionalActions(newConfig, oldConfig, GUIService, receivedModel);
 
             if (additionalValidationResults == null || additionalValidationResults.Count == 0)

@@ -94,7 +94,7 @@ namespace VeltaBex.GUI.ConfigGenerator
             string id = this.GetIdFromProperty(m);
             TConfig storedConfig = GUIService.Get(id);
             TConfig config = this.GetConfigFromModel(m, storedConfig, receivedData);
-            List<ValidationResult> additionalValidationResults = bindingErrors.Concat(this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m))).ToList();
+            List<ValidationResult> additionalValidationResults = this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m), bindingErrors);
             // Additional actions are computed before validation, and also for submissions that
             // will fail. Only successful saves return them.
             string additionalActions = this.GetAdditionalActions(config, storedConfig, GUIService, m);

@@ -232,17 +232,20 @@ namespace VeltaBex.GUI.ConfigGenerator
         /// </summary>
         /// <param name="model">The model built from the received form data.</param>
         /// <param name="additionalValidationResults">The results of the additional checks, added after them; may be null.</param>
+        /// <param name="bindingErrors">The fields the form data could not be bound to (a word in a number field), put first; their
+        /// model checks are left out, as those would read the default in place of the posted value.</param>
         /// <returns>The validation results, empty if the model is valid.</returns>
-        protected List<ValidationResult> GetValidationResults(TModel model, List<ValidationResult> additionalValidationResults)
+        protected List<ValidationResult> GetValidationResults(TModel model, List<ValidationResult> additionalValidationResults, List<ValidationResult> bindingErrors = null)
         {
+            bindingErrors = bindingErrors ?? new List<ValidationResult>();
             var results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
             foreach (PropertyInfo property in typeof(TModel).GetProperties().Where(p => p.GetCustomAttribute<System.ComponentModel.DataAnnotations.ScaffoldColumnAttribute>() == null
-                && (p.GetCustomAttribute<HtmlAttribute>() == null || p.GetCustomAttribute<HtmlAttribute>().Disabled == null)))
+                && (p.GetCustomAttribute<HtmlAttribute>() == null || p.GetCustomAttribute<HtmlAttribute>().Disabled == null) && !bindingErrors.Any(e => e.PropertyName == p.Name)))
             {
                 System.ComponentModel.DataAnnotations.Validator.TryValidateProperty(property.GetValue(model, null),
                     new System.ComponentModel.DataAnnotations.ValidationContext(model, null, null) { MemberName = property.Name }, results);
             }
-            return results.Select(result => new ValidationResult(result.MemberNames.FirstOrDefault(), result.ErrorMessage))
+            return bindingErrors.Concat(results.Select(result => new ValidationResult(result.MemberNames.FirstOrDefault(), result.ErrorMessage)))
                 .Concat(additionalValidationResults ?? new List<ValidationResult>()).ToList();
         }
 
