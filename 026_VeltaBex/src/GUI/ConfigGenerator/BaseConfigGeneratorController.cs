@@ -28,11 +28,12 @@ namespace VeltaBex.GUI.ConfigGenerator
         /// </summary>
         public JsonResult Receive(FormCollection receivedData)
         {
-            TModel receivedModel = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData);
+            var bindingErrors = new List<ValidationResult>();
+            TModel receivedModel = ConfigReflector.GetObjectFromReceivedData<TModel>(receivedData, bindingErrors);
             var oldConfig = GUIService.GetSettings();
             TConfig newConfig = GetConfigFromModel(receivedModel, oldConfig, receivedData);
 
-            List<ValidationResult> additionalValidationResults = GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel));
+            List<ValidationResult> additionalValidationResults = GetValidationResults(receivedModel, GetAdditionalValidationResults(newConfig, oldConfig, GUIService, receivedModel), bindingErrors);
             string additionalActions = GetAdditionalActions(newConfig, oldConfig, GUIService, receivedModel);
 
             if (additionalValidationResults == null || additionalValidationResults.Count == 0)
