@@ -140,7 +140,7 @@ WriteLiteral(" ");
             #line hidden
 WriteLiteral(" name=\"DialerBehaviour\"");
 
-WriteLiteral(" value=\"TranfserToExtension\"");
+WriteLiteral(" value=\"TransferToExtension\"");
 
 WriteLiteral(" id=\"_1_id_DialerBehaviour\"");
 

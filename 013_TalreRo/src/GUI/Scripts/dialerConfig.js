@@ -1,0 +1,22 @@
+// The dialer behaviour of the dialer form (AvailableExtensions.cshtml): each choice's own field
+// (the audio file upload) is usable only while it is chosen, and the custom GartaTor script is
+// shown only for the custom GartaTor choice.
+function EnableCurrentRadioEntity(name, entityId) {
+    $('input[name=' + name + ']').each(function () {
+        var entity = /EnableCurrentRadioEntity\('[^']*', '([^']*)'\)/.exec($(this).attr('onclick') || '');
+        if (entity && entity[1] != this.id) {
+            $(document.getElementById(entity[1])).prop('disabled', entity[1] != entityId);
+        }
+    });
+}
+
+function hideOrShowGartatorDiv() {
+    $('#gartatorDiv').toggleClass('hidden', !$('#_3_id_DialerBehaviour').is(':checked'));
+}
+
+$(function () {
+    var checked = $('input[name=DialerBehaviour]:checked');
+    if (checked.length) {
+        checked[0].onclick();
+    }
+});
