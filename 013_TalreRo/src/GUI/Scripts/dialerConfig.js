@@ -11,7 +11,8 @@ function EnableCurrentRadioEntity(name, entityId) {
 }
 
 function hideOrShowGartatorDiv() {
-    $('#gartatorDiv').toggleClass('hidden', !$('#_3_id_DialerBehaviour').is(':checked'));
+    var custom = $('#_3_id_DialerBehaviour').is(':checked');
+    $('#gartatorDiv').toggleClass('hidden', !custom).toggle(custom);
 }
 
 $(function () {
