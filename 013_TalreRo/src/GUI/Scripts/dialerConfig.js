@@ -2,7 +2,7 @@
 // (the audio file upload) is usable only while it is chosen, and the custom GartaTor script is
 // shown only for the custom GartaTor choice.
 function EnableCurrentRadioEntity(name, entityId) {
-    $('input[name=' + name + ']').each(function () {
+    $('#radioList_' + name + ' input').each(function () {
         var entity = /EnableCurrentRadioEntity\('[^']*', '([^']*)'\)/.exec($(this).attr('onclick') || '');
         if (entity && entity[1] != this.id) {
             $(document.getElementById(entity[1])).prop('disabled', entity[1] != entityId);
@@ -16,7 +16,7 @@ function hideOrShowGartatorDiv() {
 }
 
 $(function () {
-    var checked = $('input[name=DialerBehaviour]:checked');
+    var checked = $('#radioList_DialerBehaviour input:checked');
     if (checked.length) {
         checked[0].onclick();
     }
