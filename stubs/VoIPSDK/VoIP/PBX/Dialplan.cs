@@ -35,6 +35,9 @@ namespace Ozeki.VoIP.PBX.Dialplan
 
     public enum RoutingState
     {
-        Initial, Start = Initial, Calling, Connected, Ok, Default, Busy, NoAnswer, Unanswered, NotFound, Offline, Failed, Transfer, SendWithQueue
+        Initial, Start = Initial, Calling, Ok, Default, Busy, NoAnswer, NotFound, Failed, Transfer, SendWithQueue,
+        // Other names the callers use: a call's first routing (Connected), a callee that did not answer (Unanswered)
+        // or cannot be reached (Offline).
+        Connected = Initial, Unanswered = NoAnswer, Offline = NotFound
     }
 }
