@@ -35,9 +35,9 @@ namespace Ozeki.VoIP.PBX.Dialplan
 
     public enum RoutingState
     {
-        Initial, Start = Initial, Calling, Ok, Default, Busy, NoAnswer, NotFound, Failed, Transfer, SendWithQueue,
-        // Other names the callers use: a call's first routing (Connected), a callee that did not answer (Unanswered)
-        // or cannot be reached (Offline).
-        Connected = Initial, Unanswered = NoAnswer, Offline = NotFound
+        // The callers' other names for a call's first routing (Start, Connected), a callee that did not answer
+        // (Unanswered) or cannot be reached (Offline) come before the engine's own, by which Mono then writes the state.
+        Start, Connected = Start, Initial = Start, Calling, Ok, Default, Busy, Unanswered, NoAnswer = Unanswered,
+        Offline, NotFound = Offline, Failed, Transfer, SendWithQueue
     }
 }
