@@ -90,3 +90,139 @@ var DialplanTable = {
         });
     }
 };
+
+// The dial plan list (DialPlan/Header) spans the whole width of the page's content.
+var StyleHelper = {
+    removeContentPadding: function () {
+        $('#content').css('padding', 0);
+    }
+};
+
+// The condition and modifier lists of the rule editor (RuleEditor/SelectControl). A list keeps its items
+// as the options of its hidden multiple select, which SaveRule reads as "Match--Operator--Parameter",
+// with "--OptionalParameter" where there is one, and shows them in its table.
+var DialplanSelectControlHelper = {
+    controls: {},
+
+    // Called before the control's elements are written, so the control looks them up when used.
+    create: function (id) {
+        var control = {
+            element: function (suffix) {
+                return $('#' + id + (suffix || ''));
+            },
+
+            showForm: function () {
+                control.element('_OperatorSelect').unbind('change').change(control.conditionTypeSelectChanged);
+                control.conditionTypeSelectChanged();
+                control.element('_Form').show();
+                control.element('_showFormBtn').hide();
+            },
+
+            hideForm: function () {
+                control.element('_Form').hide();
+                control.element('_showFormBtn').show();
+                control.element('_Param').val('');
+                control.element('_OptionalParam').val('');
+            },
+
+            // A time profile or a message type is picked from its list; a source condition and a regex
+            // modifier take a second value.
+            conditionTypeSelectChanged: function () {
+                var type = control.element('_TypeSelect').val();
+                var operator = control.element('_OperatorSelect').val();
+                control.element('_TimeProfileSelect').add(control.element('_TimeProfileSelect_Link')).toggleClass('hidden', type != 'TimeProfile');
+                control.element('_MessageTypeSelect').toggleClass('hidden', type != 'MessageType');
+                control.element('_Param').toggleClass('hidden', type == 'TimeProfile' || type == 'MessageType');
+                control.element('_OptionalParam').toggleClass('hidden', type != 'Source' && operator != 'Regex');
+            },
+
+            addItem: function () {
+                var type = control.element('_TypeSelect').val();
+                var parameter = control.element('_Param').val();
+                var optionalParameter = control.element('_OptionalParam').is('.hidden') ? '' : control.element('_OptionalParam').val();
+                if (type == 'TimeProfile') {
+                    parameter = control.element('_TimeProfileSelect option:selected').text();
+                    optionalParameter = control.element('_TimeProfileSelect').val();
+                } else if (type == 'MessageType') {
+                    parameter = control.element('_MessageTypeSelect').val();
+                }
+                if (!parameter && !optionalParameter) {
+                    control.element('_Param').focus();
+                    return;
+                }
+                control.addSpecificItem(type, control.element('_OperatorSelect').val(), parameter, optionalParameter);
+                control.hideForm();
+            },
+
+            addSpecificItem: function (match, operator, parameter, optionalParameter) {
+                var value = [match, operator, parameter || ''].concat(optionalParameter ? [optionalParameter] : []).join('--');
+                var option = $('<option/>').val(value).text(value).appendTo(control.element('_Select'));
+                var label = function (select, value) {
+                    var selected = control.element(select).find('option').filter(function () { return this.value == value; });
+                    return selected.length ? selected.text() : value;
+                };
+                var text = label('_TypeSelect', match) + ' ' + label('_OperatorSelect', operator) + ' ' + (parameter || '') + (optionalParameter && match != 'TimeProfile' ? ' ' + optionalParameter : '');
+                var remove = $('#delImgContainer').children().clone().css('cursor', 'pointer').attr('title', 'Delete');
+                var row = $('<tr/>').append($('<td/>').text(text), $('<td/>').append(remove));
+                remove.click(function () {
+                    option.remove();
+                    row.remove();
+                });
+                control.element().find('table.conditionList').append(row);
+            }
+        };
+        DialplanSelectControlHelper.controls[id] = control;
+        return control;
+    },
+
+    getControl: function (id) {
+        return DialplanSelectControlHelper.controls[id];
+    }
+};
+
+// The rule editor's buttons (RuleEditor/Row): the editor's fields go to SaveRule, which answers
+// { Error: 0 } when the rule is saved, or 1 with the fields at fault.
+var DialplanFormHelper = {
+    submit: function (isAjaxRequest) {
+        $('#conditions_Select option, #modifiers_Select option').prop('selected', true);
+        var result = $('#saveRuleResultDiv').empty();
+        $('tr.editInputRow :input').removeClass('error');
+        $.post('/Dialplan/SaveRule', $('tr.editInputRow :input').serialize(), function (data) {
+            if (data.Error == 0) {
+                DialplanFormHelper.cancel(isAjaxRequest);
+                return;
+            }
+            if (!data.ValidationErrors) {
+                result.text('The rule could not be saved.');
+                return;
+            }
+            $.each(data.ValidationErrors, function (i, error) {
+                $('tr.editInputRow [name=' + error.InputID + ']').addClass('error');
+                result.append($('<div/>').text(error.InputID + ': ' + error.ErrorMessage));
+            });
+        });
+    },
+
+    deleteRule: function () {
+        var id = $('tr.editInputRow input[name=ID]').val();
+        if (!id || !confirm('Do you want to delete this rule?')) {
+            return;
+        }
+        $.post('/Dialplan/DeleteRule', { ruleID: id }, function (data) {
+            if (data.IsError) {
+                $('#saveRuleResultDiv').text(data.Response);
+                return;
+            }
+            DialplanFormHelper.cancel(false);
+        });
+    },
+
+    // Back to the rules: the list page itself, or, for an editor loaded into a page, that page again.
+    cancel: function (isAjaxRequest) {
+        if (isAjaxRequest) {
+            location.reload();
+        } else {
+            location.href = '/Dialplan/Index';
+        }
+    }
+};
