@@ -35,6 +35,9 @@ namespace Ozeki.VoIP.PBX.Dialplan
 
     public enum RoutingState
     {
-        Initial, Start = Initial, Calling, Connected, Ok, Default, Busy, NoAnswer, Unanswered, NotFound, Offline, Failed, Transfer, SendWithQueue
+        // The callers' other names for a call's first routing (Start, Connected), a callee that did not answer
+        // (Unanswered) or cannot be reached (Offline) come before the engine's own, by which Mono then writes the state.
+        Start, Connected = Start, Initial = Start, Calling, Ok, Default, Busy, Unanswered, NoAnswer = Unanswered,
+        Offline, NotFound = Offline, Failed, Transfer, SendWithQueue
     }
 }
