@@ -356,7 +356,8 @@ namespace OPSSDKPlugin.Managers
                 apiExtension.LogSendMessage(pbxMessage, "SDK client");
             }
 
-            e.Result = new RoutingResult(enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Ok ? RoutingState.Ok : RoutingState.Failed);
+            // A message that nothing routes has no destination: it is answered as failed.
+            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Ok ? RoutingState.Ok : RoutingState.Failed);
 
             if (enqueueResult.Status != ResultStatus.Ok && apiExtension != null)
             {
