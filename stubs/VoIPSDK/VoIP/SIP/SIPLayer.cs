@@ -5,7 +5,8 @@
 // phones the call manager rings; hold and resume by re-INVITE; REFER as a blind transfer, or with Replaces as an
 // attended one; MESSAGE in through OnMessageReceived and out to a registered phone; DTMF by INFO (dtmf-relay).
 // SIP client (provider) lines: REGISTER at the account's server (answering its digest challenge), again before it
-// expires; calls to the line go out as INVITE to that server, its INVITEs come in as calls from the line.
+// expires; calls to the line go out as INVITE to that server, its INVITEs come in as calls from the line. SIP trunks:
+// a call to the trunk goes to its gateway as INVITE sip:<dialled number>@<gateway>.
 // No RTP: the SDP is passed from one leg to the other. TCP/TLS endpoints are only recorded.
 using System;
 using System.Collections.Generic;
@@ -476,10 +477,11 @@ namespace Ozeki.VoIP.Engine
                 if (l == null) { leg.Reject(); return; }
                 var contact = extension.InstanceInfo.Contact;
                 var dial = leg.DialInfo;
-                // A provider line: the call goes to its server, from the account.
-                string host = line != null ? line.Client.SIPAccount.DomainServerHost : l.Host, user = line != null ? line.Client.SIPAccount.UserName : dial.CallerID;
+                // A provider line: the call goes to its server, from the account. A SIP trunk: the dialled number goes to its gateway.
+                bool trunk = line == null && contact != null && extension is PBX.Extensions.SIP.ISIPTrunkExtension;
+                string host = line != null ? line.Client.SIPAccount.DomainServerHost : trunk ? contact.Address : l.Host, user = line != null ? line.Client.SIPAccount.UserName : dial.CallerID;
                 var d = new Dialog { Leg = leg, Via = l, Remote = line != null ? line.Server : transport.RemoteEndPoint, CallId = NewId() + "@" + l.Host.Split(':')[0], LocalTag = NewId(), Line = line,
-                    Target = line != null ? "sip:" + dial.Dialed + "@" + host : contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
+                    Target = line != null || trunk ? "sip:" + dial.Dialed + "@" + host : contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
                 var other = leg.Session == null ? null : leg.Session.Caller;
                 Dialog otherDialog = other == null ? null : dialogs.Values.FirstOrDefault(x => x.Leg == other);
                 d.LocalSdp = otherDialog != null && !string.IsNullOrEmpty(otherDialog.Sdp) ? otherDialog.Sdp : OwnSdp(l);
