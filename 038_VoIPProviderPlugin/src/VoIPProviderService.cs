@@ -146,7 +146,13 @@ namespace VoIPProviderPlugin
 				return false;
 			}
 
-            SIPAccount sipAccount = new SIPAccount(config.RegisterWithDomain, config.Username, config.Username, config.AuthName, config.Password, config.Domain, config.ProxyAddr);
+            // The remote port goes with the address the line talks to (its proxy, if it has one) when that address holds none.
+            string domain = config.Domain, proxy = config.ProxyAddr;
+            if (string.IsNullOrEmpty(proxy))
+                domain = WithPort(domain, config.RemotePort);
+            else
+                proxy = WithPort(proxy, config.RemotePort);
+            SIPAccount sipAccount = new SIPAccount(config.RegisterWithDomain, config.Username, config.Username, config.AuthName, config.Password, domain, proxy);
 			PhoneLineConfiguration phoneLineConfiguration = new PhoneLineConfiguration(sipAccount);
 			phoneLineConfiguration.LocalPort = config.LocalPort;
 		    phoneLineConfiguration.ExpirationTime = config.ExpirationTime;
@@ -183,6 +189,14 @@ namespace VoIPProviderPlugin
 			extensionFactory.RegisterSIPClientExtension(extension);
 
 			return true;
+		}
+
+		/// <summary>
+		/// An address without a port is reached at the SIP default 5060, so that port is not added.
+		/// </summary>
+		static string WithPort(string address, int port)
+		{
+			return string.IsNullOrEmpty(address) || address.Contains(":") || port == 5060 ? address : address + ":" + port;
 		}
 
 		void voipProviderOutsideLine_RegistrationStateChanged(object sender, RegistrationStateChangedArgs e)
