@@ -34,7 +34,7 @@ namespace TalnoTro.Tests
         }
 
         /// <summary>A one-mail SMTP peer on loopback that keeps what it is given after DATA.</summary>
-        private static TcpListener SmtpSink(StringBuilder mail, ManualResetEventSlim received)
+        internal static TcpListener SmtpSink(StringBuilder mail, ManualResetEventSlim received)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

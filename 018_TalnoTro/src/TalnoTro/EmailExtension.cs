@@ -254,6 +254,9 @@ namespace TalnoTro
                 logger.LogWithCode(LogCodes.WarnCannotSendNullMessage, "in default extension SendMessage");
                 return;
             }
+            // A report this line raised (on a mail whose source is the line) comes back to it: it is not mailed.
+            if (message is ReportMessage && message.Source != null && message.Source.ExtensionID == ExtensionID)
+                return;
 
             EmailMessage emailMessage = GetEmailMessageToSend(message);
             logger.LogWithCode(LogCodes.InfoSubmissionRequestAccepted, message.ID, message.Sender,
