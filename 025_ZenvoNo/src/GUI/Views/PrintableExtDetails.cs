@@ -15,6 +15,9 @@ namespace ZenvoNo.GUI.Views
         }
         public override void Execute()
         {
+            // Opened on its own (the extension's notification links here): the site's layout brings the
+            // jQuery and jQuery UI that the e-mail link uses; the printer-friendly copy stays bare.
+            Layout = (bool)Model.IsPrinterFriendlyVersion ? null : EltaTor.ViewConfig.Layout;
 WriteLiteral("<link");
 
 WriteLiteral(" href=\"/DllResources/ZenvoNo/GUI/Content/sipdetails.css\"");
@@ -35,7 +38,7 @@ WriteLiteral(" />\r\n\r\n");
             #line hidden
 WriteLiteral("\r\n\r\n<script");
 
-WriteLiteral(" src=\"DllResources/TalnoTro/GUI/Scripts/SendLinkInEmail.js\"");
+WriteLiteral(" src=\"/DllResources/TalnoTro/GUI/Scripts/SendLinkInEmail.js\"");
 
 WriteLiteral("></script>\r\n<script");
 
@@ -135,11 +138,10 @@ WriteLiteral(" class=\"printDiv\"");
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 4189), Tuple.Create("\"", 4304)
             
             #line 85 "..\..\GUI\Views\PrintableExtDetails.cshtml"
-            , Tuple.Create(Tuple.Create("", 4199), Tuple.Create("window.open(\'../SIPExtensionDetails/PrintableDetails?printerFriendly=true&id=" +
-"\'+", 4199), true)
+            , Tuple.Create(Tuple.Create("", 4199), Tuple.Create("window.open(\'/SIPExtensionDetails/PrintableDetails?printerFriendly=true&id=", 4199), true)
             
             #line 85 "..\..\GUI\Views\PrintableExtDetails.cshtml"
-            , Tuple.Create(Tuple.Create(" ", 4276), Tuple.Create<System.Object, System.Int32>(Model.UserName
+            , Tuple.Create(Tuple.Create("", 4276), Tuple.Create<System.Object, System.Int32>(Model.UserName
             
             #line 85 "..\..\GUI\Views\PrintableExtDetails.cshtml"
                                                                                                                                         , 4277), false)

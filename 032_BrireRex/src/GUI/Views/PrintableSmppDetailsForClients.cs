@@ -31,7 +31,7 @@ WriteLiteral(" type=\"text/css\"");
 
 WriteLiteral(" />\r\n\r\n<script");
 
-WriteLiteral(" src=\"DllResources/TalnoTro/GUI/Scripts/SendLinkInEmail.js\"");
+WriteLiteral(" src=\"/DllResources/TalnoTro/GUI/Scripts/SendLinkInEmail.js\"");
 
 WriteLiteral("></script>\r\n<script");
 
