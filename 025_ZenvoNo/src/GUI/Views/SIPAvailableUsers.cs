@@ -105,7 +105,7 @@ WriteLiteral(">\r\n                            <a");
 WriteLiteral(" href=\"#\"");
 
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 1300), Tuple.Create("\"", 1375)
-, Tuple.Create(Tuple.Create("", 1310), Tuple.Create("window.open(\'../UserDetails/DetailsInde" +
+, Tuple.Create(Tuple.Create("", 1310), Tuple.Create("window.open(\'/UserDetails/DetailsInde" +
 "x?id=", 1310), true)
 , Tuple.Create(Tuple.Create("", 1354), Tuple.Create<System.Object, System.Int32>(item.Key
 , 1354), false)
@@ -153,7 +153,7 @@ WriteLiteral(">Select no user</a><br/>\r\n        <a");
 
 WriteLiteral(" href=\"#\"");
 
-WriteLiteral(" onclick=\"window.open(\'../UserDetails/Index\',\'_blank\');\"");
+WriteLiteral(" onclick=\"window.open(\'/UserDetails/Index\',\'_blank\');\"");
 
 WriteLiteral(">Create a new user</a>\r\n    </div>\r\n</div>");
 
