@@ -25,8 +25,8 @@ namespace VeltaBex.Config.DialPlan
         // Names 025 uses for the members above.
         Hangup = Disconnect, DESTINATION_EXIT = Disconnect, None = Disconnect, PlainPhoneNumber = Dialed, Dynamic = Dialed,
         DESTINATION_INTERNAL = Extension, SpecificLocalExtension_OUT = Extension, DESTINATION_EXTERNAL = OutsideLine,
-        SpecificOutsideLine = OutsideLine, DESTINATION_VOICEMAIL = VoiceMail,
+        SpecificOutsideLine = OutsideLine, DESTINATION_VOICEMAIL = VoiceMail, DESTINATION_RECEPTION = Dialed,
         // Names 025 uses with no counterpart above; nothing here produces them.
-        DESTINATION_RECEPTION = 100, ServiceId, MyPhoneApp
+        ServiceId = 100, MyPhoneApp
 	}
 }
