@@ -13,7 +13,7 @@ using Xunit;
 
 namespace CyraLia.Tests
 {
-    /// <summary>The grid page's search box and Delete button, posted with the field names the site's grid views give them.</summary>
+    /// <summary>The grid page's search box, Delete button and pager links, posted with the field names the site's grid and list views give them.</summary>
     public class GridPageTests
     {
         public class NameFilters : GridFilterProperties
@@ -34,6 +34,23 @@ namespace CyraLia.Tests
                 var rows = new[] { "alice", "bob", "carol" }.Where(n => string.IsNullOrEmpty(filters.General) || n.Contains(filters.General));
                 rowCount = rows.Count();
                 return rows.Select(n => (IGridControlItem)new Row { ID = n }).ToList();
+            }
+        }
+
+        /// <summary>The numbers 100 to 999, searched by General, sorted by OrderBy and OrderDirection, paged.</summary>
+        public class NumbersGrid : GenericGridController<NameFilters>
+        {
+            protected override GridPageModelData CreatePageModel(string gridId) { return new GridPageModelData(); }
+            protected override IEnumerable<IGridColumnDefinition> CreateColumnDefinitions() { return new[] { new TextGridColumn("ID") }; }
+            protected override GridDisplayProperties CreateDisplayProperties(NameFilters filters) { return new GridDisplayProperties { HeaderText = "Numbers" }; }
+            protected override void OnDeleteItems(NameFilters filters, string[] ids, bool removeRules) { }
+
+            protected override List<IGridControlItem> OnUpdateItems(string gridId, NameFilters filters, out int rowCount)
+            {
+                var rows = Enumerable.Range(100, 900).Select(n => n.ToString()).Where(n => string.IsNullOrEmpty(filters.General) || n.Contains(filters.General));
+                if (filters.OrderBy == "ID") rows = filters.OrderDirection == OrderDirection.Descending ? rows.OrderByDescending(n => n) : rows.OrderBy(n => n);
+                rowCount = rows.Count();
+                return rows.Skip(filters.PageIndex * filters.ItemsPerPage).Take(filters.ItemsPerPage).Select(n => (IGridControlItem)new Row { ID = n }).ToList();
             }
         }
 
@@ -79,7 +96,7 @@ namespace CyraLia.Tests
             return Regex.Match(File.ReadAllText(Path.Combine("Grid", view)), pattern).Groups[1].Value;
         }
 
-        private static ActionResult Send(NamesGrid grid, string action, string method, string query, string form)
+        private static ActionResult Send(Controller grid, string action, string method, string query, string form)
         {
             var http = new HttpContextWrapper(new HttpContext(new BrowserRequest("Names/" + action, method, query, form)));
             var route = new RouteData();
@@ -111,6 +128,22 @@ namespace CyraLia.Tests
             Send(grid, action, "POST", "", check + "=alice&" + check + "=carol");
 
             Assert.Equal(new[] { "alice", "carol" }, grid.Deleted);
+        }
+
+        // Page 2 of a search for "20" sorted by ID descending: the pager's link carries each value it names as the
+        // page it is on holds it, the page index its own.
+        [Fact]
+        public void APageLinkKeepsTheSortAndTheSearch()
+        {
+            var filters = ((ListViewModel)((ViewResult)Send(new NumbersGrid(), "Index", "GET", "General=20&postAction=search&OrderBy=ID&OrderDirection=Descending&ItemsPerPage=5", "")).Model).ListView.GridFilters;
+            string link = Regex.Match(File.ReadAllText(Path.Combine("ListView", "Pager.cshtml")), "<a href=\"/@controller/Index\\?([^\"]+)\"").Groups[1].Value;
+            var next = HttpUtility.ParseQueryString("");
+            foreach (Match name in Regex.Matches(link, "(\\w+)=@"))
+                next[name.Groups[1].Value] = name.Groups[1].Value == "PageIndex" ? "1" : System.Convert.ToString(filters.GetType().GetProperty(name.Groups[1].Value).GetValue(filters, null));
+
+            var page = (ListViewModel)((ViewResult)Send(new NumbersGrid(), "Index", "GET", next.ToString(), "")).Model;
+
+            Assert.Equal(new[] { "420", "320", "220", "209", "208" }, page.ListView.Items.Select(i => i.ID));
         }
     }
 }

@@ -8,6 +8,8 @@ using GarmeNia.ServiceLocator;
 using OPSSDKCommon;
 using OPSSDKCommon.Model;
 using OPSSDKCommon.Model.CallHistory;
+using OPSSDKCommon.Model.Extension;
+using OPSSDKCommon.Model.Message;
 using OPSSDKPlugin.Config.SDK;
 using OPSSDKPlugin.Container;
 using OPSSDKPlugin.GUI.SDK;
@@ -28,10 +30,12 @@ namespace OPSSDKPlugin.Tests
         class Client
         {
             public readonly MessageProcessorClient Connection;
-            public readonly ManualResetEventSlim LoginAnswered = new ManualResetEventSlim(), HistoryAnswered = new ManualResetEventSlim();
+            public readonly ManualResetEventSlim LoginAnswered = new ManualResetEventSlim(), HistoryAnswered = new ManualResetEventSlim(),
+                Connected = new ManualResetEventSlim(), EmailRouted = new ManualResetEventSlim();
             public bool LoggedIn;
             public string MismatchVersion;
             public CallHistoryInfos History;
+            public EmailMessageInfo Email;
 
             public Client(int port)
             {
@@ -44,6 +48,8 @@ namespace OPSSDKPlugin.Tests
             private void OnLoginResponse(bool result) { LoggedIn = result; LoginAnswered.Set(); }
             private void OnAPIMismatch(string version) { MismatchVersion = version; }
             private void OnCallHistoryResponse(CallHistoryRequest request) { History = request.Result; HistoryAnswered.Set(); }
+            private void OnApiExtensionConnectionResponse(APIExtensionInfo info) { Connected.Set(); }
+            private void OnEmailRouted(EmailMessageInfo info) { Email = info; EmailRouted.Set(); }
 
             public bool Login(string password, string version = "1.8.0")
             {
@@ -67,12 +73,12 @@ namespace OPSSDKPlugin.Tests
             return port;
         }
 
-        private static Engine Start()
+        private static Engine Start(params string[] more)
         {
-            var parts = new[] { "ZenvoNo.Config.UserConfigStore, ZenvoNo", "ZenvoNo.Config.ACLConfigStore, ZenvoNo", "ZenvoNo.GUI.Extensions.ExtensionProviderManager, ZenvoNo",
+            var parts = more.Concat(new[] { "ZenvoNo.Config.UserConfigStore, ZenvoNo", "ZenvoNo.Config.ACLConfigStore, ZenvoNo", "ZenvoNo.GUI.Extensions.ExtensionProviderManager, ZenvoNo",
                 "ZenvoNo.NotificationManager.NotificationManager, ZenvoNo", "ZenvoNo.GUI.SystemNotifications.SystemNotificationsConfigStore, ZenvoNo",
                 "ZenvoNo.GUI.SystemNotifications.PreviousNotificationsConfigStore, ZenvoNo",
-                "MelleTra.CallHistory.CallHistoryService, MelleTra", "MelleTra.GUI.CallHistory.CallHistoryInfoService, MelleTra" };
+                "MelleTra.CallHistory.CallHistoryService, MelleTra", "MelleTra.GUI.CallHistory.CallHistoryInfoService, MelleTra" });
             return Engine.Start(parts.Select(name => Type.GetType(name, true))
                 .Concat(new[] { typeof(SdkConfigStore), typeof(OpsClientContainer), typeof(OPSSDKService), typeof(AccessControlManager) }).ToArray());
         }
@@ -143,6 +149,31 @@ namespace OPSSDKPlugin.Tests
             }
             finally
             {
+                ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
+            }
+        }
+
+        /// <summary>An e-mail to an address no rule or extension takes is answered Failed.</summary>
+        [Fact]
+        public void AnEmailThatNothingRoutesIsAnsweredFailed()
+        {
+            var client = new Client(StartApi(Start("ZenvoNo.Config.DialplanConfigStore, ZenvoNo", "ZenvoNo.MessageComponents.MessageTemplateService, ZenvoNo", "ZenvoNo.MessageComponents.MessageQueueManager, ZenvoNo")));
+            try
+            {
+                Assert.True(client.Login("12345"));
+                client.Connection.Invoke("GetApiExtension", new APIExtensionInfo("SYSTEM"));
+                Assert.True(client.Connected.Wait(5000), "no connection answer");
+
+                client.Connection.Invoke("SendEmail", new EmailMessageInfo { ExtensionId = "SYSTEM",
+                    EmailMessage = new EmailMessage { MessageId = "m1", Sender = "pbx@example.com", Recipient = "nobody@example.com", Subject = "Hi", Content = "hello" } });
+
+                Assert.True(client.EmailRouted.Wait(5000), "no answer to SendEmail");
+                Assert.Equal(RoutingState.Failed, client.Email.Result.State);
+                Assert.Null(client.Email.Result.Destination);
+            }
+            finally
+            {
+                client.Connection.Close();
                 ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
             }
         }
