@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DradaRia.Tests
 {
-    public class SubscriptionFormTests
+    public class FormTests
     {
         /// <summary>
         /// The subscription form's controller with its GUI service in process: made without its constructor,
@@ -22,6 +22,20 @@ namespace DradaRia.Tests
             {
                 var form = (SubscriptionForm)FormatterServices.GetUninitializedObject(typeof(SubscriptionForm));
                 form.GUIService = new HttpNotifierGUIService();
+                return form;
+            }
+        }
+
+        /// <summary>
+        /// The HTTP API settings form's controller with its GUI service in process: made without its constructor,
+        /// which opens the WCF channels to the service host.
+        /// </summary>
+        class HttpApiForm : HttpAPIConfigGeneratorController
+        {
+            public static HttpApiForm Create()
+            {
+                var form = (HttpApiForm)FormatterServices.GetUninitializedObject(typeof(HttpApiForm));
+                form.GUIService = new HttpGUIService();
                 return form;
             }
         }
@@ -43,6 +57,24 @@ namespace DradaRia.Tests
 
             form.Receive(new FormCollection(HttpUtility.ParseQueryString("action=add&ApiExtension=9999&ErrorUrl=&IncomingCallUrl=http://127.0.0.1:9/call&IncomingMessageUrl=")));
             Assert.Equal("http://127.0.0.1:9/call", Assert.Single(store.GetAll()).IncomingCallUrl);
+        }
+
+        // The form as the page posts it, with a word in its number field: the field's message comes back
+        // and the settings are not stored.
+        [Fact]
+        public void AWordInANumberFieldIsRefused()
+        {
+            Engine.Start(typeof(HttpConfigStore));
+            var store = ServiceLocator.GetService<IHttpConfigStore>();
+            int timeout = store.Settings.RequestTimeoutInterval;
+
+            var refused = HttpApiForm.Create().Receive(new FormCollection(HttpUtility.ParseQueryString("ListenAddress=http://127.0.0.1:9/&Allow=&Deny=&RequestTimeoutInterval=abc")));
+
+            var result = Assert.Single((List<EltaTor.ConfigGenerator.ValidationResult>)refused.Data.GetType().GetProperty("ValidationResults").GetValue(refused.Data, null));
+            Assert.Equal("RequestTimeoutInterval", result.PropertyName);
+            Assert.Equal("The value 'abc' is not valid for Request timeout interval.", result.ErrorMessage);
+            Assert.Equal(timeout, store.Settings.RequestTimeoutInterval);
+            Assert.DoesNotContain("http://127.0.0.1:9/", store.Settings.Prefixes);
         }
     }
 }
