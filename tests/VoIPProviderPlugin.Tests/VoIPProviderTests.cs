@@ -85,6 +85,20 @@ namespace VoIPProviderPlugin.Tests
             }
         }
 
+        /// <summary>A provider given by its address alone and the form's remote port registers at that port.</summary>
+        [Fact]
+        public void TheAccountRegistersAtTheRemotePort()
+        {
+            using (var server = new SipAgent())
+            {
+                int port;
+                Start(new VoIPProviderConfig { ID = "provider1", Username = "1001", AuthName = "1001", Password = "pw1001", Domain = "127.0.0.1", RemotePort = server.Port,
+                    RegisterWithDomain = true, IPAddress = VoIPProviderConfig.IPAddressDiscoverMethod.Local }, out port);
+
+                server.Receive("REGISTER sip:127.0.0.1:" + server.Port);
+            }
+        }
+
         [Fact]
         public void ACallToTheLineGoesToTheServerAndTheServersCallComesInFromTheLine()
         {
