@@ -69,6 +69,7 @@ namespace ZenvoNo.GUI.DialPlan
 
             viewModel.SetRules(model);
             viewModel.RuleFilterModel.SelectedFilter = filter;
+            viewModel.RuleFilterModel.OnChangeAction = "DialplanTable.filterList(this.value)";
             viewModel.IsManageEnabled = true;
             viewModel.ExtensionID = extensionID;
 

@@ -11,6 +11,16 @@ var DialplanTable = {
         location.href = '/Dialplan/AddRule?' + $.param(query);
     },
 
+    // The chosen filter's rules (Dialplan/FilterList) in place of the table, for the page's extension if it has one.
+    filterList: function (type) {
+        var query = { type: type };
+        var extId = $('input[name=extid]').val();
+        if (extId) {
+            query.extID = extId;
+        }
+        $('#dialPlanList').load('/Dialplan/FilterList?' + $.param(query));
+    },
+
     ruleClicked: function (id) {
         DialplanTable.showRuleEditor(id);
     },
