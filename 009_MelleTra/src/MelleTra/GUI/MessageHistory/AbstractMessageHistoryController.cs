@@ -139,7 +139,8 @@ namespace MelleTra.GUI.MessageHistory
         || !string.IsNullOrEmpty(gridProperties.MessageType)
         || !string.IsNullOrEmpty(gridProperties.Recipient)
         || !string.IsNullOrEmpty(gridProperties.Source)
-        || !string.IsNullOrEmpty(gridProperties.Sender))
+        || !string.IsNullOrEmpty(gridProperties.Sender)
+        || !string.IsNullOrEmpty(gridProperties.Folder))
       {
         MongoDBMessage message = new MongoDBMessage(gridProperties.Source, null, gridProperties.Sender,
                                                     gridProperties.Recipient, null, 10, gridProperties.MessageStatus) { MessageType = gridProperties.MessageType };
