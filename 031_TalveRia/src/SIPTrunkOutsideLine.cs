@@ -19,7 +19,7 @@ namespace TalveRia
     /// for the PBX because it has phone numbers and a line outside from the organization and is used
     /// for communication with the pstn.
     /// </summary>
-    class SIPTrunkOutsideLine : SIPExtensionWrapper, ISIPTrunkExtension, IOutsideLine
+    class SIPTrunkOutsideLine : SIPExtensionWrapper, ISIPTrunkExtension, ISIPOutsideLine
     {
         /// <summary>
         /// The type of the sip trunk.

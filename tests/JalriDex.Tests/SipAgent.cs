@@ -6,11 +6,13 @@ using System.Text.RegularExpressions;
 
 namespace PluginTests
 {
-    /// <summary>A SIP agent on a free UDP port of 127.0.0.1 (a phone or a provider's server): sends message text to its peer
-    /// and waits for the next message of a kind.</summary>
+    /// <summary>A SIP agent on a free UDP port of 127.0.0.1, or of another loopback address (a phone or a provider's server):
+    /// sends message text to its peer and waits for the next message of a kind.</summary>
     class SipAgent : IDisposable
     {
-        readonly UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)) { Client = { ReceiveTimeout = 10000 } };
+        readonly UdpClient udp;
+
+        public SipAgent(string address = "127.0.0.1") { udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), 0)) { Client = { ReceiveTimeout = 10000 } }; }
 
         public int Port { get { return ((IPEndPoint)udp.Client.LocalEndPoint).Port; } }
 

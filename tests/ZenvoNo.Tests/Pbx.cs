@@ -39,13 +39,14 @@ namespace ZenvoNo.Tests
         }
 
         /// <summary>
-        /// Composes all of GarmeNia, VeltaBex and ZenvoNo, lets the test configure the stores, then
-        /// starts the PBX module as the service host does.
+        /// Composes all of GarmeNia, VeltaBex and ZenvoNo (and a plugin's parts, if given), lets the test
+        /// configure the stores, then starts the PBX module as the service host does.
         /// </summary>
-        public static global::ZenvoNo.ZenvoNo StartModule(Action configure = null)
+        public static global::ZenvoNo.ZenvoNo StartModule(Action configure = null, params Type[] pluginParts)
         {
             var container = Start(typeof(global::ZenvoNo.ZenvoNo).Assembly.GetTypes(),
                 typeof(VeltaBex.IReservationContainer).Assembly.GetTypes().Select(t => t.FullName).ToArray());
+            ((AggregateCatalog)container.Catalog).Catalogs.Add(new TypeCatalog(pluginParts));
             if (configure != null)
                 configure();
             var pbx = container.GetExportedValues<ICoreService>().OfType<global::ZenvoNo.ZenvoNo>().Single();

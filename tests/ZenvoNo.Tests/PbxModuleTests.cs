@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,11 +7,15 @@ using System.Text;
 using System.Threading;
 using TransportType = Ozeki.Network.TransportType;
 using Ozeki.VoIP.PBX.Configuration;
+using Ozeki.VoIP.PBX.Services;
+using PluginTests;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using IxvaVia;
 using VeltaBex.Config.ACL;
+using VeltaBex.Config.DialPlan;
 using VeltaBex.Config.PBX;
+using VeltaBex.Config.SIPTrunk;
 using Xunit;
 
 namespace ZenvoNo.Tests
@@ -87,6 +92,38 @@ namespace ZenvoNo.Tests
                         catch (SocketException) { }
                     }
                 Assert.True(listening);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        [Fact]
+        public void ACallFromAPSTNGatewayComesInFromItsLineAndOneFromAnotherAddressIsChallenged()
+        {
+            // A PSTN device in SIP trunk (gateway) mode at 127.0.0.1, and a rule that takes only its calls.
+            var pbx = Pbx.StartModule(() =>
+            {
+                ServiceLocator.GetService<ISIPTrunkConfigStore>().Add(new PSTNConfig("pstn1") { Mode = PSTNMode.SIPTrunk, GatewayAddress = "127.0.0.1", GatewayPort = 5070, Enabled = true });
+                ServiceLocator.GetService<IDialplanConfigStore>().Add(new RuleInfo(new RuleSource(SourceType.OutsideLine, "pstn1"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls));
+            }, Type.GetType("TalveRia.SIPTrunkConverter, TalveRia", true), Type.GetType("TalveRia.Config.SIPTrunkConfigStore, TalveRia", true));
+            try
+            {
+                var desk = new Phone("700");
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
+                var sip = ServiceLocator.GetService<IConfigurator>().ListenedEndpoints.First(e => e.Transport == TransportType.Udp);
+                using (var gateway = new SipAgent { Peer = new IPEndPoint(IPAddress.Parse(sip.Address), sip.Port) })
+                using (var other = new SipAgent("127.0.0.3") { Peer = gateway.Peer })
+                {
+                    gateway.Request("INVITE", "sip:2001@" + sip.Address, "0301234567", "gateway-call", 1);
+                    gateway.Receive("SIP/2.0 180");
+                    Assert.Single(desk.Calls);
+                    Assert.Equal("pstn1", ServiceLocator.GetService<ICallManager>().ActiveSessions.Single().CallerInfo.Owner.ExtensionID);
+
+                    other.Request("INVITE", "sip:2001@" + sip.Address, "0301234567", "other-call", 1);
+                    Assert.Contains("WWW-Authenticate", other.Receive("SIP/2.0 401"));
+                }
             }
             finally
             {

@@ -168,7 +168,7 @@ namespace Ozeki.VoIP.PBX
         /// <summary>A REGISTER: authentication (if required), then OnRegisterReceived, or OnUnregisterReceived for expires 0.</summary>
         internal RegisterResult ProcessRegister(SIPExtension extension, SIPAddress from, int expires, RequestAuthenticationInfo info)
         {
-            if (OnAuthenticationRequired(extension, info) && !OnAuthenticationRequest(extension, info).AuthenticationAccepted)
+            if (!ProcessAuthentication(extension, info).AuthenticationAccepted)
                 return new RegisterResult(RegisterStatus.Forbidden);
             if (expires == 0)
             {
@@ -176,6 +176,13 @@ namespace Ozeki.VoIP.PBX
                 return new RegisterResult(RegisterStatus.OK);
             }
             return Register(extension, from, expires);
+        }
+
+        /// <summary>A request from the extension (a REGISTER, or an INVITE from a peer not registered): let in unless authentication
+        /// is required and refused.</summary>
+        internal AuthenticationResult ProcessAuthentication(SIPExtension extension, RequestAuthenticationInfo info)
+        {
+            return OnAuthenticationRequired(extension, info) ? OnAuthenticationRequest(extension, info) : new AuthenticationResult(true);
         }
 
         internal bool ProcessAuthenticationRequired(SIPExtension extension, RequestAuthenticationInfo info) { return OnAuthenticationRequired(extension, info); }

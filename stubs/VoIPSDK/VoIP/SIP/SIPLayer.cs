@@ -1,9 +1,10 @@
 // Stand-in for the maker's SIP/media engine (VoIPSDK): the least SIP (RFC 3261, UDP only) that lets SIP phones
 // reach the PBX hooks at the ports SetListenPort opens: REGISTER with an MD5 digest challenge (RFC 2617) checked
 // through OnAuthenticationRequired/OnAuthenticationRequest (the extension's CheckPassword), expiry and unregister;
-// INVITE/ACK/BYE/CANCEL from registered phones, routed through the in-memory call manager, and out to registered
-// phones the call manager rings; hold and resume by re-INVITE; REFER as a blind transfer, or with Replaces as an
-// attended one; MESSAGE in through OnMessageReceived and out to a registered phone; DTMF by INFO (dtmf-relay).
+// INVITE/ACK/BYE/CANCEL from registered phones, or from another peer the PBX lets in through the same hooks, routed
+// through the in-memory call manager, and out to registered phones the call manager rings; hold and resume by
+// re-INVITE; REFER as a blind transfer, or with Replaces as an attended one; MESSAGE in through OnMessageReceived and
+// out to a registered phone; DTMF by INFO (dtmf-relay).
 // SIP client (provider) lines: REGISTER at the account's server (answering its digest challenge), again before it
 // expires; calls to the line go out as INVITE to that server, its INVITEs come in as calls from the line. SIP trunks:
 // a call to the trunk goes to its gateway as INVITE sip:<dialled number>@<gateway>.
@@ -246,33 +247,9 @@ namespace Ozeki.VoIP.Engine
             if (contact != null && contact.Trim() == "*") expires = 0;
             else if (!int.TryParse(SIPMessageText.ParamOf(contact, "expires") ?? request["Expires"], out expires)) expires = config.Registration_DefaultExpireTime;
 
-            var extension = Binding(id, from) ?? new SIPExtension(id, null, "SIP");
-            Attach(extension);
-            var info = extension.InstanceInfo;
-            info.Transport.RemoteEndPoint = from;
-            info.Transport.LocalEndPoint = l.Local;
-            info.Transport.Protocol = TransportType.Udp;
-            info.Identity = SIPMessageText.AddressOf(request["To"]);
-            if (contact != null && contact.Trim() != "*") info.Contact = SIPMessageText.AddressOf(contact);
-            info.UserAgent = request["User-Agent"];
-
-            var authInfo = new RequestAuthenticationInfo("REGISTER");
-            string authorization = request["Authorization"];
-            if (authorization == null && pbx.ProcessAuthenticationRequired(extension, authInfo)) { Challenge(l, from, request, false); return; }
-            if (authorization != null)
-            {
-                var p = SIPMessageText.DigestParams(authorization);
-                string nonce, realm;
-                p.TryGetValue("nonce", out nonce);
-                if (!FreshNonce(nonce)) { Challenge(l, from, request, true); return; }
-                p.TryGetValue("username", out var user);
-                extension.AuthName = user;
-                bool realmOk = p.TryGetValue("realm", out realm) && realm == config.Authentication_Realm;
-                extension.DigestCheck = (name, password, i) => realmOk && SIPMessageText.DigestMatches(p, request.Method, password);
-            }
-            RegisterResult result;
-            try { result = pbx.ProcessRegister(extension, SIPMessageText.AddressOf(request["From"]), expires, authInfo); }
-            finally { extension.DigestCheck = null; }
+            var extension = Peer(l, from, request, request["To"]);
+            var result = Authenticate(l, from, request, extension, authInfo => pbx.ProcessRegister(extension, SIPMessageText.AddressOf(request["From"]), expires, authInfo));
+            if (result == null) return;
             switch (result.Status)
             {
                 case RegisterStatus.OK:
@@ -283,6 +260,45 @@ namespace Ozeki.VoIP.Engine
                 case RegisterStatus.Forbidden: Reply(l, from, request, 403, null); break;
                 default: Reply(l, from, request, 500, null); break;
             }
+        }
+
+        /// <summary>The SIP extension of the peer a request comes from (its registered binding, or a new one), with the address of
+        /// record (AOR), transport, contact and user agent the request tells.</summary>
+        SIPExtension Peer(Listener l, IPEndPoint from, SIPMessageText request, string aor)
+        {
+            string contact = request["Contact"];
+            var extension = Binding(SIPMessageText.UserOf(aor), from) ?? new SIPExtension(SIPMessageText.UserOf(aor), null, "SIP");
+            Attach(extension);
+            var info = extension.InstanceInfo;
+            info.Transport.RemoteEndPoint = from;
+            info.Transport.LocalEndPoint = l.Local;
+            info.Transport.Protocol = TransportType.Udp;
+            info.Identity = SIPMessageText.AddressOf(aor);
+            if (contact != null && contact.Trim() != "*") info.Contact = SIPMessageText.AddressOf(contact);
+            info.UserAgent = request["User-Agent"];
+            return extension;
+        }
+
+        /// <summary>The PBX decides on the request (AuthenticationRequired, then AuthenticationRequest in <paramref name="process"/>, whose
+        /// answer comes back): null when the request got a challenge instead, as the PBX requires credentials it lacks or its nonce is stale.</summary>
+        T Authenticate<T>(Listener l, IPEndPoint from, SIPMessageText request, SIPExtension extension, Func<RequestAuthenticationInfo, T> process) where T : class
+        {
+            var authInfo = new RequestAuthenticationInfo(request.Method);
+            string authorization = request["Authorization"];
+            if (authorization == null && pbx.ProcessAuthenticationRequired(extension, authInfo)) { Challenge(l, from, request, false); return null; }
+            if (authorization != null)
+            {
+                var p = SIPMessageText.DigestParams(authorization);
+                string nonce, realm;
+                p.TryGetValue("nonce", out nonce);
+                if (!FreshNonce(nonce)) { Challenge(l, from, request, true); return null; }
+                p.TryGetValue("username", out var user);
+                extension.AuthName = user;
+                bool realmOk = p.TryGetValue("realm", out realm) && realm == config.Authentication_Realm;
+                extension.DigestCheck = (name, password, i) => realmOk && SIPMessageText.DigestMatches(p, request.Method, password);
+            }
+            try { return process(authInfo); }
+            finally { extension.DigestCheck = null; }
         }
 
         /// <summary>Each second: registrations whose time ran out, and old responses, nonces and dialogs are dropped.</summary>
@@ -430,7 +446,8 @@ namespace Ozeki.VoIP.Engine
 
         #region Calls
 
-        /// <summary>A new INVITE from a registered phone: a calling leg handed to OnCallRequestReceived.</summary>
+        /// <summary>A new INVITE from a registered phone, a client line's server or a peer the PBX lets in: a calling leg handed to
+        /// OnCallRequestReceived.</summary>
         void OnInvite(Listener l, IPEndPoint from, SIPMessageText request)
         {
             Dialog d;
@@ -449,10 +466,18 @@ namespace Ozeki.VoIP.Engine
             var caller = (IExtensionBase)Binding(SIPMessageText.UserOf(request["From"]), from) ?? lines.Where(x => from.Equals(x.Server)).Select(x => x.Client).FirstOrDefault();
             if (caller == null)
             {
-                Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused: no registration of "
-                    + SIPMessageText.UserOf(request["From"]) + " from there (registered: " + string.Join(", ", registrar.All.Select(e => e.ExtensionID + "@" + e.InstanceInfo.Transport.RemoteEndPoint)) + ")");
-                Reply(l, from, request, 403, null);
-                return;
+                // Neither a registered phone nor a client line (a SIP trunk's gateway, say): the PBX decides on the peer, as for a REGISTER.
+                var peer = Peer(l, from, request, request["From"]);
+                var auth = Authenticate(l, from, request, peer, authInfo => pbx.ProcessAuthentication(peer, authInfo));
+                if (auth == null) return;
+                if (!auth.AuthenticationAccepted)
+                {
+                    Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused by the PBX: no registration of "
+                        + SIPMessageText.UserOf(request["From"]) + " from there (registered: " + string.Join(", ", registrar.All.Select(e => e.ExtensionID + "@" + e.InstanceInfo.Transport.RemoteEndPoint)) + ")");
+                    Reply(l, from, request, 403, null);
+                    return;
+                }
+                caller = peer;
             }
             Reply(l, from, request, 100, null);
             var leg = manager.CreateCall(caller, new DialParameters(new DialInfo(SIPMessageText.UserOf(request.Uri) ?? "", SIPMessageText.AddressOf(request["From"]))));
