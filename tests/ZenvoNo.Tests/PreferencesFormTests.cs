@@ -64,5 +64,18 @@ namespace ZenvoNo.Tests
             Assert.Equal(new[] { "0", "8" }, drawn.CurrentAudioCodecs);
             Assert.Equal(new[] { "0", "8", "9" }, drawn.AudioCodecs.Keys);
         }
+
+        // A required number left empty comes back with its field's required message and nothing is saved.
+        [Fact]
+        public void AnEmptyRequiredNumberIsRefused()
+        {
+            var preferences = new Preferences();
+
+            var refused = PreferencesForm.Create(preferences).Receive(new FormCollection(HttpUtility.ParseQueryString(string.Format(Posted, ""))));
+
+            var result = Assert.Single((List<EltaTor.ConfigGenerator.ValidationResult>)refused.Data.GetType().GetProperty("ValidationResults").GetValue(refused.Data, null));
+            Assert.Equal("The SIP Service port field is required.", result.ErrorMessage);
+            Assert.Equal(0, preferences.Saves);
+        }
     }
 }

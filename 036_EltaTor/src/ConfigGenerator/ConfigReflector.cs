@@ -14,7 +14,7 @@ namespace EltaTor.ConfigGenerator
         /// </summary>
         /// <typeparam name="T">The class type of the model to create</typeparam>
         /// <param name="receivedData"></param>
-        /// <param name="bindingErrors">When given, gets one result for each number field that holds no number.</param>
+        /// <param name="bindingErrors">When given, gets one result for each number field that holds no number (left empty, only a [Required] one).</param>
         /// <returns></returns>
         public static T GetObjectFromReceivedData<T>(this FormCollection receivedData, List<ValidationResult> bindingErrors = null)
         {
@@ -58,10 +58,12 @@ namespace EltaTor.ConfigGenerator
 
                 }
                 catch (Exception e) when ((e is FormatException || e is OverflowException) && bindingErrors != null && !property.PropertyType.IsEnum
-                    && Type.GetTypeCode(property.PropertyType) >= TypeCode.SByte && Type.GetTypeCode(property.PropertyType) <= TypeCode.Decimal && receivedData[property.Name].Trim() != "")
+                    && Type.GetTypeCode(property.PropertyType) >= TypeCode.SByte && Type.GetTypeCode(property.PropertyType) <= TypeCode.Decimal && (receivedData[property.Name].Trim() != "" || property.GetCustomAttribute<RequiredAttribute>() != null))
                 {
                     var display = property.GetCustomAttribute<DisplayAttribute>();
-                    bindingErrors.Add(new ValidationResult(property.Name, string.Format("The value '{0}' is not valid for {1}.", receivedData[property.Name].Trim(), display != null && display.Name != null ? display.Name : property.Name)));
+                    string name = display != null && display.Name != null ? display.Name : property.Name;
+                    bindingErrors.Add(new ValidationResult(property.Name, receivedData[property.Name].Trim() == "" ? property.GetCustomAttribute<RequiredAttribute>().FormatErrorMessage(name)
+                        : string.Format("The value '{0}' is not valid for {1}.", receivedData[property.Name].Trim(), name)));
                 }
                 catch
                 {
