@@ -360,7 +360,7 @@ namespace ObraRelPlugin
                     Destination = new RuleDestination(DestinationType.Extension, newEmailConfigInfo.ID, 90),
                     Description = "Auto rule for " + newEmailConfigInfo.ID,
                 };
-                rule.Conditions.AddCondition(new VeltaBex.Config.DialPlan.Conditions.SingleCondition("MessageType", VeltaBex.Config.DialPlan.Conditions.ConditionOperator.Equal, "Email"));
+                rule.Conditions.AddCondition(new VeltaBex.Config.DialPlan.Conditions.SingleCondition("MessageType", VeltaBex.Config.DialPlan.Conditions.ConditionOperator.Equals, "Email"));
 
                 if (!this.reservationContainer.Contains(newEmailConfigInfo.ID))
                 {

@@ -186,15 +186,34 @@ namespace ZenvoNo.Tests
             }
         }
 
+        // The dial-plan list and the route log name a rule's destination and its condition's operator by the member's own name.
+        [Fact]
+        public void RulesAreListedAndLoggedByTheirOwnNames()
+        {
+            var rules = new[] { new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Dialed, null), RuleScope.Calls),
+                new RuleInfo(RouteState.Missed, new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.VoiceMail, null), RuleScope.Calls) };
+            rules[1].Conditions.AddCondition(new SingleCondition("CallState", ConditionOperator.Equals, RoutingStateEx.AsString(RoutingState.NoAnswer)));
+            var pbx = Pbx.StartModule(() => { foreach (var rule in rules) ServiceLocator.GetService<IDialplanConfigStore>().Add(rule); });
+            try
+            {
+                Assert.Equal(new[] { "Dialed", "VoiceMail: unknown" }, rules.Select(r => new VMDialplanRule(new PBXGUIService(), r).DestinationDisplayText));
+                Assert.Equal("CallStateEquals(NoAnswer)", rules[1].GetConditionsDisplayFormat());
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
         // A rule saved from the editor with "Send to extension specified by the dialed number" (posted as
-        // DESTINATION_RECEPTION) sends a call to the dialled extension.
+        // Dialed) sends a call to the dialled extension.
         [Fact]
         public void ARuleToTheDialledNumberRoutesTheCallThere()
         {
             var pbx = Pbx.StartModule(() =>
             {
                 var editor = new RuleEditorModel { FilterType = RuleFilterType.Inbound, SourceType = SourceType.Any, RingTime = 5, RuleEnabled = true,
-                    DestinationType = (DestinationType)Enum.Parse(typeof(DestinationType), "DESTINATION_RECEPTION") };
+                    DestinationType = (DestinationType)Enum.Parse(typeof(DestinationType), "Dialed") };
                 ServiceLocator.GetService<IDialplanConfigStore>().Add(editor.ToRuleInfo(new List<string>(), new List<string>()));
             });
             try

@@ -35,7 +35,7 @@ namespace ZenvoNo.Tests
                 ServiceLocator.GetService<ISettingsManager>().GetSettingsStore("License").WriteSettings(
                     new LicenseConfig { FirstStartTicks = DateTime.UtcNow.AddDays(-daysSinceFirstStart).Ticks }, "License");
                 ServiceLocator.GetService<IDialplanConfigStore>().Add(Rule(ConditionOperator.Equals, "77", DestinationType.Extension, "700"));
-                ServiceLocator.GetService<IDialplanConfigStore>().Add(Rule(ConditionOperator.Equals, "66", DestinationType.None, null));
+                ServiceLocator.GetService<IDialplanConfigStore>().Add(Rule(ConditionOperator.Equals, "66", DestinationType.Disconnect, null));
             });
             try
             {

@@ -74,7 +74,7 @@ namespace ZenvoNo.CallManager
         // apply in both states.
         if (state == RoutingState.Connected)
         {
-          if (rule.RouteState == VeltaBex.Config.DialPlan.RouteState.Ringing) continue;
+          if (rule.RouteState == VeltaBex.Config.DialPlan.RouteState.Missed) continue;
         }
         else
           if (rule.RouteState == VeltaBex.Config.DialPlan.RouteState.Connected) continue;

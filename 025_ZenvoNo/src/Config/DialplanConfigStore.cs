@@ -216,7 +216,7 @@ namespace ZenvoNo.Config
             // prefixes that GenerateAutoPrefix produces, e.g. "8355" dialed with prefix "83" is
             // routed as "55".
             var strip = new RoutingPropertyModifier("DialedNum",
-                RoutingPropertyModifierOperation.CutFromStart, "2", null);
+                RoutingPropertyModifierOperation.RemoveDigitsFront, "2", null);
             
             var rule = new RuleInfo(ruleSource, ruleDestination, default(RuleScope), false, owner);
             rule.Conditions.AddCondition(conditionPrefix);
@@ -409,7 +409,7 @@ namespace ZenvoNo.Config
                         {
                             foreach (SingleCondition condition in l_rule.Conditions.Conditions)
                             {
-                                if (condition.Match == "Called" && condition.Operator == ConditionOperator.Equal && condition.Parameter == extensionid)
+                                if (condition.Match == "Called" && condition.Operator == ConditionOperator.Equals && condition.Parameter == extensionid)
                                 {
                                     l_returnlist.Add(l_rule);
                                 }

@@ -83,7 +83,7 @@ namespace ZenvoNo.Dialplan
         /// </summary>
         protected override RuleScope Scope
         {
-            get { return RuleScope.Call; }
+            get { return RuleScope.Calls; }
         }
 
         /// <summary>
@@ -103,12 +103,12 @@ namespace ZenvoNo.Dialplan
 
             RuleSource ruleSource = new RuleSource(SourceType.None, null);
             RuleDestination defaultDestination = new RuleDestination(
-                DestinationType.PlainPhoneNumber, null, 90);
+                DestinationType.Dialed, null, 90);
             this.defaultRule =
-                new RuleInfo(ruleSource, defaultDestination, RuleScope.Call, false, string.Empty);
+                new RuleInfo(ruleSource, defaultDestination, RuleScope.Calls, false, string.Empty);
 
             RuleDestination notAnsweredDestination = new RuleDestination(
-                DestinationType.Hangup, null, 90);
+                DestinationType.Disconnect, null, 90);
             this.defaultNotAnsweredRule =
                 new RuleInfo(ruleSource, notAnsweredDestination, RuleScope.Transfer, false, string.Empty);
         }
@@ -354,14 +354,14 @@ namespace ZenvoNo.Dialplan
             modifierArguments.Add("CallerDisplay", callerDisplay);
             modifierArguments = matchingRule.ModifyProperties(modifierArguments);
 
-            if (matchingRule.Destination.DestinationType == DestinationType.Hangup)
+            if (matchingRule.Destination.DestinationType == DestinationType.Disconnect)
             {
                 Logger.LogWithCode(PBXLogCodes.NoDestinationDueToHangup);
                 return null;
             }
 
             string destinationExtensionId = matchingRule.Destination.DestinationId;
-            if (matchingRule.Destination.DestinationType == DestinationType.PlainPhoneNumber)
+            if (matchingRule.Destination.DestinationType == DestinationType.Dialed)
             {
                 destinationExtensionId = modifierArguments.Get("DialedNum");
             }

@@ -20,17 +20,17 @@ namespace ZenvoNo.MessageManager
 
         protected override RuleScope Scope
         {
-            get { return RuleScope.Messaging; }
+            get { return RuleScope.Messages; }
         }
 
         public PhoneSystemMessageRoutingProvider()
         {
             // The fallback rule accepts any source and routes dynamically to the recipient.
             var source = new RuleSource(SourceType.Any, null);
-            var dest = new RuleDestination(DestinationType.Dynamic, null, 90);
+            var dest = new RuleDestination(DestinationType.Dialed, null, 90);
             // The fallback is built with the calling scope although this provider uses the
             // messaging scope.
-            defaultRule = new RuleInfo(source, dest, RuleScope.Calling, false, "");
+            defaultRule = new RuleInfo(source, dest, RuleScope.Calls, false, "");
         }
 
         public MessageDestination GetDestination(Ozeki.VoIP.Message msg)
@@ -53,7 +53,7 @@ namespace ZenvoNo.MessageManager
             modArgs = ruleInfo.ModifyProperties(modArgs);
 
             // Drop the message
-            if (ruleInfo.Destination.DestinationType == DestinationType.None)
+            if (ruleInfo.Destination.DestinationType == DestinationType.Disconnect)
             {
                 ILogEx.LogWithCode(Logger, PBXLogCodes.MESSAGE_DECLINE_BY_DIALPLAN);
                 // A null destination tells the caller the dial plan declined the message.
@@ -61,7 +61,7 @@ namespace ZenvoNo.MessageManager
             }
 
             string destination = ruleInfo.Destination.DestinationId;
-            if (ruleInfo.Destination.DestinationType == DestinationType.Dynamic)
+            if (ruleInfo.Destination.DestinationType == DestinationType.Dialed)
             {
                 // Dynamic rules send to the possibly rewritten recipient instead of a fixed
                 // destination id.
@@ -88,7 +88,7 @@ namespace ZenvoNo.MessageManager
                     return true;
                 // System extensions match a system-destination rule without checking their
                 // extension id.
-                if (ruleInfo.Source.SourceType == SourceType.SystemDestination && from is SystemExtension)
+                if (ruleInfo.Source.SourceType == SourceType.System && from is SystemExtension)
                     return true;
                 if (!ruleInfo.Source.Match(from.ExtensionID))
                     return false;

@@ -173,12 +173,12 @@ namespace ZenvoNo.GUI.DialPlan
                 {
                     if (ext.ExtensionType == EltaTor.ExtensionType.OutsideLine)
                     {
-                        model.DestinationType = DestinationType.SpecificOutsideLine;
+                        model.DestinationType = DestinationType.OutsideLine;
                         model.Destination_SpecificOutsideLine = destId;
                     }
                     else
                     {
-                        model.DestinationType = DestinationType.SpecificLocalExtension_OUT;
+                        model.DestinationType = DestinationType.Extension;
                         model.Destination_SpecificExtension = destId;
                         model.Destination_SpecificExtensionType = ext.Type;
                     }
@@ -216,12 +216,12 @@ namespace ZenvoNo.GUI.DialPlan
                 {
                     model.Source_SpecificExtensionType = extInfo.Type;
                     model.Source_SpecificExtension = extId;
-                    model.SourceType = SourceType.SpecificLocalExtension;
+                    model.SourceType = SourceType.Extension;
                 }
 
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.OutsideLine)
                 {
-                    model.DestinationType = DestinationType.SpecificOutsideLine;
+                    model.DestinationType = DestinationType.OutsideLine;
                     model.Destination_SpecificOutsideLine = extId;
                 }
             }
@@ -230,14 +230,14 @@ namespace ZenvoNo.GUI.DialPlan
             {
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.Extension)
                 {
-                    model.DestinationType = DestinationType.SpecificOutsideLine;
+                    model.DestinationType = DestinationType.OutsideLine;
                     model.Destination_SpecificOutsideLine = extId;
                     model.Destination_SpecificExtensionType = extInfo.Type;
                 }
 
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.OutsideLine)
                 {
-                    model.SourceType = SourceType.SpecificOutsideLine;
+                    model.SourceType = SourceType.OutsideLine;
                     model.Source_SpecificOutsideLine = extId;
                 }
             }
@@ -292,7 +292,7 @@ namespace ZenvoNo.GUI.DialPlan
 
 			// These defaults apply to any filter not listed in the switch: outbound local source
 			// and any destination.
-			var sourceType = SourceType.AnyLocalExtension_OUT;
+			var sourceType = SourceType.AnyExtension;
 			var destinationType = DestinationType.Any;
 
 			switch (type)
@@ -301,7 +301,7 @@ namespace ZenvoNo.GUI.DialPlan
 					sourceType = SourceType.AnyLocalExtension_IN;
 					break;
 				case RuleFilterType.Outbound:
-					sourceType = SourceType.AnyLocalExtension_OUT;
+					sourceType = SourceType.AnyExtension;
 					break;
 				case RuleFilterType.General:
 					sourceType = SourceType.Any;
@@ -309,7 +309,7 @@ namespace ZenvoNo.GUI.DialPlan
 				// A new MyPhoneApp rule has an outbound local source and always targets the phone
 				// app.
 				case RuleFilterType.MyPhoneApp:
-					sourceType = SourceType.AnyLocalExtension_OUT;
+					sourceType = SourceType.AnyExtension;
 					destinationType = DestinationType.MyPhoneApp;
 					break;
 			}

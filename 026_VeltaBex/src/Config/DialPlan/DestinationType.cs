@@ -22,10 +22,6 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		VoiceMail,
 
-        // Names 025 uses for the members above.
-        Hangup = Disconnect, DESTINATION_EXIT = Disconnect, None = Disconnect, PlainPhoneNumber = Dialed, Dynamic = Dialed,
-        DESTINATION_INTERNAL = Extension, SpecificLocalExtension_OUT = Extension, DESTINATION_EXTERNAL = OutsideLine,
-        SpecificOutsideLine = OutsideLine, DESTINATION_VOICEMAIL = VoiceMail, DESTINATION_RECEPTION = Dialed,
         // Names 025 uses with no counterpart above; nothing here produces them.
         ServiceId = 100, MyPhoneApp
 	}

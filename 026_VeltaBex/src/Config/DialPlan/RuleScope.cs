@@ -11,8 +11,6 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		Messages,
 
-        // Names 025 uses for the members above.
-        Call = Calls, Calling = Calls, Global = Calls, Messaging = Messages,
         // Names 025 uses with no counterpart above; nothing here produces them.
         Transfer = 100, Unmated
 	}

@@ -25,10 +25,6 @@ namespace VeltaBex.Config.DialPlan
         [EnumMember]
         System,
 
-        // Names 025 uses for the members above.
-        SRC_ANY = Any, SRC_OUTSIDE = AnyOutsideLine, SRC_OUTSIDE_SPECIFIC = OutsideLine, SpecificOutsideLine = OutsideLine, WebphoneReceiver = OutsideLine,
-        SpecificExtension = Extension, SpecificLocalExtension = Extension, AnyLocalExtension_OUT = AnyExtension,
-        ExtensionRange = Range, SRC_SYSTEM = System, SystemDestination = System,
         // Names 025 uses with no counterpart above; nothing here produces them.
         None = 100, AnyLocalExtension_IN, ServiceId
     }

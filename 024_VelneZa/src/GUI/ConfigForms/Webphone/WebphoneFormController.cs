@@ -136,9 +136,9 @@ namespace VelneZa.GUI.ConfigForms.Webphone
         /// </summary>
         public override bool GenerateAutoInboundRule(string id, string destinationExtID, RuleScope scope)
         {
-            RuleSource ruleSource = new RuleSource(SourceType.WebphoneReceiver, id);
+            RuleSource ruleSource = new RuleSource(SourceType.OutsideLine, id);
             RuleDestination ruleDestination = new RuleDestination(DestinationType.Extension, destinationExtID, 90);
-            RuleInfo ruleInfo = new RuleInfo(ruleSource, ruleDestination, RuleScope.Global, false, "");
+            RuleInfo ruleInfo = new RuleInfo(ruleSource, ruleDestination, RuleScope.Calls, false, "");
             // Limits the rule to calls that carry a dialed number.
             ruleInfo.Conditions.AddCondition(new SingleCondition("DialedNum", ConditionOperator.NotEqual, ""));
             return base.DialplanConfigStore.Add(ruleInfo);

@@ -26,13 +26,6 @@ namespace VeltaBex.Config.DialPlan.Conditions
 		[EnumMember]
 		LengthMax,
 		[EnumMember]
-		NotEqual,
-
-        // Names the callers use for the members above.
-        Equal = Equals,
-        EqualTo = Equals,
-        MatchesRegex = Matches,
-        MinimumLength = LengthMin,
-        MaximumLength = LengthMax
+		NotEqual
     }
 }

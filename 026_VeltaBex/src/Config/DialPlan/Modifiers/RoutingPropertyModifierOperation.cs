@@ -20,13 +20,6 @@ namespace VeltaBex.Config.DialPlan.Modifiers
 		[EnumMember]
 		RemoveDigitsEnd,
 		[EnumMember]
-		Regex,
-
-        // Names the callers use for the members above.
-        ConcatStart = AddDigitsFront,
-        ConcatEnd = AddDigitsEnd,
-        SubstringStart = RemoveDigitsFront,
-        SubstringEnd = RemoveDigitsEnd,
-        CutFromStart = RemoveDigitsFront
+		Regex
     }
 }

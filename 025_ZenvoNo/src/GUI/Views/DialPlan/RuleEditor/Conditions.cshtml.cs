@@ -69,14 +69,14 @@ WriteLiteral("\r\n");
 				callConditionselectControlModel.Types.Add(new SelectControlItemModel{Value="Source",Text="Source"});
 			}
 			
-			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.EqualTo.ToString(),Text="equals"});
+			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.Equals.ToString(),Text="equals"});
 			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.StartsWith.ToString(),Text="starts with"});
 			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.EndsWith.ToString(),Text="ends with"});
 			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.Contains.ToString(),Text="contains"});
-			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.MatchesRegex.ToString(),Text="matches regex"});
+			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.Matches.ToString(),Text="matches regex"});
 			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.Length.ToString(),Text="length"});
-			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.MinimumLength.ToString(),Text="minimum length"});
-			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.MaximumLength.ToString(),Text="maximum length"});
+			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.LengthMin.ToString(),Text="minimum length"});
+			callConditionselectControlModel.OperationTypes.Add(new SelectControlItemModel{Value=ConditionOperator.LengthMax.ToString(),Text="maximum length"});
 
 			foreach(TimeProfileInfo timeProfileInfo in Model.TimeProfiles) {
 				callConditionselectControlModel.TimeProfiles.Add(new SelectControlItemModel{Value=timeProfileInfo.Id,Text=timeProfileInfo.Name});

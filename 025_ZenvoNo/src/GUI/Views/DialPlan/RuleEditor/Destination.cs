@@ -43,11 +43,11 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             #line 2 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
       
     DestinationType destType = Model.DestinationType;
-    var isSendToReception = (destType == DestinationType.DESTINATION_RECEPTION);
-    var isSendToMailbox = (destType == DestinationType.DESTINATION_VOICEMAIL);
-    var isSendToExtension = (destType == DestinationType.DESTINATION_INTERNAL);
-    var isSendToExit = (destType == DestinationType.DESTINATION_EXIT);
-    var isTransferOut = (destType == DestinationType.DESTINATION_EXTERNAL);
+    var isSendToReception = (destType == DestinationType.Dialed);
+    var isSendToMailbox = (destType == DestinationType.VoiceMail);
+    var isSendToExtension = (destType == DestinationType.Extension);
+    var isSendToExit = (destType == DestinationType.Disconnect);
+    var isTransferOut = (destType == DestinationType.OutsideLine);
 
     string checked_tag = "checked='checked'";
 
@@ -66,7 +66,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral("\r\n<div class=\"extRadioCol\">\r\n    <ul>\r\n        <li>\r\n            <input type=\"radio\" name=\"destinationType\" value=\"");
             
             #line 43 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
-                                                          Write(DestinationType.DESTINATION_RECEPTION);
+                                                          Write(DestinationType.Dialed);
             
             #line default
             #line hidden
@@ -87,7 +87,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral("</label>\r\n        </li>\r\n        <li>\r\n            <input type=\"radio\" name=\"destinationType\" value=\"");
             
             #line 45 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
-                                                          Write(DestinationType.DESTINATION_INTERNAL);
+                                                          Write(DestinationType.Extension);
             
             #line default
             #line hidden
@@ -122,7 +122,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral("            </div>\r\n        </li>\r\n        <li>\r\n            <input type=\"radio\" name=\"destinationType\" value=\"");
             
             #line 63 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
-                                                          Write(DestinationType.DESTINATION_VOICEMAIL); 
+                                                          Write(DestinationType.VoiceMail); 
             
             #line default
             #line hidden
@@ -165,7 +165,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral("            </div>\r\n        </li>\r\n        <li>\r\n            <input type=\"radio\" name=\"destinationType\" value=\"");
             
             #line 79 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
-                                                          Write(DestinationType.DESTINATION_EXTERNAL); 
+                                                          Write(DestinationType.OutsideLine); 
             
             #line default
             #line hidden
@@ -198,7 +198,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral("            </div>\r\n        </li>\r\n        <li>\r\n            <input type=\"radio\" name=\"destinationType\" value=\"");
             
             #line 93 "..\..\GUI\Views\DialPlan\RuleEditor\Destination.cshtml"
-                                                          Write(DestinationType.DESTINATION_EXIT);
+                                                          Write(DestinationType.Disconnect);
             
             #line default
             #line hidden

@@ -80,25 +80,25 @@ WriteLiteral("\r\n");
 
     selectcontrol.OperationTypes.Add(new SelectControlItemModel
     {
-        Value = RoutingPropertyModifierOperation.ConcatStart.ToString(),
+        Value = RoutingPropertyModifierOperation.AddDigitsFront.ToString(),
         Text = "Add prefix"
     });
     
     selectcontrol.OperationTypes.Add(new SelectControlItemModel
     {
-        Value = RoutingPropertyModifierOperation.ConcatEnd.ToString(),
+        Value = RoutingPropertyModifierOperation.AddDigitsEnd.ToString(),
         Text = "Add suffix"
     });
 
     selectcontrol.OperationTypes.Add(new SelectControlItemModel
     {
-        Value = RoutingPropertyModifierOperation.SubstringStart.ToString(),
+        Value = RoutingPropertyModifierOperation.RemoveDigitsFront.ToString(),
         Text = "Strip digits front"
     });
 
     selectcontrol.OperationTypes.Add(new SelectControlItemModel
     {
-        Value = RoutingPropertyModifierOperation.SubstringEnd.ToString(),
+        Value = RoutingPropertyModifierOperation.RemoveDigitsEnd.ToString(),
         Text = "Strip digits end"
     });
 

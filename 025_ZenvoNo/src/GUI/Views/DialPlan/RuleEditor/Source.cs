@@ -52,14 +52,14 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
 
     var checked_tag = "checked='checked'";
     var msgCmp_checked = (Model.FilterType == RuleFilterType.Dstn &&
-                          Model.SourceType == SourceType.SRC_ANY)
+                          Model.SourceType == SourceType.Any)
                              ? checked_tag
                              : (string) "";
     var crCmp_checked = (Model.FilterType == RuleFilterType.Cr &&
-                         Model.SourceType == SourceType.SRC_ANY)
+                         Model.SourceType == SourceType.Any)
                             ? checked_tag
                             : (string) "";
-    var crCmp_checked_specLine = (Model.SourceType == SourceType.SRC_SYSTEM) ? checked_tag : (string) "";
+    var crCmp_checked_specLine = (Model.SourceType == SourceType.System) ? checked_tag : (string) "";
     
 
     #line default
@@ -88,7 +88,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteAttribute("value", Tuple.Create(" value=\"", 1164), Tuple.Create("\"", 1187)
             
             #line 29 "..\..\GUI\Views\DialPlan\RuleEditor\Source.cshtml"
-                                                                                    , Tuple.Create(Tuple.Create("", 1172), Tuple.Create<System.Object, System.Int32>(SourceType.SRC_ANY
+                                                                                    , Tuple.Create(Tuple.Create("", 1172), Tuple.Create<System.Object, System.Int32>(SourceType.Any
             
             #line default
             #line hidden
@@ -125,7 +125,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteAttribute("value", Tuple.Create(" value=\"", 1360), Tuple.Create("\"", 1386)
             
             #line 31 "..\..\GUI\Views\DialPlan\RuleEditor\Source.cshtml"
-                                                                              , Tuple.Create(Tuple.Create("", 1368), Tuple.Create<System.Object, System.Int32>(SourceType.SRC_SYSTEM
+                                                                              , Tuple.Create(Tuple.Create("", 1368), Tuple.Create<System.Object, System.Int32>(SourceType.System
             
             #line default
             #line hidden
@@ -169,7 +169,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteAttribute("value", Tuple.Create(" value=\"", 1650), Tuple.Create("\"", 1673)
             
             #line 36 "..\..\GUI\Views\DialPlan\RuleEditor\Source.cshtml"
-                                                                                      , Tuple.Create(Tuple.Create("", 1658), Tuple.Create<System.Object, System.Int32>(SourceType.SRC_ANY
+                                                                                      , Tuple.Create(Tuple.Create("", 1658), Tuple.Create<System.Object, System.Int32>(SourceType.Any
             
             #line default
             #line hidden

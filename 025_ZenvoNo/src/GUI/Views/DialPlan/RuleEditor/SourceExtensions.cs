@@ -41,8 +41,8 @@ WriteLiteral("\r\n");
  
     var type = Model.SourceType;
     bool any = (type == SourceType.Any),
-         spec = (type == SourceType.SpecificExtension),
-         range = (type == SourceType.ExtensionRange);
+         spec = (type == SourceType.Extension),
+         range = (type == SourceType.Range);
     string EncValue = "checked='checked'";
     string AnyExtension = any ? EncValue : "";
     string SpecificExtension = spec ? EncValue : "";
@@ -90,7 +90,7 @@ WriteLiteral(" name=\"sourceType\"");
 WriteLiteral(" id=\"caller_spec_select\"");
 
 WriteAttribute("value", Tuple.Create(" value=\"", 1040), Tuple.Create("\"", 1069)
-, Tuple.Create(Tuple.Create("", 1048), Tuple.Create<System.Object, System.Int32>(SourceType.SpecificExtension
+, Tuple.Create(Tuple.Create("", 1048), Tuple.Create<System.Object, System.Int32>(SourceType.Extension
 , 1048), false)
 );
 
@@ -130,7 +130,7 @@ WriteLiteral(" name=\"sourceType\"");
 WriteLiteral(" id=\"caller_range\"");
 
 WriteAttribute("value", Tuple.Create(" value=\"", 2138), Tuple.Create("\"", 2163)
-, Tuple.Create(Tuple.Create("", 2146), Tuple.Create<System.Object, System.Int32>(SourceType.ExtensionRange
+, Tuple.Create(Tuple.Create("", 2146), Tuple.Create<System.Object, System.Int32>(SourceType.Range
 , 2146), false)
 );
 

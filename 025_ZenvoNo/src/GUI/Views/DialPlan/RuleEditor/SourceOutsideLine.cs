@@ -45,8 +45,8 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             #line 2 "..\..\GUI\Views\DialPlan\RuleEditor\SourceOutsideLine.cshtml"
   
     SourceType srcType = Model.SourceType;
-    var isSrcAnyLine = (srcType == SourceType.SRC_OUTSIDE);
-    var isSrcSpecLine = (srcType == SourceType.SRC_OUTSIDE_SPECIFIC);
+    var isSrcAnyLine = (srcType == SourceType.AnyOutsideLine);
+    var isSrcSpecLine = (srcType == SourceType.OutsideLine);
 
     string checked_tag = "checked='checked'";
 
@@ -87,7 +87,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteAttribute("value", Tuple.Create(" value=\"", 710), Tuple.Create("\"", 744)
             
             #line 18 "..\..\GUI\Views\DialPlan\RuleEditor\SourceOutsideLine.cshtml"
-                                                                     , Tuple.Create(Tuple.Create("", 718), Tuple.Create<System.Object, System.Int32>(SourceType.SRC_OUTSIDE
+                                                                     , Tuple.Create(Tuple.Create("", 718), Tuple.Create<System.Object, System.Int32>(SourceType.AnyOutsideLine
             
             #line default
             #line hidden
@@ -134,7 +134,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteAttribute("value", Tuple.Create(" value=\"", 963), Tuple.Create("\"", 994)
             
             #line 24 "..\..\GUI\Views\DialPlan\RuleEditor\SourceOutsideLine.cshtml"
-                                                                                                , Tuple.Create(Tuple.Create("", 971), Tuple.Create<System.Object, System.Int32>(SourceType.SRC_OUTSIDE_SPECIFIC
+                                                                                                , Tuple.Create(Tuple.Create("", 971), Tuple.Create<System.Object, System.Int32>(SourceType.OutsideLine
             
             #line default
             #line hidden
