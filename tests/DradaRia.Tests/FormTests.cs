@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Mvc;
 using DradaRia.Config;
@@ -75,6 +77,26 @@ namespace DradaRia.Tests
             Assert.Equal("The value 'abc' is not valid for Request timeout interval.", result.ErrorMessage);
             Assert.Equal(timeout, store.Settings.RequestTimeoutInterval);
             Assert.DoesNotContain("http://127.0.0.1:9/", store.Settings.Prefixes);
+        }
+
+        // Two lines in each address box, posted by the form page's own script (submitConfig, the view's, on stand-ins of the
+        // browser's FormData, URLSearchParams and fetch): each line is stored as an entry.
+        [Fact]
+        public void EachLineOfTheAddressBoxesIsAnEntry()
+        {
+            Engine.Start(typeof(HttpConfigStore));
+            var store = ServiceLocator.GetService<IHttpConfigStore>();
+            string script = Regex.Match(File.ReadAllText("ConfigGenerator/Index.cshtml"), "<script>(.*)</script>", RegexOptions.Singleline).Groups[1].Value;
+            var page = new Jint.Engine().Execute(@"var posted;
+                function FormData(form) { this.forEach = function (f) { form.fields.forEach(function (field) { f(field[1], field[0]); }); }; }
+                function URLSearchParams() { var pairs = []; this.append = function (n, v) { pairs.push(n + '=' + encodeURIComponent(v)); }; this.toString = function () { return pairs.join('&'); }; }
+                function fetch(url, request) { posted = request.body.toString(); return { then: function () { return this; } }; }").Execute(script)
+                .Execute("submitConfig({ getAttribute: function () { }, fields: [['ListenAddress', 'http://127.0.0.1:9/'], ['Allow', '10.0.0.1\\n10.0.0.2'], ['Deny', '127.0.0.2\\n10.0.0.3'], ['RequestTimeoutInterval', '30']] })");
+
+            HttpApiForm.Create().Receive(new FormCollection(HttpUtility.ParseQueryString(page.GetValue("posted").AsString())));
+
+            Assert.Equal(new[] { "10.0.0.1", "10.0.0.2" }, store.Settings.Allow);
+            Assert.Equal(new[] { "127.0.0.2", "10.0.0.3" }, store.Settings.Deny);
         }
     }
 }

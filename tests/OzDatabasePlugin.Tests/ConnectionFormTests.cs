@@ -99,5 +99,19 @@ namespace OzDatabasePlugin.Tests
 
             Assert.Equal("Server=127.0.0.1;Port=3306;Database=pbx;Uid=pbx;Pwd=pbxpw;", ServiceLocator.GetService<IDatabaseConfigStore>().Get("SQLReporter1").ConnectionString);
         }
+
+        // Install draws the connection name (the item's ID) to be typed; Configure draws it read-only.
+        [Fact]
+        public void TheConnectionNameIsTypedOnInstallAndReadOnlyOnConfigure()
+        {
+            Engine.Start(typeof(DatabaseConfigStore));
+            ServiceLocator.GetService<IDatabaseConfigStore>().Add(new ReportDatabaseConfig { ID = "Reports", DataSource = DataSourceType.MySQL, ConnectionString = "" });
+            Func<string, string> nameField = id => { var form = ReporterForm.Create(); return Regex.Match(Render((ViewResult)form.Index(id), form.ControllerContext), "<input[^>]*name=\"ID\"[^>]*>").Value; };
+
+            string install = nameField(null);
+            Assert.StartsWith("<input", install);
+            Assert.DoesNotContain("readonly", install);
+            Assert.Contains("readonly=\"readonly\"", nameField("Reports"));
+        }
     }
 }
