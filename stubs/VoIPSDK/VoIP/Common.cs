@@ -28,11 +28,12 @@ namespace Ozeki.Common.Exceptions
 
 namespace Ozeki.Common.Logger
 {
-    public enum LogLevel { None, Debug, Info, Warning, Error, Network }
+    /// <summary>Network is the most verbose level: a logger set to it gets every event.</summary>
+    public enum LogLevel { None, Network, Debug, Info, Warning, Error }
 
     public class LogConfig
     {
-        public LogConfig(LogLevel level) { PBXLogLevel = NetworkLogLevel = RTPLogLevel = MediaLogLevel = level; }
+        public LogConfig(LogLevel level) { PBXLogLevel = NetworkLogLevel = RTPLogLevel = MediaLogLevel = level; Enabled = true; }
         public bool Enabled { get; set; }
         public LogLevel PBXLogLevel { get; set; }
         public LogLevel NetworkLogLevel { get; set; }

@@ -456,6 +456,7 @@ namespace Ozeki.VoIP.Engine
             }
             Reply(l, from, request, 100, null);
             var leg = manager.CreateCall(caller, new DialParameters(new DialInfo(SIPMessageText.UserOf(request.Uri) ?? "", SIPMessageText.AddressOf(request["From"]))));
+            leg.CallID = request["Call-ID"];
             leg.MediaDescription = SIPMessageText.MediaOf(request.Body);
             d = new Dialog { Leg = leg, Uas = true, Via = l, Remote = from, Invite = request, CallId = request["Call-ID"], LocalTag = NewId(),
                 RemoteTag = SIPMessageText.ParamOf(request["From"], "tag"), Target = SIPMessageText.UriOf(request["Contact"] ?? request["From"]), Sdp = request.Body };
@@ -480,7 +481,7 @@ namespace Ozeki.VoIP.Engine
                 // A provider line: the call goes to its server, from the account. A SIP trunk: the dialled number goes to its gateway.
                 bool trunk = line == null && contact != null && extension is PBX.Extensions.SIP.ISIPTrunkExtension;
                 string host = line != null ? line.Client.SIPAccount.DomainServerHost : trunk ? contact.Address : l.Host, user = line != null ? line.Client.SIPAccount.UserName : dial.CallerID;
-                var d = new Dialog { Leg = leg, Via = l, Remote = line != null ? line.Server : transport.RemoteEndPoint, CallId = NewId() + "@" + l.Host.Split(':')[0], LocalTag = NewId(), Line = line,
+                var d = new Dialog { Leg = leg, Via = l, Remote = line != null ? line.Server : transport.RemoteEndPoint, CallId = leg.CallID, LocalTag = NewId(), Line = line,
                     Target = line != null || trunk ? "sip:" + dial.Dialed + "@" + host : contact != null ? "sip:" + contact.UserName + "@" + contact.Address : "sip:" + extension.ExtensionID + "@" + transport.RemoteEndPoint };
                 var other = leg.Session == null ? null : leg.Session.Caller;
                 Dialog otherDialog = other == null ? null : dialogs.Values.FirstOrDefault(x => x.Leg == other);
