@@ -106,7 +106,7 @@ namespace IP_Camera
         {
             var config = configStore.Get(id);
             if (config == null)
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Error, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
 
             // The extension is missing or of another type until the container has it running, so
             // null is checked here.

@@ -86,7 +86,7 @@ namespace OzCallQueuePlugin
             if (e.Item)
             {
                 Logger.LogWithCode(LogCodes.InfoGroupStoppped_MemberAnswered, OwnerExtension.ExtensionID);
-                Finish(GroupQueueResult.Answered);
+                Finish(GroupQueueResult.Success);
                 return;
             }
             lock (sync)

@@ -20,25 +20,6 @@ namespace VeltaBex . GUI . Extension
 			[EnumMember]
 			Warning ,
 			[EnumMember]
-			All ,
-
-			// Names the callers use for the members above.
-			Online = Enabled,
-			Connected = Enabled,
-			Registered = Enabled,
-			Working = Enabled,
-			OK = Enabled,
-			STATUS_READY = Enabled,
-			Error = NotFound,
-			ErrorNotFound = NotFound,
-			NotActive = NotFound,
-			USER_INACTIVE = NotFound,
-			STATUS_REMOVED = NotFound,
-			Unknown = NotFound,
-			ERROR = Disconnected,
-			STATUS_ERROR = Disconnected,
-			ADMIN_INACTIVE = Disabled,
-			STATUS_DISABLED = Disabled,
-			RunningWithError = Disabled
+			All
 		}
 }

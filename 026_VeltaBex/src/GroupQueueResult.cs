@@ -10,11 +10,6 @@ namespace VeltaBex . GroupCaller
 		CallerHungUp = 0 ,
 		Success = 1 ,
 		MaximumQueueWaitTimeEarned = 2 ,
-		RingGroupNobodyAnswered = 3,
-
-        // Names the callers use for the members above.
-        Answered = Success,
-        NoAnswer = RingGroupNobodyAnswered,
-        NoMember = RingGroupNobodyAnswered
+		RingGroupNobodyAnswered = 3
     } ;
 }

@@ -22,13 +22,13 @@ namespace BrireRex
 
 
             /// <summary>
-            /// Status starts as NotProcessed and the owner as an empty string, never null.
+            /// Status starts as Unknown and the owner as an empty string, never null.
             /// </summary>
             public MessagePacket(Envelope envelope)
             {
 
                 this.Envelope = envelope;
-                Status = SmsProcessingStatus.NotProcessed;
+                Status = SmsProcessingStatus.Unknown;
                 OwnerExtensionId = "";
             }
 

@@ -193,10 +193,10 @@ namespace BrireRex
         {
             // The lookup is by DriverId, not DriverName as in GetDriver.
             IDriver driverOnProtal = Drivers.FirstOrDefault(item => item.DriverId == driverID);
-            // An unknown driver ID is reported as InvalidPhoneNumber, and no message is submitted.
+            // An unknown driver ID is reported as NotValidSms, and no message is submitted.
             if (driverOnProtal == null)
             {
-                return SmsProcessingStatus.InvalidPhoneNumber;
+                return SmsProcessingStatus.NotValidSms;
             }
 
 

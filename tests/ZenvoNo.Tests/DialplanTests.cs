@@ -212,7 +212,7 @@ namespace ZenvoNo.Tests
         {
             var pbx = Pbx.StartModule(() =>
             {
-                var editor = new RuleEditorModel { FilterType = RuleFilterType.Inbound, SourceType = SourceType.Any, RingTime = 5, RuleEnabled = true,
+                var editor = new RuleEditorModel { FilterType = RuleFilterType.InboundCalls, SourceType = SourceType.Any, RingTime = 5, RuleEnabled = true,
                     DestinationType = (DestinationType)Enum.Parse(typeof(DestinationType), "Dialed") };
                 ServiceLocator.GetService<IDialplanConfigStore>().Add(editor.ToRuleInfo(new List<string>(), new List<string>()));
             });

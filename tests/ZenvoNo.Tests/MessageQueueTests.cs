@@ -47,7 +47,7 @@ namespace ZenvoNo.Tests
                 for (int i = 1; i <= 6; i++)
                 {
                     var result = queue.EnqueueMessage(new Message(SystemExtension.Instance, "77", "hi " + i));
-                    Assert.Equal(ResultStatus.Queued, result.Status);
+                    Assert.Equal(ResultStatus.Accepted, result.Status);
                     Assert.Equal("700", result.Destination.ExtensionID);
                 }
                 Assert.Equal(new[] { "hi 1", "hi 2", "hi 3", "hi 4", "hi 5" }, desk.Received.Take(5).Select(m => m.Content));
@@ -141,7 +141,7 @@ namespace ZenvoNo.Tests
                 queue.SetMessagesPerSecond(10);
 
                 var sms = new Message(table, "5550100", "77", "queued hi") { MessageType = "SMS" };
-                Assert.Equal(ResultStatus.Queued, queue.EnqueueMessage(sms).Status);
+                Assert.Equal(ResultStatus.Accepted, queue.EnqueueMessage(sms).Status);
 
                 var watch = Stopwatch.StartNew();
                 while (table.Reports.Count == 0 && watch.Elapsed.TotalSeconds < 10)

@@ -43,7 +43,7 @@ namespace ZenvoNo.Tests
             public void SetMessagesPerSecond(int mps) { }
             public void SetMessagesPerMinute(int mpm) { }
             public void SetMessagesPerMinuteOfHandler(string handler, int mpm) { }
-            public EnqueueResult EnqueueMessage(Message message, string destination = null) { Messages.Add(message); return new EnqueueResult(message.ID, ResultStatus.Ok); }
+            public EnqueueResult EnqueueMessage(Message message, string destination = null) { Messages.Add(message); return new EnqueueResult(message.ID, ResultStatus.Accepted); }
             public void RegisterMessageHandler(IMessageQueueHandler handler) { }
             public void UnregisterMessageHandler(IMessageQueueHandler handler) { }
             public void NotifyMessageMovingAction(string messageOwner, string messageId = null, MessageRoutingAction action = MessageRoutingAction.DeliveryStatusChanged, DeliveryStatus status = DeliveryStatus.All) { }

@@ -320,9 +320,9 @@ namespace OPSSDKPlugin.Managers
             }
 
             // A message that nothing routes has no destination: it is answered as failed.
-            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Ok ? RoutingState.Ok : RoutingState.Failed);
+            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.Ok : RoutingState.Failed);
 
-            if (enqueueResult.Status != ResultStatus.Ok && apiExtension != null)
+            if (enqueueResult.Status != ResultStatus.Accepted && apiExtension != null)
             {
                 apiExtension.LogSendMessageFailed();
             }
@@ -357,9 +357,9 @@ namespace OPSSDKPlugin.Managers
             }
 
             // A message that nothing routes has no destination: it is answered as failed.
-            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Ok ? RoutingState.Ok : RoutingState.Failed);
+            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.Ok : RoutingState.Failed);
 
-            if (enqueueResult.Status != ResultStatus.Ok && apiExtension != null)
+            if (enqueueResult.Status != ResultStatus.Accepted && apiExtension != null)
             {
                 apiExtension.LogSendMessageFailed();
             }

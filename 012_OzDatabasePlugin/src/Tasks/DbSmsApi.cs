@@ -363,7 +363,7 @@ namespace OzDatabasePlugin.Tasks
                 {
                     switch (result.Status)
                     {
-                        case ResultStatus.Success: // forward to routing manager - will call HandleSmsSubmitNotification after the message was sent
+                        case ResultStatus.Accepted: // forward to routing manager - will call HandleSmsSubmitNotification after the message was sent
                             ILogEx.LogWithCode(logger, LogCodes.InfoSmsRouted, message.Recipient);
                             break;
                         default:    // the message was not accepted (maybe invalid input)

@@ -170,11 +170,11 @@ namespace TalreRo.GUI
             // connected and a disabled one is shown with an error state.
             if (details.Enabled)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Working, "Connected, ready for calls");
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, "Connected, ready for calls");
             }
             else
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.RunningWithError, "Disabled");
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.Disabled, "Disabled");
             }
         }
 

@@ -96,17 +96,17 @@ namespace BeltaLix.GUI
         {
             var config = configStore.Get(id);
             if (config == null)
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.STATUS_REMOVED, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
 
             var extension = extensionContainer.GetExtension(id) as IVRExtension;
             if (extension != null) 
             {
                 return extension.IsValidGartaTor ?
-                    new ExtensionGUIStatus(ExtensionGUIStatusType.STATUS_READY, "Ready for calls")
-                    : new ExtensionGUIStatus(ExtensionGUIStatusType.STATUS_ERROR, "Invalid GartaTor syntax");
+                    new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, "Ready for calls")
+                    : new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected, "Invalid GartaTor syntax");
             }
             
-            return new ExtensionGUIStatus(ExtensionGUIStatusType.STATUS_DISABLED, StatusDisabled);
+            return new ExtensionGUIStatus(ExtensionGUIStatusType.Disabled, StatusDisabled);
         }
 
         public override int CategoryItemOrder

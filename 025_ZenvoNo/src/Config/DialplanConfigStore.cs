@@ -418,7 +418,7 @@ namespace ZenvoNo.Config
                     }
                     else if (l_rule.RouteState != RouteState.NoneRoute && extension != null)
                     {
-                        if (filterType == RuleFilterType.IncomingRules)
+                        if (filterType == RuleFilterType.InboundCalls)
                         {
                             if (extension is IOutsideLine || extension.Type == "PSTNDevice")
                             {
@@ -428,7 +428,7 @@ namespace ZenvoNo.Config
                             else if(this.MatchDestination(l_rule, extensionid))
                                 l_returnlist.Add(l_rule);
                         }
-                        else if (filterType == RuleFilterType.OutgoingRules)
+                        else if (filterType == RuleFilterType.OutboundCalls)
                         {
                             if (extension is IOutsideLine || extension.Type == "PSTNDevice")
                             {
@@ -451,9 +451,9 @@ namespace ZenvoNo.Config
         public List<RuleInfo> GetRulesForExtension(string extensionid, RuleDirection direction, RuleScope scope)
         {
             List<RuleInfo> l_returnlist = new List<RuleInfo>();
-            RuleFilterType l_filtertype = RuleFilterType.IncomingRules;
+            RuleFilterType l_filtertype = RuleFilterType.InboundCalls;
             if (direction == RuleDirection.Outgoing)
-                l_filtertype = RuleFilterType.OutgoingRules;
+                l_filtertype = RuleFilterType.OutboundCalls;
             if (scope == RuleScope.Unmated)
                 l_filtertype = RuleFilterType.UnmatedOutgoing;
 

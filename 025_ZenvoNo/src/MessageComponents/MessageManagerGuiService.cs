@@ -93,16 +93,16 @@ namespace ZenvoNo.MessageComponents
                     {
                         switch (folder.Value)
                         {
-                            case MessageFolder.INBOX:
+                            case MessageFolder.Inbox:
                                 queryResult = queryResult.Where(entry => StatusEquals(entry.MessageStatus, inbox));
                                 break;
-                            case MessageFolder.OUTBOX:
+                            case MessageFolder.Outbox:
                                 queryResult = queryResult.Where(entry => StatusEquals(entry.MessageStatus, outbox));
                                 break;
-                            case MessageFolder.SENT:
+                            case MessageFolder.Sent:
                                 queryResult = queryResult.Where(entry => StatusEquals(entry.MessageStatus, sent));
                                 break;
-                            case MessageFolder.NOT_SENT:
+                            case MessageFolder.NotSent:
                                 queryResult = queryResult.Where(entry => StatusEquals(entry.MessageStatus, notsent));
                                 break;
                         }
@@ -361,23 +361,23 @@ namespace ZenvoNo.MessageComponents
                 {
                     // ALL deletes the entire history and ignores source. The other folders delete
                     // only their statuses, filtered by source.
-                    case MessageFolder.ALL:
+                    case MessageFolder.All:
                         _messageHistoryDao.DeleteAllMessages();
                         break;
 
-                    case MessageFolder.INBOX:
+                    case MessageFolder.Inbox:
                         _messageHistoryDao.DeleteFolder(inbox, source);
                         break;
 
-                    case MessageFolder.NOT_SENT:
+                    case MessageFolder.NotSent:
                         _messageHistoryDao.DeleteFolder(notsent, source);
                         break;
 
-                    case MessageFolder.OUTBOX:
+                    case MessageFolder.Outbox:
                         _messageHistoryDao.DeleteFolder(outbox, source);
                         break;
 
-                    case MessageFolder.SENT:
+                    case MessageFolder.Sent:
                         _messageHistoryDao.DeleteFolder(sent, source);
                         break;
 

@@ -252,13 +252,13 @@ namespace ZenvoNo.MessageComponents
             {
               // Fallback to local delivery: Call system extension "to" to destination
               destExt.OnMessageReceived(preparedMsg);
-              return new EnqueueResult(preparedMsg.ID, ResultStatus.Success) { Destination = dest };
+              return new EnqueueResult(preparedMsg.ID, ResultStatus.Accepted) { Destination = dest };
             }
 
             var result = sender.EnqueueMessage(preparedMsg);
             result.Destination = dest;
 
-            if (result.Status != ResultStatus.Success)
+            if (result.Status != ResultStatus.Accepted)
             {
               logger.WarnFormat("Message sender {0} has not accepted message. Status: {1}.", sender.ExtensionID, result.Status);
               return result;
@@ -284,7 +284,7 @@ namespace ZenvoNo.MessageComponents
 
       var result2 = source.TryRegisterMessage(message);
 
-      if (result2.Status != ResultStatus.Success)
+      if (result2.Status != ResultStatus.Accepted)
       {
         return result2;
       }
@@ -752,7 +752,7 @@ namespace ZenvoNo.MessageComponents
 
             // A rejected message is saved again through UpdateMessage, so it can be picked up in a
             // later round.
-            if (result.Status != ResultStatus.Success)
+            if (result.Status != ResultStatus.Accepted)
             {
               logger.WarnFormat("Message sender {0} has not accepted message. Status: {1}.", sender.ExtensionID, result.Status);
               UpdateMessage(preparedMsg);

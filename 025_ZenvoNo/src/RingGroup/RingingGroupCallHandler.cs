@@ -45,21 +45,21 @@ namespace ZenvoNo.RingGroup
 
         private void RingingStrategy_Completed(object sender, Ozeki.VoIP.VoIPEventArgs<bool> e)
         {
-            // The order matters: an answer wins, then a caller hang-up is reported as NoAnswer,
-            // and only otherwise is it NoMember.
+            // The order matters: an answer wins, then a caller hang-up is reported as RingGroupNobodyAnswered,
+            // as are members that are finished, each with its own log line.
             if (e.Item)
             {
                 ILogEx.LogWithCode(Logger, PBXLogCodes.RingingStrategyAnsweredToCall, OwnerExtension.ExtensionID);
-                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.Answered));
+                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.Success));
             }
             else if(CallStateEx.IsCallEnded(IncomingCall.CallState)){
                 ILogEx.LogWithCode(Logger, PBXLogCodes.CallerHungup, OwnerExtension.ExtensionID, IncomingCall.DialInfo.Dialed);
-                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.NoAnswer));
+                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.RingGroupNobodyAnswered));
             }
             else
             {
                 ILogEx.LogWithCode(Logger, PBXLogCodes.MembersAreFinished, OwnerExtension.ExtensionID, IncomingCall.DialInfo.Dialed);
-                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.NoMember));
+                OnCompleted(new VoIPEventArgs<GroupQueueResult>(GroupQueueResult.RingGroupNobodyAnswered));
             }
             // Handlers are unsubscribed after the completion event, so listeners still see this
             // result.

@@ -21,14 +21,6 @@ namespace VeltaBex.Message
         Sent,
 
         [EnumMember]
-        NotSent,
-
-        // Names the callers use for the members above.
-        ALL = All,
-        INBOX = Inbox,
-        OUTBOX = Outbox,
-        SENT = Sent,
-        Sentbox = Sent,
-        NOT_SENT = NotSent
+        NotSent
     }
 }

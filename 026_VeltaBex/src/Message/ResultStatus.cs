@@ -13,13 +13,6 @@ namespace VeltaBex.Message
         NotAllowed,
         ExtensionNotFound,
         INVALID,
-        Rejected,
-        // Names the callers use for the members above.
-        Ok = Accepted,
-        Success = Accepted,
-        Queued = Accepted,
-        AppQueueFull = MessageQueueFull,
-        QueueBusy = Throttled,
-        RouteError = DestinationNotFound
+        Rejected
     }
 }

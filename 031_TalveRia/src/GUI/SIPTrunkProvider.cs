@@ -194,7 +194,7 @@ namespace TalveRia.GUI
 
         /// <summary>
         /// Enabled is checked before connection state, so a disabled device shows Disabled even
-        /// while connected. An enabled gateway-mode device is always Online.
+        /// while connected. An enabled gateway-mode device is always Enabled.
         /// </summary>
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
@@ -202,7 +202,7 @@ namespace TalveRia.GUI
 
             if (config == null)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Error, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
 
             // Here any extension counts as connected, not only an ISIPExtension as in
@@ -213,11 +213,11 @@ namespace TalveRia.GUI
             {
                 if (config.Mode == PSTNMode.SIPTrunk)
                 {
-                    return new ExtensionGUIStatus(ExtensionGUIStatusType.Online, StatusNoRegistrationRequired);
+                    return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, StatusNoRegistrationRequired);
                 }
                 else if (isConnected)
                 {
-                    return new ExtensionGUIStatus(ExtensionGUIStatusType.Online, StatusEnabled);
+                    return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, StatusEnabled);
                 }
                 else
                 {

@@ -244,7 +244,7 @@ namespace VoIPProviderPlugin.GUI
             var extension = GetExtension(id);
             if (config == null)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.ErrorNotFound, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
 
             if (config.Enabled == false)
@@ -270,15 +270,15 @@ namespace VoIPProviderPlugin.GUI
                 case RegState.RegistrationSucceeded:
                     if (extension.Config.SIPAccount.RegistrationRequired)
                     {
-                        return new ExtensionGUIStatus(ExtensionGUIStatusType.Registered, "Registered, ready for calls");
+                        return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, "Registered, ready for calls");
                     }
                     else
                     {
-                        return new ExtensionGUIStatus(ExtensionGUIStatusType.Registered, "Ready for calls");
+                        return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, "Ready for calls");
                     }
                 // Any other registration state is shown as not found.
                 default:
-                    return new ExtensionGUIStatus(ExtensionGUIStatusType.ErrorNotFound, StatusNotFound);
+                    return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
         }
 

@@ -212,7 +212,7 @@ namespace MelleTra.CallRecording
                 ServiceLocator.GetService<IMessageQueueManager>();
             EnqueueResult result = messageQueueManager.EnqueueMessage(system_message, null);
 
-            if (result.Status != ResultStatus.Success)
+            if (result.Status != ResultStatus.Accepted)
             {
                 logger.LogWithCode(PBXLogCodes.CALL_RECORDING_PROBLEM_SENDING_EMAIL, config.ProfileName, config.EmailAddresses);
                 return;

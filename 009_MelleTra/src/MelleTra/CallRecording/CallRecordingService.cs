@@ -138,27 +138,27 @@ namespace MelleTra.CallRecording
 
 				switch (config.RecordingMode)
 				{
-					case RecordingModeType.AllCalls:
+					case RecordingModeType.Any:
 						should_record = true;
 						break;
 
-					case RecordingModeType.NotExternal:
+					case RecordingModeType.AnyExtension:
 						should_record = !((session.CalleeInfo.Owner is IOutsideLine) || (session.CallerInfo.Owner is IOutsideLine));
 						break;
 					
-					case RecordingModeType.ExternalOnly:
+					case RecordingModeType.AnyOutsideLine:
 						should_record = (session.CalleeInfo.Owner is IOutsideLine) || (session.CallerInfo.Owner is IOutsideLine);
 						break;
 					
-					case RecordingModeType.SpecificCallerId:
+					case RecordingModeType.CallerID:
 						should_record = session.CalleeInfo.DialInfo.CallerID == config.CallerID;
 						break;
 					
-					case RecordingModeType.SpecificDialedNumber:
+					case RecordingModeType.DialedNumber:
 						should_record = session.CallerInfo.DialInfo.Dialed == config.DialedNumber;
 						break;
 					
-					case RecordingModeType.ExtensionNumberRange:
+					case RecordingModeType.ExtensionRange:
 					
 						// Range checks compare extension IDs as ordinal strings, so with a range
 						// of "100" to "200" the value "1500" falls inside and "30" does not.
@@ -177,12 +177,12 @@ namespace MelleTra.CallRecording
 						should_record = caller_meets_criteria || callee_meets_criteria;
 						break;
 
-					case RecordingModeType.ExtensionNumber:
+					case RecordingModeType.SpecificExtension:
 						should_record = session.CallerInfo.Owner.ExtensionID == config.SpecificExtensionID ||
 						       session.CalleeInfo.Owner.ExtensionID == config.SpecificExtensionID;
 						break;
 
-					case RecordingModeType.SpecificOutsideLineNumber:
+					case RecordingModeType.SpecificOutsideLine:
 						should_record = session.CallerInfo.Owner.ExtensionID == config.SpecificOutsideLineID ||
 						       session.CalleeInfo.Owner.ExtensionID == config.SpecificOutsideLineID;
 						break;

@@ -23,11 +23,11 @@ namespace MelleTra.CallRecording
         {
             logger = LogManager.GetLogger("CallRecordingService");
 
-            // Modes other than Tts and SoundFile play nothing, and an empty text or file name also
+            // Modes other than TextToSpeech and SoundFile play nothing, and an empty text or file name also
             // skips the notice.
             switch (config.NotificationMode)
             {
-                case NotificationModeType.Tts:
+                case NotificationModeType.TextToSpeech:
                     if (!string.IsNullOrEmpty(config.TTSNotificationText))
                     {
                         try

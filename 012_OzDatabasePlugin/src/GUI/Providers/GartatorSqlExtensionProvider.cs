@@ -139,15 +139,15 @@ namespace OzDatabasePlugin.GUI.Providers
         }
 
         /// <summary>
-        /// Status, in order: no config gives NotActive, no task gives Disabled, and a task gives
-        /// Connected or Disconnected depending on task.Connected.
+        /// Status, in order: no config gives NotFound, no task gives Disabled, and a task gives
+        /// Enabled or Disconnected depending on task.Connected.
         /// </summary>
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
             var config = configStore.Get(id);
             if (config == null)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotActive, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
 
             ITask task = taskContainer.TaskGet(id);
@@ -156,7 +156,7 @@ namespace OzDatabasePlugin.GUI.Providers
                 return new ExtensionGUIStatus(ExtensionGUIStatusType.Disabled, "Disabled");
             }
 
-            return task.Connected ? new ExtensionGUIStatus(ExtensionGUIStatusType.Connected, "Connected") : new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected,"Disconnected");
+            return task.Connected ? new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, "Connected") : new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected,"Disconnected");
         }
 
         /// <summary>

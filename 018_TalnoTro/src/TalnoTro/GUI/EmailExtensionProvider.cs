@@ -230,8 +230,8 @@ namespace TalnoTro.GUI
         }
 
         /// <summary>
-        /// Unlike GetClientInfo, this reports a disabled config as ADMIN_INACTIVE whatever the
-        /// connection state. Only an enabled config that is not connected gives ERROR.
+        /// Unlike GetClientInfo, this reports a disabled config as Disabled whatever the
+        /// connection state. Only an enabled config that is not connected gives Disconnected.
         /// </summary>
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
@@ -239,21 +239,21 @@ namespace TalnoTro.GUI
             EmailConfig config = Get(id);
             if (config == null)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.USER_INACTIVE, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
             if (config.Enabled == true && extension != null && extension.State == CyriVel.EmailState.Success)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.OK, StatusEnabled);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, StatusEnabled);
             }
             else
             {
                 if (config.Enabled == true && (extension == null || extension.State != CyriVel.EmailState.Success))
                 {
-                    return new ExtensionGUIStatus(ExtensionGUIStatusType.ERROR, StatusDisconnected);
+                    return new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected, StatusDisconnected);
                 }
             }
             // Reached only when Enabled is not true.
-            return new ExtensionGUIStatus(ExtensionGUIStatusType.ADMIN_INACTIVE, StatusDisabled);
+            return new ExtensionGUIStatus(ExtensionGUIStatusType.Disabled, StatusDisabled);
         }
 
         /// <summary>

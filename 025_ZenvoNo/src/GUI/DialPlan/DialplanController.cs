@@ -211,7 +211,7 @@ namespace ZenvoNo.GUI.DialPlan
 
                 model.Conditions.Add(condition);
             }
-            else if (model.FilterType == RuleFilterType.Outbound)
+            else if (model.FilterType == RuleFilterType.OutboundCalls)
             {
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.Extension)
                 {
@@ -227,7 +227,7 @@ namespace ZenvoNo.GUI.DialPlan
                 }
             }
             //Set source extension
-            else if (model.FilterType == RuleFilterType.Inbound)
+            else if (model.FilterType == RuleFilterType.InboundCalls)
             {
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.Extension)
                 {
@@ -251,7 +251,7 @@ namespace ZenvoNo.GUI.DialPlan
 			if (rule == null)
 			{
 				// An unknown or deleted rule ID opens a blank inbound editor instead of failing.
-				return AddRule(RuleFilterType.Inbound);
+				return AddRule(RuleFilterType.InboundCalls);
 			}
 
 			var filter = RuleFilterTypeEx.FromRule(rule);
@@ -298,10 +298,10 @@ namespace ZenvoNo.GUI.DialPlan
 
 			switch (type)
 			{
-				case RuleFilterType.Inbound:
+				case RuleFilterType.InboundCalls:
 					sourceType = SourceType.AnyLocalExtension_IN;
 					break;
-				case RuleFilterType.Outbound:
+				case RuleFilterType.OutboundCalls:
 					sourceType = SourceType.AnyExtension;
 					break;
 				case RuleFilterType.General:

@@ -206,7 +206,7 @@ namespace ZenvoNo.GUI.RingGroup
             {
                 // The denominator counts only extension members. Example: 2 green members of 3,
                 // plus 1 custom number, gives "3/3 active members".
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Connected, string.Format("{0}/{1} active member{2}", validExtensions, config.Members.Count, extensionLinks.Count > 1 ? "s" : string.Empty));
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, string.Format("{0}/{1} active member{2}", validExtensions, config.Members.Count, extensionLinks.Count > 1 ? "s" : string.Empty));
             }
             // The warning applies only when there are no extension members and no custom numbers.
             if (extensionLinks.Count == 0 && config.CustomMembers.Count == 0)
@@ -215,7 +215,7 @@ namespace ZenvoNo.GUI.RingGroup
             }
             // The plural "s" depends on the number of listed extension members, not on the active
             // count.
-            return new ExtensionGUIStatus(ExtensionGUIStatusType.Connected, string.Format("{0}/{1} member{2} ({3})", validExtensions, config.Members.Count, extensionLinks.Count > 1 ? "s" : string.Empty, string.Join(", ", extensionLinks.Values)));
+            return new ExtensionGUIStatus(ExtensionGUIStatusType.Enabled, string.Format("{0}/{1} member{2} ({3})", validExtensions, config.Members.Count, extensionLinks.Count > 1 ? "s" : string.Empty, string.Join(", ", extensionLinks.Values)));
         }
 
         /// <summary>

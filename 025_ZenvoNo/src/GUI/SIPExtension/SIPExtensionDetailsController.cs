@@ -104,7 +104,7 @@ namespace ZenvoNo.GUI.SIPExtension
 
         private EltaTor.Templates.Details.Items.ActivityItem CreateClientItem(string id)
         {
-            // Status comes from the PBX; only Online with client info shows the live endpoint.
+            // Status comes from the PBX; only Enabled with client info shows the live endpoint.
             var status = PbxGuiService.GetStatus(id);
 
             var result = new EltaTor.Templates.Details.Items.ActivityItem("Client")
@@ -121,12 +121,12 @@ namespace ZenvoNo.GUI.SIPExtension
 
             var extensionConfig = GuiService.Get(id);
             
-            // Starts empty so that an Online status with no client info yields a blank item rather
+            // Starts empty so that an Enabled status with no client info yields a blank item rather
             // than null.
             result.Text = "";
-            // Any status other than Online is treated as disconnected and shows the last known IP
+            // Any status other than Enabled is treated as disconnected and shows the last known IP
             // address if one is stored.
-            if (status.StatusType != VeltaBex.GUI.Extension.ExtensionGUIStatusType.Online)
+            if (status.StatusType != VeltaBex.GUI.Extension.ExtensionGUIStatusType.Enabled)
             {
                 if (phone != null && phone.Model != null)
                 {

@@ -31,9 +31,6 @@ namespace VeltaBex.Config.CallRecording
         [EnumMember(Value = "2")]
         [Display(Name = "Sound file")]
         [HtmlAttribute(AdditionalUploadFor = "NotificationSoundFile")]
-        SoundFile,
-
-        // Names the callers use for the members above.
-        Tts = TextToSpeech
+        SoundFile
     }
 }

@@ -52,17 +52,6 @@ namespace VeltaBex.Config.CallRecording
         [EnumMember]
         [Display(Name = "Dialed number")]
         [HtmlAttribute(AdditionalTextBoxFor = "DialedNumber")]
-        DialedNumber,
-
-        // Names the callers use for the members above.
-        AllCalls = Any,
-        NotExternal = AnyExtension,
-        ExternalOnly = AnyOutsideLine,
-        SpecificCallerId = CallerID,
-        SpecificDialedNumber = DialedNumber,
-        ExtensionNumberRange = ExtensionRange,
-        Range = ExtensionRange,
-        ExtensionNumber = SpecificExtension,
-        SpecificOutsideLineNumber = SpecificOutsideLine
+        DialedNumber
     }
 }

@@ -61,10 +61,6 @@ namespace VeltaBex.GUI.Dialplan
         [EnumMember]
         Messages,
 
-        // Names 025 uses for the members above.
-        Inbound = InboundCalls, IncomingRules = InboundCalls, Outbound = OutboundCalls, OutgoingRules = OutboundCalls,
-        Missed = NotAnsweredCalls, Recall = NotAnsweredCalls, Cr = NotAnsweredCalls, LastCallData = NotAnsweredCalls,
-        Message = Messages, Msg = Messages, Dstn = Messages,
         // Filters 025 names that have no counterpart above; nothing here produces them.
         UnmatedIncoming = 100, UnmatedOutgoing, General, MyPhoneApp, All, Called, Call, Destination
 	}

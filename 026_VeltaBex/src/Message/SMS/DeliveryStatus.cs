@@ -54,14 +54,7 @@ namespace VeltaBex.Message.SMS
         /// SMPP "ACCEPTD": the SMSC accepted the message on behalf of the recipient.
         /// </summary>
         [EnumMember]
-        SMS_ACCEPTED = 1024,
-
-        // Names 032 uses (SMPP receipt words and GSM status reports) for the members above.
-        SMS_DELIVERED = Successfull, Success = Successfull, SMS_SENT = Enrouted, SMS_QUEUED = Scheduled,
-        SMS_EXPIRED = Expired, SMS_DELETED = Deleted, SMS_UNDELIVERABLE = Undeliverable, SMS_UNKNOWN = Unknown,
-        SMS_FAILED = Rejected, SMS_SKIPPED = Skipped, Failed = Rejected, GsmErrorUndeliverable = Undeliverable,
-        GsmUnknownGsmResponse = Unknown, BufferedInTheSmsCenter = Buffered, PermanentProblemDonotRetry = Rejected,
-        TemporaryProblemLastDeliveryFailedTryingAgain = Undeliverable, DeliveryImpossibleTryingAgain = Scheduled
+        SMS_ACCEPTED = 1024
     }
 
 

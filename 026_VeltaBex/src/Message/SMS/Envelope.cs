@@ -224,14 +224,13 @@ namespace VeltaBex.Message.SMS
             ServiceProviderRejectedSending,
             [EnumMember]
             UnsuccessfullSend,
-            // Outcomes of the delivery reports, and the names 032 uses for the members above.
+            // Outcomes of the delivery reports.
             [EnumMember]
             Delivered,
             [EnumMember]
             Undelivered,
             [EnumMember]
-            TimedOut,
-            Sent = SentSuccessfully, Rejected = ServiceProviderRejectedSending
+            TimedOut
         };
 
         public abstract string GetTypeString();

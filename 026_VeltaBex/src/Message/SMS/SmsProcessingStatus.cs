@@ -68,16 +68,6 @@ namespace VeltaBex.Message.SMS
         /// <summary>
         /// No driver with the given ID is available.
         /// </summary>
-        Offline,
-
-        // Names 032 uses for the members above. SuccessfullyProcessedBySystem | SuccessfullySubmittedtoGsm
-        // stays DriverSentWaitForDelivery.
-        NotProcessed = Unknown, Accepted = DriverAccepted, NotAccepted = DriverNotAccepted,
-        Sent = DriverSentSuccessfully, COMPLETED = DriverSentSuccessfully, SubmittedSuccesfuly = DriverSentSuccessfully,
-        SuccessfullyProcessedBySystem = DriverSentSuccessfully,
-        Transfer = DriverSentWaitForDelivery, SENT = DriverSentWaitForDelivery,
-        SubmittedAndWaitingDeliveryReport = DriverSentWaitForDelivery, SuccessfullySubmittedtoGsm = DriverSentWaitForDelivery,
-        Failed = DriverSendingFailed, FailedInTransaction = DriverSendingFailed, CannotBeSent = DriverSendingFailed,
-        Stored = StoredWaitForSending, InvalidPhoneNumber = NotValidSms
+        Offline
     }
 }

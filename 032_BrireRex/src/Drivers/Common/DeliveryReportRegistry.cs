@@ -128,14 +128,14 @@ namespace BrireRex.Drivers.Common
         /// </summary>
         private void ProcessFoundedDelivery (DeliveryReportRegistryItem envelopehelper, EnvelopeDeliveryReport deliveryReport)
         {
-            if (deliveryReport.StatusCode == DeliveryStatus.BufferedInTheSmsCenter ||
-                deliveryReport.StatusCode == DeliveryStatus.TemporaryProblemLastDeliveryFailedTryingAgain ||
-                deliveryReport.StatusCode == DeliveryStatus.DeliveryImpossibleTryingAgain) {
+            if (deliveryReport.StatusCode == DeliveryStatus.Buffered ||
+                deliveryReport.StatusCode == DeliveryStatus.Undeliverable ||
+                deliveryReport.StatusCode == DeliveryStatus.Scheduled) {
                 ILogEx.LogWithCode (this.logger, LogCodes.InfoDriverDeliveryReportMacthPendingStatus, deliveryReport.StatusCode);
             } else {
                 // A permanent failure raises Undelivered at once, before the status is recorded on
                 // the item.
-                if (deliveryReport.StatusCode == DeliveryStatus.PermanentProblemDonotRetry) {
+                if (deliveryReport.StatusCode == DeliveryStatus.Rejected) {
                     ILogEx.LogWithCode (this.logger, LogCodes.InfoDriverDeliveryReportMacthFinalStatusRejected, deliveryReport.CallbackId, envelopehelper.MessageId);
                     Int32 hexValue;
                     // The removal tries the raw id first, then the decimal-to-hex form, mirroring

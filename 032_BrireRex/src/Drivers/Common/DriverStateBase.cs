@@ -38,12 +38,12 @@ namespace BrireRex.Drivers.Common
         internal virtual void Connect() { }
         internal virtual void Disconnect() { }
         /// <summary>
-        /// States that cannot send return a copy of the packet marked NotAccepted, so callers
+        /// States that cannot send return a copy of the packet marked DriverNotAccepted, so callers
         /// always get a status back.
         /// </summary>
         internal virtual MessagePacket SubmitMsg(MessagePacket msgpacket)
         {
-            return new MessagePacket(msgpacket.Envelope, VeltaBex.Message.SMS.SmsProcessingStatus.NotAccepted);
+            return new MessagePacket(msgpacket.Envelope, VeltaBex.Message.SMS.SmsProcessingStatus.DriverNotAccepted);
         }
 
         internal string GetStateString()

@@ -250,7 +250,7 @@ namespace BrireRex.Drivers.Common
                 if (!this.IsValidOutGoingEnvelope (env)) {
                     env.History.Add ("A required field missing to send sms.");
                     this.OnUpdateEnvelopeStatusRequired (env.MessageId, message.Source.ExtensionID,
-                        SmsProcessingStatus.Failed);
+                        SmsProcessingStatus.DriverSendingFailed);
                     return;
                 }
                 // Only Rejected is handled here; Sent and other outcomes are reported later
@@ -266,7 +266,7 @@ namespace BrireRex.Drivers.Common
                         ILogEx.LogWithCode (this.Logger, LogCodes.InfoDriverEnvelopeNotSent,
                              msgPacket.Envelope.GetLastHistoryEntry ());
                         break;
-                    case SmsProcessingStatus.Sent:
+                    case SmsProcessingStatus.DriverSentSuccessfully:
                         // we do not do anything here, status update will come later with   this.OnUpdateEnvelopeStatusRequired
                         break;
                 }
@@ -333,17 +333,17 @@ namespace BrireRex.Drivers.Common
         internal void OnUpdateEnvelopeStatusRequired (string messageId, string owner,
             SmsProcessingStatus status)
         {
-            // Transfer is reported as sent, the same as Sent; every other status raises no event.
+            // DriverSentWaitForDelivery is reported as sent, the same as DriverSentSuccessfully; every other status raises no event.
             switch (status) {
-                case SmsProcessingStatus.Failed: {
+                case SmsProcessingStatus.DriverSendingFailed: {
                     this.OnMessageNotSent (new MessageEventArgs (new SubmitMessage (messageId, this, messageId, owner),
                         DeliveryStatus.NotSent, 
                         messageId));
                     ILogEx.LogWithCode (this.Logger, LogCodes.InfoDriverEnvelopeNotSent, messageId);
                 }
                     break;
-                case SmsProcessingStatus.Transfer:  
-                case SmsProcessingStatus.Sent: {
+                case SmsProcessingStatus.DriverSentWaitForDelivery:  
+                case SmsProcessingStatus.DriverSentSuccessfully: {
                     this.OnMessageSent (new MessageEventArgs (new SubmitMessage (messageId, this, messageId, owner, true),
                         DeliveryStatus.Sent, 
                         messageId));

@@ -171,17 +171,17 @@ namespace BrireRex.Drivers.GsmModem
         }
 
         /// <summary>
-        /// Any status code not mapped here becomes GsmUnknownGsmResponse.
+        /// Any status code not mapped here becomes Unknown.
         /// </summary>
         private DeliveryStatus ConvertGsmDeliverStatusToSystemDelivery(DeliveryReportStatusCode gsmStatuscode)
         {
 
             switch (gsmStatuscode)
             {
-                case DeliveryReportStatusCode.Successfull: return DeliveryStatus.Success;
-                case DeliveryReportStatusCode.Rejected: return DeliveryStatus.Failed;
-                case DeliveryReportStatusCode.UnDeliverable: return DeliveryStatus.GsmErrorUndeliverable;
-                default: return DeliveryStatus.GsmUnknownGsmResponse;
+                case DeliveryReportStatusCode.Successfull: return DeliveryStatus.Successfull;
+                case DeliveryReportStatusCode.Rejected: return DeliveryStatus.Rejected;
+                case DeliveryReportStatusCode.UnDeliverable: return DeliveryStatus.Undeliverable;
+                default: return DeliveryStatus.Unknown;
             }
 
         }

@@ -25,7 +25,7 @@ namespace BrireRex.GUI.Providers
 			ConfigDriverBase config = this.configStore.Get(id);
 			if (config == null)
 			{
-				return new ExtensionGUIStatus(ExtensionGUIStatusType.Error, this.StatusNotFound);
+				return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, this.StatusNotFound);
 			}
 
 			bool exists = this.extensionContainer.GetExtension(id) != null;

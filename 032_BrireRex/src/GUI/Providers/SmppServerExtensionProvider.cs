@@ -52,7 +52,7 @@ namespace BrireRex.GUI.Providers
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
             var config = configStore.Get(id);
-            if (config == null) return new ExtensionGUIStatus(ExtensionGUIStatusType.Unknown, StatusNotFound);
+            if (config == null) return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
 
             var isRegistered = extensionContainer.GetExtension(id) != null;
 

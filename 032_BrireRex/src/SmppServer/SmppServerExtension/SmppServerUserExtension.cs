@@ -160,7 +160,7 @@ namespace BrireRex.SmppServer.SmppServerExtension
                     OnUpdateDeliveringEnvelopeStatus(
                         env.MessageId,
                         env.ExtensionCreatedby, 
-                        SmsProcessingStatus.CannotBeSent);
+                        SmsProcessingStatus.DriverSendingFailed);
                     return;
                 }
 
@@ -189,21 +189,21 @@ namespace BrireRex.SmppServer.SmppServerExtension
         {
             switch (status)
             {
-                case SmsProcessingStatus.Sent:
+                case SmsProcessingStatus.DriverSentSuccessfully:
                     {
                         ILogEx.LogWithCode(logger, LogCodesServer.InfoEnvelopeSentToEsme, ExtensionID);
                         base.OnMessageSent(new MessageEventArgs(new SubmitMessage(messageId, this, messageId, owner, true),
                             VeltaBex.Message.DeliveryStatus.Sent, messageId, null));
                         break;
                     }
-                case SmsProcessingStatus.CannotBeSent:
+                case SmsProcessingStatus.DriverSendingFailed:
                     {
                         ILogEx.LogWithCode(Logger, LogCodes.InfoDriverEnvelopeNotSent, messageId);
                         base.OnMessageNotSent(new MessageEventArgs(new SubmitMessage(messageId, this, messageId, owner, false),
                                                                    VeltaBex.Message.DeliveryStatus.NotSent, messageId, null));
                         break;
                     }
-                case SmsProcessingStatus.Stored:
+                case SmsProcessingStatus.StoredWaitForSending:
                     {
                         ILogEx.LogWithCode(Logger, LogCodesServer.InfoMessageStoredForSending, owner);
                         break;
@@ -275,7 +275,7 @@ namespace BrireRex.SmppServer.SmppServerExtension
             EnvelopeSMSText env = new EnvelopeSMSText(ozeksireport.ID, ozeksireport.Sender, ozeksireport.Recipient,
                                                       ozeksireport.Content)
                                       {
-                                          CurrentState = ozeksireport.Status ? Envelope.States.Sent : Envelope.States.Rejected
+                                          CurrentState = ozeksireport.Status ? Envelope.States.SentSuccessfully : Envelope.States.ServiceProviderRejectedSending
                                       };
             // Adding its own ID as reference lets the generated delivery reports point back to the
             // original message.

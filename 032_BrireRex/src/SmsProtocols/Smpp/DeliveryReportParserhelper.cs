@@ -59,34 +59,34 @@ namespace BrireRex.SmsProtocols.Smpp
         /// </summary>
         public static DeliveryStatus GetStatusCode(string stat, string err)
         {
-            DeliveryStatus stateCode = DeliveryStatus.SMS_UNKNOWN;
+            DeliveryStatus stateCode = DeliveryStatus.Unknown;
             switch (stat)
             {
                 case "SCHEDULED":
                 case "0":
-                    stateCode = DeliveryStatus.SMS_QUEUED;
+                    stateCode = DeliveryStatus.Scheduled;
                     break;
                 case "ENROUTE":
                 case "1":
-                    stateCode = DeliveryStatus.SMS_SENT;
+                    stateCode = DeliveryStatus.Enrouted;
                     break;
                 case "DELIVRD":
                 case "DELIVERED":
                 case "2":
-                    stateCode = DeliveryStatus.SMS_DELIVERED;
+                    stateCode = DeliveryStatus.Successfull;
                     break;
                 case "EXPIRED":
                 case "3":
-                    stateCode = DeliveryStatus.SMS_EXPIRED;
+                    stateCode = DeliveryStatus.Expired;
                     break;
                 case "DELETED":
                 case "4":
-                    stateCode = DeliveryStatus.SMS_DELETED;
+                    stateCode = DeliveryStatus.Deleted;
                     break;
                 case "UNDELIV":
                 case "UNDLVRD":
                 case "5":
-                    stateCode = DeliveryStatus.SMS_UNDELIVERABLE;
+                    stateCode = DeliveryStatus.Undeliverable;
                     break;
                 case "ACKED":
                 case "ACCEPTD":
@@ -96,19 +96,19 @@ namespace BrireRex.SmsProtocols.Smpp
                     break;
                 case "UNKNOWN":
                 case "7":
-                    stateCode = DeliveryStatus.SMS_UNKNOWN;
+                    stateCode = DeliveryStatus.Unknown;
                     break;
                 case "REJECTD":
                 case "REJECTED":
                 case "FAILED":
                 case "8":
-                    stateCode = DeliveryStatus.SMS_FAILED;
+                    stateCode = DeliveryStatus.Rejected;
                     break;
                 case "SKIPPED":
                 case "9":
-                    stateCode = DeliveryStatus.SMS_SKIPPED;
+                    stateCode = DeliveryStatus.Skipped;
                     break;
-                // Buffered stays SMS_UNKNOWN unless the error field parses to a positive number,
+                // Buffered stays Unknown unless the error field parses to a positive number,
                 // which marks it undeliverable; a null or non-numeric error counts as zero.
                 case "BUFFERD":
                     int errcode = 0;
@@ -123,14 +123,14 @@ namespace BrireRex.SmsProtocols.Smpp
 
                     if (errcode > 0)
                     {
-                        stateCode = DeliveryStatus.SMS_UNDELIVERABLE;
+                        stateCode = DeliveryStatus.Undeliverable;
                     }
 
 
 
                     break;
                 default:
-                    stateCode = DeliveryStatus.SMS_UNKNOWN;
+                    stateCode = DeliveryStatus.Unknown;
                     break;
             }
 

@@ -112,7 +112,7 @@ namespace MelleTra.GUI.CallRecording
                     return "Caller ID: " + config.CallerID;
                 case RecordingModeType.DialedNumber:
                     return "Dialed number: " + config.DialedNumber;
-                case RecordingModeType.Range:
+                case RecordingModeType.ExtensionRange:
 	                return String.Format("Range: {0} - {1}", config.RangeMin, config.RangeMax);
 	            case RecordingModeType.SpecificExtension:
 	                return "Specific extension: " + config.SpecificExtensionID;

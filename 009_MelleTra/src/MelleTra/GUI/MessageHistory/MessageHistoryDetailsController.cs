@@ -162,8 +162,8 @@ namespace MelleTra.GUI.MessageHistory
             {
                 Name = "Sent",
                 Image = FolderSentbox,
-                ActionLink = new ActionLink("Sent (" + MessageManagerGuiService.GetSentMessageCount(id) + ")", "Index", "ExtensionMessageHistory", new { folder = Message.MessageFolder.Sentbox, source = id }),
-                AdditionalAction = GetTrashImage(Message.MessageFolder.Sentbox.ToString(), id)
+                ActionLink = new ActionLink("Sent (" + MessageManagerGuiService.GetSentMessageCount(id) + ")", "Index", "ExtensionMessageHistory", new { folder = Message.MessageFolder.Sent, source = id }),
+                AdditionalAction = GetTrashImage(Message.MessageFolder.Sent.ToString(), id)
             };
             model.Items.Add(sentFolderLink);
 

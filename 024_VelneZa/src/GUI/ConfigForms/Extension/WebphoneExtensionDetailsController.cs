@@ -73,7 +73,7 @@ namespace VelneZa.GUI.ConfigForms.Extension
 
         /// <summary>
         /// If a config exists, the text starts with its last known IP address. "No client is
-        /// connected" is added unless the status is Online, so an offline extension still shows its
+        /// connected" is added unless the status is Enabled, so an offline extension still shows its
         /// last address. A missing config on an online extension gives empty text.
         /// </summary>
         private ActivityItem CreateClientItem(string id)
@@ -90,7 +90,7 @@ namespace VelneZa.GUI.ConfigForms.Extension
             {
                 item.Text += string.Format("{0}<br>", config.LastIPAddress);
             }
-            if (guiStatus.StatusType != ExtensionGUIStatusType.Online)
+            if (guiStatus.StatusType != ExtensionGUIStatusType.Enabled)
             {
                 item.Text += "No client is connected";
             }

@@ -27,9 +27,9 @@ WriteLiteral("\r\n");
  
 			String selectString = "selected=selected";
 			
-            String inboundSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.Inbound ? selectString : "";
-            String outboundSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.Outbound ? selectString : "";
-            String missedSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.Missed ? selectString : "";
+            String inboundSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.InboundCalls ? selectString : "";
+            String outboundSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.OutboundCalls ? selectString : "";
+            String missedSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.NotAnsweredCalls ? selectString : "";
             String messagesSelected = Model.SelectedFilter == VeltaBex.GUI.Dialplan.RuleFilterType.Messages ? selectString : "";
             
             String inbound = Model.ShortFilterNames ? "Inbound" : "Inbound calls";
@@ -53,7 +53,7 @@ WriteLiteral("\">\r\n        <option value=\"");
 
             
             #line 17 "..\..\GUI\Views\DialPlan\RuleFilterSelection.cshtml"
-                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.Inbound);
+                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.InboundCalls);
 
             
             #line default
@@ -80,7 +80,7 @@ WriteLiteral("</option>\r\n        <option value=\"");
 
             
             #line 18 "..\..\GUI\Views\DialPlan\RuleFilterSelection.cshtml"
-                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.Outbound);
+                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.OutboundCalls);
 
             
             #line default
@@ -107,7 +107,7 @@ WriteLiteral("</option>\r\n        <option value=\"");
 
             
             #line 19 "..\..\GUI\Views\DialPlan\RuleFilterSelection.cshtml"
-                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.Missed);
+                  Write(VeltaBex.GUI.Dialplan.RuleFilterType.NotAnsweredCalls);
 
             
             #line default

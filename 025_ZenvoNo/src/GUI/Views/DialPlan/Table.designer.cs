@@ -169,7 +169,7 @@ WriteLiteral("\r\n");
             
             #line 15 "..\..\GUI\Views\DialPlan\Table.cshtml"
   
-    string sourceControlLabel = Model.RuleFilterModel.SelectedFilter == RuleFilterType.LastCallData ? "Previously Dialed" : "Source";
+    string sourceControlLabel = Model.RuleFilterModel.SelectedFilter == RuleFilterType.NotAnsweredCalls ? "Previously Dialed" : "Source";
 
             
             #line default

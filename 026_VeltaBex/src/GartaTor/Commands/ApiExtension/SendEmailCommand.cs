@@ -121,7 +121,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 }
                 return new CommandResult(ResponseCodes.EmailDestinationNotFound);
             }
-            if (res.Status != ResultStatus.Ok)
+            if (res.Status != ResultStatus.Accepted)
             {
                 if (extension != null)
                 {

@@ -104,7 +104,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 }
                 return new CommandResult(ResponseCodes.SmsDestinationNotFound);
             }
-            if (res.Status != ResultStatus.Ok)
+            if (res.Status != ResultStatus.Accepted)
             {
                 if (extension != null)
                 {

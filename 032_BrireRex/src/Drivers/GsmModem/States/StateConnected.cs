@@ -63,8 +63,8 @@ namespace BrireRex.Drivers.GsmModem.States
 
 
         /// <summary>
-        /// Handles a send request. The status pushed back includes SuccessfullySubmittedtoGsm only
-        /// when delivery reports are required; otherwise it is just SuccessfullyProcessedBySystem.
+        /// Handles a send request. The status pushed back includes DriverSentWaitForDelivery only
+        /// when delivery reports are required; otherwise it is just DriverSentSuccessfully.
         /// </summary>
         private void envelopeManager_EvelopeSendRequired(object sender, PridaRa.EnvelopeEventArgs e)
         {
@@ -77,7 +77,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.SuccessfullyProcessedBySystem | SmsProcessingStatus.SuccessfullySubmittedtoGsm : SmsProcessingStatus.SuccessfullyProcessedBySystem);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
         }
@@ -194,7 +194,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.SuccessfullyProcessedBySystem | SmsProcessingStatus.SuccessfullySubmittedtoGsm : SmsProcessingStatus.SuccessfullyProcessedBySystem);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
 

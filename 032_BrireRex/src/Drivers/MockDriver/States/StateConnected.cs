@@ -43,12 +43,12 @@ namespace BrireRex.Drivers.MockDriver.States
                 Logger.Info(pduitem.ToString());
             }
             var packet = new MessagePacket(e.Envelope);
-            // When a delivery report is expected, the message stays SENT and awaits the report.
-            // Otherwise no further step exists, so it is COMPLETED at once.
+            // When a delivery report is expected, the message stays DriverSentWaitForDelivery and awaits the report.
+            // Otherwise no further step exists, so it is DriverSentSuccessfully at once.
             if (CurrentConfig.DeliveryReportRequired)
-                packet.Status = SmsProcessingStatus.SENT;
+                packet.Status = SmsProcessingStatus.DriverSentWaitForDelivery;
             else
-                packet.Status = SmsProcessingStatus.COMPLETED;
+                packet.Status = SmsProcessingStatus.DriverSentSuccessfully;
                 
             Driver.OnUpdateEnvelopeStatusRequired(packet.Envelope.MessageId, packet.Envelope.ExtensionCreatedby, packet.Status);
         }

@@ -88,13 +88,13 @@ namespace BrireRex.Drivers.SMPPDriver.States
             {
                 case SmppProcessingStatus.FailedatParsing:
                     Logger.LogWithCode(LogCodes.InfoDriverEnvelopeNotSent, Driver.DriverName + " cannot encoding envelope.");
-                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.NotAccepted;
+                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.DriverNotAccepted;
                     break;
                 case SmppProcessingStatus.NotAccepted:
-                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.NotAccepted;
+                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.DriverNotAccepted;
                     break;
                 case SmppProcessingStatus.Accepted:
-                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.Accepted;
+                    e.Status = VeltaBex.Message.SMS.SmsProcessingStatus.DriverAccepted;
                     break;
                 default: break;
             }
@@ -135,15 +135,15 @@ namespace BrireRex.Drivers.SMPPDriver.States
         }
         void SmppClientsession_UpddateSendingEnvelopeStatus(object sender, SmsProtocols.Smpp.Session.EventArgumemts.SmppEnvelopeStatusEventArgs e)
         {
-            // Any status other than Sent is reported as FailedInTransaction.
-            VeltaBex.Message.SMS.SmsProcessingStatus status = VeltaBex.Message.SMS.SmsProcessingStatus.FailedInTransaction;
+            // Any status other than Sent is reported as DriverSendingFailed.
+            VeltaBex.Message.SMS.SmsProcessingStatus status = VeltaBex.Message.SMS.SmsProcessingStatus.DriverSendingFailed;
             switch (e.Status)
             {
                 case SmppProcessingStatus.Sent:
-                    status = CurrentConfig.DeliveryReportRequired ? VeltaBex.Message.SMS.SmsProcessingStatus.SubmittedAndWaitingDeliveryReport : VeltaBex.Message.SMS.SmsProcessingStatus.SubmittedSuccesfuly;
+                    status = CurrentConfig.DeliveryReportRequired ? VeltaBex.Message.SMS.SmsProcessingStatus.DriverSentWaitForDelivery : VeltaBex.Message.SMS.SmsProcessingStatus.DriverSentSuccessfully;
                     break;
                 case SmppProcessingStatus.FailedInTransaction:
-                    status = VeltaBex.Message.SMS.SmsProcessingStatus.FailedInTransaction;
+                    status = VeltaBex.Message.SMS.SmsProcessingStatus.DriverSendingFailed;
                     break;
                 default: break;
             }

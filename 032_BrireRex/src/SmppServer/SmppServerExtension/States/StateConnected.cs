@@ -47,18 +47,18 @@ namespace BrireRex.SmppServer.SmppServerExtension.States
         void ServerClient_EnvelopeDeliverProcessingChanged(object sender, SmppEnvelopeStatusEventArgs e)
         {
             // Any client status other than Sent, including unlisted ones, is reported as
-            // CannotBeSent.
-            var status = SmsProcessingStatus.CannotBeSent;
+            // DriverSendingFailed.
+            var status = SmsProcessingStatus.DriverSendingFailed;
             switch (e.Status)
             {
                 case SmppProcessingStatus.FailedInTransaction:
                     {
-                        status = SmsProcessingStatus.CannotBeSent;
+                        status = SmsProcessingStatus.DriverSendingFailed;
                         break;
                     }
                 case SmppProcessingStatus.Sent:
                     {
-                        status = SmsProcessingStatus.Sent;
+                        status = SmsProcessingStatus.DriverSentSuccessfully;
                         break;
                     }
             }
@@ -73,23 +73,23 @@ namespace BrireRex.SmppServer.SmppServerExtension.States
             var result = this.messageQueueManager.EnqueueMessage(msg);
             switch (result.Status)
             {
-                case ResultStatus.Queued:
+                case ResultStatus.Accepted:
                     {
                         ILogEx.LogWithCode(Logger, LogCodesServer.InfoEnvelopeReceived, Extension.ExtensionID, e.Envelope);
                         ServerClient.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROK);
                         break;
                     }
-                case ResultStatus.AppQueueFull:
+                case ResultStatus.MessageQueueFull:
                     {
                         ServerClient.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_RMSGQFUL);
                         break;
                     }
-                case ResultStatus.QueueBusy:
+                case ResultStatus.Throttled:
                     {
                         ServerClient.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_RTHROTTLED);
                         break;
                     }
-                case ResultStatus.RouteError:
+                case ResultStatus.DestinationNotFound:
                     {
                         ServerClient.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROUTERR);
                         break;
@@ -102,7 +102,7 @@ namespace BrireRex.SmppServer.SmppServerExtension.States
             }
             // Every non-queued result is logged as a dropped envelope after the error response is
             // sent.
-            if (result.Status != ResultStatus.Queued)
+            if (result.Status != ResultStatus.Accepted)
             {
                 ILogEx.LogWithCode(Logger, LogCodesServer.InfoMaxQueueSizeReachedEnvDropped, Extension.ExtensionID, result.Status.ToString(), e.Envelope);
             }
@@ -124,7 +124,7 @@ namespace BrireRex.SmppServer.SmppServerExtension.States
         internal override MessagePacket DeliverMsg(MessagePacket msgpacket)
         {
             var result = ServerClient.DeliverSmsToClient(msgpacket.Envelope);
-            msgpacket.Status = result == SmppProcessingStatus.Accepted ? SmsProcessingStatus.Accepted : SmsProcessingStatus.Rejected;
+            msgpacket.Status = result == SmppProcessingStatus.Accepted ? SmsProcessingStatus.DriverAccepted : SmsProcessingStatus.Rejected;
             return msgpacket;
         }
 

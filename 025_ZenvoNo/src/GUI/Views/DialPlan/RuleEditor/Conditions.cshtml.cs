@@ -38,7 +38,7 @@ WriteLiteral("\r\n");
         	callConditionselectControlModel.AddButtonLabel = "Add new condition";
             callConditionselectControlModel.RuleScope = Model.FilterType;
 
-			if(Model.FilterType == RuleFilterType.Missed) {
+			if(Model.FilterType == RuleFilterType.NotAnsweredCalls) {
 				routeName = "missed calls";
 				redirectToEventsUrl = @"http://docs.example/call-routing-for-missed-calls.html";
 			
@@ -59,13 +59,13 @@ WriteLiteral("\r\n");
 				callConditionselectControlModel.Types.Add(new SelectControlItemModel{Value="CallerID",Text="Caller ID"});
 				callConditionselectControlModel.Types.Add(new SelectControlItemModel{Value="CallerDisplay",Text="Caller display"});
 				callConditionselectControlModel.Types.Add(new SelectControlItemModel{Value="TimeProfile",Text="Time profile"});
-				if(Model.FilterType == RuleFilterType.Inbound) {
+				if(Model.FilterType == RuleFilterType.InboundCalls) {
 					routeName = "inbound calls";
 					redirectToEventsUrl = @"http://docs.example/call-routing-for-inbound-calls.html";
 				}
 			}
 			
-			if(Model.FilterType == RuleFilterType.Missed) {
+			if(Model.FilterType == RuleFilterType.NotAnsweredCalls) {
 				callConditionselectControlModel.Types.Add(new SelectControlItemModel{Value="Source",Text="Source"});
 			}
 			
@@ -112,7 +112,7 @@ WriteLiteral(">this guide</a>.\r\n</div>\r\n<br />\r\n\r\n");
 
             
             #line 73 "..\..\GUI\Views\DialPlan\RuleEditor\Conditions.cshtml"
- if(Model.FilterType == RuleFilterType.Missed) { 
+ if(Model.FilterType == RuleFilterType.NotAnsweredCalls) { 
             
             #line default
             #line hidden

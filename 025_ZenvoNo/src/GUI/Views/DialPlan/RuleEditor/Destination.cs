@@ -57,8 +57,8 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
     string exit_checked = isSendToExit ? checked_tag : (string)"";
     string out_checked = isTransferOut ? checked_tag : (string)"";
 
-    var dialedType = Model.FilterType == RuleFilterType.Dstn ? ("recipient") : ("extension specified by the dialed (or modified) number");
-    var exitCallType = Model.FilterType == RuleFilterType.Dstn ? ("Drop message") : ("Disconnect call");
+    var dialedType = Model.FilterType == RuleFilterType.Messages ? ("recipient") : ("extension specified by the dialed (or modified) number");
+    var exitCallType = Model.FilterType == RuleFilterType.Messages ? ("Drop message") : ("Disconnect call");
     var mailboxCallType = "Send to voicemail";
 
     #line default

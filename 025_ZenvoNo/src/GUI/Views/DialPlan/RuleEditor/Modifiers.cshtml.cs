@@ -25,11 +25,11 @@ using System.Web.Helpers;
 WriteLiteral("\r\n");
 
   
-    string _MatchObject = Model.FilterType == RuleFilterType.Message ? "message" : "call";
+    string _MatchObject = Model.FilterType == RuleFilterType.Messages ? "message" : "call";
     SelectControlModel selectcontrol = new SelectControlModel("modifiers");
     selectcontrol.AddButtonLabel = "Add new modifier";
 
-    if (Model.FilterType != RuleFilterType.Message)
+    if (Model.FilterType != RuleFilterType.Messages)
     {
         selectcontrol.Types.Add(new SelectControlItemModel
         {

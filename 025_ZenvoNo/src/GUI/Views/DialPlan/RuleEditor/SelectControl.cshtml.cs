@@ -142,7 +142,7 @@ WriteLiteral("</option>\r\n");
 
 WriteLiteral("    </select>\r\n    \r\n");
 
-     if (Model.SelectControlModel.RuleScope == RuleFilterType.Message)
+     if (Model.SelectControlModel.RuleScope == RuleFilterType.Messages)
     {
 
 WriteLiteral("        <select");

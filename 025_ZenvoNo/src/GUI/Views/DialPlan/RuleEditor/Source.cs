@@ -45,17 +45,17 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             #line 3 "..\..\GUI\Views\DialPlan\RuleEditor\Source.cshtml"
   
     string class_hidden = "class=hidden";
-    string msgCmpClass = (Model.FilterType == RuleFilterType.Msg) ? class_hidden : (string)"";
-    string crCmpClass = (Model.FilterType == RuleFilterType.Recall) ? class_hidden : (string)"";
-    string crCmpClass2 = (Model.FilterType != RuleFilterType.Dstn) ? class_hidden : (string)"";
-    string crCmpClass3 = (Model.FilterType != RuleFilterType.Cr) ? class_hidden : (string)"";
+    string msgCmpClass = (Model.FilterType == RuleFilterType.Messages) ? class_hidden : (string)"";
+    string crCmpClass = (Model.FilterType == RuleFilterType.NotAnsweredCalls) ? class_hidden : (string)"";
+    string crCmpClass2 = (Model.FilterType != RuleFilterType.Messages) ? class_hidden : (string)"";
+    string crCmpClass3 = (Model.FilterType != RuleFilterType.NotAnsweredCalls) ? class_hidden : (string)"";
 
     var checked_tag = "checked='checked'";
-    var msgCmp_checked = (Model.FilterType == RuleFilterType.Dstn &&
+    var msgCmp_checked = (Model.FilterType == RuleFilterType.Messages &&
                           Model.SourceType == SourceType.Any)
                              ? checked_tag
                              : (string) "";
-    var crCmp_checked = (Model.FilterType == RuleFilterType.Cr &&
+    var crCmp_checked = (Model.FilterType == RuleFilterType.NotAnsweredCalls &&
                          Model.SourceType == SourceType.Any)
                             ? checked_tag
                             : (string) "";

@@ -65,7 +65,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             WriteLiteral(">\r\n    <ul>\r\n");
             
             #line 16 "..\..\GUI\Views\DialPlan\RuleEditor\SourceOutsideLine.cshtml"
-    if (Model.FilterType != RuleFilterType.Cr)
+    if (Model.FilterType != RuleFilterType.NotAnsweredCalls)
     {
             
             #line default

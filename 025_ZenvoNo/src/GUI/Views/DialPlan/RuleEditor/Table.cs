@@ -48,7 +48,7 @@ namespace ZenvoNo.GUI.Views.DialPlan.RuleEditor
             
             #line 3 "..\..\GUI\Views\DialPlan\RuleEditor\Table.cshtml"
   
-    string crDescr = (Model.FilterType == RuleFilterType.Cr) ? ("Previously Dialed") : ("Source");
+    string crDescr = (Model.FilterType == RuleFilterType.NotAnsweredCalls) ? ("Previously Dialed") : ("Source");
 
     #line default
     #line hidden
