@@ -21,7 +21,7 @@ namespace IP_Camera
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.IPCamera; }
+            get { return SolutionCategory.IpCamera; }
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace IP_Camera
 
         public override EltaTor.ExtensionType ExtensionType
         {
-            get { return EltaTor.ExtensionType.CCTVCamera; }
+            get { return EltaTor.ExtensionType.Extension; }
         }
 
         public override string TypeName

@@ -34,7 +34,7 @@ namespace IxvaVia
 
 		protected override SolutionCategory ExampleSolutionCategory
 		{
-			get { return SolutionCategory.System; }
+			get { return SolutionCategory.SystemStatus; }
 		}
 
 		protected override string BasicImage

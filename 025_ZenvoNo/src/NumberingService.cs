@@ -23,7 +23,7 @@ namespace ZenvoNo
         /// Returns the first ID not reserved, starting at the configured first value and counting
         /// up, or at the largest number of the configured length and counting down.
         /// </summary>
-        public string GetFirstAvailableID(NumberAllocateDirection allocateDirection = NumberAllocateDirection.Up)
+        public string GetFirstAvailableID(NumberAllocateDirection allocateDirection = NumberAllocateDirection.Bottom)
         {
             IPBXConfigStore cfg = ServiceLocator.GetService<IPBXConfigStore>();
             PBXConfig settings = cfg.Settings;
@@ -31,7 +31,7 @@ namespace ZenvoNo
             int length = settings.ExtensionNameLength;
             string firstvalue = settings.ExtensionNameFirstValue.ToString();
             int firstPart;
-            if(allocateDirection == NumberAllocateDirection.Down)
+            if(allocateDirection == NumberAllocateDirection.Top)
             {
                 // Length 4 gives 10^4 - 1 = 9999, the highest four-digit value.
                 firstPart = (int)Math.Pow(10, length) - 1;
@@ -51,7 +51,7 @@ namespace ZenvoNo
             // 1000 going up.
             while (list.Contains(firstPart.ToString()))
             {
-                if (allocateDirection == NumberAllocateDirection.Up)
+                if (allocateDirection == NumberAllocateDirection.Bottom)
                     firstPart++;
                 else
                     firstPart--;

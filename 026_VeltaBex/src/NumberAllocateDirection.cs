@@ -6,11 +6,6 @@ namespace VeltaBex . Helpers
 	public enum NumberAllocateDirection
 	{
 		Top ,
-		Bottom,
-
-        // Names the callers use for the members above.
-        Up = Bottom,
-        Forward = Bottom,
-        Down = Top
-    }
+		Bottom
+	}
 }

@@ -61,12 +61,12 @@ namespace EltaTor.Tests
             protected override GridDisplayProperties CreateDisplayProperties(GridFilterProperties filters) { return new GridDisplayProperties { HeaderText = "All numbers" }; }
             protected override void OnDeleteItems(GridFilterProperties gridProperties, string[] ids, bool isRemoveRules) { }
 
-            // Pages and sorts the way the plugin grids do: ASC/DESC from the filters.
+            // Pages and sorts the way the plugin grids do: Ascending/Descending from the filters.
             protected override List<IGridControlItem> OnUpdateItems(string gridId, GridFilterProperties p, out int rowCount)
             {
                 Seen = p;
                 var all = Enumerable.Range(1, 101).Select(i => i.ToString("000"));
-                all = p.OrderDirection == OrderDirection.ASC ? all.OrderBy(s => s) : all.OrderByDescending(s => s);
+                all = p.OrderDirection == OrderDirection.Ascending ? all.OrderBy(s => s) : all.OrderByDescending(s => s);
                 rowCount = 101;
                 return all.Skip(p.PageIndex * p.ItemsPerPage).Take(p.ItemsPerPage).Select(s => (IGridControlItem)new Row { ID = s }).ToList<IGridControlItem>();
             }
@@ -83,7 +83,7 @@ namespace EltaTor.Tests
             var grid = new NumbersGrid();
             grid.ControllerContext = new ControllerContext(http, new RouteData(), grid);
 
-            var filters = new GridFilterProperties { PageIndex = 3, OrderDirection = OrderDirection.DESC };
+            var filters = new GridFilterProperties { PageIndex = 3, OrderDirection = OrderDirection.Descending };
             var page = (ListViewModel)((ViewResult)grid.UpdateItems(filters, "search")).Model;
 
             Assert.Equal("Grid/Body", ((ViewResult)grid.UpdateItems(filters, null)).ViewName);

@@ -153,7 +153,7 @@ namespace OPSSDKPlugin.Tests
             }
         }
 
-        /// <summary>An e-mail to an address no rule or extension takes is answered Failed.</summary>
+        /// <summary>An e-mail to an address no rule or extension takes is answered DestinationNotFound.</summary>
         [Fact]
         public void AnEmailThatNothingRoutesIsAnsweredFailed()
         {
@@ -168,7 +168,7 @@ namespace OPSSDKPlugin.Tests
                     EmailMessage = new EmailMessage { MessageId = "m1", Sender = "pbx@example.com", Recipient = "nobody@example.com", Subject = "Hi", Content = "hello" } });
 
                 Assert.True(client.EmailRouted.Wait(5000), "no answer to SendEmail");
-                Assert.Equal(RoutingState.Failed, client.Email.Result.State);
+                Assert.Equal(RoutingState.DestinationNotFound, client.Email.Result.State);
                 Assert.Null(client.Email.Result.Destination);
             }
             finally

@@ -42,8 +42,8 @@ namespace ZenvoNo.Tests
             ServiceLocator.GetService<IPBXConfigStore>().Settings = config;
 
             var numbering = ServiceLocator.GetService<INumberingService>();
-            Assert.Equal("1003", numbering.GetFirstAvailableID(NumberAllocateDirection.Up));
-            Assert.Equal("9998", numbering.GetFirstAvailableID(NumberAllocateDirection.Down));
+            Assert.Equal("1003", numbering.GetFirstAvailableID(NumberAllocateDirection.Bottom));
+            Assert.Equal("9998", numbering.GetFirstAvailableID(NumberAllocateDirection.Top));
         }
 
         class Reserved : IReservationDataProvider

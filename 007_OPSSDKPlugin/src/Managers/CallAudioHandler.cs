@@ -28,7 +28,7 @@ namespace OPSSDKPlugin.Managers
             SetReceiveFormats(new AudioFormat((AudioType)(-1))); // set the codec type
 
             mediaConnector = new MediaConnector();
-            if (direction == MediaDirection.In)
+            if (direction == MediaDirection.FromClient)
             {
                 phoneCallAudioSender = new PhoneCallAudioSender();
                 phoneCallAudioSender.AttachToCall(call);
@@ -45,7 +45,7 @@ namespace OPSSDKPlugin.Managers
 
         public void OnMediaPacketReceived(AudioType audioType, byte[] data)
         {
-            if (direction == MediaDirection.In)
+            if (direction == MediaDirection.FromClient)
             {
                 AudioData audioData = MediaPacketizer.DepacketizeAudio(data);
                 SendData(audioData);
@@ -54,7 +54,7 @@ namespace OPSSDKPlugin.Managers
 
         public override void OnDataReceived(object sender, AudioData data)
         {
-            if (direction == MediaDirection.Out)
+            if (direction == MediaDirection.ToClient)
             {
                 opsClient.SendMediaData(channelId, (sbyte)data.Format.AudioCodecType, MediaPacketizer.Packetize(data));
             }

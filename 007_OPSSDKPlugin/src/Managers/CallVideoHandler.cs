@@ -11,7 +11,7 @@ using Ozeki.VoIP.SDK;
 namespace OPSSDKPlugin.Managers
 {
     /// <summary>
-    /// Bridges an SDK client video channel with a call. PbxToMedia sends client frames into the
+    /// Bridges an SDK client video channel with a call. FromClient sends client frames into the
     /// call; the other direction forwards call video to the client.
     /// </summary>
     internal class CallVideoHandler : VideoHandler
@@ -30,7 +30,7 @@ namespace OPSSDKPlugin.Managers
             this.channelId = channelId;
             this.direction = direction;
             mediaConnector = new MediaConnector();
-            if (direction == MediaDirection.PbxToMedia)
+            if (direction == MediaDirection.FromClient)
             {
                 phoneCallVideoSender = new PhoneCallVideoSender();
                 phoneCallVideoSender.AttachToCall(call);
@@ -78,7 +78,7 @@ namespace OPSSDKPlugin.Managers
 
         public override void OnDataReceived(object sender, VideoData videoData)
         {
-            // This sends in both directions, but in PbxToMedia mode nothing is connected upstream
+            // This sends in both directions, but in FromClient mode nothing is connected upstream
             // to feed this handler.
             opsClient.SendMediaData(channelId, (sbyte) videoData.Format.CodecType, MediaPacketizer.Packetize(videoData));
         }

@@ -117,7 +117,7 @@ namespace OPSSDKPlugin.Managers
                     case ConfigurationAction.Modify:
                         configurationInfo.Result = converter.Modify(configurationInfo.Config);
                         break;
-                    case ConfigurationAction.Remove:
+                    case ConfigurationAction.Delete:
                         configurationInfo.Result = converter.Remove(configurationInfo.Config);
                         break;
                 }

@@ -10,8 +10,8 @@ namespace OPSSDKPlugin.Managers
 {
     /// <summary>
     /// Bridges one call party's audio between a PBX session and an SDK client channel.
-    /// MediaDirection fixes the one flow it carries: MediaToPbx forwards session audio to the
-    /// client, PbxToMedia plays client packets into the session.
+    /// MediaDirection fixes the one flow it carries: ToClient forwards session audio to the
+    /// client, FromClient plays client packets into the session.
     /// </summary>
     internal class Ops3rdPartyAudioHandler : AudioHandler, IThirdPartyMediaHandler
     {
@@ -33,11 +33,11 @@ namespace OPSSDKPlugin.Managers
             // before it gets packetized.
             SetReceiveFormats(new AudioFormat(AudioType.All));
 
-            // For Both, the handler is wired to parties A and B, so a single instance mixes or
+            // For All, the handler is wired to parties A and B, so a single instance mixes or
             // feeds both legs of the call.
-            if (callParty == OPSSDKCommon.Model.Call.CallParty.Both)
+            if (callParty == OPSSDKCommon.Model.Call.CallParty.All)
             {
-                if (MediaDirection == MediaDirection.MediaToPbx)
+                if (MediaDirection == MediaDirection.ToClient)
                 {
                     session.ConnectAudioReceiver(Ozeki.VoIP.PBX.Session.CallParty.A, this);
                     session.ConnectAudioReceiver(Ozeki.VoIP.PBX.Session.CallParty.B, this);
@@ -55,9 +55,9 @@ namespace OPSSDKPlugin.Managers
                     // The SDK CallParty value is cast straight to the PBX enum, so the two enums
                     // must keep matching numeric values for A and B.
                     Ozeki.VoIP.PBX.Session.CallParty session2cp = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
-                    if (MediaDirection == MediaDirection.MediaToPbx)
+                    if (MediaDirection == MediaDirection.ToClient)
                     {
-                        // In MediaToPbx mode the handler listens to the session, which is what
+                        // In ToClient mode the handler listens to the session, which is what
                         // lets OnDataReceived forward audio to the client.
                         session.ConnectAudioReceiver(session2cp, this);
                     }
@@ -76,13 +76,13 @@ namespace OPSSDKPlugin.Managers
         public MediaDirection MediaDirection { get; private set; }
 
         /// <summary>
-        /// Client packets are only played into the session in PbxToMedia mode; in the other
+        /// Client packets are only played into the session in FromClient mode; in the other
         /// direction they are ignored. The codec type is not used because depacketizing reads the
         /// format from the data.
         /// </summary>
         public void OnMediaPacketReceived(sbyte codecType, byte[] data)
         {
-            if (MediaDirection != MediaDirection.PbxToMedia)
+            if (MediaDirection != MediaDirection.FromClient)
             {
                 return;
             }
@@ -93,7 +93,7 @@ namespace OPSSDKPlugin.Managers
 
         public override void OnDataReceived(object sender, AudioData data)
         {
-            if (MediaDirection != MediaDirection.MediaToPbx)
+            if (MediaDirection != MediaDirection.ToClient)
             {
                 return;
             }
@@ -112,8 +112,8 @@ namespace OPSSDKPlugin.Managers
             }
 
             // Both parties are always disconnected, whatever party was connected, so a handler
-            // made for Both is fully detached.
-            if (MediaDirection == MediaDirection.MediaToPbx)
+            // made for All is fully detached.
+            if (MediaDirection == MediaDirection.ToClient)
             {
                 session.DisconnectAudioReceiver(Ozeki.VoIP.PBX.Session.CallParty.B, this);
                 session.DisconnectAudioReceiver(Ozeki.VoIP.PBX.Session.CallParty.A, this);

@@ -35,13 +35,13 @@ namespace OPSSDKPlugin.Managers
                                 new VideoFormat(VideoType.H264),
                                 new VideoFormat(VideoType.Mjpeg));
             // This cast relies on the SDK and PBX CallParty enums sharing numeric values. Unlike
-            // audio, Both gets no special handling here.
+            // audio, All gets no special handling here.
             Ozeki.VoIP.PBX.Session.CallParty session2cp = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
 
 
             // Both branches attach the handler as a receiver, so whatever the direction, it only
             // ever receives video from the session.
-            if (MediaDirection == MediaDirection.MediaToPbx)
+            if (MediaDirection == MediaDirection.ToClient)
             {
                 session.ConnectVideoReceiver(session2cp, this);
             }
@@ -65,9 +65,9 @@ namespace OPSSDKPlugin.Managers
 
         public override void OnDataReceived(object sender, VideoData videoData)
         {
-            // Only MediaToPbx forwards frames. A handler made for the other direction receives
+            // Only ToClient forwards frames. A handler made for the other direction receives
             // session video but discards it.
-            if (MediaDirection != MediaDirection.MediaToPbx)
+            if (MediaDirection != MediaDirection.ToClient)
             {
                 return;
             }
@@ -85,7 +85,7 @@ namespace OPSSDKPlugin.Managers
 
             // Both parties are detached whatever party was connected, which matches the
             // receiver-only wiring made in the constructor.
-            if (MediaDirection == MediaDirection.MediaToPbx)
+            if (MediaDirection == MediaDirection.ToClient)
             {
                 session.DisconnectVideoReceiver(Ozeki.VoIP.PBX.Session.CallParty.B, this);
                 session.DisconnectVideoReceiver(Ozeki.VoIP.PBX.Session.CallParty.A, this);

@@ -63,7 +63,7 @@ namespace OPSSDKPlugin.Managers
                 case SessionAction.Hold:
                     session.Hold();
                     break;
-                case SessionAction.Unhold:
+                case SessionAction.UnHold:
                     session.Unhold();
                     break;
                 case SessionAction.AttendedTransfer:
@@ -75,7 +75,7 @@ namespace OPSSDKPlugin.Managers
                 case SessionAction.Forward:
                     session.Forward(e.ExtraParam);
                     break;
-                case SessionAction.Dtmf:
+                case SessionAction.SendDtmf:
                     int dtmfNum;
 
                     // A DTMF value that is not an integer is ignored.
@@ -100,7 +100,7 @@ namespace OPSSDKPlugin.Managers
                     }
 
                     break;
-                case SessionAction.CloseWithHangUp:
+                case SessionAction.Hangup:
                     session.CloseWithHangUp();
                     break;
             }

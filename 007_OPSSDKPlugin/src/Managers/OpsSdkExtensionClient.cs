@@ -252,13 +252,13 @@ namespace OPSSDKPlugin.Managers
             {
                 switch (callActionInfo.CallAction)
                 {
-                    case Model.Call.CallAction.CreateCall:
+                    case Model.Call.CallAction.Start:
                         _callManager.RouteCall((IPBXCall)call);
                         break;
-                    case Model.Call.CallAction.Answer:
+                    case Model.Call.CallAction.Accept:
                         call.Answer();
                         break;
-                    case Model.Call.CallAction.HangUp:
+                    case Model.Call.CallAction.Hangup:
                         call.HangUp();
                         break;
                     case Model.Call.CallAction.Reject:
@@ -320,7 +320,7 @@ namespace OPSSDKPlugin.Managers
             }
 
             // A message that nothing routes has no destination: it is answered as failed.
-            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.Ok : RoutingState.Failed);
+            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.DestinationAccepted : RoutingState.DestinationNotFound);
 
             if (enqueueResult.Status != ResultStatus.Accepted && apiExtension != null)
             {
@@ -357,7 +357,7 @@ namespace OPSSDKPlugin.Managers
             }
 
             // A message that nothing routes has no destination: it is answered as failed.
-            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.Ok : RoutingState.Failed);
+            e.Result = new RoutingResult(enqueueResult.Destination == null ? null : enqueueResult.Destination.ExtensionID, enqueueResult.Status == ResultStatus.Accepted ? RoutingState.DestinationAccepted : RoutingState.DestinationNotFound);
 
             if (enqueueResult.Status != ResultStatus.Accepted && apiExtension != null)
             {

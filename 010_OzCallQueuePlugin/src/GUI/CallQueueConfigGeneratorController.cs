@@ -39,7 +39,7 @@ namespace OzCallQueuePlugin.GUI
 
             //Add available members
 
-            var extensions = extensionService.GetExtensionsByType(ExtensionType.SIP).Where(item => item.Id != model.ID);
+            var extensions = extensionService.GetExtensionsByType(ExtensionType.Extension).Where(item => item.Id != model.ID);
             foreach (var ext in extensions)
             {
                 // Any failure is swallowed, so a failed user lookup drops that one candidate

@@ -62,7 +62,7 @@ namespace OzCallQueuePlugin.GUI
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.BuiltIn; }
+            get { return ExtensionType.Extension; }
         }
 
         public override string TypeName

@@ -27,7 +27,7 @@ namespace JalvoNix.GUI
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.Conferences; }
+            get { return SolutionCategory.ConferenceRoom; }
         }
 
         /// <summary>

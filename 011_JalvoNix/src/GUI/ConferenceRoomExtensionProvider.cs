@@ -81,7 +81,7 @@ namespace JalvoNix.GUI
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.BuiltIn; }
+            get { return ExtensionType.Extension; }
         }
 
         public override string TypeName

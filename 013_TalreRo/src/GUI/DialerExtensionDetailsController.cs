@@ -45,7 +45,7 @@ namespace TalreRo.GUI
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.DialerPlugin; }
+            get { return SolutionCategory.DialerExtension; }
         }
 
         #endregion

@@ -210,7 +210,7 @@ namespace TalreRo.GUI
             var jobList = new List<IGridControlItem>();
             // Only the requested page is fetched here, and the PhoneNumber and Agent values are
             // then rewritten as HTML before display.
-            var allJobs = _guiService.GetJobsPaged(gridProperties.SearchCriterium, gridProperties.PageIndex, gridProperties.ItemsPerPage, gridProperties.General, gridProperties.OrderBy, gridProperties.OrderDirection == OrderDirection.Asc);
+            var allJobs = _guiService.GetJobsPaged(gridProperties.SearchCriterium, gridProperties.PageIndex, gridProperties.ItemsPerPage, gridProperties.General, gridProperties.OrderBy, gridProperties.OrderDirection == OrderDirection.Ascending);
 
             foreach (var job in allJobs)
             {

@@ -130,7 +130,7 @@ namespace TalreRo.GUI
         {
             get
             {
-                return ExtensionType.Generic;
+                return ExtensionType.Extension;
             }
         }
 
@@ -150,7 +150,7 @@ namespace TalreRo.GUI
             // notifications are left out.
             if (!jobStore.HasIdleJobs())
             {
-                return new List<NotificationEntry>(new[]{ new NotificationEntry(id, NotificationIds.AllIdleJobsHaveBeenDialed, NotificationLevel.Info, string.Format("Upload your next phone number list from a text file by <a href='/DialerExtensionDetails/DetailsIndex?subMenu=Jobs&id={0}'>clicking here</a>.", id))});
+                return new List<NotificationEntry>(new[]{ new NotificationEntry(id, NotificationIds.AllIdleJobsHaveBeenDialed, NotificationLevel.Information, string.Format("Upload your next phone number list from a text file by <a href='/DialerExtensionDetails/DetailsIndex?subMenu=Jobs&id={0}'>clicking here</a>.", id))});
             }
 
             return base.GetNotifications(id);

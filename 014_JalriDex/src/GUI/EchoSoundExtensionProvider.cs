@@ -65,7 +65,7 @@ namespace JalriDex.GUI
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.EchoSoundTest; }
+            get { return ExtensionType.Extension; }
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace DradaRia.GUI
         {
             get
             {
-                return SolutionCategory.HTTP_API;
+                return SolutionCategory.HttpApi;
             }
         }
 

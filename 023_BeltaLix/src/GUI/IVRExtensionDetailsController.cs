@@ -27,7 +27,7 @@ namespace BeltaLix.GUI
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.GartaTorExtension; }
+            get { return SolutionCategory.IvrExtension; }
         }
 
         /// <summary>

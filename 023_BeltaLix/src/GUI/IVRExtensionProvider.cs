@@ -77,7 +77,7 @@ namespace BeltaLix.GUI
         public override ExtensionType ExtensionType
         {
             get {
-                return ExtensionType.GartaTor; 
+                return ExtensionType.Extension; 
             }
         }
 

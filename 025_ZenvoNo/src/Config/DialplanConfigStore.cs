@@ -452,7 +452,7 @@ namespace ZenvoNo.Config
         {
             List<RuleInfo> l_returnlist = new List<RuleInfo>();
             RuleFilterType l_filtertype = RuleFilterType.InboundCalls;
-            if (direction == RuleDirection.Outgoing)
+            if (direction == RuleDirection.Outbound)
                 l_filtertype = RuleFilterType.OutboundCalls;
             if (scope == RuleScope.Unmated)
                 l_filtertype = RuleFilterType.UnmatedOutgoing;

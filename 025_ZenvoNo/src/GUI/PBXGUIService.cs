@@ -86,12 +86,12 @@ namespace ZenvoNo.GUI
 
         public ExtensionInfoResult GetExtensionInfos(int pageIndex, int itemsPerPage, string orderBy, string direction, SearchCriteria<ExtensionInfo> searchCriteria = null)
         {
-            return GetResult(ExtensionType.External, pageIndex, itemsPerPage, orderBy, direction, searchCriteria);
+            return GetResult(ExtensionType.Extension, pageIndex, itemsPerPage, orderBy, direction, searchCriteria);
         }
 
         public ExtensionInfoResult GetOutsideLines(int pageIndex, int itemsPerPage, string orderBy, string direction, SearchCriteria<ExtensionInfo> searchCriteria = null)
         {
-            return GetResult(ExtensionType.OutSideLine, pageIndex, itemsPerPage, orderBy, direction, searchCriteria);
+            return GetResult(ExtensionType.OutsideLine, pageIndex, itemsPerPage, orderBy, direction, searchCriteria);
         }
 
         public void DeleteExtensions(string[] ids, bool isRemoveRules)
@@ -176,11 +176,11 @@ namespace ZenvoNo.GUI
                 // unknown id sends no notification at all.
                 displayName = $"{extensionInfo.ExtensionType} : {id}";
 
-                // Voicemail extensions are never reported; every other non-External type is
+                // Voicemail extensions are never reported; every other non-Extension type is
                 // reported as a trunk state change.
                 if (extensionInfo.ExtensionType != ExtensionType.InternalVoiceMail)
                 {
-                    notificationManager.SendNotification(extensionInfo.ExtensionType == ExtensionType.External ? NotificationMessageType.ExtensionStateChanged : NotificationMessageType.OutsideLineStateChanged, displayName, $"Actual state is {(state ? "Enabled" : "Disabled")}. Modified by {userName}");
+                    notificationManager.SendNotification(extensionInfo.ExtensionType == ExtensionType.Extension ? NotificationMessageType.ExtensionStateChanged : NotificationMessageType.OutsideLineStateChanged, displayName, $"Actual state is {(state ? "Enabled" : "Disabled")}. Modified by {userName}");
                 }
             }
         }
@@ -361,22 +361,22 @@ namespace ZenvoNo.GUI
 
             if (pbxConfig.NetworkCapturing == true)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.NetworkCapturing, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.NetworkCapturingOn, NotificationLevel.Warning,
                         "Network capturing is turned on. This setting has a major effect on system’s performance. Please turn off on the <a href=\"/PreferencesBar\">preferences menu</a> when not needed. Click here to <a href=\"#\" onclick=\"javascript:{ $.get('/DefaultSettings/DisableNetworkCapturing').done(function() { if ($('#NetworkCapture').length > 0) $('#NetworkCapture').attr('checked', false); Notifications.refresh('/Home/GetNotifications/', true); }); }\">apply the neccessary changes</a> automatically."));
             }
             if (logConfigStore.Settings.LogLevel == LogLevel.Debug)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.DebugLogging, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.LoggingDebug, NotificationLevel.Warning,
                         "Logging level is currently set to DEBUG which could negatively impact system's performance. Please set your logging level to INFO or a less verbose level on the <a href=\"/PreferencesBar\">preferences menu</a> if not needed. Click here to <a href=\"#\" onclick=\"javascript:{ $.get('/DefaultSettings/DisableDebugLogging').done(function() { if ($('#LogLevel').length > 0) $('#LogLevel').val('Info'); Notifications.refresh('/Home/GetNotifications/', true); }); }\">apply the neccessary changes</a> automatically."));
             }
             if (pbxConfig.LearningMode)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.LearningMode, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.LearningModeEnabled, NotificationLevel.Warning,
                         "Learning mode is currently enabled which allows any VoIP device to register to Ozeki Phone System XE without authentication. Please disable learning mode on the <a href=\"/PreferencesBar\">preferences menu</a> if not needed. Click here to <a href=\"#\" onclick=\"javascript:{ $.get('/DefaultSettings/DisableLearningMode').done(function() { if ($('#id_LearningMode').length > 0) $('#id_LearningMode').attr('checked', false); Notifications.refresh('/Home/GetNotifications/', true); }); }\">apply the neccessary changes</a> automatically."));
             }
             if(OSVersionInfo.OSBits == OSVersionInfo.SoftwareArchitecture.X86)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.X86OperatingSystem, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.OsIs32Bit, NotificationLevel.Warning,
                         "It is highly advised to install Ozeki Phone System XE on a 64Bit operating system. Since this release of Windows is a 32Bit version, some features are disabled or have their performance decreased."));
             }
 
@@ -389,13 +389,13 @@ namespace ZenvoNo.GUI
             // use the same notification id, so hiding one hides the other.
             if (isTLSConnectionModeEnabled && !tlsCertificatesFound)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.TLSConfiguration, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.TLSConfiguration, NotificationLevel.Warning,
                     "TLS connection mode has been enabled but no certificates found. Click <a href=\"/PreferencesBar/Index?subMenu=TLSCertificates&isAjaxRequest=true\">here</a> to add TLS certificates."));
             }
 
             if (!isTLSConnectionModeEnabled && tlsCertificatesFound)
             {
-                notifications.Add(new NotificationEntry("system", NotificationIds.TLSConfiguration, NotificationLevel.Warn,
+                notifications.Add(new NotificationEntry("system", NotificationIds.TLSConfiguration, NotificationLevel.Warning,
                     "TLS certificates found but the TLS connection mode is disabled. Enable TLS connection mode on the <a href=\"/PreferencesBar\">preferences menu</a> or click here to  <a href=\"#\" onclick=\"javascript:{ $.get('/DefaultSettings/EnableTLS').done(function() { if ($('#id_TransportTypeTLS').length > 0) $('#id_TransportTypeTLS').attr('checked', true); Notifications.refresh('/Home/GetNotifications/', true); }); }\">apply the neccessary changes</a> automatically."));
             }
 
@@ -435,7 +435,7 @@ namespace ZenvoNo.GUI
             guiNotificationConfigStore.Remove(ownerId);
         }
 
-        public string GetFirstAvailableID(NumberAllocateDirection allocateDirection = NumberAllocateDirection.Forward)
+        public string GetFirstAvailableID(NumberAllocateDirection allocateDirection = NumberAllocateDirection.Bottom)
         {
             return numberingService.GetFirstAvailableID(allocateDirection);
         }

@@ -5,7 +5,7 @@ using EltaTor.Templates.Grid.Data;
 namespace VeltaBex.CallHistory {
 	public class CallHistorySearchFilterProperties : GridFilterProperties {
 		public CallHistorySearchFilterProperties() {
-			OrderDirection = OrderDirection.DESC;
+			OrderDirection = OrderDirection.Descending;
 			SessionState = "All";
 			// The default window covers 14 whole days before today through the end of today.
 			DateTimeFrom = DateTime.Today.Subtract(new TimeSpan(14, 0, 0, 0)).ToString("yyyy-MM-dd 00:00:00");

@@ -20,7 +20,7 @@ namespace VeltaBex.GUI
 
         public List<IExtensionComboItem> GetComboItems(bool isOutsideLine)
         {
-            ExtensionType extensionListType = isOutsideLine ? ExtensionType.Outisde : ExtensionType.Extension;
+            ExtensionType extensionListType = isOutsideLine ? ExtensionType.OutsideLine : ExtensionType.Extension;
 
             List<ExtensionInfo> extensionInfos = wrapper.Service.GetExtensionsByType(extensionListType);
             List<EltaTor.Templates.CategoryList.CategoryList> categoryLists = ServiceLocator.GetService<IExtensionCategoryContainer>().GetCategoryLists(extensionListType);

@@ -33,7 +33,7 @@ namespace TalveRia.GUI
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.PSTNDevice; }
+            get { return SolutionCategory.PstnProvider; }
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace TalveRia.GUI
 
         public override EltaTor.ExtensionType ExtensionType
         {
-            get { return EltaTor.ExtensionType.Trunk; }
+            get { return EltaTor.ExtensionType.OutsideLine; }
         }
 
         public override string TypeName

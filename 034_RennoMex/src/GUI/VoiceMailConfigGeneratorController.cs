@@ -314,7 +314,7 @@ namespace RennoMex.GUI
         {
             get
             {
-                return SolutionCategory.Voicemail;
+                return SolutionCategory.VoiceMail;
             }
         }
 
@@ -386,7 +386,7 @@ namespace RennoMex.GUI
 
         public override EltaTor.ExtensionType ExtensionType
         {
-            get { return EltaTor.ExtensionType.Type1; }
+            get { return EltaTor.ExtensionType.Extension; }
         }
 
         public override string TypeName

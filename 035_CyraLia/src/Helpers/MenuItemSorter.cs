@@ -35,7 +35,7 @@ namespace CyraLia.Helpers
                     {
                         // AFTER goes right behind its anchor, so of two entries anchored after the
                         // same item, the later one ends up closer to it.
-                        if (item.MenuItem.RelativeDirection == RelativeDirection.BEFORE)
+                        if (item.MenuItem.RelativeDirection == RelativeDirection.Before)
                             lstResult.Insert(indx, item);
                         else if (indx == lstResult.Count - 1)
                             lstResult.Add(item);

@@ -34,7 +34,7 @@ namespace VoIPProviderPlugin.GUI
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.VoIPProvider; }
+            get { return SolutionCategory.VoipProvider; }
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace VoIPProviderPlugin.GUI
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.VoipLine; }
+            get { return ExtensionType.OutsideLine; }
         }
 
         public override string DefaultIdPrefix

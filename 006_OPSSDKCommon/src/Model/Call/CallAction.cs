@@ -9,11 +9,6 @@ namespace OPSSDKCommon.Model.Call
         Hold = 4,
         Unhold = 5,
         BlindTransfer = 6,
-        AttendedTransfer = 7,
-
-        // Names the plugin code uses for the members above.
-        CreateCall = Start,
-        Answer = Accept,
-        HangUp = Hangup
+        AttendedTransfer = 7
     }
 }

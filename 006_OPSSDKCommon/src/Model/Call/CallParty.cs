@@ -4,9 +4,6 @@ namespace OPSSDKCommon.Model.Call
     {
         Caller = 0,
         Callee = 1,
-        All = 2,
-
-        // Names the plugin code uses for the members above.
-        Both = All
+        All = 2
     }
 }

@@ -4,9 +4,6 @@ namespace OPSSDKCommon.Model.Config
     {
         Add = 0,
         Delete = 1,
-        Modify = 2,
-
-        // Names the plugin code uses for the members above.
-        Remove = Delete
+        Modify = 2
     }
 }

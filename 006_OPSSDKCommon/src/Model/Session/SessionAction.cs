@@ -9,11 +9,6 @@ namespace OPSSDKCommon.Model.Session
         BlindTransfer = 4,
         Forward = 5,
         SendDtmf = 6,
-        Hangup = 7,
-
-        // Names the plugin code uses for the members above.
-        Unhold = UnHold,
-        Dtmf = SendDtmf,
-        CloseWithHangUp = Hangup
+        Hangup = 7
     }
 }

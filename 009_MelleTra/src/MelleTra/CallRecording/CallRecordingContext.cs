@@ -143,12 +143,12 @@ namespace MelleTra.CallRecording
                                                                if (config.UploadRecordingsToFTPServer)
                                                                {
                                                                    AddToResender(connector_context.RecordedFiles,
-                                                                                 ResendType.Ftp, session);
+                                                                                 ResendType.FTP, session);
                                                                }
                                                                if (config.UploadRecordingsToWebserver)
                                                                {
                                                                    AddToResender(connector_context.RecordedFiles,
-                                                                                 ResendType.Http, session);
+                                                                                 ResendType.WebServer, session);
                                                                }
                                                            }
                                                            catch(Exception e)

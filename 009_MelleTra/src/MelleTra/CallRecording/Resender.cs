@@ -171,7 +171,7 @@ namespace MelleTra.CallRecording
 
                     return ftp.UploadFile(rs_config.ID, null, true, false);
 
-                case ResendType.Webserver:
+                case ResendType.WebServer:
 
                     WebServerUploader web = call_recording_config.UseWebserverAuthentication
                                 ? new WebServerUploader(call_recording_config.WebserverAddress, call_recording_config.WebserverUsername, call_recording_config.WebserverPassword, logger)

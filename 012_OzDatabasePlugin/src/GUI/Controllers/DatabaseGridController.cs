@@ -181,7 +181,7 @@ namespace OzDatabasePlugin.GUI.Controllers
             List<CategoryListItem> services = new List<CategoryListItem>();
 
             var categoryContainer = GarmeNia.ServiceLocator.ServiceLocator.GetService<VeltaBex.GUI.Extension.IExtensionCategoryContainer>();
-            var serviceLists = categoryContainer.GetCategoryLists(ExtensionType.SERVICE);
+            var serviceLists = categoryContainer.GetCategoryLists(ExtensionType.Other);
             foreach (CategoryList serviceList in serviceLists)
             {
                 if (serviceList.CategoryName == "PBX Services")

@@ -37,7 +37,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.SQLApiGartator; }
+            get { return SolutionCategory.SqlGartator; }
         }
     }
 }

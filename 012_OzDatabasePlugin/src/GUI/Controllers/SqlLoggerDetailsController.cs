@@ -33,7 +33,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.SQLApiLogger; }
+            get { return SolutionCategory.SqlLogger; }
         }
     }
 }

@@ -26,7 +26,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.SQLExtension; }
+            get { return SolutionCategory.SqlSms; }
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace OzDatabasePlugin.GUI.Providers
         {
             get
             {
-                return ExtensionType.SQLAPI;
+                return ExtensionType.Other;
             }
         }
 

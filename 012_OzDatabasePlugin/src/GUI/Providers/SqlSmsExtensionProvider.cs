@@ -111,7 +111,7 @@ namespace OzDatabasePlugin.GUI.Providers
         {
             get
             {
-                return ExtensionType.SQLAPI;
+                return ExtensionType.Other;
             }
         }
 

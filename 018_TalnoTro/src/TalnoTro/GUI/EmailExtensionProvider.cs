@@ -130,7 +130,7 @@ namespace TalnoTro.GUI
         }
         public override EltaTor.ExtensionType ExtensionType
         {
-            get { return EltaTor.ExtensionType.GATEWAY; }
+            get { return EltaTor.ExtensionType.OutsideLine; }
 
         }
         public override string TypeName

@@ -72,12 +72,12 @@ namespace ZenvoNo.GUI.ApiExtension
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.APIExtension; }
+            get { return ExtensionType.Extension; }
         }
 
         /// <summary>
-        /// TypeName should stay in step with ExtensionType.APIExtension above, because both
-        /// identify the same extension kind.
+        /// TypeName names this extension kind; ExtensionType above only says that it is an
+        /// extension.
         /// </summary>
         public override string TypeName
         {

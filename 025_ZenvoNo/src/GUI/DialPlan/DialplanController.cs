@@ -373,10 +373,10 @@ namespace ZenvoNo.GUI.DialPlan
 
 				if (!addRuleResult)
 				{
-					return new JsonResult() { Data = new { Error = RuleSaveResult.SystemError } };
+					return new JsonResult() { Data = new { Error = RuleSaveResult.Error } };
 				}
 
-				return new JsonResult() { Data = new { Error = RuleSaveResult.Success } };
+				return new JsonResult() { Data = new { Error = RuleSaveResult.OK } };
 			}
 			else
 			{
@@ -384,10 +384,10 @@ namespace ZenvoNo.GUI.DialPlan
 
 				if (!modifyResult)
 				{
-					return new JsonResult() { Data = new { Error = RuleSaveResult.SystemError } };
+					return new JsonResult() { Data = new { Error = RuleSaveResult.Error } };
 				}
 
-				return new JsonResult() { Data = new { Error = RuleSaveResult.Success } };
+				return new JsonResult() { Data = new { Error = RuleSaveResult.OK } };
 			}
 		}
 

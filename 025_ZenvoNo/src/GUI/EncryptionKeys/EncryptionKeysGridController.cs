@@ -26,7 +26,7 @@ namespace ZenvoNo.GUI.EncryptionKeys
             {
                 CanCheckItems = true,
                 ShowRowNumbers = true,
-                GridColor = EltaTor.Templates.CategoryList.CategoryColor.BLUE,
+                GridColor = EltaTor.Templates.CategoryList.CategoryColor.Blue,
                 HeaderText = "Encryption keys",
                 GridImage = "/DllResources/ZenvoNo/GUI/Content/security_icon_white.png",
                 GridImageMargin = "-4px 10px 0px 0px"

@@ -63,7 +63,7 @@ namespace ZenvoNo.GUI.Extensions
             }
         }
 
-        public List<string> GetExtensionTypes(ExtensionType extensionType = ExtensionType.Internal)
+        public List<string> GetExtensionTypes(ExtensionType extensionType = ExtensionType.Extension)
         {
             lock (this.categoryList)
             {

@@ -99,7 +99,7 @@ namespace ZenvoNo.GUI.Extensions
 
         private System.Collections.Generic.List<IGridControlItem> GetEntityList(ExtensionsFilterProperties filters, out int rowCount)
         {
-            ExtensionInfoResult extensionInfoResult = pbxService.GetExtensionInfos(filters.PageIndex, filters.ItemsPerPage, filters.OrderBy, filters.OrderDirection == OrderDirection.ASC ? "ASC" : "DESC", GetSearchCriteria(filters));
+            ExtensionInfoResult extensionInfoResult = pbxService.GetExtensionInfos(filters.PageIndex, filters.ItemsPerPage, filters.OrderBy, filters.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC", GetSearchCriteria(filters));
             rowCount = extensionInfoResult.RowCount;
             var entityList = new System.Collections.Generic.List<IGridControlItem>();
             foreach (var extensionInfo in extensionInfoResult.PageExtensionInfos)
@@ -131,7 +131,7 @@ namespace ZenvoNo.GUI.Extensions
         {
             var list = new CategoryListControl("Install new extension", CategoryColor.Green);
 
-            List<CategoryList> categoryLists = ServiceLocator.GetService<IExtensionCategoryContainer>().GetCategoryLists(ExtensionType.Internal);
+            List<CategoryList> categoryLists = ServiceLocator.GetService<IExtensionCategoryContainer>().GetCategoryLists(ExtensionType.Extension);
             categoryLists.Sort(CompareCategoryListByOrder);            
             
             foreach (var listCategoryList in categoryLists)
@@ -201,7 +201,7 @@ namespace ZenvoNo.GUI.Extensions
                 statusType = ExtensionGUIStatusType.All;
             }
 
-            var extensionSearchCriteria = new ExtensionInfo(ExtensionType.Internal, properties.ExtId, string.Empty, properties.ExtType, properties.ExtStatusInfo, properties.ExtType, new ActionUrl(string.Empty, string.Empty, string.Empty), string.Empty, statusType, string.Empty, string.Empty, properties.Identification, null, null);
+            var extensionSearchCriteria = new ExtensionInfo(ExtensionType.Extension, properties.ExtId, string.Empty, properties.ExtType, properties.ExtStatusInfo, properties.ExtType, new ActionUrl(string.Empty, string.Empty, string.Empty), string.Empty, statusType, string.Empty, string.Empty, properties.Identification, null, null);
             return new SearchCriteria<ExtensionInfo>(extensionSearchCriteria, properties.General);
         }
     }

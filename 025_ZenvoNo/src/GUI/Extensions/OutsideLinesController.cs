@@ -30,7 +30,7 @@ namespace ZenvoNo.GUI.Extensions
         {
             this.pbxService = this.CreateWCFService<IPBXGUIService>();
             this.extensionsNames =
-                ServiceLocator.GetService<IExtensionCategoryContainer>().GetExtensionTypes(ExtensionType.Outside).ToList();
+                ServiceLocator.GetService<IExtensionCategoryContainer>().GetExtensionTypes(ExtensionType.OutsideLine).ToList();
         }
 
         [BreadCrumbs("Home", "Outside lines", "/" + OutsideLinesController.Name + "/Index")]
@@ -94,7 +94,7 @@ namespace ZenvoNo.GUI.Extensions
 
         private System.Collections.Generic.List<IGridControlItem> GetEntityList(ExtensionsFilterProperties properties, out int rowCount)
         {
-            ExtensionInfoResult extensionInfoResult = pbxService.GetOutsideLines(properties.PageIndex, properties.ItemsPerPage, properties.OrderBy, properties.OrderDirection == OrderDirection.ASC ? "ASC" : "DESC", GetSearchCriteria(properties));
+            ExtensionInfoResult extensionInfoResult = pbxService.GetOutsideLines(properties.PageIndex, properties.ItemsPerPage, properties.OrderBy, properties.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC", GetSearchCriteria(properties));
             rowCount = extensionInfoResult.RowCount;
 
             var entityList = new System.Collections.Generic.List<IGridControlItem>();
@@ -111,7 +111,7 @@ namespace ZenvoNo.GUI.Extensions
             var list = new CategoryListControl("Install new outside line", CategoryColor.Blue);
 
             List<CategoryList> categoryLists =
-                ServiceLocator.GetService<IExtensionCategoryContainer>().GetCategoryLists(ExtensionType.Outside);
+                ServiceLocator.GetService<IExtensionCategoryContainer>().GetCategoryLists(ExtensionType.OutsideLine);
             categoryLists.Sort(CompareCategoryListByOrder);
 
             foreach (var listCategoryList in categoryLists)
@@ -181,7 +181,7 @@ namespace ZenvoNo.GUI.Extensions
                 statusType = ExtensionGUIStatusType.All;
             }
 
-            var extensionSearchCriteria = new ExtensionInfo(ExtensionType.Outside, properties.ExtId, string.Empty, properties.ExtType, properties.ExtStatusInfo, properties.ExtType, new ActionUrl(string.Empty, string.Empty, string.Empty), string.Empty, statusType, string.Empty, string.Empty, properties.Identification, null, null);
+            var extensionSearchCriteria = new ExtensionInfo(ExtensionType.OutsideLine, properties.ExtId, string.Empty, properties.ExtType, properties.ExtStatusInfo, properties.ExtType, new ActionUrl(string.Empty, string.Empty, string.Empty), string.Empty, statusType, string.Empty, string.Empty, properties.Identification, null, null);
             return new SearchCriteria<ExtensionInfo>(extensionSearchCriteria, properties.General);
         }
     }

@@ -34,7 +34,7 @@ namespace ZenvoNo.GUI.General
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.PROTECT; }
+            get { return SolutionCategory.Security; }
         }
 
         protected override string BasicImage

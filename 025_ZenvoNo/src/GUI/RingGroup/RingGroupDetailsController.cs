@@ -26,7 +26,7 @@ namespace ZenvoNo.GUI.RingGroup
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.RingGroups; }
+            get { return SolutionCategory.RingGroup; }
         }
 
         /// <summary>

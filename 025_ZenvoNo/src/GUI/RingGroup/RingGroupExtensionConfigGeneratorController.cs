@@ -26,14 +26,14 @@ namespace ZenvoNo.GUI.RingGroup
         }
 
         /// <summary>
-        /// Available members are all Line extensions except this group itself.
+        /// Available members are all Extension-type entries except this group itself.
         /// </summary>
         protected override RingGroupConfigGeneratorModel GetModelFromConfig(RingingGroupConfig config, IRingGroupsGUIService guiService)
         {
             RingGroupConfigGeneratorModel model = base.GetModelFromConfig(config, guiService);
             IPBXGUIService extensionGUIService = CreateWCFService<IPBXGUIService>();
             IUserGUIService userService = CreateWCFService<IUserGUIService>();
-            var avaibableMembers = extensionGUIService.GetExtensionsByType(ExtensionType.Line).Where(item => item.Id != model.ID);
+            var avaibableMembers = extensionGUIService.GetExtensionsByType(ExtensionType.Extension).Where(item => item.Id != model.ID);
             foreach (var ext in avaibableMembers)
             {
                 // Any failure while labelling one extension skips only that extension. This

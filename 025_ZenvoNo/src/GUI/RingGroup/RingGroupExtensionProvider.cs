@@ -71,7 +71,7 @@ namespace ZenvoNo.GUI.RingGroup
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.Line; }
+            get { return ExtensionType.Extension; }
         }
 
         public override string TypeName
@@ -112,9 +112,9 @@ namespace ZenvoNo.GUI.RingGroup
             if (config.Enabled && config.Members.Count >= 0)
             {
                 var extensionManager = ServiceLocator.GetService<IExtensionProviderManager>();
-                List<string> avaibableLines = extensionManager.GetExtensionInfos().Where(item => item.ExtensionType == ExtensionType.Line).Select(item => item.Name).ToList();
+                List<string> avaibableLines = extensionManager.GetExtensionInfos().Where(item => item.ExtensionType == ExtensionType.Extension).Select(item => item.Name).ToList();
                 bool haveValidMember = false;
-                // A member counts only if its name matches an existing Line extension.
+                // A member counts only if its name matches an existing Extension-type entry.
                 foreach (var m in config.Members)
                 {
                     if (avaibableLines.Contains(m))

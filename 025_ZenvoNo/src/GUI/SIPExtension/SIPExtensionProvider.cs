@@ -84,7 +84,7 @@ namespace ZenvoNo.GUI.SIPExtension
 
         public override EltaTor.ExtensionType ExtensionType
         {
-            get { return EltaTor.ExtensionType.SIP; }
+            get { return EltaTor.ExtensionType.Extension; }
         }
 
         public override string TypeName

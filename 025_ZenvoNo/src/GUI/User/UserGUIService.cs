@@ -168,7 +168,7 @@ namespace ZenvoNo.GUI.User
         public ExtensionInfoResult GetExtensionByUser(string username, int pageIndex, int itemsPerPage, string orderBy, string direction, string criterium = null)
         {
             var allUserExtensions = (from item in _extensionProviderManager.GetExtensionInfos()
-                                        where item.ExtensionType == ExtensionType.User && item.UserID == username
+                                        where item.ExtensionType == ExtensionType.Extension && item.UserID == username
                                         select item).ToList();
 
             IEnumerable<ExtensionInfo> extensions;

@@ -6,11 +6,6 @@ namespace VeltaBex.Config.CallRecording
     public enum ResendType
     {
         FTP,
-        WebServer,
-
-        // Names the callers use for the members above.
-        Ftp = FTP,
-        Webserver = WebServer,
-        Http = WebServer
+        WebServer
     }
 }

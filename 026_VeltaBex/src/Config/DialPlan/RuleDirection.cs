@@ -10,8 +10,5 @@ namespace VeltaBex.Config.DialPlan
 		Inbound,
 		[EnumMember]
 		Outbound,
-
-        // Names the callers use for the members above.
-        Outgoing = Outbound
-    }
+	}
 }

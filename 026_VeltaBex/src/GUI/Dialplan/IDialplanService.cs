@@ -72,10 +72,6 @@ namespace VeltaBex.GUI.Dialplan
 	{
 		OK,
 		ValidationError,
-		Error,
-
-        // Names the callers use for the members above.
-        Success = OK,
-        SystemError = Error
-    }
+		Error
+	}
 }

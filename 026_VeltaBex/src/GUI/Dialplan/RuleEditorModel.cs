@@ -382,8 +382,8 @@ namespace VeltaBex.GUI.Dialplan
             IExtensionCategoryContainer catContainer = ServiceLocator.GetService<IExtensionCategoryContainer>();
             // Groups are built for every registered phone extension type, even if empty, so the
             // page shows each type; extensions whose type is not registered are left out.
-            List<string> extensionTypes = catContainer.GetExtensionTypes(ExtensionType.Phone);
-            List<ExtensionInfo> allExtensions = guiService.GetExtensionsByType(ExtensionType.Phone);
+            List<string> extensionTypes = catContainer.GetExtensionTypes(ExtensionType.Extension);
+            List<ExtensionInfo> allExtensions = guiService.GetExtensionsByType(ExtensionType.Extension);
             List<ExtensionSelectionItem> selectList = new List<ExtensionSelectionItem>();
             foreach (string extensionType in extensionTypes)
             {

@@ -346,9 +346,9 @@ namespace VeltaBex.GUI.Extension
             // It is kept only if no other rule below assigns an id.
             var id = Guid.NewGuid().ToString().Substring(0, 8);
 
-            // Local extensions take their number from the numbering service. User extensions
+            // Extension-type entries take their number from the numbering service. User extensions
             // allocate from the bottom of the range and others from the top.
-            if (this.ExtensionType == ExtensionType.Local)
+            if (this.ExtensionType == ExtensionType.Extension)
             {
                 if (IsUserExtension)
                 {
@@ -582,7 +582,7 @@ namespace VeltaBex.GUI.Extension
         public virtual List<NotificationEntry> GetNotifications(string id)
         {
 
-            if (this.ExtensionType == ExtensionType.Line)
+            if (this.ExtensionType == ExtensionType.Extension)
             {
                 return GetOutsideLineNotifications(id);
             }
@@ -593,12 +593,12 @@ namespace VeltaBex.GUI.Extension
         #endregion
 
         /// <summary>
-        /// Local extensions never get auto rules. A null result from the dial plan store means no
+        /// Extension-type entries never get auto rules. A null result from the dial plan store means no
         /// rule was created, and false is returned.
         /// </summary>
         public virtual bool GenerateAutoInboundRule(String id, String destinationExtID, RuleScope scope)
         {
-            if (ExtensionType == ExtensionType.Local )
+            if (ExtensionType == ExtensionType.Extension )
             {
                 return false;
             }
@@ -614,12 +614,12 @@ namespace VeltaBex.GUI.Extension
         }
 
         /// <summary>
-        /// Same rules as the inbound variant: Local extensions get false, and a null result from
+        /// Same rules as the inbound variant: Extension-type entries get false, and a null result from
         /// the store gives false.
         /// </summary>
         public virtual bool GenerateAutoOutboundRule(string id, string prefix)
         {
-            if (ExtensionType == ExtensionType.Local)
+            if (ExtensionType == ExtensionType.Extension)
             {
                 return false;
             }
@@ -697,7 +697,7 @@ namespace VeltaBex.GUI.Extension
             if(sessionList.Count() == 1) sb.Append("1 call"); else sb.Append(string.Format("{0} calls", sessionList.Count()));        
             sb.Append(": ");
 
-            var extensionTypes = ServiceLocator.GetService<IExtensionCategoryContainer>().GetExtensionTypes(ExtensionType.Local);
+            var extensionTypes = ServiceLocator.GetService<IExtensionCategoryContainer>().GetExtensionTypes(ExtensionType.Extension);
  
             for (var i = 0; i != sessionList.Count(); i++)
             {
@@ -705,7 +705,7 @@ namespace VeltaBex.GUI.Extension
 
                 if (i != 0) sb.Append(", ");
 
-                // When the caller belongs to the Local set and the callee does not, the callee is
+                // When the caller belongs to the Extension set and the callee does not, the callee is
                 // shown on the left with "<-". Otherwise it is caller "->" callee.
                 if (extensionTypes.Contains(session.CallerInfo.Owner.ExtensionID) && !extensionTypes.Contains(session.CalleeInfo.Owner.ExtensionID))
                 {

@@ -39,7 +39,7 @@ namespace VeltaBex.GUI.Extension
             get
             {
                 var extensionGuiService = GuiService;
-                return extensionGuiService.GetExtensionType() == ExtensionType.TrunkExtension;
+                return extensionGuiService.GetExtensionType() == ExtensionType.OutsideLine;
             }
         }
 
@@ -103,12 +103,12 @@ namespace VeltaBex.GUI.Extension
 
             foreach (var notification in notifications)
             {
-                if (notification.Type == NotificationTypes.InboundRoute || notification.Type == NotificationTypes.Missed)
+                if (notification.Type == NotificationTypes.InboundCallRule || notification.Type == NotificationTypes.InboundMessageRule)
                 {
                     // Calls is true for an inbound route notice and false for a missed one, so the
                     // same entry type serves both.
-                    var call = notification.Type != NotificationTypes.Missed;
-                    var entries = PbxGuiService.GetExtensionsByType(ExtensionType.Active);
+                    var call = notification.Type != NotificationTypes.InboundMessageRule;
+                    var entries = PbxGuiService.GetExtensionsByType(ExtensionType.Extension);
                     // Sorted so the destination list is in a stable order.
                     entries.Sort(new ExtensionComparer());
                     var inboundentry = new InboundRuleNotificationEntry()
@@ -120,7 +120,7 @@ namespace VeltaBex.GUI.Extension
                     };
                     notificationEntries.Add(inboundentry);
                 }
-                else if (notification.Type == NotificationTypes.OutboundRoute)
+                else if (notification.Type == NotificationTypes.OutboundCallRule)
                 {
                     var prefix = DialplanService.GenerateAutoPrefix();
                     var outboundentry = new OutboundRuleNotificationEntry()

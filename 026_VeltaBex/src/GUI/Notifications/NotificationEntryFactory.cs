@@ -25,8 +25,8 @@ namespace VeltaBex.GUI.Notifications
             List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Outbound, RuleScope.Calls);
             if (rules.Count == 0)
             {
-                return new NotificationEntry(id, NotificationIds.NoOutboundCallRule, NotificationLevel.Information,
-                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundCall);
+                return new NotificationEntry(id, NotificationIds.OutboundCallRule, NotificationLevel.Information,
+                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundCallRule);
             }
             return null;
         }
@@ -36,8 +36,8 @@ namespace VeltaBex.GUI.Notifications
             List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Inbound, RuleScope.Calls);
             if (rules.Count == 0)
             {
-                return new NotificationEntry(id, NotificationIds.NoInboundCallRule, NotificationLevel.Information,
-                    "No inbound rule is set for this outside line.", NotificationTypes.InboundCall);
+                return new NotificationEntry(id, NotificationIds.InboundCallRule, NotificationLevel.Information,
+                    "No inbound rule is set for this outside line.", NotificationTypes.InboundCallRule);
             }
             return null;
         }
@@ -50,8 +50,8 @@ namespace VeltaBex.GUI.Notifications
             List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Inbound, RuleScope.Messages);
             if (rules.Count == 0)
             {
-                return new NotificationEntry(id, NotificationIds.NoInboundMessageRule, NotificationLevel.Information,
-                    "No inbound rule is set for this outside line.", NotificationTypes.InboundMessage);
+                return new NotificationEntry(id, NotificationIds.InboundMessageRule, NotificationLevel.Information,
+                    "No inbound rule is set for this outside line.", NotificationTypes.InboundMessageRule);
             }
             return null;
         }
@@ -61,8 +61,8 @@ namespace VeltaBex.GUI.Notifications
             List<RuleInfo> rules = dialplanConfigStore.GetRulesForExtension(id, RuleDirection.Outbound, RuleScope.Messages);
             if (rules.Count == 0)
             {
-                return new NotificationEntry(id, NotificationIds.NoOutboundMessageRule, NotificationLevel.Information,
-                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundMessage);
+                return new NotificationEntry(id, NotificationIds.OutboundMessageRule, NotificationLevel.Information,
+                    "No outbound rule is set for this outside line.", NotificationTypes.OutboundMessageRule);
             }
             return null;
         }

@@ -32,7 +32,7 @@ namespace BrireRex.GUI.Controllers
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.SMS; }
+            get { return SolutionCategory.SmppExtension; }
         }
 
         protected override ManageModel CreateManageModel(string id)

@@ -68,7 +68,7 @@ namespace BrireRex.GUI.Controllers
         }
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.Smpp; }
+            get { return SolutionCategory.SmppConnection; }
         }
 
         [BreadCrumbsAttribute("Install new outside line", "SMPP connection: Install new", ParentOfParent = "Outside lines")]

@@ -116,7 +116,7 @@ namespace BrireRex.GUI.Providers
 
 		public override ExtensionType ExtensionType
 		{
-			get { return ExtensionType.ProviderConnection; }
+			get { return ExtensionType.OutsideLine; }
 		}
 
 		public override string TypeName
@@ -326,7 +326,7 @@ namespace BrireRex.GUI.Providers
 
 		public override ExtensionType ExtensionType
 		{
-			get { return ExtensionType.ProviderConnection; }
+			get { return ExtensionType.OutsideLine; }
 		}
 
 		public override VeltaBex.GUI.Extension.ExtensionInfo GetExtensionInfo(string id)

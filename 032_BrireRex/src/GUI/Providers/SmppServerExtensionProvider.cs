@@ -46,7 +46,7 @@ namespace BrireRex.GUI.Providers
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.SMSExtension; }
+            get { return ExtensionType.Extension; }
         }
 
         public override ExtensionGUIStatus GetExtensionStatus(string id)
@@ -98,7 +98,7 @@ namespace BrireRex.GUI.Providers
                     // instead of navigating away.
                     var message = string.Format(CultureInfo.InvariantCulture, "Please configure your SMPP SMS client software to use the following <a href='{0}' data-ajax='true' data-ajax-method='GET' data-ajax-mode='replace' data-ajax-update='#DetailsContentDiv'>SMPP account details.</a>.", detailsLink);
 
-                    notifications.Add(new NotificationEntry(id, NotificationIds.ExtensionNotUsed, NotificationLevel.Info, message));
+                    notifications.Add(new NotificationEntry(id, NotificationIds.ExtensionNotUsed, NotificationLevel.Information, message));
                 }
             }
 

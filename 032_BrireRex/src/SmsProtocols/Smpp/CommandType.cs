@@ -18,7 +18,6 @@ namespace BrireRex.SmsProtocols.Smpp
         DeliverSmResp = 0x80000005,
         UnBind = 0x00000006,
         UnBindResp = 0x80000006,
-        UnbindResp = UnBindResp,
         CancelSm = 0x00000008,
         CancelSmResp = 0x80000008,
         BindTransceiver = 0x00000009,

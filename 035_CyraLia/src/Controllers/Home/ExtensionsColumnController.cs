@@ -65,9 +65,9 @@ namespace CyraLia.Controllers.Home
             var result = new List<IGridControlItem>();
 
             var extensions = this.PbxGuiService.GetExtensionInfos(filters.PageIndex, filters.ItemsPerPage, filters.OrderBy,
-                filters.OrderDirection == OrderDirection.ASC ? "ASC" : "DESC", new SearchCriteria<ExtensionInfo>(null, filters.SearchCriterium));
+                filters.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC", new SearchCriteria<ExtensionInfo>(null, filters.SearchCriterium));
 
-            this.PbxGuiService.GetExtensionsByType(ExtensionType.User);
+            this.PbxGuiService.GetExtensionsByType(ExtensionType.Extension);
             rowCount = extensions.RowCount;
 
             foreach (ExtensionInfo extension in extensions.PageExtensionInfos)

@@ -64,7 +64,7 @@ namespace CyraLia.Controllers.Home
             var result = new List<IGridControlItem>();
 
             var extensions = this.PbxGuiService.GetOutsideLines(filters.PageIndex, filters.ItemsPerPage, filters.OrderBy,
-                filters.OrderDirection == OrderDirection.ASC ? "ASC" : "DESC", new SearchCriteria<ExtensionInfo>(null, filters.SearchCriterium));
+                filters.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC", new SearchCriteria<ExtensionInfo>(null, filters.SearchCriterium));
 
 
             rowCount = extensions.RowCount;

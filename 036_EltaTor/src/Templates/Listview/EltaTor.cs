@@ -293,17 +293,7 @@ public enum ExtensionType
   Hidden,
 
   [EnumMember]
-  InternalVoiceMail,
-
-  // Names the callers use for the three kinds above.
-  Internal = Extension, Local = Extension, External = Extension, Phone = Extension, IP = Extension,
-  SIP = Extension, User = Extension, Active = Extension, Line = Extension, Standard = Extension,
-  Generic = Extension, BuiltIn = Extension, EchoSoundTest = Extension, GartaTor = Extension,
-  APIExtension = Extension, CCTVCamera = Extension, SMSExtension = Extension, Type1 = Extension,
-  Outside = OutsideLine, OutSideLine = OutsideLine, Outisde = OutsideLine, Trunk = OutsideLine,
-  TrunkExtension = OutsideLine, VoipLine = OutsideLine, ProviderConnection = OutsideLine,
-  GATEWAY = OutsideLine, Webphone = OutsideLine,
-  SERVICE = Other, SQLAPI = Other
+  InternalVoiceMail
 }
 #endregion
 
@@ -401,8 +391,7 @@ public enum RelativeDirection
   First,
   Last,
   Top,
-  Admin,
-  BEFORE = Before
+  Admin
 }
 
 namespace BreadCrumbs
@@ -632,15 +621,7 @@ public enum SolutionCategory
   Polling,
 
   [EnumMember]
-  PublicService,
-
-  // Names the callers use for the categories above.
-  HTTP_API = HttpApi, IPCamera = IpCamera, RingGroups = RingGroup, SQLApiAuthenticator = SqlAuthenticator,
-  SQLApiGartator = SqlGartator, SQLApiLogger = SqlLogger, SQLApiMessageReporter = SqlMessageReporter,
-  SQLReporter = SqlCallReporter, VoIPProvider = VoipProvider, Voicemail = VoiceMail, Conferences = ConferenceRoom,
-  DialerPlugin = DialerExtension, System = SystemStatus, Smpp = SmppConnection, PSTNDevice = PstnProvider,
-  SQLExtension = SqlSms, GartaTorExtension = IvrExtension, WebPhone = WebphoneExtension,
-  Webphone = WebphoneOutsideLine, PROTECT = Security, SMS = SmppExtension
+  PublicService
 }
 #endregion
 }
@@ -745,11 +726,7 @@ public enum CategoryColor
 
   Users,
 
-  gray,
-
-  BLUE = Blue,
-
-  red = Red
+  gray
 }
 #endregion
 }
@@ -847,13 +824,7 @@ public enum OrderDirection
   Ascending,
 
   [EnumMember]
-  Descending,
-
-  ASC = Ascending,
-
-  Asc = Ascending,
-
-  DESC = Descending
+  Descending
 }
 #endregion
 }
@@ -991,12 +962,7 @@ public enum NotificationIds
   UNREGISTERED_VOIP_PHONE,
 
   [EnumMember]
-  WebphoneNobodyAnswers,
-
-  // Names the callers use for the ids above; aliases come last so they shift no number.
-  DebugLogging = LoggingDebug, LearningMode = LearningModeEnabled, NetworkCapturing = NetworkCapturingOn,
-  X86OperatingSystem = OsIs32Bit, NoInboundCallRule = InboundCallRule, NoOutboundCallRule = OutboundCallRule,
-  NoInboundMessageRule = InboundMessageRule, NoOutboundMessageRule = OutboundMessageRule
+  WebphoneNobodyAnswers
 }
 
 /// <summary>
@@ -1016,11 +982,7 @@ public enum NotificationLevel
   Hint,
 
   [EnumMember]
-  Information,
-
-  Info = Information,
-
-  Warn = Warning
+  Information
 }
 
 /// <summary>
@@ -1064,12 +1026,7 @@ public enum NotificationTypes
   OffersPage,
 
   [EnumMember]
-  SipMapping,
-
-  // Names the callers use: the rule notices, and Missed for the inbound message one.
-  InboundCall = InboundCallRule, OutboundCall = OutboundCallRule, InboundMessage = InboundMessageRule,
-  OutboundMessage = OutboundMessageRule, InboundRoute = InboundCallRule, OutboundRoute = OutboundCallRule,
-  Missed = InboundMessageRule
+  SipMapping
 }
 #endregion
 }

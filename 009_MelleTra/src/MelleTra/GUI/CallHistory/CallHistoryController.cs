@@ -67,7 +67,7 @@ namespace MelleTra.GUI.CallHistory
             bool useAddressbook = AddressbookGuiService != null && AddressbookGuiService.GetAddressbookConfiguration().IntegrateWithCallHistory;
 
             var calls = PbxService.GetCallHistoryInfos(gridProperties.PageIndex, gridProperties.ItemsPerPage,
-                                                        gridProperties.OrderBy, gridProperties.OrderDirection == OrderDirection.Asc ? "ASC" : "DESC",
+                                                        gridProperties.OrderBy, gridProperties.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC",
                                                         GetSearchCriteria(gridProperties));
 
             rowCount = calls.RowCount;

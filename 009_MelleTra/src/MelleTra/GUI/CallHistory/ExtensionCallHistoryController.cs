@@ -52,8 +52,8 @@ namespace MelleTra.GUI.CallHistory
         {
             get
             {
-                var extensionInfoList = PbxService.GetExtensionsByType(ExtensionType.IP);
-                // Only IP extensions are searched; for any other id the type is null and the tab
+                var extensionInfoList = PbxService.GetExtensionsByType(ExtensionType.Extension);
+                // Only Extension-type entries are searched; for any other id the type is null and the tab
                 // text has a double space.
                 var typeOfId = extensionInfoList.Where(e => e.Name == _extensionId).Select(e => e.DisplayType).FirstOrDefault();
                 return "Call history of " + typeOfId + " " + _extensionId;
@@ -77,7 +77,7 @@ namespace MelleTra.GUI.CallHistory
                         gridProperties.PageIndex,
                         gridProperties.ItemsPerPage,
                         gridProperties.OrderBy,
-                        gridProperties.OrderDirection == OrderDirection.Asc ? "ASC" : "DESC",
+                        gridProperties.OrderDirection == OrderDirection.Ascending ? "ASC" : "DESC",
                         GetSearchCriteria(gridProperties)
                 );
 

@@ -63,7 +63,7 @@ namespace MelleTra.GUI.CallRecording
 
             #region Get and sort extensions
 
-            var extensions = PbxGuiService.GetExtensionsByType(ExtensionType.Internal);
+            var extensions = PbxGuiService.GetExtensionsByType(ExtensionType.Extension);
             extensions.Sort(new ExtensionComparer());
 
             foreach (var extension in extensions)
@@ -78,7 +78,7 @@ namespace MelleTra.GUI.CallRecording
                 module.SpecificExtensionSelects.Add(getExtensionInfoString(extension));
             }
 
-            var outsideLines = PbxGuiService.GetExtensionsByType(ExtensionType.Outside);
+            var outsideLines = PbxGuiService.GetExtensionsByType(ExtensionType.OutsideLine);
             outsideLines.Sort(new ExtensionComparer());
 
             foreach (var outsideLine in outsideLines)

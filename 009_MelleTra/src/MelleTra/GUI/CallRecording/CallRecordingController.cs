@@ -60,7 +60,7 @@ namespace MelleTra.GUI.CallRecording
 			{
 				CanCheckItems = true,
 				ShowRowNumbers = true,
-				GridColor = CategoryColor.red,
+				GridColor = CategoryColor.Red,
 				HeaderText = "Define recording rules",
 				GridImage = "/DllResources/ZenvoNo/GUI/Content/header_callrecording_icon.png",
 				GridImageMargin = "-4px 8px 0px 0px"

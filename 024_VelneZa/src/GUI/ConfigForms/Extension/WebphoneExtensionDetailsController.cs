@@ -34,7 +34,7 @@ namespace VelneZa.GUI.ConfigForms.Extension
 
         protected override SolutionCategory ExampleSolutionCategory
         {
-            get { return SolutionCategory.WebPhone; }
+            get { return SolutionCategory.WebphoneExtension; }
         }
 
         protected override string InformationText

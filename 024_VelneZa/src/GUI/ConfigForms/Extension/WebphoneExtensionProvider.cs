@@ -138,7 +138,7 @@ namespace VelneZa.GUI.ConfigForms.Extension
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.Standard; }
+            get { return ExtensionType.Extension; }
         }
     }
 }

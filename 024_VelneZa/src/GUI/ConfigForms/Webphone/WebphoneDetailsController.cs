@@ -20,7 +20,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone {
     }
 
     protected override SolutionCategory ExampleSolutionCategory {
-      get { return SolutionCategory.Webphone; }
+      get { return SolutionCategory.WebphoneOutsideLine; }
     }
 
     protected override string MainTitle {

@@ -98,7 +98,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
 
         public override ExtensionType ExtensionType
         {
-            get { return ExtensionType.Webphone; }
+            get { return ExtensionType.OutsideLine; }
         }
 
         public override string TypeName
@@ -236,7 +236,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
         public override bool Add(WebphoneConfig config)
         {
             INumberingService numberer = ServiceLocator.GetService<INumberingService>();
-            string ringGroupId = numberer.GetFirstAvailableID(NumberAllocateDirection.Down);
+            string ringGroupId = numberer.GetFirstAvailableID(NumberAllocateDirection.Top);
             config.DefaultRingGroup = ringGroupId;
 
             if (base.Add(config))

@@ -22,7 +22,7 @@ namespace ZenvoNo.GUI.Security.Blacklist
         protected override IEnumerable<BlacklistEntryConfig> GetItems(GridFilterProperties properties)
         {
             List<BlacklistEntryConfig> blacklistEntriesColelction = GetAllConfig();
-            var items = properties.OrderDirection == OrderDirection.ASC ?
+            var items = properties.OrderDirection == OrderDirection.Ascending ?
                    (blacklistEntriesColelction.OrderBy(item => item.ProfileName)) :
                    (blacklistEntriesColelction.OrderByDescending(item => item.ProfileName));
             return items;

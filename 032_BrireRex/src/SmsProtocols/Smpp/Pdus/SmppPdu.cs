@@ -129,7 +129,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                         case CommandType.SubmitSmResp:
                             tmpsmpppdu = new SubmitSmResp(header);
                             break;
-                        case CommandType.UnbindResp:
+                        case CommandType.UnBindResp:
                             tmpsmpppdu = new UnbindResp(header);
                             break;
 
@@ -283,7 +283,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                     case CommandType.SubmitSmResp:
                         tmpsmpppdu = new SubmitSmResp(header);
                         break;
-                    case CommandType.UnbindResp:
+                    case CommandType.UnBindResp:
                         tmpsmpppdu = new UnbindResp(header);
                         break;
 
