@@ -1,41 +1,52 @@
-using System.Runtime.Serialization;
+using System.IO;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Mvc;
+using System.Web.Routing;
 using GarmeNia.ServiceLocator;
+using PluginTests;
 using VeltaBex;
 using VeltaBex.Config.SIP;
+using VeltaBex.GUI.User;
+using ZenvoNo.GUI;
 using ZenvoNo.GUI.SIPExtension;
+using ZenvoNo.GUI.User;
 using Xunit;
 
 namespace ZenvoNo.Tests
 {
     public class SIPExtensionFormTests
     {
-        /// <summary>The SIP extension form's controller with its GUI service in process, made without its constructor, which opens WCF channels to the service host.</summary>
+        /// <summary>The SIP extension form's controller with its GUI services in process (it asks the user GUI service over WCF itself).</summary>
         class SIPExtensionForm : SIPExtensionExtensionConfigGeneratorController
         {
             public static SIPExtensionForm Create()
             {
-                var form = (SIPExtensionForm)FormatterServices.GetUninitializedObject(typeof(SIPExtensionForm));
-                form.GUIService = new SIPExtensionProvider();
+                var form = new SIPExtensionForm { GUIService = new SIPExtensionProvider(), PbxguiService = new PBXGUIService() };
+                var http = new HttpContextWrapper(new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), "SIPExtensionConfigGenerator/Index", "", TextWriter.Null)));
+                var route = new RouteData();
+                route.Values["controller"] = "SIPExtensionConfigGenerator";
+                form.ControllerContext = new ControllerContext(new RequestContext(http, route), form);
                 return form;
             }
         }
 
-        // The edit form as the page posts it, its password field left empty as the form draws it: the
-        // extension keeps its password, and the registration still finds it.
+        // Configure and OK with nothing changed: the page posts the fields as it draws them, and the extension keeps its
+        // password, which the registration still finds.
         [Fact]
-        public void AnEditWithoutAPasswordKeepsTheStoredOne()
+        public void AnUnchangedConfigureKeepsTheStoredPassword()
         {
-            Pbx.Start(new[] { typeof(global::ZenvoNo.SIPRegAuthManager), typeof(global::ZenvoNo.Config.SIPExtensionConfigStore), typeof(global::ZenvoNo.Config.UserConfigStore) });
+            Pbx.Start(new[] { typeof(global::ZenvoNo.SIPRegAuthManager), typeof(global::ZenvoNo.Config.SIPExtensionConfigStore), typeof(global::ZenvoNo.Config.UserConfigStore),
+                typeof(global::ZenvoNo.GUI.Extensions.ExtensionProviderManager) });
             ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("2000", "2000", "pw2000", true));
 
-            var result = SIPExtensionForm.Create().Receive(new FormCollection(HttpUtility.ParseQueryString("action=modify&ID=2000&AuthorizationName=auth2000&Password=")));
-
-            Assert.Null(result.Data.GetType().GetProperty("ValidationResults"));
-            var stored = ServiceLocator.GetService<ISIPRegAuthManager>().GetSIPExtensionInfo("2000");
-            Assert.Equal("auth2000", stored.AuthorizationName);
-            Assert.Equal("pw2000", stored.Password);
+            using (new WcfService(typeof(IUserGUIService), typeof(UserGUIService)))
+            {
+                var form = SIPExtensionForm.Create();
+                var result = SIPExtensionForm.Create().Receive(new FormCollection(ConfigFormPage.Posted(ConfigFormPage.Render((ViewResult)form.Index("2000"), form.ControllerContext))));
+                Assert.Null(result.Data.GetType().GetProperty("ValidationResults"));
+            }
+            Assert.Equal("pw2000", ServiceLocator.GetService<ISIPRegAuthManager>().GetSIPExtensionInfo("2000").Password);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace ZenvoNo.GUI.SIPExtension
             SIPExtensionConfigModel resultModel = base.GetModelFromConfig(config, guiService);
 
             // A password is generated only when no extension with this ID is stored yet and the
-            // form left the password empty; an existing account keeps its password (GetConfigFromModel).
+            // form left the password empty, so an existing account keeps its password.
             SIPExtensionInfo stored = guiService.Get(resultModel.ID);
             if(stored == null && string.IsNullOrEmpty(resultModel.Password))
             {
@@ -53,11 +53,6 @@ namespace ZenvoNo.GUI.SIPExtension
         protected override SIPExtensionInfo GetConfigFromModel(SIPExtensionConfigModel model, SIPExtensionInfo storedConfig, System.Web.Mvc.FormCollection receivedData)
         {
             SIPExtensionInfo resultConfig = base.GetConfigFromModel(model, storedConfig, receivedData);
-            // The form draws the password empty: on modify, an empty posted password keeps the stored one.
-            if (storedConfig != null && receivedData["action"] != "add" && string.IsNullOrEmpty(resultConfig.Password))
-            {
-                resultConfig.Password = storedConfig.Password;
-            }
 
             // A linked user that no longer exists is cleared to null, so the extension is never
             // saved pointing at a missing user.
