@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
@@ -44,6 +45,19 @@ namespace MelleTra.Tests
             Assert.Equal("102", entry.Source);
             Assert.Equal("202", entry.Destination);
             Assert.True(entry.SessionState.IsSessionEnded());
+        }
+
+        /// <summary>A SIP extension's details page counts its calls with its DetailsController's search of the filter's defaults ("All" states).</summary>
+        [Fact]
+        public void TheDetailsPagesHistoryCountsEndedCalls()
+        {
+            var sessionId = AnsweredCall();
+            var search = Type.GetType("ZenvoNo.GUI.SIPExtension.SIPExtensionDetailsController, ZenvoNo", true)
+                .GetMethod("GetSearchCriteria", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+
+            var criteria = (SearchCriteria<CallHistoryEntry>)search.Invoke(null, new object[] { new CallHistorySearchFilterProperties { General = sessionId } });
+
+            Assert.StartsWith("1 call(s)", ServiceLocator.GetService<ICallHistoryInfoService>().GetCallHistoryInfo(sessionId, criteria));
         }
 
         /// <summary>The HTTP API's GetCallHistory: no State lists every call, a State only the calls that ended in it.</summary>

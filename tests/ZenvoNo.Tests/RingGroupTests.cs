@@ -10,6 +10,7 @@ using Ozeki.VoIP.PBX.Extensions;
 using Ozeki.VoIP.PBX.Services;
 using VeltaBex;
 using VeltaBex.Config.RingGroup;
+using VeltaBex.Config.SIP;
 using VeltaBex.GUI.Extension;
 using VeltaBex.GUI.User;
 using Xunit;
@@ -160,6 +161,24 @@ namespace ZenvoNo.Tests
                 {
                     service.Stop();
                 }
+            }
+        }
+
+        // The details page's status, as IPBXGUIService.GetStatus asks the provider manager: a provider that does not
+        // hold the ID (the ring group's, asked before the API extensions') lets the search go on to the one that does.
+        [Fact]
+        public void EachExtensionsStatusComesFromTheProviderThatHoldsIt()
+        {
+            using (var pbx = new RunningPbx(Group("800", RingingStrategyType.RingAll, "2000")))
+            {
+                ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("2000", "2000", "pw2000", true));
+                ServiceLocator.GetService<VeltaBex.ApiExtension.IAPIExtensionConfigStore>().Add(new VeltaBex.ApiExtension.APIExtensionConfig { ID = "9000", Enabled = true });
+                pbx.AddPhone("2000");
+                var providers = ServiceLocator.GetService<IExtensionProviderManager>();
+
+                Assert.Equal("Registered, ready for calls", providers.GetExtensionStatus("2000").DetailedStatus);
+                Assert.StartsWith("1/1 member", providers.GetExtensionStatus("800").DetailedStatus);
+                Assert.Equal("Registered, ready for calls", providers.GetExtensionStatus("9000").DetailedStatus);
             }
         }
 

@@ -491,7 +491,7 @@ namespace VeltaBex.GUI
             Ozeki.VoIP.PBX.Session.SessionState sessionState;
             if (!Enum.TryParse<Ozeki.VoIP.PBX.Session.SessionState>(properties.SessionState, out sessionState))
             {
-                sessionState = Ozeki.VoIP.PBX.Session.SessionState.STARTED;
+                sessionState = Ozeki.VoIP.PBX.Session.SessionState.NONE;
             }
             string fromDateStr = properties.GetFromDateTime();
             if( fromDateStr == null)

@@ -153,14 +153,14 @@ namespace ZenvoNo.GUI.RingGroup
         }
 
         /// <summary>
-        /// Builds the status text. Unknown ids show as disconnected and disabled groups as
+        /// Builds the status text. Unknown ids show as not found and disabled groups as
         /// disabled, without checking members.
         /// </summary>
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
             var config = configStore.Get(id);
             if (config == null)
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             if (!config.Enabled)
                 return new ExtensionGUIStatus(ExtensionGUIStatusType.Disabled, StatusDisabled);
 

@@ -428,7 +428,7 @@ WriteLiteral("\r\n    <p>\r\n        The GetAddressbookProviders command enables
 "one System for addressbook providers. The result of this query is controlled by" +
 " the\r\n        <b><a");
 
-WriteLiteral(" href=\'/PreferencesBar/Index?subMenu=Acl\'");
+WriteLiteral(" href=\'/SecurityBar/Index?subMenu=Acl\'");
 
 WriteLiteral(" target=\'_blank\'");
 

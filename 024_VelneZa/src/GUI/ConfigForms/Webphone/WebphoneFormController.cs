@@ -284,7 +284,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
         }
 
         /// <summary>
-        /// An unknown id is reported as Disconnected rather than raising an error.
+        /// An unknown id is reported as NotFound rather than raising an error.
         /// </summary>
         public override ExtensionGUIStatus GetExtensionStatus(string id)
         {
@@ -292,7 +292,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
 
             if (config == null)
             {
-                return new ExtensionGUIStatus(ExtensionGUIStatusType.Disconnected, StatusNotFound);
+                return new ExtensionGUIStatus(ExtensionGUIStatusType.NotFound, StatusNotFound);
             }
 
             if (config.Enabled)

@@ -28,9 +28,9 @@ namespace ZenvoNo.GUI.Security.BlacklistEntry
 
         public override string PostRedirectUrl
         {
-            // After saving, the preferences bar reopens on the Blacklist submenu; cancel uses the
+            // After saving, the security bar reopens on the Blacklist submenu; cancel uses the
             // same address.
-            get { return "/PreferencesBar/Index?subMenu=Blacklist&isAjaxRequest=true"; }
+            get { return "/SecurityBar/Index?subMenu=Blacklist&isAjaxRequest=true"; }
         }
 
         public override string CancelRedirectUrl
