@@ -10,6 +10,7 @@ using System.Web;
 using System;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
+using GarmeNia.Settings;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX;
 using Ozeki.VoIP.PBX.Dialplan;
@@ -186,18 +187,28 @@ namespace ZenvoNo.Tests
             }
         }
 
-        // The dial-plan list and the route log name a rule's destination and its condition's operator by the member's own name.
+        // The rule file (read back through the settings store the dial-plan store writes it with) and the dial-plan list (the GUI
+        // service's rules as the list's rows) name a rule's route state, destination and condition's operator by the member's own name.
         [Fact]
-        public void RulesAreListedAndLoggedByTheirOwnNames()
+        public void TheRuleFileAndTheDialplanListNameRouteStatesDestinationsAndConditionOperatorsByTheirOwnNames()
         {
-            var rules = new[] { new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Dialed, null), RuleScope.Calls),
-                new RuleInfo(RouteState.Missed, new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.VoiceMail, null), RuleScope.Calls) };
-            rules[1].Conditions.AddCondition(new SingleCondition("CallState", ConditionOperator.Equals, RoutingStateEx.AsString(RoutingState.NoAnswer)));
-            var pbx = Pbx.StartModule(() => { foreach (var rule in rules) ServiceLocator.GetService<IDialplanConfigStore>().Add(rule); });
+            var pbx = Pbx.StartModule(() =>
+            {
+                var rules = ServiceLocator.GetService<IDialplanConfigStore>();
+                rules.Add(new RuleInfo(new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.Dialed, null), RuleScope.Calls));
+                var missed = new RuleInfo(RouteState.Missed, new RuleSource(SourceType.Any, ""), new RuleDestination(DestinationType.VoiceMail, null), RuleScope.Calls);
+                missed.Conditions.AddCondition(new SingleCondition("CallState", ConditionOperator.Equals, RoutingStateEx.AsString(RoutingState.NoAnswer)));
+                rules.Add(missed);
+            });
             try
             {
-                Assert.Equal(new[] { "Dialed", "VoiceMail: unknown" }, rules.Select(r => new VMDialplanRule(new PBXGUIService(), r).DestinationDisplayText));
-                Assert.Equal("CallStateEquals(NoAnswer)", rules[1].GetConditionsDisplayFormat());
+                var expected = new[] { "Normal Dialed All", "Missed VoiceMail: unknown CallStateEquals(NoAnswer)" };
+                Assert.Equal(expected, new DialplanService().GetRules().Select(r => new VMDialplanRule(new PBXGUIService(), r))
+                    .Select(row => row.RuleInfo.RouteState + " " + row.DestinationDisplayText + " " + row.ConditionDisplayText));
+                // The store writes its file 20 s after it is made (the stores of earlier tests write theirs there before).
+                Thread.Sleep(20000);
+                Assert.Equal(expected, ServiceLocator.GetService<ISettingsManager>().GetSettingsStore("ZenvoNo").ReadSettings<CollectionConfigs<RuleInfo>>("DialplanSettings").Elements
+                    .Select(r => r.RouteState + " " + r.Destination.GetDisplayFormat() + " " + r.GetConditionsDisplayFormat()));
             }
             finally
             {

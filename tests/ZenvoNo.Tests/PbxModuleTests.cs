@@ -11,7 +11,12 @@ using Ozeki.VoIP.PBX.Services;
 using PluginTests;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
+using GarmeNia.Util.Log;
+using GarmeNia.Util.PacketLog;
 using IxvaVia;
+using PacketDotNet;
+using SharpPcap;
+using SharpPcap.LibPcap;
 using VeltaBex.Config.ACL;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.Config.PBX;
@@ -102,12 +107,7 @@ namespace ZenvoNo.Tests
         [Fact]
         public void ACallFromAPSTNGatewayComesInFromItsLineAndOneFromAnotherAddressIsChallenged()
         {
-            // A PSTN device in SIP trunk (gateway) mode at 127.0.0.1, and a rule that takes only its calls.
-            var pbx = Pbx.StartModule(() =>
-            {
-                ServiceLocator.GetService<ISIPTrunkConfigStore>().Add(new PSTNConfig("pstn1") { Mode = PSTNMode.SIPTrunk, GatewayAddress = "127.0.0.1", GatewayPort = 5070, Enabled = true });
-                ServiceLocator.GetService<IDialplanConfigStore>().Add(new RuleInfo(new RuleSource(SourceType.OutsideLine, "pstn1"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls));
-            }, Type.GetType("TalveRia.SIPTrunkConverter, TalveRia", true), Type.GetType("TalveRia.Config.SIPTrunkConfigStore, TalveRia", true));
+            var pbx = StartWithGateway();
             try
             {
                 var desk = new Phone("700");
@@ -129,6 +129,61 @@ namespace ZenvoNo.Tests
             {
                 pbx.Stop();
             }
+        }
+
+        // With network capture on, the PBX's SIP/RTP filter passes a call's SIP packets to the packet logger, and when the call
+        // ends the capture file, named by the Call-ID without its last character, is placed under the call's master session.
+        [Fact]
+        public void ACallsSIPPacketsAreCapturedAndPlacedUnderItsMasterSessionWhenItEnds()
+        {
+            var pbx = StartWithGateway(() =>
+            {
+                var log = ServiceLocator.GetService<ILogConfigStore>();
+                var config = log.Settings;
+                config.NetworkCaptureEnabled = true;
+                log.Settings = config;
+            });
+            var packetLogger = ServiceLocator.GetService<IPacketLogger>();
+            ((ICoreService)packetLogger).Start();
+            string completed = null, master;
+            packetLogger.CaptureCompleted += (s, e) => completed = e.Item;
+            try
+            {
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Phone("700"));
+                var sip = ServiceLocator.GetService<IConfigurator>().ListenedEndpoints.First(e => e.Transport == TransportType.Udp);
+                using (var gateway = new SipAgent { Peer = new IPEndPoint(IPAddress.Parse(sip.Address), sip.Port) })
+                {
+                    gateway.Request("INVITE", "sip:700@" + sip.Address, "0301234567", "packet-log-call", 1);
+                    gateway.Receive("SIP/2.0 180");
+                    master = ServiceLocator.GetService<ICallManager>().ActiveSessions.Single().MasterSessionID;
+                    gateway.Request("CANCEL", "sip:700@" + sip.Address, "0301234567", "packet-log-call", 1);
+                    Assert.True(SpinWait.SpinUntil(() => completed == master, 10000));
+                }
+
+                var file = new CaptureFileReaderDevice(Path.Combine(LogPathHelper.GetPacketLogPath(), master, "packet-log-cal.pcap"));
+                file.Open();
+                PacketCapture packet;
+                Assert.Equal(GetPacketStatus.PacketRead, file.GetNextPacket(out packet));
+                Assert.StartsWith("INVITE sip:700@", Encoding.ASCII.GetString(packet.GetPacket().GetPacket().Extract<UdpPacket>().PayloadData));
+                file.Close();
+            }
+            finally
+            {
+                ((ICoreService)packetLogger).Stop();
+                pbx.Stop();
+            }
+        }
+
+        /// <summary>The PBX with a PSTN device in SIP trunk (gateway) mode at 127.0.0.1, and a rule that takes only its calls.</summary>
+        private static global::ZenvoNo.ZenvoNo StartWithGateway(Action configure = null)
+        {
+            return Pbx.StartModule(() =>
+            {
+                ServiceLocator.GetService<ISIPTrunkConfigStore>().Add(new PSTNConfig("pstn1") { Mode = PSTNMode.SIPTrunk, GatewayAddress = "127.0.0.1", GatewayPort = 5070, Enabled = true });
+                ServiceLocator.GetService<IDialplanConfigStore>().Add(new RuleInfo(new RuleSource(SourceType.OutsideLine, "pstn1"), new RuleDestination(DestinationType.Extension, "700"), RuleScope.Calls));
+                if (configure != null)
+                    configure();
+            }, Type.GetType("TalveRia.SIPTrunkConverter, TalveRia", true), Type.GetType("TalveRia.Config.SIPTrunkConfigStore, TalveRia", true));
         }
     }
 }

@@ -136,7 +136,7 @@ namespace GarmeNia.Util.PacketLog
         /// Offers a captured UDP packet to every filter and appends it to the capture file of each
         /// filter that passes it.
         /// </summary>
-        internal void OnPacket(RawCapture raw)
+        private void OnPacket(RawCapture raw)
         {
             var ip = raw.GetPacket().Extract<IPPacket>();
             var udp = ip == null ? null : ip.Extract<UdpPacket>();

@@ -472,8 +472,8 @@ namespace Ozeki.VoIP.Engine
                 if (auth == null) return;
                 if (!auth.AuthenticationAccepted)
                 {
-                    Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused by the PBX: no registration of "
-                        + SIPMessageText.UserOf(request["From"]) + " from there (registered: " + string.Join(", ", registrar.All.Select(e => e.ExtensionID + "@" + e.InstanceInfo.Transport.RemoteEndPoint)) + ")");
+                    Common.Logger.Logger.Log(0, Common.Logger.LogLevel.Warning, "VoIPSDK.SIP", "INVITE from " + from + " refused by the PBX: the authentication of "
+                        + SIPMessageText.UserOf(request["From"]) + " was not accepted");
                     Reply(l, from, request, 403, null);
                     return;
                 }

@@ -19,7 +19,7 @@ namespace Ozeki.VoIP.Engine
 
         static readonly Dictionary<int, string> Phrases = new Dictionary<int, string>
         {
-            { 100, "Trying" }, { 180, "Ringing" }, { 200, "OK" }, { 400, "Bad Request" }, { 401, "Unauthorized" }, { 403, "Forbidden" },
+            { 100, "Trying" }, { 180, "Ringing" }, { 200, "OK" }, { 202, "Accepted" }, { 400, "Bad Request" }, { 401, "Unauthorized" }, { 403, "Forbidden" },
             { 404, "Not Found" }, { 408, "Request Timeout" }, { 415, "Unsupported Media Type" }, { 480, "Temporarily Unavailable" }, { 481, "Call/Transaction Does Not Exist" },
             { 486, "Busy Here" }, { 487, "Request Terminated" }, { 500, "Server Internal Error" }, { 501, "Not Implemented" }, { 603, "Decline" }
         };
