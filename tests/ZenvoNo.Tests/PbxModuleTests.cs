@@ -20,7 +20,12 @@ using SharpPcap.LibPcap;
 using VeltaBex.Config.ACL;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.Config.PBX;
+using VeltaBex.Config.SIP;
 using VeltaBex.Config.SIPTrunk;
+using EltaTor.Templates.Notifications;
+using GarmeNia.WCF;
+using TalveRia.GUI;
+using ZenvoNo.GUI.SIPExtension;
 using Xunit;
 
 namespace ZenvoNo.Tests
@@ -170,6 +175,31 @@ namespace ZenvoNo.Tests
             finally
             {
                 ((ICoreService)packetLogger).Stop();
+                pbx.Stop();
+            }
+        }
+
+        // A details page asks its GUI service over WCF for the notices: an outside line with no rule is told it has
+        // no outbound and no inbound rule, an extension only that its phone has never registered.
+        [Fact]
+        public void TheRuleNoticesGoToAnOutsideLineWithNoRuleAndNotToAnExtension()
+        {
+            var pbx = StartWithGateway(() =>
+            {
+                ServiceLocator.GetService<ISIPTrunkConfigStore>().Add(new PSTNConfig("pstn2") { Mode = PSTNMode.SIPTrunk, GatewayAddress = "127.0.0.1", GatewayPort = 5071, Enabled = true });
+                ServiceLocator.GetService<ISIPExtensionConfigStore>().Add(new SIPExtensionInfo("2000", "2000", "pw2000", true));
+            });
+            try
+            {
+                using (new WcfService(typeof(ISIPTrunkingGUIService), Type.GetType("TalveRia.GUI.SIPTrunkProvider, TalveRia", true)))
+                using (var line = WCFChannelFactory.CreateChannel<ISIPTrunkingGUIService>())
+                    Assert.Equal(new[] { NotificationTypes.OutboundCallRule, NotificationTypes.InboundCallRule }, line.Service.GetNotifications("pstn2").Select(n => n.Type).ToArray());
+                using (new WcfService(typeof(ISIPExtensionGUIService), typeof(SIPExtensionProvider)))
+                using (var extension = WCFChannelFactory.CreateChannel<ISIPExtensionGUIService>())
+                    Assert.Equal(new[] { NotificationTypes.Normal }, extension.Service.GetNotifications("2000").Select(n => n.Type).ToArray());
+            }
+            finally
+            {
                 pbx.Stop();
             }
         }

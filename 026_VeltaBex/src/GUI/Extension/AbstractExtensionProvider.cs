@@ -582,7 +582,7 @@ namespace VeltaBex.GUI.Extension
         public virtual List<NotificationEntry> GetNotifications(string id)
         {
 
-            if (this.ExtensionType == ExtensionType.Extension)
+            if (this.ExtensionType == ExtensionType.OutsideLine)
             {
                 return GetOutsideLineNotifications(id);
             }

@@ -6,7 +6,7 @@ using EltaTor.Templates.Notifications;
 namespace VeltaBex.GUI.Notifications
 {
     /// <summary>
-    /// Notice for extensions that lack an inbound rule; rendered by the "InboundRule" template.
+    /// Notice for outside lines that lack an inbound rule; rendered by the "InboundRule" template.
     /// </summary>
     [DataContract]
     public class InboundRuleNotificationEntry : NotificationEntry
