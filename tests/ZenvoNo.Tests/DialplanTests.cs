@@ -216,6 +216,27 @@ namespace ZenvoNo.Tests
             }
         }
 
+        // The inbound rule an outside line's details page makes routes that line's calls to the extension picked.
+        [Fact]
+        public void AnOutsideLinesAutoInboundRuleRoutesItsCalls()
+        {
+            var pbx = Pbx.StartModule(() => ServiceLocator.GetService<IDialplanConfigStore>().AddOutsideLineAutoInboundRule("line", "700", RuleScope.Calls));
+            try
+            {
+                var desk = new Phone("700");
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(desk);
+                var call = ServiceLocator.GetService<IPBXCallFactory>().CreateServerCall(new Phone("line", "Line"), "123");
+
+                ServiceLocator.GetService<ICallManager>().RouteCall(call);
+
+                Assert.Single(desk.Calls);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
         // A rule saved from the editor with "Send to extension specified by the dialed number" (posted as
         // Dialed) sends a call to the dialled extension.
         [Fact]

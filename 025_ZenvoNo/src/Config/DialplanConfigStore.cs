@@ -207,7 +207,7 @@ namespace ZenvoNo.Config
             }
 
             var ruleSource = new RuleSource(SourceType.Any, null);
-            var ruleDestination = new RuleDestination(DestinationType.ServiceId, owner, 90);
+            var ruleDestination = new RuleDestination(DestinationType.OutsideLine, owner, 90);
 
             var conditionPrefix = new SingleCondition("DialedNum", ConditionOperator.StartsWith,
                 prefix);
@@ -247,7 +247,7 @@ namespace ZenvoNo.Config
             var rule = new RuleInfo
             {
                 Destination = new RuleDestination(DestinationType.Extension, destinationext, 90),
-                Source = new RuleSource(SourceType.ServiceId, extensionid),
+                Source = new RuleSource(SourceType.OutsideLine, extensionid),
                 RouteState = default(RouteState),
                 Scope = scope,
                 Description = string.Format("Auto inbound rule for {0}", extensionid)
@@ -339,7 +339,7 @@ namespace ZenvoNo.Config
         }
 
         /// <summary>
-        /// Removes every rule whose source or destination is this extension or service ID.
+        /// Removes every rule whose source or destination is this extension or outside line.
         /// </summary>
         public void RemoveAtSpecificSourceorOrDestination(string extensionid)
         {
@@ -353,14 +353,14 @@ namespace ZenvoNo.Config
                 foreach (RuleInfo rule in l_rules)
                 {
                     if (rule.Source != null)
-                        if (rule.Source.SourceType == SourceType.Extension || rule.Source.SourceType == SourceType.ServiceId)
+                        if (rule.Source.SourceType == SourceType.Extension || rule.Source.SourceType == SourceType.OutsideLine)
                             if (rule.Source.SourceParameter == extensionid)
                             {
                                 l_removerlist.Add(rule);
                                 continue;
                             }
                     if (rule.Destination != null)
-                        if (rule.Destination.DestinationType == DestinationType.Extension || rule.Destination.DestinationType == DestinationType.ServiceId)
+                        if (rule.Destination.DestinationType == DestinationType.Extension || rule.Destination.DestinationType == DestinationType.OutsideLine)
                             if (rule.Destination.DestinationId == extensionid)
                             {
                                 l_removerlist.Add(rule);
@@ -481,7 +481,7 @@ namespace ZenvoNo.Config
                 foreach (var rule in GetAll())
                 {
                     if (rule.Destination != null)
-                        if (rule.Destination.DestinationType == DestinationType.ServiceId || rule.Destination.DestinationType == DestinationType.Extension)
+                        if (rule.Destination.DestinationType == DestinationType.OutsideLine || rule.Destination.DestinationType == DestinationType.Extension)
                             if (rule.Destination.DestinationId == extensionId)
                                 if (rule.Conditions.Contains("DialedNum", extensionId, ConditionOperator.StartsWith))
                                     return true;
@@ -502,13 +502,13 @@ namespace ZenvoNo.Config
         }
 
         /// <summary>
-        /// Only destinations of type extension or service ID can match, and only by exact ID.
+        /// Only destinations of type extension or outside line can match, and only by exact ID.
         /// </summary>
         private bool MatchDestination(RuleInfo ruleInfo, string extensionID)
         {
             if (ruleInfo.Destination == null)
                 return false;
-            if (ruleInfo.Destination.DestinationType != DestinationType.Extension && ruleInfo.Destination.DestinationType != DestinationType.ServiceId)
+            if (ruleInfo.Destination.DestinationType != DestinationType.Extension && ruleInfo.Destination.DestinationType != DestinationType.OutsideLine)
                 return false;
             if (ruleInfo.Destination.DestinationId != extensionID)
                 return false;

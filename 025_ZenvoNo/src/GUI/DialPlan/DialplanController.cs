@@ -299,7 +299,7 @@ namespace ZenvoNo.GUI.DialPlan
 			switch (type)
 			{
 				case RuleFilterType.InboundCalls:
-					sourceType = SourceType.AnyLocalExtension_IN;
+					sourceType = SourceType.AnyOutsideLine;
 					break;
 				case RuleFilterType.OutboundCalls:
 					sourceType = SourceType.AnyExtension;

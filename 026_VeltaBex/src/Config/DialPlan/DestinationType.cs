@@ -22,7 +22,7 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		VoiceMail,
 
-        // Names 025 uses with no counterpart above; nothing here produces them.
-        ServiceId = 100, MyPhoneApp
+        // A name 025 uses with no counterpart above; nothing here produces it.
+        MyPhoneApp = 100
 	}
 }

@@ -25,7 +25,7 @@ namespace VeltaBex.Config.DialPlan
         [EnumMember]
         System,
 
-        // Names 025 uses with no counterpart above; nothing here produces them.
-        None = 100, AnyLocalExtension_IN, ServiceId
+        // A name 025 uses with no counterpart above; nothing here produces it.
+        None = 100
     }
 }
