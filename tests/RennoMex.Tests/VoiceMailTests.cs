@@ -68,10 +68,14 @@ namespace RennoMex.Tests
 
             var call = engine.Call(new Phone("2001"), "8000");
             Assert.True(Engine.WaitFor(() => call.CallState.IsInCall()), "state: " + call.CallState);
-            call.StartDTMFSignal(DtmfNamedEvents.Dtmf1);
-            call.StopDTMFSignal(DtmfNamedEvents.Dtmf1);
 
-            Assert.True(Engine.WaitFor(() => VoiceMailHelper.GetOldVoiceMails("2001", Root).Count() == 1, 30000));
+            // The menu listens only once its script's task runs, so 1 is pressed again, as a caller would, until the message moves.
+            Assert.True(Engine.WaitFor(() =>
+            {
+                call.StartDTMFSignal(DtmfNamedEvents.Dtmf1);
+                call.StopDTMFSignal(DtmfNamedEvents.Dtmf1);
+                return VoiceMailHelper.GetOldVoiceMails("2001", Root).Count() == 1;
+            }, 30000));
             Assert.Empty(VoiceMailHelper.GetNewVoiceMails("2001", Root));
             call.HangUp();
             service.Stop();
