@@ -29,7 +29,7 @@ namespace TalnoTro.GUI
             // null returns 0.
             int port = -1;
             string username = formCollection["UserName"] ?? string.Empty;
-            string password = formCollection["Password"] ?? string.Empty;
+            string password = GarmeNia.Encryption.SymmetricEncryptor.Decrypt(formCollection["Password"] ?? string.Empty);
             try
             {
                 port = Convert.ToInt32(formCollection["Port"]);

@@ -38,7 +38,7 @@ namespace VelraVia.GUI.Controllers.Details
         private const string infoText = @"The addressbook of Ozeki Phone Sytem XE lets you create a compiled addressbook consisting of different provider sources. Contacts existing in the addressbook can be used to identify the owners of incoming calls, or to "+
             @"replace the phone numbers to information regarding the owner of the call. The addressbook can be accessed from all external APIs and can be easily paged and searched for your convenience. User rights regarding information queries are controlled by the "+
             @"<b>"+
-                @"<a href='/PreferencesBar/Index?subMenu=Acl' target='_blank'>"+
+                @"<a href='/SecurityBar/Index?subMenu=Acl' target='_blank'>"+
                     @"User Access Profile"+
                 @"</a>"+
             @"</b> "+

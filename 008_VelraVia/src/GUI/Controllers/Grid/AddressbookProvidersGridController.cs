@@ -188,7 +188,7 @@ namespace VelraVia.GUI.Controllers.Grid
             var result = new CategoryListControl("Add new addressbook provider", CategoryColor.Teal);
 
             result.Title = "User rights regarding information queries are controlled by the <b>"
-                           + "<a href='/PreferencesBar/Index?subMenu=Acl' target='_blank'>User Access Profile</a>"
+                           + "<a href='/SecurityBar/Index?subMenu=Acl' target='_blank'>User Access Profile</a>"
                            + "</b> system. Each newly added provider is automatically added as allowed to every profile, "
                            + "therefore revoking rights must be done manually on the Preferences configuration form.";
 
