@@ -178,7 +178,8 @@ namespace ZenvoNo.Tests
 
                 Assert.Equal("Registered, ready for calls", providers.GetExtensionStatus("2000").DetailedStatus);
                 Assert.StartsWith("1/1 member", providers.GetExtensionStatus("800").DetailedStatus);
-                Assert.Equal("Registered, ready for calls", providers.GetExtensionStatus("9000").DetailedStatus);
+                // The API extension joins the container when the store's added event, sent on a task of its own, is handled.
+                Until(() => providers.GetExtensionStatus("9000").DetailedStatus == "Registered, ready for calls");
             }
         }
 
