@@ -120,6 +120,8 @@ namespace OPSSDKPlugin.OPS.TCP
 
         public void Connect(string host, int port)
         {
+            this.host = host;
+            this.port = port;
             if (socket.Connected)
                 return;
             socket.Connect(host, port);
