@@ -7,6 +7,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Runtime.Serialization;
 using System.IO;
+using System.Globalization;
 using OPSSDKCommon.Remote;
 
 namespace OPSSDKCommon.Remote
@@ -198,7 +199,11 @@ namespace OPSSDKCommon.Remote
                             if (p.CanWrite)
                                 p.SetValue(o, v, null);
                             else
-                                p.DeclaringType.GetProperty(p.Name).SetValue(o, v, null);
+                            {
+                                PropertyInfo dp = p.DeclaringType.GetProperty(p.Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                                if (dp != null && dp.CanWrite)
+                                    dp.SetValue(o, v, null);
+                            }
                         }
                     }
                 }
@@ -210,7 +215,7 @@ namespace OPSSDKCommon.Remote
         {
             if (typeDescription.IsPrimitive || typeDescription == typeof(string) || typeDescription == typeof(decimal) || typeDescription == typeof(DateTime))
             {
-                return Convert.ChangeType(root.Value, typeDescription);
+                return Convert.ChangeType(root.Value, typeDescription, CultureInfo.InvariantCulture);
             }
 
             if (typeDescription == typeof(TimeSpan))
