@@ -71,10 +71,12 @@ namespace OPSSDKPlugin.Managers
             // the client are not used. A null request or a null Id means unregister.
             if (providerInfo != null && providerInfo.Id != null)
             {
-                // TryAdd is called only after CreateAddressbookProvider has already registered the
-                // provider. If the client already has one, the new provider stays registered with
-                // the service but is never tracked or removed.
-                this.addressbookProviders.TryAdd(client, CreateAddressbookProvider(client, new AddressbookProvider("87A82EF1-711D-41E5-837B-5715EBC80C3D", "OPS SDK Provider", "API")));
+                // A provider is created and registered only when the client does not have one yet;
+                // otherwise the existing provider is kept.
+                if (!this.addressbookProviders.ContainsKey(client))
+                {
+                    this.addressbookProviders.TryAdd(client, CreateAddressbookProvider(client, new AddressbookProvider("87A82EF1-711D-41E5-837B-5715EBC80C3D", "OPS SDK Provider", "API")));
+                }
             }
             else
             {
