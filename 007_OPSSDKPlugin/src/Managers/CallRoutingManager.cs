@@ -41,10 +41,10 @@ namespace OPSSDKPlugin.Managers
 
             if (e.Item)
             {
-                // The interceptor is registered with the dialplan before TryAdd runs, so a second
-                // enable for the same client registers another interceptor that the dictionary
-                // never holds and RemoveInterceptor never unregisters.
-                interceptors.TryAdd(client, AddInterceptor(client));
+                // A client that already holds an interceptor keeps it, so a second enable does not
+                // register another one with the dialplan.
+                if (!interceptors.ContainsKey(client))
+                    interceptors.TryAdd(client, AddInterceptor(client));
             }
             else
             {
