@@ -175,8 +175,10 @@ namespace OPSSDKPlugin.Managers
 
                 if (mHandler != null)
                 {
-                    _mediaHandlers.TryRemove(mHandler.ChannelId, out mHandler);
-                    mHandler.Dispose();
+                    if (_mediaHandlers.TryRemove(mHandler.ChannelId, out mHandler))
+                    {
+                        mHandler.Dispose();
+                    }
                 }
             }
         }
