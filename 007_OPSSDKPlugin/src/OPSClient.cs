@@ -26,8 +26,8 @@ namespace OPSSDKPlugin
         private readonly IClient client;
 
         /// <summary>
-        /// currentUser is set only by UserLoggedIn and is not read by the CurrentUser property,
-        /// which uses _currentUser; the two can hold different users.
+        /// currentUser is set only by UserLoggedIn, which also sets _currentUser, the field behind
+        /// the CurrentUser property.
         /// </summary>
         private UserConfig currentUser = null;
         private bool loginResult = false;
@@ -50,12 +50,13 @@ namespace OPSSDKPlugin
         }
 
         /// <summary>
-        /// Stores the user in currentUser, not in the CurrentUser property, though it also resets
-        /// the login time.
+        /// Stores the user in currentUser and in the field behind the CurrentUser property, and
+        /// resets the login time.
         /// </summary>
         public void UserLoggedIn(UserConfig user)
         {
             this.currentUser = user;
+            this._currentUser = user;
             this.loginDate = DateTime.Now;
         }
 
