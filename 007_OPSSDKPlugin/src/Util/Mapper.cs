@@ -65,8 +65,13 @@ namespace OPSSDKPlugin.Util
                 }
                 else
                 {
-                    // Read-only properties go through the declaring type's lookup instead.
-                    prop.DeclaringType.GetProperty(prop.Name).SetValue(result, properties[prop.Name], null);
+                    // Read-only properties go through the declaring type's lookup instead, and are
+                    // skipped when that has no setter either.
+                    PropertyInfo declared = prop.DeclaringType.GetProperty(prop.Name);
+                    if (declared.CanWrite)
+                    {
+                        declared.SetValue(result, properties[prop.Name], null);
+                    }
                 }
             }
 
@@ -95,7 +100,11 @@ namespace OPSSDKPlugin.Util
                 }
                 else
                 {
-                    prop.DeclaringType.GetProperty(prop.Name).SetValue(result, properties[prop.Name], null);
+                    PropertyInfo declared = prop.DeclaringType.GetProperty(prop.Name);
+                    if (declared.CanWrite)
+                    {
+                        declared.SetValue(result, properties[prop.Name], null);
+                    }
                 }
             }
 
