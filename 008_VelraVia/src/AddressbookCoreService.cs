@@ -58,7 +58,9 @@ namespace VelraVia
 
             foreach (var providerConfig in providerConfigs)
             {
-                AddAddressbookProvider(AddressbookProviderFactory.CreateProvider(providerConfig), true);
+                var configProvider = AddressbookProviderFactory.CreateProvider(providerConfig);
+                if (configProvider != null)
+                    AddAddressbookProvider(configProvider, true);
             }
         }
 
