@@ -91,11 +91,16 @@ namespace VelraVia.GUI.Controllers.Grid
             List<IGridControlItem> items=new List<IGridControlItem>();
 
             PageResult<AddressbookEntry> addressbookPageResult;
-            // With no provider chosen the grid shows the first provider's entries; First() throws
+            // With no provider chosen the grid shows the first provider's entries; the grid is empty
             // when the user has no providers.
             if (string.IsNullOrEmpty(gridProperties.Provider))
             {
-                var providerInfo =GuiService.GetProviders(User.Identity.Name).First();
+                var providerInfo =GuiService.GetProviders(User.Identity.Name).FirstOrDefault();
+                if (providerInfo == null)
+                {
+                    rowCount = 0;
+                    return items;
+                }
 
                 addressbookPageResult = GuiService.GetEntriesPaged(new List<string>() { providerInfo.Id },
                     gridProperties.PageIndex,
