@@ -28,10 +28,14 @@ namespace VelraVia.Model
             {
                 return null;
             }
-            // The extension's leading dot is dropped and the rest title-cased, so ".csv" and
-            // ".CSV" both parse as Csv; an extension that names no enum member makes Enum.Parse
-            // throw rather than return null, and a file with no extension fails at Substring.
-            AddressbookFileType fileType = (AddressbookFileType)Enum.Parse(typeof(AddressbookFileType), CultureInfo.CurrentCulture.TextInfo.ToTitleCase(fileInfo.Extension.Substring(1)));
+            // The extension's leading dot is dropped and the rest parsed ignoring case, so ".csv" and
+            // ".CSV" both parse as Csv; an extension that names no enum member returns null,
+            // and a file with no extension fails at Substring.
+            AddressbookFileType fileType;
+            if (!Enum.TryParse(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(fileInfo.Extension.Substring(1)), true, out fileType))
+            {
+                return null;
+            }
             switch (fileType)
             {
                 case AddressbookFileType.Csv:
