@@ -62,9 +62,9 @@ namespace VelraVia.Providers.HTTP
                 stringParameters.Add(propertyInfo.Name, value.ToString());
             }
 
-            // Values are joined as they are, without URL encoding, so a value holding '&' or '='
-            // splits into extra parameters.
-            return string.Join("&", stringParameters.Select(d => string.Format("{0}={1}", d.Key, d.Value)));
+            // Values are URL-encoded before joining, so a value holding '&' or '='
+            // stays a single parameter.
+            return string.Join("&", stringParameters.Select(d => string.Format("{0}={1}", d.Key, Uri.EscapeDataString(d.Value ?? string.Empty))));
         }
 	}
 }
