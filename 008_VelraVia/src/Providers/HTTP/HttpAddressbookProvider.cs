@@ -267,10 +267,10 @@ namespace VelraVia.Providers.HTTP
 
         private AddressbookFileType GetContentType(string contentType)
         {
-            // Any Content-Type ending in "json", e.g. "application/json", selects JSON; a missing
-            // header or a charset suffix such as "application/json; charset=utf-8" falls back to
+            // Any Content-Type whose media type ends in "json", e.g. "application/json" or
+            // "application/json; charset=utf-8", selects JSON; a missing header falls back to
             // XML.
-            if (contentType != null && contentType.ToLower().EndsWith("json"))
+            if (contentType != null && contentType.Split(';')[0].Trim().ToLower().EndsWith("json"))
             {
                 return AddressbookFileType.Json;
             }
