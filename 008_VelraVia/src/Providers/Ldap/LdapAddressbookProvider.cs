@@ -107,6 +107,7 @@ namespace VelraVia.Providers.Ldap
 
                 foreach( string trash in trashFilters)
                 {
+                    cache[trash].Result.Dispose();
                     cache.Remove(trash);
                 }
             }
@@ -562,7 +563,7 @@ namespace VelraVia.Providers.Ldap
         private void ParseMapping(string mapping)
         {
             Mapping = new Dictionary<string, LdapProperty>();
-            string[] lines = mapping.Split('\n');
+            string[] lines = (mapping ?? "").Split('\n');
             List<string> addressbookProps = AddressbookUtil.GetAddressbookEntryProps();
 
             foreach (string line in lines)
