@@ -122,9 +122,8 @@ namespace VelraVia.Providers
             {
                 int total;
                 var results = addressbookDao.GetEntriesPaged(pageNumber, rowsPerPage, ascending, filter, out total);
-                // The total passed is the number of rows on this page, not the overall total the
-                // DAO reports through out.
-                return new PageResult<AddressbookEntry>(results.Count(), results);
+                // The total passed is the overall total the DAO reports through out.
+                return new PageResult<AddressbookEntry>(total, results);
             }
             catch (Exception e)
             {
