@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using log4net;
 using VelraVia.Config.Providers;
 using VelraVia.Providers;
@@ -65,18 +66,21 @@ namespace VelraVia.Providers.Sql
 
         public override AddressbookEntry GetEntryById(string id)
         {
-            // Every read here and below assumes construction reached the DAO; after an early
-            // return addressbookDb is null.
+            // After an early return from construction addressbookDb is null; reads then yield
+            // nothing.
+            if (addressbookDb==null) return null;
             return addressbookDb.GetEntryById(id);
         }
 
         public override int GetEntryCount()
         {
+            if (addressbookDb==null) return 0;
             return addressbookDb.GetEntryCount();
         }
 
         public override PageResult<AddressbookEntry> GetEntries()
         {
+            if (addressbookDb==null) return new PageResult<AddressbookEntry>(0, new List<AddressbookEntry>());
             var result = addressbookDb.GetEntries();
             // The total count equals the returned list size because this call is not paged.
             return new PageResult<AddressbookEntry>(result.Count, result);
@@ -84,12 +88,13 @@ namespace VelraVia.Providers.Sql
 
         public override PageResult<AddressbookEntry> GetEntriesPaged(int pageNumber, int rowsPerPage, bool ascending, AddressbookFilter filter)
         {
+            if (addressbookDb==null) return new PageResult<AddressbookEntry>(0, new List<AddressbookEntry>());
             return addressbookDb.GetEntriesFilteredByPage(pageNumber, rowsPerPage, ascending, filter);
         }
 
         public override void ProviderRemoved()
         {
-            addressbookDb.Disconnect();
+            if (addressbookDb!=null) addressbookDb.Disconnect();
         }
 
     }
