@@ -395,7 +395,7 @@ namespace MelleTra.CallRecording
 
         /// <summary>
         /// The pattern is yyyy_MM_dd_HHmmss_caller_callee_sessionID, and the extension is the
-        /// lowercased format name, e.g. MP3 gives "mp3". Video in MP4 gives two files, one ending
+        /// lowercased format name, e.g. MP3 gives "mp3". MP4 gives two files, one ending
         /// "_caller.mp4" and one ending "_callee.mp4". The session ID keeps calls in the same
         /// second between the same parties apart.
         /// </summary>
@@ -406,7 +406,7 @@ namespace MelleTra.CallRecording
             DateTime now = DateTime.Now;
             string fileFormat = _config.RecordingFormat.ToString().ToLower();
 
-            if (_recordVideo && _recordingFormat == RecordingFormat.MP4)
+            if (_recordingFormat == RecordingFormat.MP4)
             {
                 string id = String.Format("{0}_{1}_{2}_{3}", now.ToString("yyyy_MM_dd_HHmmss"), caller, callee, _session.SessionID);
                 string fileName = Path.Combine(_config.RecordingPath, id);
