@@ -37,12 +37,12 @@ namespace MelleTra.CallRecording
         }
 
         /// <summary>
-        /// use_passive and enable_ssl are not passed on; the instance properties fixed in the
-        /// constructor are used instead.
+        /// use_passive and enable_ssl are passed on to the upload request; the other settings
+        /// come from the instance properties fixed in the constructor.
         /// </summary>
         public bool UploadFile(string file_path, string path_to_upload = null, bool use_passive = true, bool enable_ssl = false)
         {
-            return UploadToFTPServer(FTPServer, Username, Password, file_path, logger: logger, path_to_upload: path_to_upload, keep_alive: KeepAlive, use_passive: UsePassive, use_binary: UseBinary, enable_ssl: EnableSSL);
+            return UploadToFTPServer(FTPServer, Username, Password, file_path, logger: logger, path_to_upload: path_to_upload, keep_alive: KeepAlive, use_passive: use_passive, use_binary: UseBinary, enable_ssl: enable_ssl);
         }
 
         public void CreateDirectory(string directory)
