@@ -37,8 +37,10 @@ namespace MelleTra.CallRecording
 
         void Init()
         {
-            // Talk time is formatted as minutes:seconds, so 1 h 2 min 5 s shows as "02:05".
-            durationofCall = session.TalkDuration.ToString("mm\\:ss");
+            // Talk time is formatted as minutes:seconds, led by whole hours when present, so 1 h 2 min 5 s shows as "1:02:05".
+            durationofCall = session.TalkDuration.TotalHours >= 1
+                ? String.Format("{0}:{1}", (int)session.TalkDuration.TotalHours, session.TalkDuration.ToString("mm\\:ss"))
+                : session.TalkDuration.ToString("mm\\:ss");
             var callersExtension = session.CallerInfo.Owner;
             var calleeExtension = session.CalleeInfo.Owner;
 
