@@ -52,7 +52,7 @@ namespace MelleTra.GUI.CallHistory
 
                 if (createdRecordingPath == null)
                 {
-                    return new FilePathResult(string.Empty, string.Empty);
+                    return null;
                 }
                 if (Response.Headers["Content-Disposition"] == null)
                 {
@@ -77,7 +77,7 @@ namespace MelleTra.GUI.CallHistory
                 var zippath = ZipperGuiService.ZipDirectory(zipfilename, packetLogPath);
                 if (zippath == null)
                 {
-                    return new FilePathResult(string.Empty, string.Empty);
+                    return null;
                 }
                 if (Response.Headers["Content-Disposition"] == null)
                 {
@@ -85,7 +85,7 @@ namespace MelleTra.GUI.CallHistory
                 }
                 return new FilePathResult(zippath, "Content-Type: application/zip, application/octet-stream");
             }
-            return new FilePathResult(string.Empty, string.Empty);
+            return null;
         }
 
         public void DeleteRecordingFile(string id)
