@@ -35,7 +35,7 @@ namespace MelleTra.GUI.CallHistory
 
         public DateTime GetLastCallDateTime(string id)
         {
-            CallHistoryEntry lastEntry = _callHistory.GetAll(item => item.Source.Equals(id) || item.Destination.Equals(id)).LastOrDefault();
+            CallHistoryEntry lastEntry = _callHistory.GetAll(item => (item.Source != null && item.Source.Equals(id)) || (item.Destination != null && item.Destination.Equals(id))).LastOrDefault();
             // When the id has no record, the current time is returned instead of a missing value.
             return lastEntry != null ? lastEntry.DateTime : DateTime.Now;
         }
@@ -69,8 +69,8 @@ namespace MelleTra.GUI.CallHistory
             }
             else
             {
-                totalItemCount = _callHistory.Count();
                 entries = _callHistory.GetAll();
+                totalItemCount = searchChildSessions ? entries.Count() : entries.Count(item => item.IsMasterSession);
             }
 
             totalRecords = totalItemCount;
