@@ -166,8 +166,17 @@ namespace MelleTra.GUI.CallRecording
 
             // Checks that the root drive exists and that the path text actually contains that
             // root, which rejects a relative path resolved against the current drive.
-            if (!Directory.Exists(Directory.GetDirectoryRoot(model.RecordingPath))
-                    || !model.RecordingPath.Contains(Directory.GetDirectoryRoot(model.RecordingPath)))
+            bool validRecordingPath;
+            try
+            {
+                validRecordingPath = Directory.Exists(Directory.GetDirectoryRoot(model.RecordingPath))
+                        && model.RecordingPath.Contains(Directory.GetDirectoryRoot(model.RecordingPath));
+            }
+            catch (Exception)
+            {
+                validRecordingPath = false;
+            }
+            if (!validRecordingPath)
             {
                 result.Add(new ValidationResult("RecordingPath", "The given recording path is not valid."));
             }
