@@ -221,7 +221,7 @@ namespace MelleTra.GUI.MessageHistory
         }
         else
         {
-          shortSubject = display.Subject.Length > SubjectLength ? display.Subject.Substring(0, SubjectLength).Replace("\n", "").Replace("\r", "") + "..." : display.Subject.Replace("\n", "").Replace("\r", "");
+          shortSubject = (display.Subject ?? string.Empty).Length > SubjectLength ? display.Subject.Substring(0, SubjectLength).Replace("\n", "").Replace("\r", "") + "..." : (display.Subject ?? string.Empty).Replace("\n", "").Replace("\r", "");
         }
 
         display.Subject = GetSubjectInfoHtml(display.Subject, display.MessageContent, HttpUtility.HtmlEncode(shortSubject));
