@@ -1,6 +1,6 @@
 namespace MelleTra.GUI.Views
 {
-    public partial class CallRecordingForwardRecordsCustomView : System.Web.Mvc.WebViewPage<object>
+    public partial class CallRecordingForwardRecordsCustomView : System.Web.Mvc.WebViewPage<dynamic>
     {
     }
 }
