@@ -99,12 +99,18 @@ namespace OzCallQueuePlugin
             }
         }
         /// <summary>
-        /// With no running extension for the ID, one is created from the new config. Otherwise the
-        /// existing one is updated in place.
+        /// A disabled config removes any running extension for the ID. Otherwise, with no running
+        /// extension for the ID, one is created from the new config, else the existing one is
+        /// updated in place.
         /// </summary>
         private void callQueueConfigStore_CallQueueModified(object sender, ConfigurationChangedEventArgs<CallQueueConfig> e)
         {
             CallQueueConfig config = e.NewConfig;
+            if (!config.Enabled)
+            {
+                RemoveCallQueue(config);
+                return;
+            }
             ICallQueueExtension ext = GetCallQueue(config.ID);
             if (ext == null)
             {
