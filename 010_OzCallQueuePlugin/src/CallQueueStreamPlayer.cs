@@ -101,6 +101,13 @@ namespace OzCallQueuePlugin
             //for maximum wait time earned
             if (state == CallQueueStates.RingTimeout && e.State == CallState.InCall)
             {
+                RunTimeoutBehaviour();
+            }
+        }
+
+        private void RunTimeoutBehaviour()
+        {
+            {
                 // The call ends later, in goodByeTextToSpeach_Stopped. Empty text or an empty
                 // transfer number falls through to hang-up.
                 if (callQueueConfig.TimeoutBehaviour == CallQueueTimeoutBehaviour.TextToSpeech &&
@@ -264,7 +271,7 @@ namespace OzCallQueuePlugin
                         AttachAudioHandlerToCall(mp3StreamPlayback);
                         return;
                     }
-
+                    HandleNoIntro();
                 }
                 else if (callQueueConfig.IntroPrompt == CallQueueConfig.IntroPromptType.TEXT)
                 {
@@ -298,7 +305,8 @@ namespace OzCallQueuePlugin
 
         /// <summary>
         /// Stops announcements, answers a still-ringing call and sets RingTimeout, so the next
-        /// InCall state change runs the configured timeout behaviour.
+        /// InCall state change runs the configured timeout behaviour, or it runs at once when
+        /// music on hold is configured and the call is already in call.
         /// </summary>
         public void MaximumWaitTimeEarned()
         {
@@ -319,6 +327,12 @@ namespace OzCallQueuePlugin
                 state = CallQueueStates.RingTimeout;
 
                 TryUnHoldIncomingCall();
+
+                // With music the call is never held, so no InCall state change follows.
+                if (musicOnHoldStreamPlayback != null && incomingCall.CallState.IsInCall())
+                {
+                    RunTimeoutBehaviour();
+                }
             }
         }
 
