@@ -143,6 +143,9 @@ namespace JalvoNix
 
                 _states.Remove(welcomeState);
 
+                // The room may have closed while the greeting played, so it is rebuilt if needed.
+                TryCreateConferenceRoom();
+
                 // Only from here does the caller count in ParticipantCount.
                 _conferenceRoom.AddToConference(welcomeState.Call);
             }
