@@ -136,6 +136,14 @@ namespace JalvoNix
                 {
                     PauseMedia();
                 }
+
+                else if (e.State.IsCallEnded())
+                {
+                    Call.CallStateChanged -= CallStateChanged;
+                    _announcer.Stopped -= Announcer_Stopped;
+
+                    DisposeMedia();
+                }
             }
         }
 
