@@ -147,9 +147,12 @@ namespace OzDatabasePlugin.GartaTor
         /// </summary>
         private void OnCompleted()
         {
-            Engine.Completed -= EngineOnCompleted;
-            Engine.ErrorOccured -= EngineOnErrorOccured;
-            Engine.NotificationSent -= EngineOnNotificationSent;
+            if (Engine != null)
+            {
+                Engine.Completed -= EngineOnCompleted;
+                Engine.ErrorOccured -= EngineOnErrorOccured;
+                Engine.NotificationSent -= EngineOnNotificationSent;
+            }
             _call.CallStateChanged -= CallOnCallStateChanged;
 
             // A call still ringing is rejected; a live call is hung up and timed; an ended call
@@ -168,7 +171,8 @@ namespace OzDatabasePlugin.GartaTor
 
             // Clamps a negative span, such as after a system clock change, to 0.
             if (Duration < 0) Duration = 0;
-            Engine.Cancel();
+            if (Engine != null)
+                Engine.Cancel();
             UpdateStatus();
             if(Completed != null)
                 Completed(this, EventArgs.Empty);
