@@ -78,8 +78,8 @@ namespace OzDatabasePlugin.Tasks
 					return;
 
 				String message = loggingEvent.MessageObject.ToString();
-				// Throws NullReferenceException when the thread has no "logCode" property set.
-				Object logCode = ThreadContext.Properties["logCode"].ToString();
+				// Falls back to an empty code when the thread has no "logCode" property set.
+				Object logCode = ThreadContext.Properties["logCode"] ?? String.Empty;
 
 				// Values follow availableInsertFields order: time, thread, level, code, logger,
 				// message.
