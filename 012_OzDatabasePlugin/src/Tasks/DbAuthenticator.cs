@@ -172,12 +172,13 @@ namespace OzDatabasePlugin.Tasks
 		{
 			lock (this.sync)
 			{
-				// The handler is deactivated but not nulled, so a later Start skips
-				// re-registration and reactivation.
+				// The handler is deactivated and cleared, so a later Start registers
+				// the provider again and creates a fresh handler.
 				if (this.databaseHandler != null)
 				{
 					this.sipRegAuthManager.RemoveRegAuthProvider(this);
 					this.databaseHandler.Deactivate();
+					this.databaseHandler = null;
 				}
 
 
