@@ -104,10 +104,19 @@ namespace OzDatabasePlugin.Tasks
 				{
 					logger.DebugFormat("Max simultaneous number of calls reached, waiting to call finish");
 					// Reset before Wait so a Set from an earlier completion does not let this pass
-					// while the slots are still full.
+					// while the slots are still full; the flag and count are checked after the Reset.
 					startNextCall.Reset();
-					startNextCall.Wait();
+					if (!_isStarted)
+						return;
+					if (callHandlers.Count >= config.MaxSimultaneousCalls)
+						startNextCall.Wait();
 					logger.DebugFormat("Call finished, go to next call");
+				}
+
+				if (!_isStarted)
+				{
+					logger.DebugFormat("Finish timer callback thread");
+					return;
 				}
 
 				var request = callQueue.Dequeue();
@@ -422,7 +431,7 @@ namespace OzDatabasePlugin.Tasks
 				if (this.databaseHandler == null)
 				{
 					// Registering the extension, creating the handler and starting the timer
-					// happen only on the first Start; a repeat Start only sets the flag.
+					// happen only when no handler exists; a repeat Start while started only sets the flag.
 					this.extensionContainer.TryAddExtension(this);
 					this.databaseHandler = this.databaseHandlerFactory.CreateDatabaseHandler(
 						new DbConnectionInfo(this.config.DataSource, this.config.ConnectionString), this.logger, null, null);
@@ -447,13 +456,14 @@ namespace OzDatabasePlugin.Tasks
 					call.Stop();
 				}
 				this.callHandlers.Clear();
-				// The handler is deactivated but kept, so a later Start sets the flag but neither
-				// recreates the handler nor restarts the timer.
+				// The handler is deactivated and dropped, so a later Start recreates the handler
+				// and restarts the timer.
 				if (this.databaseHandler != null)
 				{
 					this.extensionContainer.TryRemoveExtension(this);
 					this.databaseHandler.Deactivate();
 					this.pollTimer.Stop();
+					this.databaseHandler = null;
 				}
 			}
 		}
