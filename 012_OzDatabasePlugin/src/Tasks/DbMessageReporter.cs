@@ -196,6 +196,19 @@ namespace OzDatabasePlugin.Tasks
                     databaseHandler = databaseHandlerFactory.CreateDatabaseHandler(new DbConnectionInfo(dbinfo.DataSource, dbinfo.ConnectionString), logger, backupFilename, errorFileName);
                     databaseHandler.Activate();
                 }
+                // Removing first keeps a single subscription whether or not Stop ran before.
+                messageQueue.IncomingMessage -= ReportMessageCreate;
+                messageQueue.MessageQueued -= ReportMessageCreate;
+                messageQueue.MessageDelivered -= ReportMessageUpdate;
+                messageQueue.MessageNotSent -= ReportMessageUpdate;
+                messageQueue.MessageSent -= ReportMessageUpdate;
+                messageQueue.MessageSending -= ReportMessageSending;
+                messageQueue.IncomingMessage += ReportMessageCreate;
+                messageQueue.MessageQueued += ReportMessageCreate;
+                messageQueue.MessageDelivered += ReportMessageUpdate;
+                messageQueue.MessageNotSent += ReportMessageUpdate;
+                messageQueue.MessageSent += ReportMessageUpdate;
+                messageQueue.MessageSending += ReportMessageSending;
             }
         }
 
@@ -209,8 +222,8 @@ namespace OzDatabasePlugin.Tasks
                     databaseHandler.Deactivate();
                     databaseHandler = null;
                 }
-                // Unsubscribes even when no handler was created, so Stop makes the reporter
-                // permanently inert; a later Start connects but gets no events.
+                // Unsubscribes even when no handler was created; a later Start subscribes
+                // again.
                 messageQueue.IncomingMessage -= ReportMessageCreate;
                 messageQueue.MessageQueued -= ReportMessageCreate;
                 messageQueue.MessageDelivered -= ReportMessageUpdate;
