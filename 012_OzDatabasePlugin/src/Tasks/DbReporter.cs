@@ -150,10 +150,10 @@ namespace OzDatabasePlugin.Tasks
                     sessionWithRecording.Remove(session.MasterSessionID);
                 }
 
-                // Start time is the moment the row is written, formatted as yyyy-MM-dd HH:mm:ss.
+                // Start time is when the call's first session began, formatted as yyyy-MM-dd HH:mm:ss.
                 databaseHandler.AddNonQuery(sqlTemplate.GenerateParametrizedQuery(
                                             new List<object>() { 
-                                            DateTime.Now.ToString(@"yyyy-MM-dd HH:mm:ss"), 
+                                            first.StartTime.ToString(@"yyyy-MM-dd HH:mm:ss"), 
                                             first.CallerInfo.Owner.ExtensionID, 
                                             first.CallerInfo.DialInfo.CallerID,
                                             first.CalleeInfo.DialInfo.Dialed, 
