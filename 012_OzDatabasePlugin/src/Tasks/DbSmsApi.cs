@@ -154,6 +154,8 @@ namespace OzDatabasePlugin.Tasks
                     // The flag alone cannot wake a worker blocked in Wait, so Set follows it.
                     isprocessing = false;   // saafely exit from queue loop 
                     threadController.Set();
+                    worker.Join();
+                    databaseHandler = null;
                 }
             }
         }
