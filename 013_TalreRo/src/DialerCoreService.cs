@@ -57,7 +57,7 @@ namespace TalreRo
         {
             _logger.LogWithCode(LogCodes.DialerServiceStopping);
 
-            // Extensions are only killed here, not removed from the container or from the list.
+            // Extensions are killed here and removed from the container and from the list.
             StopDialerExtensions();
 
             _dialerConfigStore.CollectionItemAdded -= DialerConfigStoreOnCollectionItemAdded;
@@ -128,8 +128,12 @@ namespace TalreRo
 
         private void StopDialerExtensions()
         {
-            foreach(var dialerExtension in _dialerExtensions)
+            foreach(var dialerExtension in _dialerExtensions.ToList())
+            {
                 dialerExtension.Killed();
+                _extensionContainer.TryRemoveExtension(dialerExtension);
+                _dialerExtensions.TryRemove(dialerExtension);
+            }
         }
 
         /// <summary>
