@@ -177,10 +177,13 @@ namespace TalreRo.Job {
         }
 
         /// <summary>
-        /// Deletes the saved file so a store created later for this id starts empty; in-memory jobs
-        /// and the timer are left as they are, so a later timer tick rewrites the file.
+        /// Deletes the saved file so a store created later for this id starts empty; the periodic
+        /// save is stopped, in-memory jobs are cleared and the store is dropped from the cache.
         /// </summary>
         public void ExtensionKilled() {
+            _serializerTimer.Stop();
+            _stores.TryRemove(_id);
+            _jobs.Clear();
             var trackedFilePath = Path.Combine(_path, string.Format("{0}_jobinfo.xml", _id));
             if (File.Exists(trackedFilePath)) {
                 try {
