@@ -23,7 +23,7 @@ namespace CyvaTec.Dog
         {
             try
             {
-                var sizeMb = Convert.ToInt32(memoryUsagePerfCounter.NextValue()) / 1024 / 1024;
+                var sizeMb = Convert.ToInt64(memoryUsagePerfCounter.NextValue()) / 1024 / 1024;
                 // Logs on the first call and every sixtieth after.
                 if (tickCounter % 60 == 0)
                 {
