@@ -21,9 +21,9 @@ namespace CyvaTec.Dog
             cpuUsagePerfCounter = new PerformanceCounter("Process", "% Processor Time", instanceName);
             this.maxCPUUsage = maxCPUUsage;
             this.maxCPUUsageWaitTime = maxCPUUsageWaitTime;
-            // Minutes times 60000 gives the count of high readings needed, e.g. 5 gives 300000, so
-            // it is in ticks, not minutes.
-            maxTickCount = maxCPUUsageWaitTime * 60 * 1000;
+            // Minutes times 60 gives the count of high readings needed at one reading per second,
+            // e.g. 5 gives 300, so it is in ticks, not minutes.
+            maxTickCount = maxCPUUsageWaitTime * 60;
         }
 
         public bool IsValid()
