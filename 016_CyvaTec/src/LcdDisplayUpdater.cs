@@ -99,6 +99,13 @@ namespace CyvaTec
             catch (System.Exception)
             {
                 timer.Interval = openRetrySeconds * 1000;
+                try
+                {
+                    lcdPort.Dispose();
+                }
+                catch (System.Exception)
+                {
+                }
                 lcdPort = null;
             }
 
@@ -109,20 +116,23 @@ namespace CyvaTec
             try
             {
                 var request = WebRequest.Create("http://" + httpApiAddress + "/?command=ListActiveCalls");
-                var stream = request.GetResponse().GetResponseStream();
-                if (stream == null)
+                using (var response = request.GetResponse())
                 {
-                    return new List<CallInfo>();
-                }
-                XmlSerializer serializer = new XmlSerializer(typeof(ListActiveCallsResult));
-                var result = serializer.Deserialize(stream) as ListActiveCallsResult;
-                if (result == null)
-                {
-                    return new List<CallInfo>();
-                }
+                    var stream = response.GetResponseStream();
+                    if (stream == null)
+                    {
+                        return new List<CallInfo>();
+                    }
+                    XmlSerializer serializer = new XmlSerializer(typeof(ListActiveCallsResult));
+                    var result = serializer.Deserialize(stream) as ListActiveCallsResult;
+                    if (result == null)
+                    {
+                        return new List<CallInfo>();
+                    }
 
-                // May be null if the response has no ActiveCalls element.
-                return result.ActiveCalls;
+                    // May be null if the response has no ActiveCalls element.
+                    return result.ActiveCalls;
+                }
 
             }
             catch (System.Exception)
