@@ -130,7 +130,13 @@ namespace CyvaTec
                 serviceController.Stop();
                 // Waits up to one minute, then falls back to killing every process with the
                 // configured name.
-                serviceController.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromMinutes(1));
+                try
+                {
+                    serviceController.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromMinutes(1));
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                }
                 if (serviceController.Status != ServiceControllerStatus.Stopped)
                 {
                     KillProcess();
