@@ -97,6 +97,7 @@ namespace CyvaTec {
 
       var config = settingsRepository.Get();
 
+      DisposeDisplayUpdater();
       lcdDisplayUpdater = new LcdDisplayUpdater(config.SelectedPort, config.HttpApiAddress);
       if(config.LcdEnabled) {
         lcdDisplayUpdater.Start();
