@@ -35,7 +35,8 @@ namespace PeltaRen.Model.Encryption
                         var buffer = cryptoProvider.KeySize/8;
                         SetCurrentSize(buffer);
                         var readBuffer = new byte[buffer];
-                        var inputFileStream = File.OpenRead(source);
+                        using (var inputFileStream = File.OpenRead(source))
+                        {
                         while (inputFileStream.Read(readBuffer, 0, readBuffer.Length) != 0)
                         {
                             if (!Working) return;
@@ -45,6 +46,7 @@ namespace PeltaRen.Model.Encryption
                         }    
                         inputFileStream.Flush();
                         inputFileStream.Close();
+                        }
                         outputFileStream.Flush();
                         outputFileStream.Close();
                         success = true;
