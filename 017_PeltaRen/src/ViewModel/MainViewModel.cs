@@ -101,8 +101,12 @@ namespace PeltaRen.ViewModel
                 {
                     encryptor.Stop();
                 }
+                else
+                {
+                    return;
+                }
                 // Reports Abort at once rather than waiting for the stopped encryptor; if it later
-                // raises Completed, WorkFinished returns early because Working is already false.
+                // raises Completed, its handler ignores it because that encryptor is no longer current.
                 WorkFinished(WorkType.Encryption, WorkResult.Abort);
                 return; //stop encryption
             }
@@ -110,10 +114,17 @@ namespace PeltaRen.ViewModel
             try
             {
                 encryptor = CryptoService.FromFile(WorkType.Encryption, Config.PublicKeyFilePath);
+                ICryptoService current = encryptor;
                 encryptor.Progress += (sender, args) => WorkProgressChanged(WorkType.Encryption, (int)args.Percent);
                 // Result true maps to WorkResult.Success (0) and false to WorkResult.Error (1), so
                 // these enum values must keep their order.
-                encryptor.Completed += (sender, args) => WorkFinished(WorkType.Encryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                encryptor.Completed += (sender, args) =>
+                {
+                    if (current == encryptor)
+                    {
+                        WorkFinished(WorkType.Encryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                    }
+                };
             }
             catch (Exception e)
             {
@@ -142,6 +153,10 @@ namespace PeltaRen.ViewModel
                 {
                     decryptor.Stop();
                 }
+                else
+                {
+                    return;
+                }
                 WorkFinished(WorkType.Decryption, WorkResult.Abort);
                 return; //stop decryption
             }
@@ -149,8 +164,15 @@ namespace PeltaRen.ViewModel
             try
             {
                 decryptor = CryptoService.FromFile(WorkType.Decryption, Config.PrivateKeyFilePath);
+                ICryptoService current = decryptor;
                 decryptor.Progress += (sender, args) => WorkProgressChanged(WorkType.Decryption, (int)args.Percent);
-                decryptor.Completed += (sender, args) => WorkFinished(WorkType.Decryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                decryptor.Completed += (sender, args) =>
+                {
+                    if (current == decryptor)
+                    {
+                        WorkFinished(WorkType.Decryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                    }
+                };
             }
             catch (Exception e)
             {
