@@ -62,7 +62,7 @@ namespace TalnoTro
             foreach (EmailConfig config in emailConfigStore.GetAll())
             {
                 var actEmailExtension = new EmailExtension(config);
-                if (!emailExtensions.ContainsKey(config.ID))
+                if (config.Enabled && !emailExtensions.ContainsKey(config.ID))
                 {
                     AddExtension(actEmailExtension);
                 }
