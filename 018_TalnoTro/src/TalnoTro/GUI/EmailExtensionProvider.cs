@@ -198,8 +198,8 @@ namespace TalnoTro.GUI
                     {
                         connectionDescription += splited[i] + " ";
                     }
-                    if (splited.Length > 0)
-                        connectionDescription = connectionDescription.Remove(connectionDescription.Length - 3, 3);
+                    if (splited.Length > 1)
+                        connectionDescription = connectionDescription.TrimEnd();
                     connectionDescription += ")";
                 }
                 catch (Exception)
