@@ -206,7 +206,7 @@ namespace IxvaVia
                     var logPath = Path.Combine(service.GetInstallDirecoryLocation(), "Logs", "Packet");
                     lock (_objectLock)
                     {
-                        _generationStates[id].MaxFiles = Directory.GetFiles(logPath, "*.*", SearchOption.AllDirectories).Length;
+                        _generationStates[id].MaxFiles = Directory.Exists(logPath) ? Directory.GetFiles(logPath, "*.*", SearchOption.AllDirectories).Length : 0;
                     }
 
                     CopyAll(new DirectoryInfo(logPath), new DirectoryInfo(Path.Combine(errorReportPath, "Logs", "Packet")), id);
