@@ -70,7 +70,7 @@ namespace DradaRia.GUI
             // off.
             config.Enabled = storedConfig.Enabled;
 
-            // The listen address is appended when new, but earlier prefixes are never removed.
+            // Base gives a new config with no prefixes, so the listen address is the only one.
             if (!config.Prefixes.Contains(model.ListenAddress))
             {
                 config.Prefixes.Add(model.ListenAddress);
