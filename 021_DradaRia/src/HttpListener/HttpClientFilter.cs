@@ -100,8 +100,12 @@ namespace DradaRia.HttpListener
 
         private void ConfigStoreOnSettingsChanged(object sender, ConfigurationChangedEventArgs<HttpSettings> e)
         {
-            LoadAddresses(e.NewConfig.Allow, allowedAddresses);
-            LoadAddresses(e.NewConfig.Deny, deniedAddresses);
+            List<IPWithMask> newAllowed = new List<IPWithMask>();
+            List<IPWithMask> newDenied = new List<IPWithMask>();
+            LoadAddresses(e.NewConfig.Allow, newAllowed);
+            LoadAddresses(e.NewConfig.Deny, newDenied);
+            deniedAddresses = newDenied;
+            allowedAddresses = newAllowed;
         }
 
         private void LoadAddresses(HashSet<string> addressInfos, List<IPWithMask> addresses)
