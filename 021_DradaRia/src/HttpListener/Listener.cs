@@ -98,6 +98,8 @@ namespace DradaRia.HttpListener
         {
             lock (_sync)
             {
+                _configStore.SettingsChanged -= ConfigStoreOnSettingsChanged;
+                _configStore.SettingsChanged += ConfigStoreOnSettingsChanged;
                 InitListener();
                 _logger.LogWithCode(LogCodes.InfoHttpListenerStarting);
                 try
@@ -120,6 +122,7 @@ namespace DradaRia.HttpListener
             lock (_sync)
             {
                 _logger.LogWithCode(LogCodes.InfoHttpListenerStopping);
+                _configStore.SettingsChanged -= ConfigStoreOnSettingsChanged;
                 _isRunning = false;
                 try
                 {
@@ -197,7 +200,7 @@ namespace DradaRia.HttpListener
                         body.Write(chunk, 0, read);
                         remaining -= read;
                     }
-                    return HttpUtility.UrlDecode(body.GetBuffer(), 0, (int)body.Length, request.ContentEncoding);
+                    return request.ContentEncoding.GetString(body.GetBuffer(), 0, (int)body.Length);
                 }
             }
             catch (Exception)
