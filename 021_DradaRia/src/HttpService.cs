@@ -26,6 +26,7 @@ namespace DradaRia
         private readonly IHttpConfigStore configStore;
         private readonly IHttpNotifierConfigStore _notifierConfigStore;
         private int isStarted;
+        private int handlersAttached;
         private ConcurrentDictionary<string, HttpExtensionClient> _extensionClients;
         private HttpServer httpServer;
         private readonly IExtensionContainer extensionContainer;
@@ -120,20 +121,23 @@ namespace DradaRia
                     SetClient((IApiExtension)extension);
                 }
             }
+            if (Interlocked.Exchange(ref handlersAttached, 1) == 0)
+            {
             extensionContainer.ExtensionAdded += (sender, e) =>
             {
-                if (e.Item is IApiExtension)
+                if (Volatile.Read(ref isStarted) == 1 && e.Item is IApiExtension)
                 {
                     SetClient((IApiExtension)e.Item);
                 }
             };
             extensionContainer.ExtensionRemoved += (sender, e) =>
             {
-                if (e.Item is IApiExtension)
+                if (Volatile.Read(ref isStarted) == 1 && e.Item is IApiExtension)
                 {
                     UnsetClient((IApiExtension)e.Item);
                 }
             };
+            }
 
             httpServer.Start();
 
