@@ -72,6 +72,7 @@ namespace ElraRio
             // Entries are not trimmed here: "100, 200" gives "100" and " 200". An empty setting
             // gives one empty entry.
             phoneNumbers = providerConfig.PhoneNumbers.Split(',').ToList();
+            PhoneNumbers = phoneNumbers;
 
             try
             {
