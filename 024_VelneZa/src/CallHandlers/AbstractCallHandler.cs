@@ -100,7 +100,7 @@ namespace VelneZa.CallHandlers
             Call.InstantMessageReceived += Call_InstantMessageReceived;
             // These lambdas cannot be removed later, so they stay attached to Call after Stop.
             Call.DtmfReceived += (sender, args) => { OnDtmfStopped(new DtmfInfo(WebphoneClientCallId, args.Item.Signal.Signal, isStopSignal: true)); };
-            Call.DtmfStarted += (sender, args) => { OnDtmfStarted(new DtmfInfo(WebphoneClientCallId, args.Item.Signal.Signal, isStopSignal: true)); };
+            Call.DtmfStarted += (sender, args) => { OnDtmfStarted(new DtmfInfo(WebphoneClientCallId, args.Item.Signal.Signal, isStopSignal: false)); };
 
             // Session events come from the whole call manager; the handlers filter by this call's
             // id.
