@@ -38,6 +38,8 @@ namespace VelneZa.DialPlan
 
         private IPhoneSystemDialplanProvider phoneSystemDialplanProvider;
 
+        private readonly object engineLock = new object();
+
         public string Name { get; private set; }
 
         public DialPlanJavascriptRoutingInterceptor()
@@ -53,6 +55,8 @@ namespace VelneZa.DialPlan
         /// </summary>
         public IDialplanResult GetDestination(RouteInfo routeInfo)
         {
+            lock (this.engineLock)
+            {
             try
             {
                 // Execution prelude: console instead of routeInfo, because routeInfo is passed as
@@ -78,6 +82,7 @@ namespace VelneZa.DialPlan
             {
                 this.logger.ErrorFormat("Error occured during the evaluation of the built-in javascript interceptor: {0}", ex.Message);
                 this.logger.ErrorFormat("Check your javascript interception code for possible errors. Use the test function to validate your code.");
+            }
             }
 
             return null;
@@ -112,6 +117,8 @@ namespace VelneZa.DialPlan
 
         public override TestResultModel Test(Dictionary<string, object> values)
         {
+            lock (this.engineLock)
+            {
             // Kept so every exit path restores the live routing code. Otherwise the test script
             // would go on routing real calls.
             var oldCode = this.jsEngine.JsCode;
@@ -180,6 +187,7 @@ namespace VelneZa.DialPlan
                 }
 
                 return new TestResultModel(false, message, this.consoleJsClass.Entries);
+            }
             }
         }
 
