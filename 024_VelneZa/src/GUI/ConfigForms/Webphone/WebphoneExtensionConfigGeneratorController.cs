@@ -151,14 +151,14 @@ namespace VelneZa.GUI.ConfigForms.Webphone
                 config.WebsiteUrlOnline = "DllResources/VelneZa/GUI/Content/live_help_banner_v4_online.png";
             }
 
-            // An unchecked box sends no key, so an absent key falls back to the stored value
-            // rather than to false.
+            // An unchecked box sends no key, so an absent key means false. The built-in image
+            // disables the box, so then the stored value stays.
             if (receivedData.AllKeys.Contains("DoNotDisplayOfflineImage"))
 
             {
                 config.DoNotDisplayOfflineImage = true;
             }
-            else if (storedConfig != null)
+            else if (storedConfig != null && model.WebphoneImageType == ImageType.BuiltIn)
             {
                 config.DoNotDisplayOfflineImage = storedConfig.DoNotDisplayOfflineImage;
             }
@@ -167,7 +167,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
         }
         
         /// <summary>
-        /// Images are always checked. Ports are checked only when the override is on.
+        /// Images and ports are always checked.
         /// </summary>
         protected override List<ValidationResult> GetAdditionalValidationResults(WebphoneConfig config, WebphoneConfig storedConfig, IWebphoneGUIService guiService, WebphoneConfigGeneratorModel model)
         {
@@ -178,11 +178,8 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             if (!string.IsNullOrEmpty(config.WebsiteUrlOnline) && !ValidateImage(config.WebsiteUrlOnline))
                 result.Add(new ValidationResult("WebsiteUrlOnline", "Only .png image files below 1Mb are allowed."));
 
-            if (model.OverrideHTTP)
-            {
-                bool portIsModified;
-                result.AddRange(GetPortValidationResults(config, guiService, model, out portIsModified));
-            }
+            bool portIsModified;
+            result.AddRange(GetPortValidationResults(config, guiService, model, out portIsModified));
 
             return result;
         }
@@ -333,7 +330,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
 
             if (portIsModified)
             {
-                guiService.SetHTTPConfiguration(httpConfiguration.HttpServerPort == 0 ? null : httpConfiguration);
+                guiService.SetHTTPConfiguration(httpConfiguration.OverrideHTTP ? httpConfiguration : null);
             }
 
             // Remembered for the cached path above.

@@ -175,7 +175,8 @@ namespace VelneZa.GUI.ConfigForms.Webphone
 
         /// <summary>
         /// A null configuration removes the "Webphone" web server entry. Otherwise the entry is
-        /// replaced with an HTTP binding, plus an HTTPS binding only when HTTPS is enabled.
+        /// replaced with an HTTP binding when its port is set, plus an HTTPS binding only when
+        /// HTTPS is enabled.
         /// </summary>
         public void SetHTTPConfiguration(HttpConfiguration httpConfiguration)
         {
@@ -186,7 +187,10 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             }
 
             List<BindingInfo> bindings = new List<BindingInfo>();
-            bindings.Add(new BindingInfo(httpConfiguration.HttpServerPort, false));
+            if (httpConfiguration.HttpServerPort != 0)
+            {
+                bindings.Add(new BindingInfo(httpConfiguration.HttpServerPort, false));
+            }
             if (httpConfiguration.HttpsEnabled)
             {
                 bindings.Add(new BindingInfo(httpConfiguration.HttpsServerPort, true));
