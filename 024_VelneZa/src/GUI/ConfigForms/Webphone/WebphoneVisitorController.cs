@@ -324,7 +324,7 @@ div.innerHTML = """"";
           var returnText = System.Text.Encoding.UTF8.GetString(data);
           returnText = returnText.Replace("_SITEGUID_", id);
           returnText = returnText.Replace("_SESSIONSERVER_", Request.Url.Host);
-          returnText = returnText.Replace("_REFERERURL_", refererUrl);
+          returnText = returnText.Replace("_REFERERURL_", Server.HtmlEncode(refererUrl));
           returnText = returnText.Replace("_EXTRAINFO_", Server.UrlEncode(extraInfo.ToString()));
           return new ContentResult() { Content = returnText };
         }
