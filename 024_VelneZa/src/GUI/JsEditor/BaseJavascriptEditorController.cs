@@ -82,23 +82,23 @@ namespace VelneZa.GUI.JsEditor
         [ValidateInput(false)]
         public void Save(string javascriptSource)
         {
+            var javascriptSourcePath = this.JavascriptSourcePath;
+
+            // A failed write is passed on to the caller. The engine is told to reload only after
+            // the write completes, and a failed reload is swallowed.
+            if (System.IO.File.Exists(javascriptSourcePath))
+            {
+                System.IO.File.Delete(javascriptSourcePath);
+            }
+
+            Directory.CreateDirectory(Path.GetDirectoryName(javascriptSourcePath));
+            using (StreamWriter writer = new StreamWriter(javascriptSourcePath, false))
+            {
+                writer.Write(javascriptSource);
+            }
+
             try
             {
-                var javascriptSourcePath = this.JavascriptSourcePath;
-
-                // Any failure here is swallowed. The engine is told to reload only after the write
-                // completes.
-                if (System.IO.File.Exists(javascriptSourcePath))
-                {
-                    System.IO.File.Delete(javascriptSourcePath);
-                }
-
-                Directory.CreateDirectory(Path.GetDirectoryName(javascriptSourcePath));
-                using (StreamWriter writer = new StreamWriter(javascriptSourcePath, false))
-                {
-                    writer.Write(javascriptSource);
-                }
-
                 this.javascriptEngineGuiService.SourceFileChanged();
             }
             catch

@@ -18,7 +18,7 @@ namespace VelneZa.GUI.Views.JsEditor
             Layout = ViewConfig.Layout;
             WriteLiteral("<h2>"); Write(Model.Header); WriteLiteral("</h2>\r\n<pre id=\"jsPrelude\">"); Write(Model.Javascript);
             WriteLiteral("</pre>\r\n<form id=\"jsEditorForm\" onsubmit=\"var x = new XMLHttpRequest(); x.open('POST', '"); Write(Url.Action("Save"));
-            WriteLiteral("'); x.onload = function () { document.getElementById('jsSaved').textContent = 'Saved'; }; x.send(new FormData(this)); return false;\">\r\n<textarea id=\"javascriptSource\" name=\"javascriptSource\" rows=\"25\" cols=\"120\">");
+            WriteLiteral("'); x.onload = function () { document.getElementById('jsSaved').textContent = x.status == 200 ? 'Saved' : 'Not saved'; }; x.send(new FormData(this)); return false;\">\r\n<textarea id=\"javascriptSource\" name=\"javascriptSource\" rows=\"25\" cols=\"120\">");
             Write(Model.JavascriptSource);
             WriteLiteral("</textarea>\r\n<br /><input type=\"submit\" value=\"Save\" /> <span id=\"jsSaved\"></span>\r\n</form>\r\n");
             Write(Html.Partial(Model.TestViewLocation));
