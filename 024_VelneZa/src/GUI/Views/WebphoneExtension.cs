@@ -332,7 +332,8 @@ function connectionStateChanged(status)
             pickUp();
         }
         
-        $.cookie('webphone_auth', JSON.stringify({ ExtensionId: extensionId, AuthId: status.AuthId }), { expires: 365, path: '/' });
+        if($('.remember_me').is(':checked') || $.cookie('webphone_auth'))
+            $.cookie('webphone_auth', JSON.stringify({ ExtensionId: extensionId, AuthId: status.AuthId }), { expires: 365, path: '/' });
 
     }
     else
@@ -474,6 +475,7 @@ function logout()
     if(result)
     {
         disconnectWebphone();
+        $.removeCookie('webphone_auth', { path: '/' });
         setStatus("""");
         $(""#phoneNumber"").html('');
         showLoginPrompt();
