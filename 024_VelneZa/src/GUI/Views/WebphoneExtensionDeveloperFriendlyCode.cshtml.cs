@@ -251,6 +251,7 @@ function setToNormalState()
     if(incomingCall) {
         incomingCall.onCallStateChanged(null);
         incomingCall.reject();
+        incomingCall = null;
     }
 
     if(call)
@@ -299,7 +300,8 @@ function connectionStateChanged(status)
             pickUp();
         }
         
-        $.cookie('webphone_auth', JSON.stringify({ ExtensionId: extensionId, AuthId: status.AuthId }), { expires: 365, path: '/' });
+        if($('.remember_me').is(':checked') || $.cookie('webphone_auth'))
+            $.cookie('webphone_auth', JSON.stringify({ ExtensionId: extensionId, AuthId: status.AuthId }), { expires: 365, path: '/' });
 
     }
     else
@@ -397,7 +399,7 @@ function startLogin()
         return;
     
     if(!$('.remember_me').is(':checked'))    
-        $.cookie('webphone_auth', null);
+        $.removeCookie('webphone_auth', { path: '/' });
 
 
     loginForm.find("":input:not(input[type=button])"").prop('disabled', 'disabled'); // disable input fields
@@ -424,6 +426,7 @@ function logout()
     if(result)
     {
         disconnectWebphone();
+        $.removeCookie('webphone_auth', { path: '/' });
         setStatus("""");
         $(""#phoneNumber"").html('');
         showLoginPrompt();
