@@ -75,7 +75,14 @@ namespace VelneZa.Managers
                 {
                     if (client.SecurityToken.AllowInformationQueries)
                     {
-                        client.ExtensionInfoReceived(extensionId, info);
+                        try
+                        {
+                            client.ExtensionInfoReceived(extensionId, info);
+                        }
+                        catch
+                        {
+
+                        }
                     }
                 }
             }
@@ -99,7 +106,14 @@ namespace VelneZa.Managers
                 {
                     if (client.SecurityToken.AllowInformationQueries)
                     {
-                        client.ExtensionRemoved(extensionId);
+                        try
+                        {
+                            client.ExtensionRemoved(extensionId);
+                        }
+                        catch
+                        {
+
+                        }
                     }
                 }
             }
@@ -124,7 +138,14 @@ namespace VelneZa.Managers
                 {
                     if (client.SecurityToken.AllowInformationQueries)
                     {
-                        client.ExtensionStatusReceived(extensionId, stateChangedEventArgs.Status, string.Empty);
+                        try
+                        {
+                            client.ExtensionStatusReceived(extensionId, stateChangedEventArgs.Status, string.Empty);
+                        }
+                        catch
+                        {
+
+                        }
                     }
                 }
             }
