@@ -38,8 +38,8 @@ namespace VelneZa.Managers
 
         /// <summary>
         /// If the stream already exists, the callback runs at once, inside the lock. Otherwise it
-        /// is subscribed to StreamPublished, which is raised for every stream published later,
-        /// whatever its name.
+        /// runs once, through StreamPublished, for the first stream later published under that
+        /// name.
         /// </summary>
         public void TryGet(string publishedName, EventHandler<VoIPEventArgs<IMediaStream>> callback)
         {
@@ -55,7 +55,16 @@ namespace VelneZa.Managers
                 }
                 else
                 {
-                    StreamPublished += callback;
+                    EventHandler<VoIPEventArgs<IMediaStream>> handler = null;
+                    handler = (sender, e) =>
+                    {
+                        if (e.Item == null || e.Item.Name != publishedName)
+                            return;
+                        StreamPublished -= handler;
+                        if (callback != null)
+                            callback(sender, e);
+                    };
+                    StreamPublished += handler;
                 }                
             }
         }
@@ -87,8 +96,9 @@ namespace VelneZa.Managers
                 if (stream == null)
                     return;
 
-                // Matches on name only, so any stream with the registered name removes the entry.
-                if (broadCastStreams.ContainsKey(stream.Name))
+                // Removes the entry only when it holds this same stream.
+                IMediaStream registered;
+                if (broadCastStreams.TryGetValue(stream.Name, out registered) && ReferenceEquals(registered, stream))
                 {
                     broadCastStreams.Remove(stream.Name);
 
