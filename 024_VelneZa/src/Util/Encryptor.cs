@@ -13,27 +13,25 @@ namespace VelneZa.Util
 
         public static string Encrypt(string text)
         {
-            var res = Transform(text, _cryptoService.CreateEncryptor(key, iv));
-            return System.Convert.ToBase64String(Encoding.Default.GetBytes(res));
+            var res = Transform(Encoding.Default.GetBytes(text), _cryptoService.CreateEncryptor(key, iv));
+            return System.Convert.ToBase64String(res);
         }
 
         public static string Decrypt(string text)
         {
-            text = Encoding.Default.GetString(System.Convert.FromBase64String(text));
-            return Transform(text, _cryptoService.CreateDecryptor(key, iv));
+            var res = Transform(System.Convert.FromBase64String(text), _cryptoService.CreateDecryptor(key, iv));
+            return Encoding.Default.GetString(res);
         }
 
-        private static string Transform(string text, ICryptoTransform cryptoTransform)
+        private static byte[] Transform(byte[] buffer, ICryptoTransform cryptoTransform)
         {
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoTransform, CryptoStreamMode.Write))
                 {
-                    byte[] buffer = Encoding.Default.GetBytes(text);
                     cryptoStream.Write(buffer, 0, buffer.Length);
                     cryptoStream.FlushFinalBlock();
-                    var asd = Encoding.Default.GetString(memoryStream.ToArray());
-                    return asd;
+                    return memoryStream.ToArray();
                 }
             }
         }
