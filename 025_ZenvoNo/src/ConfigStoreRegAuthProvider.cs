@@ -131,9 +131,8 @@ namespace ZenvoNo
 
                 if (phone == null)
                 {
-                    // Uses the user agent stored on the extension, which can still hold the
-                    // previous registration's value because it is updated only after this call.
-                    PhoneConfig newConfig = new PhoneConfig(remoteAddress, macAddress, remotePort, config.UserAgentName, telephoneService.ResolvePhoneModel(config.UserAgentName, macAddress))
+                    // Uses the user agent reported by the current registration.
+                    PhoneConfig newConfig = new PhoneConfig(remoteAddress, macAddress, remotePort, extension.InstanceInfo.UserAgent, telephoneService.ResolvePhoneModel(extension.InstanceInfo.UserAgent, macAddress))
                     {
                         LastSeen = DateTime.Now,
                         SipAccount = config.ID
@@ -149,7 +148,7 @@ namespace ZenvoNo
                         phone.Location = new PhoneLocationInfo(remoteAddress, macAddress, remotePort);
                     }
 
-                    phone.UserAgent = config.UserAgentName;
+                    phone.UserAgent = extension.InstanceInfo.UserAgent;
                     phone.SipAccount = config.ID;
                     // The model is re-resolved until a brand is known; a null result keeps the
                     // existing model.
