@@ -188,7 +188,7 @@ namespace ZenvoNo.CountryCode
         {
             phoneNumber = this.PreparePhoneNumber(phoneNumber);
 
-            VeltaBex.CountryCode.CountryCode countryCode = CountryCodeParser.Instance.GetCountryCodeByPhoneNumber(phoneNumber);
+            VeltaBex.CountryCode.CountryCode countryCode = CountryCodeParser.Instance.GetCountryCodeByPhoneNumber(phoneNumber, false);
             if (countryCode == null)
                 return (Tuple<VeltaBex.CountryCode.CountryCode, string>) null;
             
@@ -220,21 +220,22 @@ namespace ZenvoNo.CountryCode
 
         /// <summary>
         /// Brings a number to the form countryprefix+number: strips "+", then strips the home exit
-        /// prefix, or turns a home trunk prefix into the home country prefix, or without a home
-        /// country strips "00".
+        /// prefix, or for a number without "+" turns a home trunk prefix into the home country
+        /// prefix, or without a home country strips "00".
         /// </summary>
         private string PreparePhoneNumber(string phoneNumber)
         {
             try
             {
-                if (phoneNumber.StartsWith("+"))
+                bool international = phoneNumber.StartsWith("+");
+                if (international)
                     phoneNumber = phoneNumber.Substring(1, phoneNumber.Length - 1);
                 if (this._homeCountry != null)
                 {
                     if (phoneNumber.StartsWith(_homeCountry.ExitPrefix))
                         phoneNumber = phoneNumber.Substring(_homeCountry.ExitPrefix.Length,
                             phoneNumber.Length - _homeCountry.ExitPrefix.Length);
-                    else
+                    else if (!international)
                     {
                         foreach (string trunkPrefix in _homeCountry.TrunkPrefix)
                         {
