@@ -177,7 +177,13 @@ namespace ZenvoNo.Dialplan
 
             #region Call routing interception by external plugins
 
-            foreach (ICallRoutingInterceptor routingInterceptor in this.routingInterceptors)
+            ICallRoutingInterceptor[] interceptorsSnapshot;
+            lock (this.routingInterceptors)
+            {
+                interceptorsSnapshot = this.routingInterceptors.ToArray();
+            }
+
+            foreach (ICallRoutingInterceptor routingInterceptor in interceptorsSnapshot)
             {
                 IDialplanResult interceptDest = routingInterceptor.GetDestination(routeInfo);
                 if (interceptDest != null)
