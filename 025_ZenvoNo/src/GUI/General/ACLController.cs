@@ -12,7 +12,7 @@ using EltaTor.Templates.Grid;
 namespace ZenvoNo.GUI.General
 {
     /// <summary>
-    /// Grid page for user access profiles, registered under the route name "ACL". Service failures
+    /// Grid page for user access profiles, registered under the route name "ACL". Most service failures
     /// are swallowed: actions return an empty or fallback result instead of an error page.
     /// </summary>
     [ControllerExport("ACL")]
@@ -108,7 +108,7 @@ namespace ZenvoNo.GUI.General
 
 		/// <summary>
 		/// Saves by upsert: the ID is looked up first, and the config is added when no profile has
-		/// it, otherwise modified. Null input is ignored and errors are silently dropped.
+		/// it, otherwise modified. Null input is ignored and errors are passed on to the caller.
 		/// </summary>
 		public void ReceiveConfig(ACLConfig config)
 		{
@@ -131,6 +131,7 @@ namespace ZenvoNo.GUI.General
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
@@ -156,6 +157,7 @@ namespace ZenvoNo.GUI.General
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
