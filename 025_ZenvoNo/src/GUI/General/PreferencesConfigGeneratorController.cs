@@ -226,6 +226,10 @@ namespace ZenvoNo.GUI.General
                         }
 
                     }
+                    else if (config.HttpServerPort == config.HttpsServerPort)
+                    {
+                        retval.Add(new ValidationResult("HttpsServerPort", "Port cannot be the same as http port."));
+                    }
                 }
                 return retval;
             }
