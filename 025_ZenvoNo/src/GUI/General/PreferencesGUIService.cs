@@ -206,7 +206,7 @@ namespace ZenvoNo.GUI.General
             Dictionary<int, string> savedAudioCodecs = new Dictionary<int, string>();
             foreach (Ozeki.Media.Codec.CodecInfo codec in _pbxConfigurator.Codecs)
             {
-                if (pbxConfig.Codecs.Contains(codec.PayloadType))
+                if (codec.MediaType == Ozeki.Media.Codec.CodecMediaType.Audio && pbxConfig.Codecs.Contains(codec.PayloadType))
                     savedAudioCodecs.Add(codec.PayloadType, codec.CodecName + " (" + codec.PayloadType + ")");
             }
 
@@ -219,7 +219,7 @@ namespace ZenvoNo.GUI.General
             Dictionary<int, string> savedVideoCodecs = new Dictionary<int, string>();
             foreach (Ozeki.Media.Codec.CodecInfo codec in _pbxConfigurator.Codecs)
             {
-                if (pbxConfig.Codecs.Contains(codec.PayloadType))
+                if (codec.MediaType == Ozeki.Media.Codec.CodecMediaType.Video && pbxConfig.Codecs.Contains(codec.PayloadType))
                     savedVideoCodecs.Add(codec.PayloadType, codec.CodecName + " (" + codec.PayloadType + ")");
             }
 
