@@ -171,7 +171,7 @@ namespace ZenvoNo.GUI.General
 
                 {
                     var byteTotalMemory = Convert.ToUInt32(mo["TotalVisibleMemorySize"]);
-                    uint megByteTotalVisible = byteTotalMemory/1024/4;
+                    uint megByteTotalVisible = byteTotalMemory/1024;
 
                     return (int)megByteTotalVisible;
                 }
