@@ -151,16 +151,15 @@ namespace ZenvoNo.GUI
             var pbxConfig = pbxConfigStore.Settings;
             // Each distinct local address with at least one enabled port gets one new entry.
             var distinctListenAdresses = pbxConfig.ListenedPorts.Where(item => item.Enabled).Select(item => item.LocalAddress).Distinct();
-            var configEntries = new List<TransportInfoConfig>();
+            var configEntries = new List<TransportInfoConfig>(pbxConfig.ListenedPorts);
 
             foreach (var listenAdress in distinctListenAdresses)
             {
                 configEntries.Add(new TransportInfoConfig(listenAdress, TransportType.Tls, 5061, true));
             }
 
-            // The new list replaces every listened port, so all previous UDP and TCP listeners,
-            // and disabled entries, are dropped and only TLS on 5061 remains; with no enabled
-            // ports the list becomes empty.
+            // The new list keeps every existing listened port and adds TLS on 5061; with no
+            // enabled ports nothing is added.
             pbxConfig.ListenedPorts = configEntries;
             pbxConfigStore.Settings = pbxConfig;
         }
@@ -295,8 +294,8 @@ namespace ZenvoNo.GUI
                 if (searchCriteria.SearchTemplate.Id != null)
                 {
                     // Template filters, unlike the general search, do not guard against a null
-                    // field on the extension, so an extension with a null Id, Type, Status or
-                    // ClientInfo throws here when that template field is set.
+                    // field on the extension, so an extension with a null Id or Type throws here
+                    // when that template field is set.
                     searchCriteria.SearchExpression = x => x.Id.IndexOf(searchCriteria.SearchTemplate.Id, StringComparison.CurrentCultureIgnoreCase) > -1;
                     ordered = ordered.Where(searchCriteria.SearchExpression.Compile());
                 }
@@ -308,12 +307,12 @@ namespace ZenvoNo.GUI
                 }
                 if (searchCriteria.SearchTemplate.Status != null)
                 {
-                    searchCriteria.SearchExpression = x => x.Status.IndexOf(searchCriteria.SearchTemplate.Status, StringComparison.CurrentCultureIgnoreCase) > -1;
+                    searchCriteria.SearchExpression = x => x.Status != null && x.Status.IndexOf(searchCriteria.SearchTemplate.Status, StringComparison.CurrentCultureIgnoreCase) > -1;
                     ordered = ordered.Where(searchCriteria.SearchExpression.Compile());
                 }
                 if (searchCriteria.SearchTemplate.ClientInfo != null)
                 {
-                    searchCriteria.SearchExpression = x => x.ClientInfo.IndexOf(searchCriteria.SearchTemplate.ClientInfo, StringComparison.CurrentCultureIgnoreCase) > -1;
+                    searchCriteria.SearchExpression = x => x.ClientInfo != null && x.ClientInfo.IndexOf(searchCriteria.SearchTemplate.ClientInfo, StringComparison.CurrentCultureIgnoreCase) > -1;
                     ordered = ordered.Where(searchCriteria.SearchExpression.Compile());
                 }
  
