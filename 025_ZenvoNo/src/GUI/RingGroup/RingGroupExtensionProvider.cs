@@ -175,7 +175,7 @@ namespace ZenvoNo.GUI.RingGroup
                 ExtensionGUIStatus status = extensionProvider.GetExtensionStatus(member);
                 if (url == null)
                 {
-                    extensionLinks.Add(member, member);
+                    extensionLinks.Add(member, System.Net.WebUtility.HtmlEncode(member));
                     continue;
                 }
 
