@@ -101,9 +101,9 @@ namespace ZenvoNo.GUI.Security.BlacklistEntry
 
         public static bool IsInRange(string startIpAddr,string endIpAddr ,string address)
         {
-            long start = BitConverter.ToInt32(IPAddress.Parse(startIpAddr).GetAddressBytes().Reverse().ToArray(), 0);
-            long end = BitConverter.ToInt32(IPAddress.Parse(endIpAddr).GetAddressBytes().Reverse().ToArray(), 0);
-            long ip = BitConverter.ToInt32(IPAddress.Parse(address).GetAddressBytes().Reverse().ToArray(), 0);
+            long start = BitConverter.ToUInt32(IPAddress.Parse(startIpAddr).GetAddressBytes().Reverse().ToArray(), 0);
+            long end = BitConverter.ToUInt32(IPAddress.Parse(endIpAddr).GetAddressBytes().Reverse().ToArray(), 0);
+            long ip = BitConverter.ToUInt32(IPAddress.Parse(address).GetAddressBytes().Reverse().ToArray(), 0);
             return ip >= start && ip <= end;
         }
 
