@@ -94,8 +94,8 @@ namespace ZenvoNo.GUI.User
             }
 
             // Each filled template field narrows the result further, so all given fields must
-            // match. Unlike the general search, these filters do not check the user's own field
-            // for null.
+            // match. Unlike the general search, the username and phone number filters do not
+            // check the user's own field for null.
             if (searchCriteria.SearchTemplate.Username != null)
             {
                 searchCriteria.SearchExpression = x =>
@@ -105,7 +105,7 @@ namespace ZenvoNo.GUI.User
             }
             if (searchCriteria.SearchTemplate.ContactDetails.FullName != null)
             {
-                searchCriteria.SearchExpression = x =>
+                searchCriteria.SearchExpression = x => x.ContactDetails.FullName != null &&
                         x.ContactDetails.FullName.IndexOf(searchCriteria.SearchTemplate.ContactDetails.FullName,
                             StringComparison.CurrentCultureIgnoreCase) > -1;
                 filteredUsers = filteredUsers.Where(searchCriteria.SearchExpression.Compile());
