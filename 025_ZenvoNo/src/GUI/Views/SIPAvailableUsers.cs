@@ -107,7 +107,7 @@ WriteLiteral(" href=\"#\"");
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 1300), Tuple.Create("\"", 1375)
 , Tuple.Create(Tuple.Create("", 1310), Tuple.Create("window.open(\'/UserDetails/DetailsInde" +
 "x?id=", 1310), true)
-, Tuple.Create(Tuple.Create("", 1354), Tuple.Create<System.Object, System.Int32>(item.Key
+, Tuple.Create(Tuple.Create("", 1354), Tuple.Create<System.Object, System.Int32>(HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString((object)item.Key)))
 , 1354), false)
 , Tuple.Create(Tuple.Create("", 1363), Tuple.Create("\',\'_blank\');", 1363), true)
 );
@@ -131,7 +131,7 @@ WriteLiteral(" href=\"#\"");
 
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 1568), Tuple.Create("\"", 1601)
 , Tuple.Create(Tuple.Create("", 1578), Tuple.Create("selectUser(\'", 1578), true)
-, Tuple.Create(Tuple.Create("", 1590), Tuple.Create<System.Object, System.Int32>(item.Key
+, Tuple.Create(Tuple.Create("", 1590), Tuple.Create<System.Object, System.Int32>(HttpUtility.JavaScriptStringEncode(Convert.ToString((object)item.Key))
 , 1590), false)
 , Tuple.Create(Tuple.Create("", 1599), Tuple.Create("\')", 1599), true)
 );
