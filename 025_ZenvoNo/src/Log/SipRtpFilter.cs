@@ -102,8 +102,8 @@ namespace ZenvoNo.Log
 
         /// <summary>
         /// A record is removed, and FilterStopped raised, only once the call manager holds no
-        /// session with its Call-ID. The first record whose call is still live ends the loop and
-        /// leaves the rest in place.
+        /// session with its Call-ID. A record whose call is still live is kept and the rest are
+        /// still checked.
         /// </summary>
         void CallManagerOnSessionClosed(object sender, VoIPEventArgs<ISession> voIpEventArgs)
         {
@@ -122,7 +122,7 @@ namespace ZenvoNo.Log
                 var sessionsByCallID = _callManager.SessionContainer.GetSessionsByCallID(callId);
                 if (sessionsByCallID.Any())
                 {
-                    return;
+                    continue;
                 }
 
                 PacketMessageInfo removedSession;
