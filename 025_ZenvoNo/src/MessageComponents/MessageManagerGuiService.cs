@@ -125,15 +125,14 @@ namespace ZenvoNo.MessageComponents
 
                     if (!string.IsNullOrEmpty(searchCriteria.SearchTemplate.To))
                     {
-                        // These filters call ToLower on entry.To and entry.From without a null
-                        // check. Any exception goes to the outer catch, which returns an empty
-                        // page.
-                        queryResult = queryResult.Where(entry => entry.To.ToLower().IndexOf(searchCriteria.SearchTemplate.To.ToLower()) != -1);
+                        // These filters skip entries whose To or From is null. Any exception goes
+                        // to the outer catch, which returns an empty page.
+                        queryResult = queryResult.Where(entry => entry.To != null && entry.To.ToLower().IndexOf(searchCriteria.SearchTemplate.To.ToLower()) != -1);
                     }
 
                     if (!string.IsNullOrEmpty(searchCriteria.SearchTemplate.From))
                     {
-                        queryResult = queryResult.Where(entry => entry.From.ToLower().IndexOf(searchCriteria.SearchTemplate.From.ToLower()) != -1);
+                        queryResult = queryResult.Where(entry => entry.From != null && entry.From.ToLower().IndexOf(searchCriteria.SearchTemplate.From.ToLower()) != -1);
                     }
                 }
 
