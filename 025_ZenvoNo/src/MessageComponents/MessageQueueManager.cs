@@ -498,12 +498,14 @@ namespace ZenvoNo.MessageComponents
     {
       // A system message takes its content, and for e-mail its subject, from the template resolved
       // for the destination extension.
+      var content = destination.Content;
       if (message is SystemMessage)
       {
         // if template is given, set the message content to it
         var sysMessage = message as SystemMessage;
         var template = messageTemplateService.GetMessageContent(sysMessage.Template, destinationExtension.ExtensionID, sysMessage.Template.TemplateId);
         message = sysMessage.Message.CloneAndModify(destination.Sender, destination.Recipient, template.TemplateContent);
+        content = template.TemplateContent;
 
         // if email template is given, set the email subject
         var emailMessage = message as EmailMessage;
@@ -528,7 +530,7 @@ namespace ZenvoNo.MessageComponents
         }
       }
 
-      return message.CloneAndModify(destination.Sender, destination.Recipient, destination.Content);
+      return message.CloneAndModify(destination.Sender, destination.Recipient, content);
     }
 
     /// <summary>
@@ -537,17 +539,17 @@ namespace ZenvoNo.MessageComponents
     private void ShareSlots(object sender, ElapsedEventArgs elapsedEventArgs)
     {
       int currentSlot;
+
+      // The sharing flag lets only one round run at a time; a tick that finds it set returns
+      // without doing anything.
+      if (Interlocked.Exchange(ref sharing, 1) != 0)
+      {
+        // Already running on another thread
+        return;
+      }
+
       try
       {
-
-        // The sharing flag lets only one round run at a time; a tick that finds it set returns
-        // without doing anything.
-        if (Interlocked.Exchange(ref sharing, 1) != 0)
-        {
-          // Already running on another thread
-          return;
-        }
-
         lock (slotLock)
         {
           currentSlot = RecalculateSlots();
