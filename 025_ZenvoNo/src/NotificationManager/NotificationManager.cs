@@ -145,12 +145,13 @@ namespace ZenvoNo.NotificationManager
                 // listed one depends on NotificationHandler equality rather than reference.
                 if (list.Contains(handler))
                 {
+                    handler = list[list.IndexOf(handler)];
                     list.Remove(handler);
                 }
             }
 
-            // Disposes the instance passed in, which can differ from the one removed from the
-            // list.
+            // Disposes the instance removed from the list, or the instance passed in when none was
+            // listed.
             handler.Dispose();
         }
 
