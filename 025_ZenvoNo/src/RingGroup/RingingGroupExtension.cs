@@ -178,7 +178,9 @@ namespace ZenvoNo.RingGroup
         public ICall GetMainCall(ICall call)
         {
             // The first handler that recognises the call wins; null means no handler owns it.
-            foreach (RingingGroupCallHandler handler in _callHandlers)
+            List<RingingGroupCallHandler> handlers;
+            lock (_sync) handlers = new List<RingingGroupCallHandler>(_callHandlers);
+            foreach (RingingGroupCallHandler handler in handlers)
             {
                 ICall firstRingGroupCall = handler.GetFirstRingGroupCall(call);
                 if(firstRingGroupCall != null)
@@ -189,7 +191,9 @@ namespace ZenvoNo.RingGroup
 
         public void HangUpRootCall(ICall call)
         {
-            foreach (RingingGroupCallHandler handler in _callHandlers)
+            List<RingingGroupCallHandler> handlers;
+            lock (_sync) handlers = new List<RingingGroupCallHandler>(_callHandlers);
+            foreach (RingingGroupCallHandler handler in handlers)
             {
                 var hungUp = handler.HangUpRootCall(call);
                 // Only one handler can own a given outgoing call, so the search stops at the first
