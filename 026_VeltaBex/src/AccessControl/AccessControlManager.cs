@@ -11,6 +11,11 @@ namespace VeltaBex.AccessControl
     {
         public bool IsEligible(string userName, string accessControlID, string additionalAccessControlParam = null)
         {
+            if (userName == null)
+            {
+                return true;
+            }
+
             try
             {
                 var aclConfigStore = ServiceLocator.GetService<IACLConfigStore>();
