@@ -81,9 +81,6 @@ namespace VeltaBex.Config.CallQueues
             TimeoutBehaviour = CallQueueTimeoutBehaviour.TextToSpeech;
             TimeoutTextToSpeech = "We are sorry, but all the line are still busy. Please try to call again later, it is important to us. Good Bye!"; 
             CustomMembers = new List<string>();
-            // This overwrites the enabled argument set above, so a queue built with this
-            // constructor is always enabled.
-            Enabled = true;
         }
 
         #region Properties
