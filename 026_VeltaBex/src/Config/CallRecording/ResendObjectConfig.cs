@@ -125,8 +125,8 @@ namespace VeltaBex.Config.CallRecording
             // Each caller/callee part is set only when its info object is present; otherwise that
             // field stays null.
             SessionID = session.SessionID;
-            // The null check is on CalleeInfo, but the value is read from CallerInfo.
-            if (session.CalleeInfo != null)
+            // The dialed number is read from CallerInfo, so CallerInfo is the object checked.
+            if (session.CallerInfo != null)
                 DialedNumber = session.CallerInfo.DialInfo.Dialed;
             if (session.CallerInfo != null)
                 Caller = session.CallerInfo.DialInfo.CallerID;
