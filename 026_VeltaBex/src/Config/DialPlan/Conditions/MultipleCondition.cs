@@ -18,11 +18,21 @@ namespace VeltaBex.Config.DialPlan.Conditions
     public class MultipleCondition : IDisplayableRuleMember
     {
 		/// <summary>
-		/// This lock object is also marked as DataMember, so it is serialized together with the
-		/// conditions.
+		/// This lock object is also marked as DataMember, so the data contract carries it with the
+		/// conditions. Binary serialization skips it, and it is recreated after deserialization.
 		/// </summary>
 		[DataMember]
+		[NonSerialized]
 		private object sync = new object();
+
+		[OnDeserialized]
+		private void OnDeserialized(StreamingContext context)
+		{
+			if (sync == null)
+			{
+				sync = new object();
+			}
+		}
 
 		[DataMember]
         public string Name { get; set; }
