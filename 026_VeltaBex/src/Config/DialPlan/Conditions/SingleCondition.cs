@@ -53,7 +53,7 @@ namespace VeltaBex.Config.DialPlan.Conditions
                 return false;
             string val = value.ToLower();
             string parameter = (Parameter == null) ? "" : Parameter.ToLower();
-            string addparam = (AdditionalParameter == null) ? "" : AdditionalParameter.ToLower();
+            string addparam = (AdditionalParameter == null) ? null : AdditionalParameter.ToLower();
             switch (Operator)
             {
                 case ConditionOperator.Equals:
@@ -88,7 +88,7 @@ namespace VeltaBex.Config.DialPlan.Conditions
                     }
                     break;
                 case ConditionOperator.Matches:
-                    return Regex.IsMatch(val, parameter);
+                    return Regex.IsMatch(value, Parameter ?? "", RegexOptions.IgnoreCase);
             }
             return false;
         }
