@@ -28,7 +28,6 @@ namespace VeltaBex.Config.RingGroup
             Members = members;
             Enabled = enabled;
             Description = description;
-            Enabled = true;
             RingGroupType = Config.RingGroup.RingGroupType.Standard;
             CustomMembers = new List<string>();
         }
