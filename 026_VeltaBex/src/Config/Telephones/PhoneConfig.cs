@@ -138,16 +138,9 @@ namespace VeltaBex.Config.Telephones
 
         public override int GetHashCode()
         {
-            // With a MAC present, only the MAC is hashed, matching the MAC branch of Equals.
-            if (MacAddress != null) return MacAddress.GetHashCode();
-
-            unchecked
-            {
-                int result = (IPAddress != null ? IPAddress.GetHashCode() : 0);
-                result = (result * 397) ^ (MacAddress != null ? MacAddress.GetHashCode() : 0);
-                result = (result * 397) ^ Port;
-                return result;
-            }
+            // Equals may match on the MAC alone or on IP and port alone, so no field is shared by
+            // all equal instances; a constant keeps hashing consistent with Equals.
+            return 0;
         }
     }
 }
