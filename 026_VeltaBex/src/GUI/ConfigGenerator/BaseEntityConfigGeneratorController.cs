@@ -94,6 +94,7 @@ namespace VeltaBex.GUI.ConfigGenerator
             string id = this.GetIdFromProperty(m);
             TConfig storedConfig = GUIService.Get(id);
             TConfig config = this.GetConfigFromModel(m, storedConfig, receivedData);
+            this.ReceiveSetConfigDefaultValues(config, storedConfig);
             List<ValidationResult> additionalValidationResults = this.GetValidationResults(m, this.GetAdditionalValidationResults(config, storedConfig, GUIService, m), bindingErrors);
             // Additional actions are computed before validation, and also for submissions that
             // will fail. Only successful saves return them.
