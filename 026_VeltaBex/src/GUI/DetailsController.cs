@@ -502,7 +502,7 @@ namespace VeltaBex.GUI
             string toDateStr = properties.GetToDateTime();
             if( toDateStr == null)
             {
-                toDateStr = DateTime.Today.Subtract( new TimeSpan(14, 00, 00, 00)).ToString("yyyy-MM-dd 23:59:59");
+                toDateStr = DateTime.Today.ToString("yyyy-MM-dd 23:59:59");
             }
             DateTime toDate = DateTime.ParseExact(toDateStr, "yyyy-MM-dd HH:mm:ss", null);
             var specificFields = new global::VeltaBex.CallHistory.CallHistoryEntry (
