@@ -277,15 +277,23 @@ namespace VeltaBex.GUI.Dialplan
                         result.SourceType = SourceType.Any;
                     }
 
-                    // This runs after the page conditions were serialized at line 220, so the
-                    // "Source" condition is added only to the passed-in RuleInfo and does not
-                    // appear in result.Conditions; the caller's rule object is changed by this
-                    // call.
-                    if (rule.Source.SourceType != SourceType.Any)
+                    // The "Source" condition is added to the page conditions so ToRuleInfo can
+                    // rebuild the source from it, unless the stored conditions already hold one; a
+                    // range is given in the "from;to" form.
+                    if (rule.Source.SourceType != SourceType.Any && !result.Conditions.Any(c => c.Match == "Source"))
                     {
-                        SingleCondition newCond = new SingleCondition("Source", ConditionOperator.Equals, rule.Source.SourceType.ToString())
-                        { AdditionalParameter = rule.Source.SourceParameter };
-                        rule.Conditions.AddCondition(newCond);
+                        string srcParam = rule.Source.SourceParameter;
+                        if (rule.Source.SourceType == SourceType.Range && srcParam != null)
+                        {
+                            srcParam = srcParam.Replace('-', ';');
+                        }
+                        result.Conditions.Add(new RuleEditorSelectModel()
+                        {
+                            Match = "Source",
+                            Operator = ConditionOperator.Equals.ToString(),
+                            Parameter = rule.Source.SourceType.ToString(),
+                            OptionalParameter = srcParam,
+                        });
                     }
                 }
                 else
