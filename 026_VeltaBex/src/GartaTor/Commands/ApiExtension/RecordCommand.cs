@@ -355,6 +355,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 {
                     Directory.CreateDirectory(parent);
                 }
+                _fileName = Path.GetFileNameWithoutExtension(RecordPath);
                 return RecordPath;
             }
             String installDir = ServiceLocator.GetService<ILocationHelper>().GetInstallDirecoryLocation();
