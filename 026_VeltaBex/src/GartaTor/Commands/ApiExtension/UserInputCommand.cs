@@ -304,7 +304,6 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             List<ICommand> commands = GetCommands();
             if (commands == null)
             {
-                OnCompleted(false);
                 return;
             }
 
@@ -340,8 +339,6 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             dtmfPressed = false;
             commandContext.Call.DtmfReceived += DtmfReceived;
             StartInitialExecutor();
-            if (initialCommandTimer != null)
-                initialCommandTimer.Start();
             if (keypressTimeoutTimer != null)
                 keypressTimeoutTimer.Start();
         }
