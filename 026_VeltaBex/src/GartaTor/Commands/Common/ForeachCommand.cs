@@ -133,8 +133,8 @@ namespace VeltaBex.GartaTor.Commands.Common
             Type type = item.GetType();
             foreach (System.Reflection.PropertyInfo pi in type.GetProperties())
             {
-                // A null property value throws here, from ToString.
-                context.SetVar("item."+ pi.Name, pi.GetValue(item, null).ToString());
+                // A null property value gives an empty variable.
+                context.SetVar("item."+ pi.Name, (pi.GetValue(item, null) ?? string.Empty).ToString());
             }
         }
 
