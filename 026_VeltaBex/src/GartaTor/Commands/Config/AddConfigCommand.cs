@@ -84,9 +84,10 @@ namespace VeltaBex.GartaTor.Commands.Config
         /// <returns>State of command.</returns>
         public override CommandResult OnStarted(CommandContext context)
         {
-            // The value is HTML-decoded before deserializing, which turns entities such as "&lt;"
-            // back into markup.
-            ConfigXML = System.Net.WebUtility.HtmlDecode(ConfigXML);
+            // A value that arrives wholly entity-encoded is HTML-decoded before deserializing, which
+            // turns entities such as "&lt;" back into markup. Raw XML keeps its entities as they are.
+            if (ConfigXML != null && !ConfigXML.TrimStart().StartsWith("<"))
+                ConfigXML = System.Net.WebUtility.HtmlDecode(ConfigXML);
 
             IExtensionProviderManager extProviderManager = GarmeNia.ServiceLocator.ServiceLocator.GetService<IExtensionProviderManager>();
 
