@@ -45,13 +45,16 @@ namespace VeltaBex.GartaTor.Commands.Files
                 return new CommandResult(ResponseCodes.InvalidParameter, FilePath, Name);
             }
 
-            // Failures such as a missing file or a locked file are swallowed, so the caller gets
-            // Ok even when nothing was deleted.
+            // Failures such as a locked file or a denied access are reported to the caller
+            // instead of Ok.
             try
             {
                 File.Delete(FilePath);
             }
-            catch {}
+            catch
+            {
+                return new CommandResult(ResponseCodes.InvalidParameter, FilePath, Name);
+            }
 
             OnCompleted(false);
 
