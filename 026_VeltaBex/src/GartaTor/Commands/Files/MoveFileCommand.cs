@@ -60,27 +60,27 @@ namespace VeltaBex.GartaTor.Commands.Files
 
             try
             {
-                var directory = new DirectoryInfo(TargetDirectory);
-
-                // A missing target directory is created first; File.Move does not create
-                // intermediate directories.
-                if (!directory.Exists)
-                {
-                    Directory.CreateDirectory(TargetDirectory);
-                }
-
                 var filename = Path.GetFileName(SourceFile) ?? string.Empty;
                 // If the target already ends with the file name it is taken as the full
                 // destination path. Example: "D:/test/a.mp3" with "a.mp3" is used as it stands.
                 var targetFile = TargetDirectory.EndsWith(filename) ? TargetDirectory : Path.Combine(TargetDirectory,filename);
 
-                // An existing destination file or a missing source throws, the error is swallowed,
-                // and Ok is still returned.
+                var directory = new DirectoryInfo(Path.GetDirectoryName(targetFile) ?? TargetDirectory);
+
+                // A missing target directory is created first; File.Move does not create
+                // intermediate directories.
+                if (!directory.Exists)
+                {
+                    Directory.CreateDirectory(directory.FullName);
+                }
+
+                // An existing destination file or a missing source throws, and an error
+                // result is returned.
                 File.Move(SourceFile,targetFile);
             }
             catch (System.Exception)
             {
-
+                return new CommandResult(ResponseCodes.InvalidParameter, SourceFile, Name);
             }
 
             /// Return success
