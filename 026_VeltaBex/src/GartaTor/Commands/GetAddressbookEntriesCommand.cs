@@ -238,7 +238,14 @@ namespace VeltaBex.GartaTor.Commands
 
             /// Take the first provider if none was given by the command.
 
-            var provider = ProviderId ?? (addressbookService.GetProviders(authUserName)).First().Id;
+            var providers = ProviderId == null ? addressbookService.GetProviders(authUserName) : null;
+
+            if (ProviderId == null && !providers.Any())
+            {
+                return new CommandResult(ResponseCodes.InvalidParameter, "ProviderId", Name);
+            }
+
+            var provider = ProviderId ?? providers.First().Id;
 
             /// Query entries.
 
