@@ -190,12 +190,16 @@ namespace VeltaBex.GartaTor.ContentProvider
                 webClient.DownloadFileCompleted += DownloadFileCompleted;
                 pendingDownload = new PendingDownload(fileMetaData);
                 pendingDownload.AddAction(completedAction);
-                webClient.DownloadFileAsync(new System.Uri(contentUrl), fileMetaData.GetFullPath(), pendingDownload);
                 currentDownloads.Add(pendingDownload);
+                webClient.DownloadFileAsync(new System.Uri(contentUrl), fileMetaData.GetFullPath(), pendingDownload);
                 return UrlContentResult.Downloading;
             }
             catch (Exception ex)
             {
+                if (pendingDownload != null)
+                {
+                    currentDownloads.TryRemove(pendingDownload);
+                }
                 return UrlContentResult.DownloadFailed;
             }
         }
