@@ -294,11 +294,10 @@ namespace VeltaBex.GartaTor
         /// <returns>The GartaTor with the selected variable substituted.</returns>
         protected string ReplaceVariableToValue(string gartator, KeyValuePair<string, string> variable, CommandContext context)
         {
-            // The key is used as a regex pattern without escaping, and the match is
-            // case-insensitive and has no word boundary, so $id also matches the start of $idx. In
-            // the value, $ sequences are read as substitution tokens.
-            return System.Text.RegularExpressions.Regex.Replace(gartator, "\\$" + variable.Key,
-                variable.Value, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            // The key is matched literally and case-insensitively, only when not followed by a word
+            // character, so $id does not match the start of $idx. The value is inserted literally.
+            return System.Text.RegularExpressions.Regex.Replace(gartator, "\\$" + System.Text.RegularExpressions.Regex.Escape(variable.Key) + "(?!\\w)",
+                m => variable.Value, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
 
         /// <summary>
