@@ -49,9 +49,21 @@ namespace VeltaBex.GartaTor
         {
             List<HttpParamInfo> paramInfos;
             Type type = entity.GetType();
-            if (_paramInfoCache.TryGetValue(entity.GetType(), out paramInfos))
+            bool cached;
+            lock (_paramInfoCache)
             {
-                return paramInfos;
+                cached = _paramInfoCache.TryGetValue(type, out paramInfos);
+            }
+            if (cached)
+            {
+                return paramInfos.Select(p => new HttpParamInfo
+                {
+                    PropertyName = p.PropertyName,
+                    PropertyValue = type.GetProperty(p.PropertyName).GetValue(entity, null),
+                    Mandatory = p.Mandatory,
+                    XmlValueParam = p.XmlValueParam,
+                    HttpParamName = p.HttpParamName
+                }).ToList();
             }
             paramInfos = new List<HttpParamInfo>();
             foreach (var propertyInfo in type.GetProperties())
@@ -76,7 +88,10 @@ namespace VeltaBex.GartaTor
                     }
                 }
             }
-            _paramInfoCache.Add(type, paramInfos);
+            lock (_paramInfoCache)
+            {
+                _paramInfoCache[type] = paramInfos;
+            }
             return paramInfos;
         }
 
