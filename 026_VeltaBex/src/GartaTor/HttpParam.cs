@@ -58,6 +58,8 @@ namespace VeltaBex.GartaTor
                 // Any failure inside a static constructor surfaces as a
                 // TypeInitializationException, and that type stays unusable for the rest of the
                 // AppDomain.
+                try
+                {
                 using (var client = GarmeNia.WCF.WCFChannelFactory.CreateChannel<GUI.IPBXGUIService>())
                 {
                     var c = client.Service.GetInstallationDetails();
@@ -65,6 +67,11 @@ namespace VeltaBex.GartaTor
                         _exampleValue = c.CompanyEmail;
                     else
                         _exampleValue = "test@domain.com";
+                }
+                }
+                catch (Exception)
+                {
+                    _exampleValue = "test@domain.com";
                 }
             }
 
