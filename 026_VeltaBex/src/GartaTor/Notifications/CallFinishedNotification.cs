@@ -42,8 +42,8 @@ namespace VeltaBex.GartaTor.Notifications
         /// <param name="duration">The talk time duration of the call.</param>
         public CallFinishedNotification(string callId, string callerId, string calleeId, string duration)
         {
-            // NotificationName is never set here, unlike in the other notifications, so it keeps
-            // whatever HttpNotification leaves it as.
+            // NotificationName is set here, as in the other notifications.
+            this.NotificationName = NotificationType;
             this.CallId = callId;
             this.CallerId = callerId;
             this.CalleeId = calleeId;
