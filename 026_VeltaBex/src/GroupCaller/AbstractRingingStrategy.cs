@@ -108,14 +108,17 @@ namespace VeltaBex.GroupCaller
             // Caller hung up: tear down the conference, then finish as unsuccessful.
             if (e.State.IsCallEnded())
             {
-                ILogEx.LogWithCode(Logger, PBXLogCodes.DebugIncomingCallEnded, IncomingCall.DialInfo.CallerID, e.State);
-                if (conferenceRoom != null)
+                lock (sync)
                 {
-                    conferenceRoom.StopConferencing();
-                    conferenceRoom.Dispose();
+                    ILogEx.LogWithCode(Logger, PBXLogCodes.DebugIncomingCallEnded, IncomingCall.DialInfo.CallerID, e.State);
+                    if (conferenceRoom != null)
+                    {
+                        conferenceRoom.StopConferencing();
+                        conferenceRoom.Dispose();
+                    }
+                    HungUpIncomingCall();
+                    OnCompleted(false);
                 }
-                HungUpIncomingCall();
-                OnCompleted(false);
             }
         }
 
