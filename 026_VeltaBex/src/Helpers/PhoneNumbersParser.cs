@@ -57,7 +57,7 @@ namespace VeltaBex.Helpers
 
                     do
                     {
-                        ((List<string>)numbersList).Add(x.ToString(CultureInfo.InvariantCulture));
+                        ((List<string>)numbersList).Add(x.ToString("D" + parts[0].Length, CultureInfo.InvariantCulture));
                         ++x;
 
                     } while (x <= lp2);
