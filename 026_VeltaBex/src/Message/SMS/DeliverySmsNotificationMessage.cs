@@ -20,7 +20,7 @@ namespace VeltaBex.Message.SMS
         }
 
         /// <summary>
-        /// Only Rejected and Undeliverable count as failures; every other code counts as success. A
+        /// Rejected, Undeliverable, Expired and Deleted count as failures; every other code counts as success. A
         /// non-report envelope keeps the default false.
         /// </summary>
         private void InitCommonStatus()
@@ -36,6 +36,10 @@ namespace VeltaBex.Message.SMS
                     Status = false;
                     break;
                 case DeliveryStatus.Undeliverable:
+                    Status = false;
+                    break;
+                case DeliveryStatus.Expired:
+                case DeliveryStatus.Deleted:
                     Status = false;
                     break;
                 default:
