@@ -169,7 +169,7 @@ namespace VeltaBex.Message.SMS
                 var e = new EnvelopeDeliveryReport();
                 string stat;
                 string buffer;
-                string deliverydate = DateTime.Now.ToString("yyMMddhhmm");
+                string deliverydate = DateTime.Now.ToString("yyMMddHHmm");
                 switch (CurrentState)
                 {
                     case States.WaitingforDriver:
@@ -193,7 +193,7 @@ namespace VeltaBex.Message.SMS
                 }
                 //Message ID, Sub time, Done Time, Message status, Network Error Code, Text
                 buffer = "id:" + refId + " sub:000" +
-                         " dlvrd:001 submit date:" + CreateTime.ToString("yyMMddhhmm") +
+                         " dlvrd:001 submit date:" + CreateTime.ToString("yyMMddHHmm") +
                          " done date:" + deliverydate + " stat:" + stat + " err:000 text:" + String.Format("{0} {1}",refId,error);
 
                 e.MessageData = buffer;
