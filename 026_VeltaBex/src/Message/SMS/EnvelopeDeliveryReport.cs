@@ -9,7 +9,9 @@ namespace VeltaBex.Message.SMS
     [DataContract]
     public class EnvelopeDeliveryReport : Envelope
     {
+        [DataMember]
         public DeliveryStatus StatusCode;
+        [DataMember]
         public string DeliveyReason;
 
         public EnvelopeDeliveryReport()
