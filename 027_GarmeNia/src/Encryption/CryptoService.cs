@@ -92,7 +92,7 @@ namespace GarmeNia.Encryption
 		/// <returns>Encryption </returns>
 		public static EncryptionKeyPair GenerateKeyPair()
 		{
-			using (var rsa = new RSACryptoServiceProvider())
+			using (var rsa = new RSACryptoServiceProvider(2048))
 			{
 				var priv = rsa.ToXmlString(true);
 				var pub = rsa.ToXmlString(false);
