@@ -41,7 +41,7 @@ namespace GarmeNia.Encryption
 				{
 					rsa.ImportParameters(RsaParameters);
 
-					using (var writeStream = File.OpenWrite(target))
+					using (var writeStream = new FileStream(target, FileMode.Create, FileAccess.Write, FileShare.None))
 					using (var readStream = File.OpenRead(source))
 					{
                         var keysize = rsa.KeySize / 8 - 11;
