@@ -189,7 +189,8 @@ namespace GarmeNia.Http
                 }
                 else
                 {
-                    _webRequest.BeginGetResponse(GetResponseCallback, null);
+                    IAsyncResult asyncResult = _webRequest.BeginGetResponse(GetResponseCallback, null);
+                    ThreadPool.RegisterWaitForSingleObject(asyncResult.AsyncWaitHandle, TimeoutCallback, _webRequest, TimeoutInterval, true);
                 }
 
             }
