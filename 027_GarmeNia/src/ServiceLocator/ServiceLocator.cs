@@ -9,13 +9,13 @@ namespace GarmeNia.ServiceLocator
 
         private static void Init()
         {
-            // Only the first caller creates sync, but later callers may reach the lock before that
-            // assignment is seen.
-            if (System.Threading.Interlocked.Exchange(ref initialized, 1) != 0)
+            // Whichever caller gets there first publishes sync; every caller sees it set before
+            // taking the lock.
+            if (System.Threading.Interlocked.Exchange(ref initialized, 1) != 0 && sync != null)
             {
                 return;
             }
-            sync = new object();
+            System.Threading.Interlocked.CompareExchange(ref sync, new object(), null);
         }
 
         /// <summary>
