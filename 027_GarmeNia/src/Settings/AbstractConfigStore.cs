@@ -162,7 +162,6 @@ namespace GarmeNia.Settings
 						if (config.ConfigVersion == CurrentConfigVersion)
 						{
 							settings = settingsStore.ReadSettings<T>(ConfigName);
-							return;
 						}
 						else
 						{
