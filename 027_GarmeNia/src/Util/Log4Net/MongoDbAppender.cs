@@ -119,7 +119,7 @@ namespace GarmeNia.Util.Log4Net
                             dao.Save(log, log.Logger);
                     }
                 }
-                if (log.Logger.StartsWith("Addressbook"))
+                if (log.Logger != null && log.Logger.StartsWith("Addressbook"))
                 {
                     dao.Save(log,"Addressbook");
                 }
