@@ -535,10 +535,12 @@ namespace ObraRel
             catch (EndpointNotFoundException ex)
             {
                 MessageBox.Show("Could not connect to Ozeki Phone System." + "\n" + ex.Message);
+                return;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return;
             }
             this.OnNext(EventArgs.Empty);
         }
