@@ -113,6 +113,7 @@ namespace TalveRia
         /// <param name="config">The configuration to modify the sip trunk with.</param>
         public void Modify(PSTNConfig config)
         {
+            this.pstnConfig = config;
             this.outboundSIPMapper.Mappings = config.OutboundParameterMapping;
             this.outboundSIPMapper.GatewayAddress = string.Format("{0}:{1}", config.GatewayAddress, config.GatewayPort);
             this.outboundSIPMapper.Username = config.Username;
