@@ -119,12 +119,11 @@ namespace BrireRex.Drivers.GsmModem.Detection
 
                     foreach (var p in availablePortNames)
                     {
-                        // In all-port mode, cancellation returns without raising the completion
-                        // event or disconnecting. The same is true when no port answers, because
-                        // the final block below runs only on success.
+                        // In all-port mode, cancellation is reported to subscribers as a
+                        // completion with a null result. The same is true when no port answers.
                         if (token.IsCancellationRequested)
                         {
-                       
+                            OnAutodetectionCompleted(null);
                             return;
                         }
                        
@@ -137,6 +136,10 @@ namespace BrireRex.Drivers.GsmModem.Detection
                         {
                             break;
                         }
+                    }
+                    if (detectedSettigs == null)
+                    {
+                        OnAutodetectionCompleted(null);
                     }
                 }
 
