@@ -137,6 +137,7 @@ namespace BrireRex.Drivers.GsmModem
             // with no final code still counts as an answer.
             responeseACK.WaitOne(5000);//Timeout 5000ms
             //Prevent when sended few ATCommand.
+            lock (responseBuffer)
             if (responseBuffer.Length > 0)
             {
               // A ">" prompt means the modem is waiting for the message body, so the next command
@@ -177,7 +178,7 @@ namespace BrireRex.Drivers.GsmModem
     {
       try
       {
-        lock (locker)
+        lock (responseBuffer)
         {
           responseBuffer.Clear();
           responseResult = GsmModemRespResult.Unknown;
@@ -264,9 +265,9 @@ namespace BrireRex.Drivers.GsmModem
         lock (this.responseBuffer)
         {
           this.responseBuffer.Append(text);
-          // Only the newly read chunk is checked, so a result code split across two reads is not
-          // detected and the wait ends by timeout.
-          if (ResponseIsCompleted(text))
+          // The whole buffered reply is checked, so a result code split across two reads is still
+          // detected.
+          if (ResponseIsCompleted(this.responseBuffer.ToString()))
           {
             string resp = this.responseBuffer.ToString();
             OnDataReceived(resp);
