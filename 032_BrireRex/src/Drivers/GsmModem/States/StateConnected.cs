@@ -233,7 +233,27 @@ namespace BrireRex.Drivers.GsmModem.States
                 if (response.RespResult == GsmModemRespResult.Ok)
                 {
 
-                    GetCallBackId(CurrentConfig.SendMethod, env.Recipient, response.ResponseData);
+                    string callbackId = GetCallBackId(CurrentConfig.SendMethod, env.Recipient, response.ResponseData);
+                    if (string.IsNullOrEmpty(callbackId) == false)
+                    {
+                        DeliveryReportRegistryItem registryItem = new DeliveryReportRegistryItem(env, 1);
+                        if (outenvRegister.AddEnvelope(env.MessageId, registryItem))
+                        {
+                            if (CurrentConfig.DeliveryReportRequired)
+                            {
+                                outenvRegister.RegisterForDeliveryPending(callbackId, registryItem);
+                            }
+                            registryItem.AddReferenceId(callbackId);
+                            if (registryItem.SubmitIsCompleted())
+                            {
+                                outenvRegister.GetOutEnvelope(env.MessageId, out registryItem);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        ILogEx.LogWithCode(Logger, LogCodes.ErrorGsmModemCannotDecodeSubmitCallbackValue);
+                    }
                 }
             }
 
@@ -253,6 +273,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 // otherwise an empty SCA is passed to the provider.
                 string scaString = CurrentConfig.IncludeSCAinPdu ? CurrentConfig.SmsServiceCenterAddress : "";
                 List<SMSPdu> pduList = pduProvider.GetEnvelopePdu(env, CurrentConfig.DeliveryReportRequired, scaString);
+                DeliveryReportRegistryItem registryItem = null;
                 foreach (SMSPdu sMSPdu in pduList)
                 {
                     ATCommandHelper atCommand = ATCommandFactory.CreateSendMsgPduAT(CurrentConfig.SendMethod, sMSPdu.PduDataLength, sMSPdu.ToString());
@@ -271,11 +292,14 @@ namespace BrireRex.Drivers.GsmModem.States
                             case GsmModemRespResult.Ok:
 
                                 //envelope successsfuly subiited to gsm modem
-                                DeliveryReportRegistryItem registryItem = new DeliveryReportRegistryItem(env, pduList.Count);
+                                if (registryItem == null)
+                                {
+                                    registryItem = new DeliveryReportRegistryItem(env, pduList.Count);
 
-                                //add env to outenvRegister!
-                                if (outenvRegister.AddEnvelope(env.MessageId, registryItem) == false)
-                                { continue; }
+                                    //add env to outenvRegister!
+                                    if (outenvRegister.AddEnvelope(env.MessageId, registryItem) == false)
+                                    { registryItem = null; continue; }
+                                }
 
 
                                 // The callback id has the form "<last 6 recipient
