@@ -57,6 +57,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 if (!ValidatePINStatus())
                 {
                     ChangeState(new StateNoConnection(this.Driver));
+                    this.Communicator.Disconnect();
                     return;
                 }
                 // A cancel between steps moves to NoConnection and closes the port. Every later
@@ -65,10 +66,11 @@ namespace BrireRex.Drivers.GsmModem.States
                     return;
 
                 // CheckHasItCancelled just returned false, so this test is reached only if cancel
-                // lands in between. In that case the port is left open.
+                // lands in between. In that case the port is closed too.
                 if (token.IsCancellationRequested)
                 {
                     ChangeState(new StateNoConnection(this.Driver));
+                    this.Communicator.Disconnect();
                     return;
                 }
 
@@ -78,6 +80,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 if (!CheckNetworkRegistration()) 
                 {
                     ChangeState(new StateNoConnection(this.Driver));
+                    this.Communicator.Disconnect();
                     return;
                 }
 
@@ -87,6 +90,7 @@ namespace BrireRex.Drivers.GsmModem.States
                 if (!OperatorSelection())
                 {
                     ChangeState(new StateNoConnection(this.Driver));
+                    this.Communicator.Disconnect();
                     return;
                 }
 
@@ -227,9 +231,9 @@ namespace BrireRex.Drivers.GsmModem.States
             }
 
             CPINResult pinStatus = GsmModemMsgParser.ParseCPIN(response.ResponseData, out cpinresult);
-            // When the SIM already reports READY, a configured PIN is still sent. An empty PIN in
+            // When the SIM does not report READY, the configured PIN is sent. An empty PIN in
             // that case fails the connection.
-            if (pinStatus == CPINResult.READY)
+            if (pinStatus != CPINResult.READY)
             {
                 if (!string.IsNullOrEmpty(this.CurrentConfig.PinCode))
                 {
@@ -454,8 +458,8 @@ namespace BrireRex.Drivers.GsmModem.States
             // Otherwise the SIM value is copied into the config and saved.
             if (CurrentConfig.SmsServiceCenterAddress != simSmsc)
             {
-                // string.Copy throws when the configured address is null.
-                Logger.LogWithCode(LogCodes.InfoGsmModemSimSMSCDifference, simSmsc, string.Copy(CurrentConfig.SmsServiceCenterAddress));                
+                // A null configured address is logged as empty.
+                Logger.LogWithCode(LogCodes.InfoGsmModemSimSMSCDifference, simSmsc, CurrentConfig.SmsServiceCenterAddress ?? string.Empty);                
 
                 if(simSmsc=="") // in sim is empty
                 {
