@@ -20,10 +20,10 @@ namespace BrireRex.GUI.ViewModels
         br38400 = 38400,
         [Display(Name = "56000")]
         br56000 = 56000,
+        [Display(Name = "57600")]
+        br57600 = 57600,
         [Display(Name = "230400")]
-        br57600 = 230400,
-        [Display(Name = "46800")]
-        br230400 = 46800,
+        br230400 = 230400,
         [Display(Name = "460800")]
         br460800 = 460800,
         [Display(Name = "921600")]
