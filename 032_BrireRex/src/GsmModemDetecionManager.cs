@@ -61,8 +61,8 @@ namespace BrireRex
         {
             GsmModemDetector gsmdetector = (GsmModemDetector)sender;
             gsmdetector.AutodetectionCompleted -= gsmdetector_AutodetectionCompleted;
-            // TryAdd keeps an earlier finished result if the same id already has one.
-            this.finishedDetections.TryAdd(gsmdetector.Owner, gsmdetector);
+            // A newer finished result replaces an earlier one for the same id.
+            this.finishedDetections[gsmdetector.Owner] = gsmdetector;
             this.detectors.TryRemove(gsmdetector.Owner, out gsmdetector);
         }
 
