@@ -71,7 +71,7 @@ namespace BrireRex.Log
             // an empty or whitespace-only address visible as "" rather than disappearing.
             ILogEx.RegisterInfoCode(LogCodes.InfoGsmModemAutodetectSmsCenter, "The SIM SMSC is \"{0}\".");
 
-            ILogEx.RegisterInfoCode(LogCodes.InfoGsmModemSimSMSCDifference, "The address of SIM SMSC ({0}) is different from the address of SMSC specified in the configuration form ({0})");
+            ILogEx.RegisterInfoCode(LogCodes.InfoGsmModemSimSMSCDifference, "The address of SIM SMSC ({0}) is different from the address of SMSC specified in the configuration form ({1})");
 
             ILogEx.RegisterInfoCode(LogCodes.InfoGsmModemSimSMSCEmpty, "SMSC address in SIM Card is empty!");
 
