@@ -117,14 +117,16 @@ namespace BrireRex
                 extension.DriverAvailabilityChanged
                     -= tmpdriver_DriverAvailabilityChanged;
 
+                driverExtensions.TryRemove(extension);
+
                 ((IDisposable)extension).Dispose();
             }
         }
 
         /// <summary>
         /// Enable/disable changes are handled first; only when Enabled is unchanged and stays true
-        /// is the driver restarted. The new config is applied after the reconnect, so Connect still
-        /// runs on the old settings.
+        /// is the driver restarted. The new config is applied before the reconnect, so Connect
+        /// runs on the new settings.
         /// </summary>
         void smsConfigStore_DriverConfigModified(object sender, ConfigurationChangedEventArgs<ConfigDriverBase> e)
         {
@@ -140,6 +142,7 @@ namespace BrireRex
                     if (e.NewConfig.Enabled)
                     {
                         extension.Disconnect();
+                        extension.SetConfig(e.NewConfig);
                         extension.Connect();
                     }
                 }
