@@ -47,8 +47,8 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
                 string sca = "";
                 var top = OzTypeOfAddress.International;
 
-                // Tries to read an SMSC field first. On failure nextIndex is 0 and the PDU is
-                // parsed from the start.
+                // Tries to read an SMSC field first. On failure nextIndex is past an empty SMSC
+                // field, or 0 when there is none, and the PDU is parsed from there.
                 bool scaNotNull = VerifyingSCAAvailability(hexString,out top, out sca, ref nextIndex);
 
                 InSMSPduType inSmsType;
@@ -64,7 +64,7 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
                 }
 
                 else
-                    inSmsType = GetPDUType(hexString.Substring(0, 2));
+                    inSmsType = GetPDUType(hexString.Substring(nextIndex, 2));
 
 
 
@@ -95,7 +95,8 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
 
 
         /// <summary>
-        /// On success nextIndex is just past the SMSC field. On failure it is reset to 0.
+        /// On success nextIndex is just past the SMSC field. On failure it is set past an empty
+        /// SMSC field (length octet 00), or reset to 0.
         /// </summary>
         static bool VerifyingSCAAvailability(string hexString,out OzTypeOfAddress top, out string centerAddress, ref int nextIndex)
         {
@@ -109,7 +110,7 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
                 return true;
             }
 
-            nextIndex = 0;
+            nextIndex = hexString.StartsWith("00") ? 2 : 0;
             return false;
         }
 
