@@ -314,14 +314,15 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
             int hour = BCDConverter.GetIntFromBCDString(data, ref nextIndex);
             int minute = BCDConverter.GetIntFromBCDString(data, ref nextIndex);
             int second = BCDConverter.GetIntFromBCDString(data, ref nextIndex);
-            int zone = BCDConverter.GetIntFromBCDString(data, ref nextIndex);
+            int zoneOctet = StringHelper.GetIntFromHexString(data, ref nextIndex);
+            int zone = (zoneOctet & 0x07) * 10 + ((zoneOctet >> 4) & 0x0F);
 
             nextIndex += dateLen;
 
             int signed = 1;
-            // Values above 127 carry the sign bit. The rest counts quarter hours, so 8 gives +120
-            // minutes.
-            if (zone > 127)
+            // Bit 3 of the octet's low semi-octet carries the sign. The rest counts quarter hours,
+            // so 8 gives +120 minutes.
+            if ((zoneOctet & 0x08) != 0)
             {
                 signed = -1;
                 zone &= 0x7f;
