@@ -141,9 +141,9 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
                             if (UDHI)
                             {
                                 string _septetsStr = TextDataConverter.OctetsToSeptetsStr(RawUD);
-                                // Skips UdHeaderLength + 1 characters of the septet string, one
-                                // per header octet including the length octet.
-                                UD = _septetsStr.Substring(this.UDHeader.UdHeaderLength + 1);
+                                // Skips the septets covered by the header octets, including the
+                                // length octet and any fill bits up to the next septet boundary.
+                                UD = _septetsStr.Substring(((this.UDHeader.UdHeaderLength + 1) * 8 + 6) / 7);
                                
                             }
                             else
