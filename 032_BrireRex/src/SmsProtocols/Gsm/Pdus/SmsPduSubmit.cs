@@ -72,26 +72,31 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
         {
             SmsPduSubmit spc = new SmsPduSubmit();
             // The fields are read in SMS-SUBMIT order: first octet, reference, recipient, PID,
-            // DCS, time, user data. Each step advances nextIndex, so reordering them misreads
+            // DCS, validity period, user data. Each step advances nextIndex, so reordering them misreads
             // every later field.
             spc.DecodePduTypeOctet(hexString.Substring(nextIndex, 2), ref nextIndex);
             spc.MessageReference = DecodeMessageRefernce(hexString.Substring(nextIndex, 2),ref nextIndex);
             spc.RecipientAddress = DecodeGeneralPhoneNumber(hexString, ref nextIndex);
             spc.DecodePID(hexString.Substring(nextIndex, 2),ref nextIndex);
-            // The DCS is read straight from the stream here, so it must come before the time and
+            // The DCS is read straight from the stream here, so it must come before the validity period and
             // user data that follow it.
             spc.DCS = DataCodingScheme.Decode((byte)hexString.GetIntFromHexString(ref nextIndex));
             
-            TimeSpan sentTimeZone;
-            DateTime sentTime;
-            spc.DecodeDateTime(hexString, out sentTimeZone, out sentTime, ref nextIndex);
+            TimeSpan sentTimeZone = TimeSpan.Zero;
+            DateTime sentTime = default(DateTime);
+            if (spc.VPF == Types.ValidityPeriodFormat.Relative)
+            {
+                spc.VP = new Types.RelativeValidityPeriod(hexString.Substring(nextIndex, 2));
+                nextIndex += 2;
+            }
+            else if (spc.VPF != Types.ValidityPeriodFormat.NotPresent) nextIndex += 14;
             spc.SentTimeZone = sentTimeZone;
             spc.SentTime = sentTime;
 
             spc.DecodeUD(hexString, ref nextIndex);
 
-            // The fields decoded above are never handed back, so callers always receive null.
-            return null;
+            // The decoded instance is handed back to the caller.
+            return spc;
         }
 
         /// <summary>
@@ -146,12 +151,13 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
                         // is needed. When the remainder is 0, no fill bits are added.
                         int fillBits = (udHeader.TotalHeaderLength * 8) % 7;
                         if (fillBits > 0) fillBits = 7 - fillBits;
+                        UDL = (udHeader.TotalHeaderLength * 8 + fillBits) / 7;
                         UD = TextDataConverter.encode7Bit(encodedUserData, fillBits);
                         UD = UD.ToHexString();
                     }
                     else UD = TextDataConverter.SeptetStringToOctetsHex(encodedUserData);
                     // For 7-bit data, UDL counts septets, one per character plus the header length
-                    // in octets added above. UCS-2 data instead adds two octets per character.
+                    // in septets set above. UCS-2 data instead adds two octets per character.
                     UDL += encodedUserData.Length;
                 }
                 else { UD = encodedUserData.EncodeUcs2TextToHex(); UDL += encodedUserData.Length*2; } // 16bit: 2 octets for each char
@@ -242,9 +248,9 @@ namespace BrireRex.SmsProtocols.Gsm.Pdus
             if (UDHI)
             {
                 UDHLength = data.GetIntFromHexString(ref nextIndex);
-                // UDHLength is in octets but RawUD is in hex characters, so this offset counts
-                // characters, not octets.
-                UD = RawUD.Substring(UDHLength + 1);
+                // UDHLength is in octets but RawUD is in hex characters, so this offset is
+                // doubled to count characters.
+                UD = RawUD.Substring((UDHLength + 1) * 2);
             } else UD = RawUD;
         }
 
