@@ -51,14 +51,24 @@ namespace BrireRex.SmsProtocols.Smpp.Network
         }
 
         /// <summary>
-        /// Accepting is re-armed only after the handler returns. If the handler throws, or once the
-        /// socket is closed, accepting stops silently.
+        /// Accepting is re-armed after the handler returns, even if accepting or the handler throws.
+        /// Once the socket is closed, accepting stops silently.
         /// </summary>
         private void EndAccept(IAsyncResult ar)
         {
             try
             {
                 this.OnClientTryToConnect(listenerSocket.EndAccept(ar));
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (Exception)
+            { }
+
+            try
+            {
                 this.listenerSocket.BeginAccept(this.EndAccept, null);
             }
             catch (Exception)
