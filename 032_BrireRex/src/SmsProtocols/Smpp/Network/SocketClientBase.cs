@@ -120,17 +120,21 @@ namespace BrireRex.SmsProtocols.Smpp.Network
                 Buffer.BlockCopy(e.Buffer, e.Offset, buffer, 0, e.BytesTransferred);
                 clientEndPoint = (IPEndPoint)e.RemoteEndPoint;
 
-                // The next receive is posted before the packet is raised. The handler therefore
-                // runs while more data can already arrive, which is why the transport layer locks
-                // reassembly.
-                if (!this.socket.ReceiveAsync(e))
-                {
-                    this.ReceiveCompleted(e);
-                }
-
+                // The packet is raised before the next receive is posted, so chunks reach the
+                // handler in the order they arrived.
                 if (buffer != null && clientEndPoint != null)
                 {
                     this.OnPacketReceived(buffer);
+                }
+
+                if (this.closed == 1)
+                {
+                    return;
+                }
+
+                if (!this.socket.ReceiveAsync(e))
+                {
+                    this.ReceiveCompleted(e);
                 }
             }
             else
