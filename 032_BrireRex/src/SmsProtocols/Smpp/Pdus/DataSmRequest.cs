@@ -255,17 +255,28 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
             switch (DataCoding)
             {
                 case DataCoding.SMSCDefault:
+                case DataCoding.Latin1:
+                case DataCoding.ASCII:
                     shortMessageBytes = System.Text.Encoding.ASCII.GetBytes(smsText);
                     break;
                 case DataCoding.UCS2:
                     shortMessageBytes = System.Text.Encoding.BigEndianUnicode.GetBytes(smsText);
                     break;
+                default:
+                    var gdc = DataCodingScheme.Decode((byte)DataCoding) as GeneralDataCoding;
+                    if (gdc != null && gdc.Alphabet == 0)
+                        shortMessageBytes = System.Text.Encoding.ASCII.GetBytes(smsText);
+                    else if (gdc != null && gdc.Alphabet == 0x02)
+                        shortMessageBytes = System.Text.Encoding.BigEndianUnicode.GetBytes(smsText);
+                    break;
             }
             if (shortMessageBytes != null)
                 ms.Write(shortMessageBytes, 0, shortMessageBytes.Length);
             rawShortMessage = ms.ToArray();
-            // The cast keeps only the low byte. A 300-byte message gives SmLength 44. The
+            // Without message_payload, text longer than a byte can count is rejected. The
             // message_payload path writes 0 instead.
+            if (!UseTlvMessagePaloadInsteadofUDFiled && rawShortMessage.Length > byte.MaxValue)
+                throw new ArgumentException("Short message is too long for sm_length; use the message_payload option.", "smsText");
             SmLength = (byte)rawShortMessage.Length;
         }
 
