@@ -14,10 +14,10 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
         StoreAndForward = 0x03,
 
         //Message type modes (bit 2 to 5)
-        DeliveryAcknoledgement = 0x04,
+        DeliveryAcknoledgement = 0x08,
         ManualUserAcknoledgement = 0x10,
         ConversionAbort = 0x18,
-        DeliveryReceipt = 0x08,
+        DeliveryReceipt = 0x04,
         IntermediateDeliveryNotification = 0x20,
 
         //GSM network-specific features (bit 6 and 7)
