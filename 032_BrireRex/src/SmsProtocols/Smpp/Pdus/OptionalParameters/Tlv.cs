@@ -179,11 +179,13 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus.OptionalParameters
             return SmppPduHelper.GetCOctetString(this.Value, ref i);
         }
        /// <summary>
-       /// Appends a zero terminator to the value. The written Length comes from the Length
-       /// property, which must count this extra byte.
+       /// Appends a zero terminator to the value unless it already ends with one. The written
+       /// Length comes from the Length property, which must count this extra byte.
        /// </summary>
        public override byte[] GetVauleBytes()
        {
+           if (Value.Length > 0 && Value[Value.Length - 1] == 0)
+               return Value;
            byte[] ret = new byte[Value.Length + 1];
            Array.Copy(Value, ret, Value.Length);
            return ret;
