@@ -171,11 +171,11 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                 }
             }
 
-            // When every byte was consumed and no partial PDU is held, the buffer is replaced by
-            // an empty stream so it does not keep growing.
-            if (r && reassembleBuffer.Position == reassembleBuffer.Length)
+            // When no partial PDU is held, the decoded bytes are dropped and only a trailing
+            // partial header is kept, so the buffer does not keep growing.
+            if (r)
             {
-                reassembleBuffer = new MemoryStream();
+                reassembleBuffer = TrimConsumed(reassembleBuffer);
             }
 
             return returnvalue;
@@ -307,6 +307,15 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                 returnvalue.Add(tmpsmpppdu);
             }
             return returnvalue;
+        }
+
+        private static MemoryStream TrimConsumed(MemoryStream buffer)
+        {
+            var remainingContent = new byte[buffer.Length - buffer.Position];
+            buffer.Read(remainingContent, 0, remainingContent.Length);
+            var trimmed = new MemoryStream();
+            trimmed.Write(remainingContent, 0, remainingContent.Length);
+            return trimmed;
         }
 
         private void SetPduBodyData(byte[] data)
