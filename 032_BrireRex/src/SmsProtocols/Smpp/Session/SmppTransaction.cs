@@ -34,7 +34,6 @@ namespace BrireRex.SmsProtocols.Smpp.Session
         {
             if (timeoutPeriod < 5 * 1000)
                 timeoutPeriod = 5 * 1000; //at least 5 seconds
-           timeoutPeriod = 20 * 1000;
 
             Transporter = transporter;
             Request = request;
@@ -92,7 +91,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
             if (State == TransactionState.Processing)
             {
                 if (timerTimeout.Enabled) timerTimeout.Stop();
-                Transporter.Send(Request);
+                Transporter.Send(response);
                 State = TransactionState.Completed;
                 this.OnTransactionCompleted();
             }

@@ -151,7 +151,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
 
         public void CreateBindTransatcion(BindRequest bindRequest)
         {
-            var transaction = new BindTransaction(transport, bindRequest, config.SubmitTimeOut);
+            var transaction = new BindTransaction(transport, bindRequest, config.SubmitTimeOut * 1000);
             // Handlers are wired before Start so that a fast completion or timeout is not missed.
             WireUpEvents(transaction);
             // TryAdd does not overwrite, so a sequence number already in use leaves the new
@@ -162,7 +162,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
 
         public void CreateUnBindTransaction(RequestPdu unbindRequest)
         {
-            var transaction = new UnbindTransaction(transport, unbindRequest, config.SubmitTimeOut);
+            var transaction = new UnbindTransaction(transport, unbindRequest, config.SubmitTimeOut * 1000);
             WireUpEvents(transaction);
             smppTransactions.TryAdd(unbindRequest.PduHeader.SequenceNumber, transaction);
             transaction.Start();
@@ -170,7 +170,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
 
         public void CreateKeepAliveTransaction(GenericRequestPdu request)
         {
-            var transaction = new KeepAliveTransaction(transport, request, config.SubmitTimeOut);
+            var transaction = new KeepAliveTransaction(transport, request, config.SubmitTimeOut * 1000);
             WireUpEvents(transaction);
             smppTransactions.TryAdd(request.PduHeader.SequenceNumber, transaction);
             transaction.Start();
@@ -178,7 +178,7 @@ namespace BrireRex.SmsProtocols.Smpp.Session
 
         public void CreateSubmitTransaction(SubmitSm request,string envelopeId)
         {
-            var transaction = new SubmitTransaction(transport, request, envelopeId, config.SubmitTimeOut);
+            var transaction = new SubmitTransaction(transport, request, envelopeId, config.SubmitTimeOut * 1000);
             WireUpEvents(transaction);
             smppTransactions.TryAdd(request.PduHeader.SequenceNumber, transaction);
             transaction.Start();
