@@ -130,9 +130,9 @@ namespace BrireRex.SmsProtocols.Smpp
             foreach (MessageCarrierPdu pdu in this.multipartPduContainer) 
             {
                 UDHIEConcatenatedShortMessage itemHeader;
-                // Stored PDUs are all read the same way as the current one; a UDH-based PDU stored
-                // next to SAR-based ones could give a null header here and throw.
-                if (processedBySAR)
+                // Each stored PDU is read by its own kind: SAR TLVs when it has no user data
+                // header, otherwise its concatenation header.
+                if (pdu.UDHeader == null)
                 { 
                     itemHeader = pdu.OptionalParams.ConvertSARToUDHIConcatenatedShortMessage();
                 }
@@ -141,19 +141,16 @@ namespace BrireRex.SmsProtocols.Smpp
                     itemHeader = pdu.UDHeader.GetMultipartHeader();
                 }
                 
-                if (itemHeader != null && itemHeader.RefNumber == header.RefNumber)
+                if (itemHeader != null && itemHeader.RefNumber == header.RefNumber
+                    && pdu.SourceAddress.Address == deliverPdu.SourceAddress.Address)
                 {
                     pduGroup.Add(pdu);
                     isSamePdu = true;
                 }
             }
 
-            // The current PDU is added only when earlier parts exist; for the first part the count
-            // is 0, so a one-part message is stored and never returned.
-            if (isSamePdu)
-            {
-                pduGroup.Add(deliverPdu);
-            }
+            // The current PDU is always counted together with the stored parts of its group.
+            pduGroup.Add(deliverPdu);
 
             // Example: a group of 3 with 2 stored parts gives pduGroup.Count 3, which completes
             // the group; with 1 stored it gives 2, so the PDU is stored and null is returned.
