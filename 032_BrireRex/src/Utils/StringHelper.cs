@@ -122,8 +122,8 @@ namespace BrireRex.Utils
     public static string GetByteStringCount(string s, ref int index)
     {
       String res = s.Substring(index * 2, 2);
-      // Index counts bytes in the Substring, yet advances by 2 as if it counted characters.
-      index += 2;
+      // Index counts bytes, so it advances by one byte per read.
+      index += 1;
       return res;
     }
 
