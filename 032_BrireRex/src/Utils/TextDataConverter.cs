@@ -68,7 +68,7 @@ namespace BrireRex.Utils
       {
         // Each character is cut to its low seven bits; in every group of eight, character i lends
         // its low i%8 bits to the byte before it.
-        string datain8 = IntToBin((byte)data[i], 7);
+        string datain8 = IntToBin((byte)(data[i] & 0x7F), 7);
         if (i != 0 && i % 8 != 0)
         {
           string fullbyte = datain8.Substring(7 - (i % 8)) + lastbit1;
