@@ -116,6 +116,15 @@ namespace OzTelephonePlugin.Detection
             }
 
             ILogEx.LogWithCode(_logger, LogCodes.DebugStartingContext);
+            lock (_contextList)
+            {
+                if (_contextList.Count == 0 && !_finished)
+                {
+                    _finished = true;
+                    OnDiscoveryFinished(EventArgs.Empty);
+                    return;
+                }
+            }
             //Start all contexts.
             foreach (var item in _contextList.ToList())
             {                
