@@ -38,6 +38,7 @@ namespace OzTelephonePlugin.GUI.Models
         [Required]
         [Range(1, 65535)]
         [HtmlAttribute(Readonly = "readonly")]
+        [DataMember]
         public int Port { get; set; }
 
         #endregion
