@@ -49,7 +49,7 @@ namespace OzTelephonePlugin
                 string strOutput = pProcess.StandardOutput.ReadToEnd();
                 pProcess.WaitForExit();
 
-                string[] substrings = strOutput.Split('\r');
+                string[] substrings = strOutput.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (var substring in substrings)
                 {
