@@ -36,7 +36,7 @@ namespace GarmeNia.Encryption
 				{
 					rsa.ImportParameters(RsaParameters);
 
-					using (var writeStream = File.OpenWrite(target))
+					using (var writeStream = new FileStream(target, FileMode.Create, FileAccess.Write, FileShare.None))
 					{
                         var keysize = rsa.KeySize / 8;
 						SetCurrentSize(keysize);
