@@ -78,12 +78,12 @@ namespace GarmeNia.Util.Log4Net
 			{
                 // Routing is by logger name prefix. The first matching prefix wins, and any other
                 // name goes to the system log.
-                if (loggingEvent.LoggerName.StartsWith("System.MongoDB"))
+                if (loggingEvent.LoggerName != null && loggingEvent.LoggerName.StartsWith("System.MongoDB"))
                 {
                     this.mongoLogAppender.DoAppend(loggingEvent);
                     continue;
                 }
-                else if (loggingEvent.LoggerName.StartsWith("System.IIS"))
+                else if (loggingEvent.LoggerName != null && loggingEvent.LoggerName.StartsWith("System.IIS"))
                 {
                     this.iisLogAppender.DoAppend(loggingEvent);
                     continue;
