@@ -983,7 +983,7 @@ WriteLiteral(" href=\"#\"");
 
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 13349), Tuple.Create("\"", 13430)
             , Tuple.Create(Tuple.Create("", 13359), Tuple.Create("window.open(\'/UserDetails/DetailsIndex?id=", 13359), true)
-            , Tuple.Create(Tuple.Create("", 13396), Tuple.Create<System.Object, System.Int32>(profile.ProfileID, 13396), false)
+            , Tuple.Create(Tuple.Create("", 13396), Tuple.Create<System.Object, System.Int32>(HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(profile.ProfileID)), 13396), false)
             , Tuple.Create(Tuple.Create("", 13418), Tuple.Create("\',\'_blank\');", 13418), true)
 );
 
@@ -1216,7 +1216,7 @@ WriteLiteral(" href=\"#\"");
 
 WriteAttribute("onclick", Tuple.Create(" onclick=\"", 16426), Tuple.Create("\"", 16507)
             , Tuple.Create(Tuple.Create("", 16436), Tuple.Create("window.open(\'/UserDetails/DetailsIndex?id=", 16436), true)
-            , Tuple.Create(Tuple.Create("", 16473), Tuple.Create<System.Object, System.Int32>(profile.ProfileID, 16473), false)
+            , Tuple.Create(Tuple.Create("", 16473), Tuple.Create<System.Object, System.Int32>(HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(profile.ProfileID)), 16473), false)
             , Tuple.Create(Tuple.Create("", 16495), Tuple.Create("\',\'_blank\');", 16495), true)
 );
 
