@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Reflection;
@@ -49,7 +50,7 @@ namespace VeltaBex.GartaTor.Factories
         /// <summary>
         /// Dictionary for caching HTTP params of specific entity
         /// </summary>
-        private static Dictionary<Type, List<HttpParamInfo>> _paramInfoCache = new Dictionary<Type, List<HttpParamInfo>>();
+        private static ConcurrentDictionary<Type, List<HttpParamInfo>> _paramInfoCache = new ConcurrentDictionary<Type, List<HttpParamInfo>>();
 
         public GenericCommandFactory()
         {
@@ -128,7 +129,7 @@ namespace VeltaBex.GartaTor.Factories
                 }
             }
 
-            _paramInfoCache.Add(entityType, cachedParamInfos);
+            _paramInfoCache[entityType] = cachedParamInfos;
 
             return cachedParamInfos;
         }
