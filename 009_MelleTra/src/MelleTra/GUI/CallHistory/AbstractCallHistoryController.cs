@@ -206,7 +206,7 @@ namespace MelleTra.GUI.CallHistory
             string dateTimeTo = properties.GetToDateTime();
             if (dateTimeTo == null)
             {
-                dateTimeTo = DateTime.Today.Subtract(new TimeSpan(14, 0, 0, 0)).ToString("yyyy-MM-dd 23:59:59");
+                dateTimeTo = DateTime.Today.ToString("yyyy-MM-dd 23:59:59");
             }
             var to = DateTime.ParseExact(dateTimeTo, "yyyy-MM-dd HH:mm:ss", null);
 
