@@ -42,7 +42,7 @@ namespace PeltaRen.Model.Encryption
 
         public static EncryptionKeyPair GenerateKeyPair()
         {
-            using (var cryptoProvider = new RSACryptoServiceProvider())
+            using (var cryptoProvider = new RSACryptoServiceProvider(2048))
             {
                 var privatekey = cryptoProvider.ToXmlString(true);
                 var publicKey = cryptoProvider.ToXmlString(false);
