@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -56,6 +57,24 @@ namespace BrireRex.Tests
             client.Unbind();
             Assert.True(closed.Wait(5000));
             listener.Stop();
+        }
+
+        [Fact]
+        public void PdusSplitAcrossTcpReadsAreDecodedOnce()
+        {
+            // Two enquire_link PDUs (sequence numbers 1 and 2); the first read ends 8 bytes into the second.
+            var stream = new byte[32];
+            for (int i = 0; i < 2; i++)
+            {
+                stream[i * 16 + 3] = 16;
+                stream[i * 16 + 7] = 0x15;
+                stream[i * 16 + 15] = (byte)(i + 1);
+            }
+            var buffer = new System.IO.MemoryStream();
+            buffer.Write(stream, 0, 24);
+            Assert.Equal(new uint[] { 1 }, SmppPdu.DecodePduStream(ref buffer).Select(p => p.PduHeader.SequenceNumber).ToArray());
+            buffer.Write(stream, 24, 8);
+            Assert.Equal(new uint[] { 2 }, SmppPdu.DecodePduStream(ref buffer).Select(p => p.PduHeader.SequenceNumber).ToArray());
         }
     }
 }
