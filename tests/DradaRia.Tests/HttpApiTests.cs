@@ -36,7 +36,7 @@ namespace DradaRia.Tests
         }
 
         /// <summary>Starts the HTTP API on a free port, sends the query and returns the answer (null if none came).</summary>
-        private static string Request(HttpSettings settings, string query)
+        private static string Request(HttpSettings settings, string query, bool post = false)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -52,8 +52,15 @@ namespace DradaRia.Tests
                 string response = null;
                 Engine.WaitFor(() =>
                 {
-                    var request = WebRequest.Create("http://127.0.0.1:" + port + "/?" + query);
+                    var request = WebRequest.Create("http://127.0.0.1:" + port + "/" + (post ? "" : "?" + query));
                     request.Timeout = 2000;
+                    if (post)
+                    {
+                        request.Method = "POST";
+                        request.ContentType = "application/x-www-form-urlencoded";
+                        var body = System.Text.Encoding.UTF8.GetBytes(query);
+                        using (var stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+                    }
                     try { using (var reader = new System.IO.StreamReader(request.GetResponse().GetResponseStream())) response = reader.ReadToEnd(); }
                     catch (WebException) { }
                     return response != null;
@@ -94,6 +101,19 @@ namespace DradaRia.Tests
             ServiceLocator.GetService<IUserConfigStore>().Add(new UserConfig("admin", "12345", "", "", "", "007"));
 
             Assert.Contains(code, Request(new HttpSettings { UserAuth = true }, "command=ListActiveCalls&username=admin&password=" + password) ?? "no answer");
+        }
+
+        /// <summary>A form post is decoded once, so a password with an ampersand or a plus sign still matches.</summary>
+        [Fact]
+        public void APostedPasswordWithSpecialCharactersIsAnswered()
+        {
+            Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan),
+                Type.GetType("ZenvoNo.Config.UserConfigStore, ZenvoNo", true), Type.GetType("ZenvoNo.Config.ACLConfigStore, ZenvoNo", true));
+            ServiceLocator.GetService<IACLConfigStore>().Add(new ACLConfig("007", "Admin", true, true, true, ""));
+            ServiceLocator.GetService<IUserConfigStore>().Add(new UserConfig("admin", "a&b+c", "", "", "", "007"));
+
+            Assert.Contains("<Code>200</Code>", Request(new HttpSettings { UserAuth = true },
+                "command=ListActiveCalls&username=admin&password=" + Uri.EscapeDataString("a&b+c"), true) ?? "no answer");
         }
 
         [Fact]
