@@ -31,5 +31,22 @@ namespace IxvaVia.Tests
                 Assert.Contains(names, n => n.EndsWith("info.txt"));
             }
         }
+
+        // An installation that never captured packets has no packet log folder; the report is made without it.
+        [Fact]
+        public void GenerateReportPackageWorksWithoutAPacketLogFolder()
+        {
+            Engine.Start();
+            foreach (var folder in new[] { "Settings", "Database", "Logs/System" })
+                Directory.CreateDirectory(Path.Combine(LocationHelper.InstallDirectory, folder));
+            var packets = Path.Combine(LocationHelper.InstallDirectory, "Logs/Packet");
+            if (Directory.Exists(packets))
+                Directory.Delete(packets, true);
+            var service = new ErrorReportingGUIService();
+
+            service.GenerateReportPackage("r2", "Jane Doe, jane@example.com");
+
+            Assert.True(Engine.WaitFor(() => service.GetCurrentGenerationState("r2") == "Success", 30000), service.GetCurrentGenerationState("r2"));
+        }
     }
 }
