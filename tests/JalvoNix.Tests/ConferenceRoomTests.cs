@@ -66,6 +66,25 @@ namespace JalvoNix.Tests
         }
     
 
+        [Fact]
+        public void ACallerWhoseGreetingOutlastsTheRoomGetsInToANewRoom()
+        {
+            ConferenceRoomService service;
+            var engine = StartRoom(0, out service);
+            var first = engine.Call(new Phone("100"), "800");
+            Assert.True(Engine.WaitFor(() => Participants(engine) == 1, 15000));
+
+            var second = engine.Call(new Phone("101"), "800");
+            Assert.True(Engine.WaitFor(() => second.CallState.IsInCall()), "state: " + second.CallState);
+            first.HangUp();
+            Assert.True(Engine.WaitFor(() => Participants(engine) == 0));
+
+            Assert.True(Engine.WaitFor(() => Participants(engine) == 1, 15000));
+            Assert.True(second.CallState.IsInCall(), "state: " + second.CallState);
+            second.HangUp();
+            service.Stop();
+        }
+
         /// <summary>Starts the conference room 800 (greeting "Hi.") with the member limit given.</summary>
         static Engine StartRoom(int maxMembers, out ConferenceRoomService service)
         {
