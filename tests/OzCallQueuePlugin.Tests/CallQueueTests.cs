@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using GarmeNia;
 using GarmeNia.ServiceLocator;
 using OzCallQueuePlugin;
 using Ozeki.VoIP;
@@ -68,6 +70,25 @@ namespace OzCallQueuePlugin.Tests
 
             Assert.True(Engine.WaitFor(() => call.CallState.IsCallEnded(), 10000), "state: " + call.CallState);
             Assert.True(member.Calls.Count >= 1);
+            service.Stop();
+        }
+
+        [Fact]
+        public void WithMusicOnHoldTheCallerIsStillHungUpAtTheMaximumWaitTime()
+        {
+            var engine = Engine.Start(typeof(CallQueueService).Assembly.GetType("OzCallQueuePlugin.Config.CallQueueConfigStore"));
+            engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().TryAddExtension(new Phone("101"));
+            var config = new CallQueueConfig("600", "", CallQueueRingingStrategyType.RingAll, new List<string> { "101" }, true, maximumQueueWaitTime: 2);
+            config.AnnouncePositionAlerting = false;
+            config.TimeoutTextToSpeech = "Bye.";
+            config.MusicOnHoldFile = Path.Combine(LocationHelper.InstallDirectory, "sounds", "hold.wav");
+            ServiceLocator.GetService<ICallQueueConfigStore>().Add(config);
+            var service = new CallQueueService();
+            service.Start();
+
+            var call = engine.Call(new Phone("100"), "600");
+
+            Assert.True(Engine.WaitFor(() => call.CallState.IsCallEnded(), 10000), "state: " + call.CallState);
             service.Stop();
         }
     }
