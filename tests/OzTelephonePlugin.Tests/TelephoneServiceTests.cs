@@ -20,5 +20,19 @@ namespace OzTelephonePlugin.Tests
             Assert.Equal("Yealink", byAgent.Brand);
             Assert.Null(service.ResolvePhoneModel("sipp", "00-00-5e-00-00-01"));
         }
+
+        // With no network chosen there is nothing to probe: the discovery ends at once, and the
+        // scan's owner disposes the manager then, as the service does.
+        [Fact]
+        public void ADiscoveryWithNoAddressToProbeFinishesAtOnce()
+        {
+            var manager = new OzTelephonePlugin.Detection.ContextManager(false, false, null, null);
+            bool finished = false;
+            manager.DiscoveryFinished += (s, e) => { finished = true; manager.Dispose(); };
+
+            manager.Discover();
+
+            Assert.True(finished);
+        }
     }
 }
