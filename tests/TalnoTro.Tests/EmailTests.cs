@@ -121,5 +121,20 @@ namespace TalnoTro.Tests
             Assert.True(stored.Enabled);
             sink.Stop();
         }
+
+        // A line switched off before a restart stays off: the service starts no extension for it.
+        [Fact]
+        public void ADisabledLineGetsNoExtensionWhenTheServiceStarts()
+        {
+            var engine = Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications));
+            GarmeNia.ServiceLocator.ServiceLocator.GetService<IEmailConfigStore>().Add(new EmailConfig("smtp.example.com", 25, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "office@example.com", "mail4") { Enabled = false });
+            var service = new EmailCoreService();
+
+            service.Start();
+
+            Assert.Null(engine.Get<Ozeki.VoIP.PBX.Services.IExtensionContainer>().GetExtension("mail4"));
+            service.Stop();
+        }
     }
 }
