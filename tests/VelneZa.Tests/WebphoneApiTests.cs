@@ -53,5 +53,15 @@ namespace VelneZa.Tests
                 pbxGuiService.Dispose();
             }
         }
+
+        /// <summary>
+        /// The auth id a webphone keeps to log in again ("address|password", encrypted) decrypts to what was
+        /// encrypted.
+        /// </summary>
+        [Fact]
+        public void ARememberedAuthIdDecryptsToItsAddressAndPassword()
+        {
+            Assert.Equal("192.0.2.1|pw2000", VelneZa.Util.Encryptor.Decrypt(VelneZa.Util.Encryptor.Encrypt("192.0.2.1|pw2000")));
+        }
     }
 }
