@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
@@ -12,7 +15,9 @@ using VelraVia.Config.Addressbook;
 using VelraVia.Config.Providers;
 using VelraVia.GUI.Controllers.Config;
 using VelraVia.Providers;
+using VelraVia.Providers.HTTP;
 using VeltaBex.Addressbook;
+using VeltaBex.Config.Addressbook;
 using Xunit;
 
 namespace VelraVia.Tests
@@ -67,6 +72,54 @@ namespace VelraVia.Tests
                 var contact = service.GetEntriesPaged(service.GetProviders(Token).Select(p => p.Id).ToList(), 0, 100, true, new AddressbookFilter { FirstName = name }, Token).Items.Single();
                 Assert.Equal(added.id, contact.id);
                 Assert.Equal("New", contact.LastName);
+            }
+        }
+
+        /// <summary>A page of contacts tells the total of all pages, so the grid's pager reaches the later ones.</summary>
+        [Fact]
+        public void APageOfContactsTellsTheTotalOfAllPages()
+        {
+            var service = Start();
+            var name = Guid.NewGuid().ToString("N");
+            for (int i = 0; i < 3; i++)
+                service.AddAddressbookEntry(Token, new AddressbookEntry { FirstName = name, LastName = "Page" + i });
+
+            var page = service.GetEntriesPaged(service.GetProviders(Token).Select(p => p.Id).ToList(), 0, 2, true, new AddressbookFilter { FirstName = name }, Token);
+
+            Assert.Equal(2, page.Items.Count);
+            Assert.Equal(3, page.RowCount);
+        }
+
+        /// <summary>An HTTP provider sends the search text whole and reads the web service's JSON answer, which names its charset.</summary>
+        [Fact]
+        public void AnHttpProviderSendsTheSearchWholeAndReadsItsJsonAnswer()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var url = "http://localhost:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            using (var web = new HttpListener())
+            {
+                web.Prefixes.Add(url);
+                web.Start();
+                string company = null;
+                web.BeginGetContext(ar =>
+                {
+                    var context = web.EndGetContext(ar);
+                    company = context.Request.QueryString["Company"];
+                    var body = System.Text.Encoding.UTF8.GetBytes("{\"TotalRecords\":1,\"Entries\":[{\"id\":\"1\",\"FirstName\":\"Ann\"}]}");
+                    context.Response.ContentType = "application/json; charset=utf-8";
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }, null);
+                var config = new ProviderConfig("Web contacts", AddressbookProviderType.HTTP);
+                foreach (var parameter in new Dictionary<string, string> { { "url", url }, { "methodtype", "GET" }, { "authenticationmode", "None" }, { "username", "" }, { "password", "" } })
+                    config.Parameters.Add(new ConnectionParameter(parameter.Key, parameter.Value));
+
+                var page = new HttpAddressbookProvider(config).GetEntriesPaged(0, 20, true, new AddressbookFilter { Company = "Smith & Sons" });
+
+                Assert.Equal("Smith & Sons", company);
+                Assert.Equal("Ann", page.Items.Single().FirstName);
             }
         }
     }
