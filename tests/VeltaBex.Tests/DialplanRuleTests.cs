@@ -37,5 +37,13 @@ namespace VeltaBex.Tests
         {
             Assert.False(Matches(InternationalRule(), "06123"));
         }
+
+        [Fact]
+        public void ConditionsMatchOnlyWhatTheirParameterSays()
+        {
+            Assert.False(new SingleCondition("CallerID", ConditionOperator.Equals, "123").IsMatch(""));
+            Assert.True(new SingleCondition("CallerID", ConditionOperator.Matches, @"^\D+$").IsMatch("Reception"));
+            Assert.False(new SingleCondition("CallerID", ConditionOperator.Matches, @"^\D+$").IsMatch("1234"));
+        }
     }
 }

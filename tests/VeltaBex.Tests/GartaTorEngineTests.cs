@@ -44,6 +44,22 @@ namespace VeltaBex.Tests
         }
 
         [Fact]
+        public void AVariableDoesNotReplaceTheStartOfALongerOne()
+        {
+            var context = new CommandContext((IPBXCall)null);
+            var engine = new GartaTorEngine(context);
+            var completed = new ManualResetEventSlim();
+            engine.Completed += (s, e) => completed.Set();
+            engine.SetVar("num", "1");
+            engine.SetVar("number", "2");
+
+            engine.RunBatch("<GartaTor><Var id=\"seen\" value=\"$number\"/></GartaTor>");
+
+            Assert.True(completed.Wait(10000));
+            Assert.Equal("2", context.GetVar("seen"));
+        }
+
+        [Fact]
         public void ScriptWithSyntaxErrorIsRefused()
         {
             var engine = new GartaTorEngine(new CommandContext((IPBXCall)null));
