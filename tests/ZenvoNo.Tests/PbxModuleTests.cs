@@ -109,6 +109,24 @@ namespace ZenvoNo.Tests
             }
         }
 
+        // The notice's link that applies TLS adds TLS on 5061 beside the SIP ports already listened on.
+        [Fact]
+        public void EnablingTLSKeepsTheListenedPorts()
+        {
+            var pbx = Pbx.StartModule();
+            try
+            {
+                new global::ZenvoNo.GUI.PBXGUIService().EnableTLS();
+                var ports = ServiceLocator.GetService<IPBXConfigStore>().Settings.ListenedPorts;
+                Assert.Contains(ports, p => p.TransportType == TransportType.Udp && p.Port == 5060 && p.Enabled);
+                Assert.Contains(ports, p => p.TransportType == TransportType.Tls && p.Port == 5061 && p.Enabled);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
         [Fact]
         public void ACallFromAPSTNGatewayComesInFromItsLineAndOneFromAnotherAddressIsChallenged()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using GarmeNia.Encryption;
 using VeltaBex.Config.EncryptionKeys;
@@ -44,6 +45,14 @@ namespace ZenvoNo.Tests
             Assert.True(security.IsBlocked("192.0.2.10", out entry));
             Assert.InRange(entry.ExpirationDate, DateTime.Now.AddMinutes(28), DateTime.Now.AddMinutes(30));
             Assert.False(security.IsBlocked(neighbour));
+        }
+
+        [Fact]
+        public void ABlacklistRangeAcross128BlocksTheAddressesInIt()
+        {
+            var entry = new BlacklistEntryConfig("Range", new List<string> { "100.0.0.0-200.255.255.255" }, DateTime.Now.AddHours(1), "");
+            Assert.True(entry.Contains("192.0.2.10"));
+            Assert.False(entry.Contains("203.0.113.1"));
         }
 
         class Phone : ISIPExtension
