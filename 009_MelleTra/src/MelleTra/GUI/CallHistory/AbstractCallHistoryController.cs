@@ -52,7 +52,7 @@ namespace MelleTra.GUI.CallHistory
 
                 if (createdRecordingPath == null)
                 {
-                    return new FilePathResult(string.Empty, string.Empty);
+                    return null;
                 }
                 if (Response.Headers["Content-Disposition"] == null)
                 {
@@ -77,7 +77,7 @@ namespace MelleTra.GUI.CallHistory
                 var zippath = ZipperGuiService.ZipDirectory(zipfilename, packetLogPath);
                 if (zippath == null)
                 {
-                    return new FilePathResult(string.Empty, string.Empty);
+                    return null;
                 }
                 if (Response.Headers["Content-Disposition"] == null)
                 {
@@ -85,7 +85,7 @@ namespace MelleTra.GUI.CallHistory
                 }
                 return new FilePathResult(zippath, "Content-Type: application/zip, application/octet-stream");
             }
-            return new FilePathResult(string.Empty, string.Empty);
+            return null;
         }
 
         public void DeleteRecordingFile(string id)
@@ -206,7 +206,7 @@ namespace MelleTra.GUI.CallHistory
             string dateTimeTo = properties.GetToDateTime();
             if (dateTimeTo == null)
             {
-                dateTimeTo = DateTime.Today.Subtract(new TimeSpan(14, 0, 0, 0)).ToString("yyyy-MM-dd 23:59:59");
+                dateTimeTo = DateTime.Today.ToString("yyyy-MM-dd 23:59:59");
             }
             var to = DateTime.ParseExact(dateTimeTo, "yyyy-MM-dd HH:mm:ss", null);
 
