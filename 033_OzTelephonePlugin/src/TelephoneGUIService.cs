@@ -46,11 +46,11 @@ namespace OzTelephonePlugin
             // account are matched against the lowered text as they are stored.
             searchCriteria = searchCriteria.ToLower();
 
-            // Phone.Location and its IPAddress are read without a null check, unlike Model and
-            // SipAccount.
+            // Phone.Location is read without a null check, unlike Model, SipAccount and the IP
+            // address.
             var p = phoneConfigs.Where(phone =>
                 (phone.Model != null && phone.Model.Brand.ToLower().Contains(searchCriteria))
-                || phone.Location.IPAddress.Contains(searchCriteria)
+                || (phone.Location.IPAddress != null && phone.Location.IPAddress.Contains(searchCriteria))
                 || (phone.SipAccount != null && phone.SipAccount.Contains(searchCriteria))
                 || (string.IsNullOrEmpty(phone.UserAgent) == false &&
                      phone.UserAgent.ToLower().Contains(searchCriteria)))
@@ -110,8 +110,8 @@ namespace OzTelephonePlugin
                       {
                           if (ascending)
                           {
-                              // IPComparer parses every dotted part as an integer, so all stored
-                              // IP addresses must be dotted decimal.
+                              // IPComparer parses every dotted part as an integer; a part that is
+                              // not a number sorts ahead of numeric parts.
                               sortedConfigs = configs.OrderBy(i => i.Location.IPAddress,
                                                               new IPComparer()).ToList();
                           }
@@ -275,20 +275,26 @@ namespace OzTelephonePlugin
 
         public int Compare(string a, string b)
         {
-            string[] aparts = a.Split('.');
-            string[] bparts = b.Split('.');
+            string[] aparts = (a ?? string.Empty).Split('.');
+            string[] bparts = (b ?? string.Empty).Split('.');
             // Zip stops at the shorter address, so addresses that agree on all shared parts
             // compare as equal.
             var results = aparts.Zip(bparts, (x, y) =>
             {
-                // Throws on a non-numeric part or a null address.
-                int rtn = (int.Parse(x)).CompareTo(int.Parse(y));
+                // A non-numeric part or a null address counts as lower than any number.
+                int rtn = ParsePart(x).CompareTo(ParsePart(y));
                 return rtn;
             });
             // Zero when every compared part is equal.
             var result = results.FirstOrDefault(i => i != 0);
 
             return result;
+        }
+
+        private static int ParsePart(string part)
+        {
+            int value;
+            return int.TryParse(part, out value) ? value : -1;
         }
 
         #endregion
