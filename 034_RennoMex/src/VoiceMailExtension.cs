@@ -80,11 +80,10 @@ namespace RennoMex
                 // sync must exist before Modify, which locks on it.
                 sync = new object();
                 this.ExtensionID = id;
+                // logger is assigned before Modify, so the catch block can log if Modify throws.
+                logger = LogManager.GetLogger(string.Format("Extension.Voicemail.{0}", id));
                 Modify(config);
                 this.config = config;
-                // logger is assigned after Modify, so if Modify throws, the catch block's logger
-                // is still null.
-                logger = LogManager.GetLogger(string.Format("Extension.Voicemail.{0}", id));
                 voiceMailCallHandlers = new List<VoiceMailCallHandler>();
                 State = VoiceMailState.Succeeded;
                 logger.LogWithCode(LogCodes.InfoVoiceMailInitialized);
@@ -106,10 +105,13 @@ namespace RennoMex
         /// <param name="e">event arguments</param>
         private void HandlerCompleted(object sender, EventArgs e)
         {
-            // Runs when a handler finishes. It removes the handler without taking sync, while
-            // OnCalled adds under sync.
+            // Runs when a handler finishes. It removes the handler under sync, as OnCalled adds
+            // under sync.
             VoiceMailCallHandler vmCallHandler = (VoiceMailCallHandler)sender;
-            voiceMailCallHandlers.Remove(vmCallHandler);
+            lock (sync)
+            {
+                voiceMailCallHandlers.Remove(vmCallHandler);
+            }
         }
 
         /// <summary>
