@@ -264,13 +264,13 @@ namespace RennoMex
             // sound file; otherwise the placeholder is removed.
             if (File.Exists(this.greetingMessage))
             {
-                // Paths and text are placed into the script without escaping, so characters such
+                // Paths are placed into the script without escaping, so characters such
                 // as '<' or '&' would break the XML.
                 playback = playback.Replace("$greetingmessagemode", string.Format("<Play>{0}</Play>", this.greetingMessage));
             }
             else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.TextToSpeech && !string.IsNullOrEmpty(this.voiceMailConfig.TTSGreetingText))
             {
-                playback = playback.Replace("$greetingmessagemode", string.Format("<Speak>{0}</Speak>", this.voiceMailConfig.TTSGreetingText));
+                playback = playback.Replace("$greetingmessagemode", string.Format("<Speak>{0}</Speak>", System.Security.SecurityElement.Escape(this.voiceMailConfig.TTSGreetingText)));
             }
             else if (this.voiceMailConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && !string.IsNullOrEmpty(this.voiceMailConfig.GreetingMessageSoundFile) && File.Exists(this.voiceMailConfig.GreetingMessageSoundFile))
             {
@@ -423,9 +423,9 @@ namespace RennoMex
                 }
                 catch (Exception ex)
                 {
-                    // If the attachment copy fails, the saved message itself is returned;
-                    // OnCompleted then deletes that path, losing the message.
-                    attachmentFile = savedFile;
+                    // If the attachment copy fails, no attachment path is returned, so the
+                    // saved message itself is kept.
+                    attachmentFile = "";
                     // Cannot save the file for sending
                     this.logger.LogWithCode(LogCodes.ErrorInIOOperation, ex.Message);
                 }
