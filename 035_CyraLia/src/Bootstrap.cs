@@ -224,8 +224,11 @@ namespace CyraLia
                     }
                     
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.LogWithCode(LogCodes.ErrorExceptionCaught, ex.Message);
+                    var skippedPath = Directory.GetParent(configPath).FullName;
+                    files.RemoveAll(item => item.Contains(skippedPath));
                 }
             }
             result.AddRange(files);
