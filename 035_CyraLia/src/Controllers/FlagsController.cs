@@ -32,11 +32,13 @@ namespace CyraLia.Controllers
             {
                 return Redirect("/Home/Index");
             }
-            // File names are upper-cased; ".png" is appended only when the name does not already
-            // end in "png".
+            // File names are upper-cased with a lower-case ".png", which is appended when the name
+            // does not already end in "png".
             flagname = flagname.ToUpper();
-            if (!flagname.EndsWith("png"))
+            if (!flagname.EndsWith("png", StringComparison.OrdinalIgnoreCase))
                 flagname += ".png";
+            else
+                flagname = flagname.Remove(flagname.Length - 3) + "png";
             var flagFile = Path.GetFullPath(Path.Combine(_flagsPath, flagname));
             // The trailing separator stops a sibling folder whose name starts with the same text
             // from passing the prefix check.
