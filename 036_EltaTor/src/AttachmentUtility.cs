@@ -32,7 +32,7 @@ namespace EltaTor
         {
             string path = GetPsychicalPath(fileName);
             if (path == null) return null;
-            FileStream fs = File.Open(path, FileMode.Open);
+            FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
             return fs;
         }
     }
