@@ -32,12 +32,12 @@ namespace EltaTor.BreadCrumbs
                     }
                     else
                     {
-                        parentOfParent.Nodes.Add(new SitemapNode(breadCrumbsAttribute.Parent, breadCrumbsAttribute.Current) { NodeUrl = breadCrumbsAttribute.CurrentUrl });
+                        parentOfParent.Nodes.Add(new SitemapNode(breadCrumbsAttribute.Parent, breadCrumbsAttribute.Current));
                     }
                 }
                 else
                 {
-                    Home.Nodes.Add(new SitemapNode(breadCrumbsAttribute.ParentOfParent, breadCrumbsAttribute.Parent) { NodeUrl = breadCrumbsAttribute.CurrentUrl });
+                    Home.Nodes.Add(new SitemapNode(breadCrumbsAttribute.ParentOfParent, breadCrumbsAttribute.Parent));
                 }
             }
 
