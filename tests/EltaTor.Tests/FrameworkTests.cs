@@ -30,7 +30,7 @@ namespace EltaTor.Tests
     public class FrameworkTests
     {
         // A posted config form: values are trimmed and converted to the property types; a value
-        // that does not convert leaves the property as it was.
+        // that does not convert is not dropped silently.
         [Fact]
         public void PostedFormBecomesConfigObject()
         {
@@ -39,6 +39,8 @@ namespace EltaTor.Tests
                 { "Name", " PBX " }, { "Port", "7777" }, { "Secure", "true" }, { "Mode", "Strict" }, { "Timeout", "soon" }
             });
 
+            Assert.Throws<System.FormatException>(() => form.GetObjectFromReceivedData<PortConfig>());
+            form.Remove("Timeout");
             var config = form.GetObjectFromReceivedData<PortConfig>();
 
             Assert.Equal("PBX", config.Name);

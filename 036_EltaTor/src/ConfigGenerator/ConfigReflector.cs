@@ -24,22 +24,28 @@ namespace EltaTor.ConfigGenerator
 
             foreach (var property in properties)
             {
+                var conversionType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                string value = null;
+                bool converting = false;
                 try
                 {
-                    string value = receivedData[property.Name];
+                    value = receivedData[property.Name];
                     object newValue = null;
                     if (value != null)
                     {
                         value = value.Trim();
+                        converting = true;
 
-                        if (property.PropertyType.IsEnum)
+                        if (conversionType.IsEnum)
                         {
-                            newValue = Enum.Parse(property.PropertyType, value);
+                            newValue = Enum.Parse(conversionType, value);
                         }
                         else
                         {
-                            newValue = Convert.ChangeType(value, property.PropertyType);
+                            newValue = Convert.ChangeType(value, conversionType);
                         }
+
+                        converting = false;
                     }
 
                     if (newValue != null || property.PropertyType.IsPrimitive)
@@ -67,6 +73,10 @@ namespace EltaTor.ConfigGenerator
                 }
                 catch
                 {
+                    if (converting && value.Length > 0 && Type.GetTypeCode(conversionType) != TypeCode.Object)
+                    {
+                        throw;
+                    }
                 }
             }
 
