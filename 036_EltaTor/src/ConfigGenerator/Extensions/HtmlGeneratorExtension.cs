@@ -77,7 +77,7 @@ namespace EltaTor.ConfigGenerator.Extensions
                 // otherwise assume we're passing the id of an element.
                 if (disableEntityIfTrue.ToString().Contains(";"))
                 {
-                    jsStatements.Add(string.Format("disableEntityIfFalse('{0}','{1}')", id, property2));
+                    jsStatements.Add(string.Format("disableEntityIfTrue('{0}','{1}')", id, property2));
                 }
                 else
                 {
@@ -87,7 +87,7 @@ namespace EltaTor.ConfigGenerator.Extensions
 
             if (jsStatements.Count > 0)
             {
-                str.Append(string.Format(" {0}={1} ", "onclick", string.Join(";", jsStatements)));
+                str.Append(string.Format(" {0}=\"{1}\" ", "onclick", string.Join(";", jsStatements)));
             }
 
             return str.ToString();
