@@ -231,7 +231,7 @@ public static class UploadUtility
     // Null here means either a null name or a file that does not exist; the two cases are not told
     // apart.
     if (filePath == null) return null;
-    else return File.Open(filePath, FileMode.Open);
+    else return File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
   }
 }
 
