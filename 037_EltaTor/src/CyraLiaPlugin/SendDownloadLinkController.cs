@@ -38,7 +38,7 @@ namespace CyraLiaPlugin
         /// <param name="messageSubject">Message subject.</param>
         /// <param name="messageContent">Message content.</param>
         /// <returns>Result test string and email address.</returns>
-        [AllowAnonymous]
+        [Authorize]
         public ActionResult SendEmail(string emailAddress, string messageSubject, string messageContent)
         {
             return new JsonResult()
