@@ -37,8 +37,12 @@ namespace CyraLiaPlugin.Util
                 _logger.Debug(String.Format("Executing process: {0} {1}", command, args));
                 var proc = CreateProc(command, args);
                 proc.Start();
-                proc.WaitForExit(10000);
-                var result = proc.StandardOutput.ReadToEnd();
+                var readTask = proc.StandardOutput.ReadToEndAsync();
+                if (!proc.WaitForExit(10000))
+                {
+                    proc.Kill();
+                }
+                var result = readTask.Result;
                 _logger.Debug("Process result: "+result);
 
                 return result;
@@ -55,7 +59,12 @@ namespace CyraLiaPlugin.Util
             _logger.Debug(String.Format("Executing process: {0} {1}", command, args));
             var proc = CreateProc(command, args);
             proc.Start();
-            proc.WaitForExit(10000);
+            proc.StandardOutput.ReadToEndAsync();
+            if (!proc.WaitForExit(10000))
+            {
+                proc.Kill();
+                proc.WaitForExit();
+            }
             _logger.Debug("Return code: " + proc.ExitCode);
 
             return proc.ExitCode;
