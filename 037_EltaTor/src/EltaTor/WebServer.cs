@@ -69,7 +69,9 @@ namespace EltaTor
                     }
                     DirectoryInfo dInfo = new DirectoryInfo(uploadsDir);
                     DirectorySecurity dSecurity = dInfo.GetAccessControl();
-                    dSecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
+                    IdentityReference uploadsAccount = pbxConfigStore.Settings.IISUsed ? (IdentityReference)new NTAccount("IIS AppPool\\" + appPoolName) : WindowsIdentity.GetCurrent().User;
+                    dSecurity.PurgeAccessRules(new SecurityIdentifier(WellKnownSidType.WorldSid, null));
+                    dSecurity.AddAccessRule(new FileSystemAccessRule(uploadsAccount, FileSystemRights.FullControl, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
                     dInfo.SetAccessControl(dSecurity);
                 }
                 catch
@@ -313,7 +315,7 @@ namespace EltaTor
             var allBindingsExceptFirst = bindings.Skip(1);
             foreach (var bindingInfo in allBindingsExceptFirst)
             {
-                processWrapper.Execute(appCmdPath, "set site /site.name: \"RenlaLio\" /+bindings.[protocol='" + (bindingInfo.IsSecured ? "https" : "http") + "',bindingInformation='*:" + bindingInfo.ListenedPort +":*']");
+                processWrapper.Execute(appCmdPath, "set site /site.name:RenlaLio /+bindings.[protocol='" + (bindingInfo.IsSecured ? "https" : "http") + "',bindingInformation='*:" + bindingInfo.ListenedPort +":']");
             }
             // Set application pool
             processWrapper.Execute(appCmdPath, "set app RenlaLio/ /applicationpool:OZAppPool");
