@@ -288,6 +288,11 @@ namespace VoIPProviderPlugin
 				return true;
 			}
 
+			if (oldConfig.IPAddress != newConfig.IPAddress)
+			{
+				return true;
+			}
+
 			if (oldConfig.Password != newConfig.Password)
 			{
 				return true;
