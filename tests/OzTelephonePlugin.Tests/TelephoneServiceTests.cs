@@ -1,5 +1,7 @@
+using System.Linq;
 using OzTelephonePlugin;
 using PluginTests;
+using VeltaBex.Config.Telephones;
 using Xunit;
 
 namespace OzTelephonePlugin.Tests
@@ -33,6 +35,22 @@ namespace OzTelephonePlugin.Tests
             manager.Discover();
 
             Assert.True(finished);
+        }
+
+        // A phone stored without an IP address sorts ahead of the addressed ones; the rest keep
+        // their numeric order.
+        [Fact]
+        public void ThePhoneListingSortedByIPAddressAnswersWhileAPhoneHasNoAddress()
+        {
+            Engine.Start(typeof(TelephoneConfigStore));
+            var service = new TelephoneGUIService();
+            service.Add(new PhoneConfig("10.0.0.20", "00-04-13-00-00-01", 5060, null, null));
+            service.Add(new PhoneConfig("", "00-04-13-00-00-02", 5060, null, null));
+            service.Add(new PhoneConfig("10.0.0.3", "00-04-13-00-00-03", 5060, null, null));
+
+            var listing = service.GetPhoneConfigs(0, 10, null, "IP Address", true);
+
+            Assert.Equal(new[] { "", "10.0.0.3", "10.0.0.20" }, listing.Select(p => p.Location.IPAddress));
         }
     }
 }
