@@ -132,5 +132,27 @@ namespace VoIPProviderPlugin.Tests
                 Assert.Equal("provider1", engine.Get<ICallManager>().ActiveSessions.Single().CallerInfo.Owner.ExtensionID);
             }
         }
+
+        /// <summary>Changing how the line finds its public address makes the line again, so the new NAT setting is the one in force.</summary>
+        [Fact]
+        public void ChangingTheIPDiscoveryMethodRecreatesTheLineWithTheNewNatSetting()
+        {
+            using (var server = new SipAgent())
+            {
+                int port;
+                var engine = Start(Account(server, false), out port);
+                Assert.True(Engine.WaitFor(() => engine.Get<IExtensionContainer>().GetExtension("provider1") is VeltaBex.IOutsideLine));
+
+                var changed = Account(server, false);
+                changed.IPAddress = VoIPProviderConfig.IPAddressDiscoverMethod.STUNDiscoverServer;
+                ServiceLocator.GetService<IVoIPProviderConfigStore>().Modify(changed);
+
+                Assert.True(Engine.WaitFor(() =>
+                {
+                    var line = engine.Get<IExtensionContainer>().GetExtension("provider1") as ISIPClientExtension;
+                    return line != null && line.Config.NatConfig.TraversalMethodType == NatTraversalMethod.Stun;
+                }));
+            }
+        }
     }
 }
