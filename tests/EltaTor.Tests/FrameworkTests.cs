@@ -27,6 +27,12 @@ namespace EltaTor.Tests
         public int Timeout { get; set; }
     }
 
+    public class QueueConfig
+    {
+        public int? MaxCallers { get; set; }
+        public SearchMode? Mode { get; set; }
+    }
+
     public class FrameworkTests
     {
         // A posted config form: values are trimmed and converted to the property types; a value
@@ -48,6 +54,18 @@ namespace EltaTor.Tests
             Assert.True(config.Secure);
             Assert.Equal(SearchMode.Strict, config.Mode);
             Assert.Equal(0, config.Timeout);
+        }
+
+        // A field the form may leave empty is a nullable property; a posted value fills it.
+        [Fact]
+        public void PostedValueFillsANullableProperty()
+        {
+            var form = new FormCollection(new NameValueCollection { { "MaxCallers", "12" }, { "Mode", "Strict" } });
+
+            var config = form.GetObjectFromReceivedData<QueueConfig>();
+
+            Assert.Equal(12, config.MaxCallers);
+            Assert.Equal(SearchMode.Strict, config.Mode);
         }
 
         class Row : IGridControlItem
