@@ -72,6 +72,17 @@ namespace CyraLia.Tests
         }
 
         [Fact]
+        public void PluginConfigThatDoesNotReadLeavesItsFolderOut()
+        {
+            // Start sets the logger before the plugin folder is read.
+            typeof(Bootstrap).GetField("logger", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, log4net.LogManager.GetLogger("CyraLia.Bootstrap"));
+            var root = PluginFolder("ZenvoNo.dll", "Extra/Tool.dll");
+            File.WriteAllText(Path.Combine(root, "Extra", "pluginGUI.config"), "<PluginLoaderConfig><DeniedDirectories>");
+
+            Assert.Equal(new[] { "ZenvoNo.dll" }, PluginPaths(root));
+        }
+
+        [Fact]
         public void ControllerFactoryFindsControllersByExportNameAndByTypeName()
         {
             var container = new CompositionContainer(new AssemblyCatalog(typeof(WebGUIRulesTests).Assembly));
