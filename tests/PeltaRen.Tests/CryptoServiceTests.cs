@@ -31,7 +31,9 @@ namespace PeltaRen.Tests
                 File.WriteAllText(Path.Combine(dir, "public.xml"), keys.PublicKey);
                 File.WriteAllText(Path.Combine(dir, "private.xml"), keys.PrivateKey);
                 File.WriteAllText(Path.Combine(dir, "other.xml"), otherKeys.PrivateKey);
-                var data = new byte[1000];
+                // Under Mono a block decrypted with the wrong key often passes the padding check, so the file
+                // spans enough blocks (about 33 of 2048 bits) that the wrong key cannot pass them all by chance.
+                var data = new byte[8000];
                 new Random(7).NextBytes(data);
                 File.WriteAllBytes(Path.Combine(dir, "plain.bin"), data);
 
