@@ -136,7 +136,7 @@ namespace VeltaBex.GartaTor
             var result = singleCommand.Start(_context);
             // A non-200 start result means the command will not finish by itself, so Completed is
             // raised here.
-            if (result.Code != 200)
+            if (result.Code != (int)ResponseCodes.Ok)
                 OnCompleted();
 
             return result;
