@@ -22,10 +22,10 @@ namespace VeltaBex.Config.DialPlan
         public RuleDestination()
         {
             // A rule built without arguments still gets the 90 second ring timeout.
-            this.RingTimeout = 90;
+            this.RingTimeout = RuleInfo.DefaultRingTime;
         }
 
-        public RuleDestination(DestinationType destType, string destination, int ringTimeout=90)
+        public RuleDestination(DestinationType destType, string destination, int ringTimeout=RuleInfo.DefaultRingTime)
         {
             this.DestinationType = destType;
             this.DestinationId = destination;

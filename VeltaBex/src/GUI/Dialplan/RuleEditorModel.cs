@@ -522,7 +522,7 @@ namespace VeltaBex.GUI.Dialplan
             // become 3600; the model property itself is changed too.
             if (RingTime < 1)
             {
-                RingTime = 90;
+                RingTime = RuleInfo.DefaultRingTime;
             }
             else if (RingTime > 3600)
             {
