@@ -118,8 +118,7 @@ namespace VeltaBex.GUI
         {
             get
             {
-                var gs = GuiService;
-                return gs.GetMainTitle();
+                return GuiService.GetMainTitle();
             }
         }
 
@@ -127,8 +126,7 @@ namespace VeltaBex.GUI
         {
             get
             {
-                var gs = GuiService;
-                return gs.GetLongDescription();
+                return GuiService.GetLongDescription();
             }
         }
 
@@ -136,8 +134,7 @@ namespace VeltaBex.GUI
         {
             get
             {
-                var gs = GuiService;
-                return gs.GetBasicImage();
+                return GuiService.GetBasicImage();
             }
         }
 
@@ -157,8 +154,7 @@ namespace VeltaBex.GUI
 
         protected override string GetLoggerName(string id)
         {
-            var gs = GuiService;
-            return gs.GetLoggerName(id);
+            return GuiService.GetLoggerName(id);
         }
 
         public virtual ActionResult DetailsIndex(string id, string subMenu = null)
@@ -223,8 +219,7 @@ namespace VeltaBex.GUI
 
         protected virtual NewDetailsModel CreateModifyModel(string id)
         {
-            var gs = GuiService;
-            T config = gs.Get(id);
+            T config = GuiService.Get(id);
 
             if (config == null)
             {
@@ -396,8 +391,7 @@ namespace VeltaBex.GUI
 
         protected virtual void EnableDisable(string id, bool isEnabled)
         {
-            var gs = GuiService;
-            T config = gs.Get(id);
+            T config = GuiService.Get(id);
             if (config != null)
             {
                 if (config.Enabled && isEnabled)
@@ -410,15 +404,13 @@ namespace VeltaBex.GUI
                 }
                 PbxGuiService.SendEnableDisableNotification(id, isEnabled, HttpContext.User.Identity.Name);
                 config.Enabled = isEnabled;
-                gs = GuiService;
-                gs.Modify(config);
+                GuiService.Modify(config);
             }
         }
 
         public virtual ActionResult Delete(string id)
         {
-            var gs = GuiService;
-            gs.Remove(id);
+            GuiService.Remove(id);
             PbxGuiService.RemoveNotificationFilters(id);
             return RedirectNotFound();
         }
@@ -427,8 +419,7 @@ namespace VeltaBex.GUI
         {
             ActivityModel activityModel = new ActivityModel();
 
-            var gs = GuiService;
-            T config = gs.Get(id);
+            T config = GuiService.Get(id);
             if (config == null)
             {
                 return null;
