@@ -135,8 +135,7 @@ namespace VeltaBex.GartaTor.Factories
                         {
                             continue;
                         }
-                        var cmd = commandFactory.CreateCommand(xElement, out result);
-                        return cmd;
+                        return commandFactory.CreateCommand(xElement, out result);
                     }
                 }
                 catch (Exception ex)
