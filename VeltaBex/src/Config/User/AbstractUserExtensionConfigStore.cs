@@ -42,8 +42,7 @@ namespace VeltaBex.Config.User
         /// <returns></returns>
         public override T Get(string id)
         {
-            var result = base.Get(id);
-            return result;
+            return base.Get(id);
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace VeltaBex.Config.User
                
                 // The user record is updated before the extension is stored, so a failing base.Add
                 // leaves the device listed on the user.
-                var result = base.Add(config);
-                return result;
+                return base.Add(config);
             }
             
         }
@@ -103,8 +101,7 @@ namespace VeltaBex.Config.User
                 UserConfigStore.AddDevice(config.UserID, config.ID);
                 
             }
-            var result = base.Modify(config);
-            return result;
+            return base.Modify(config);
         }
 
         /// <summary>
@@ -135,8 +132,7 @@ namespace VeltaBex.Config.User
                     }
                    
                 }
-                var result = base.Remove(id);
-                return result;
+                return base.Remove(id);
             }
         }
     }
