@@ -27,8 +27,7 @@ namespace VeltaBex.Addressbook.Dao
                     : this.GetAll().OrderByDescending(entry => entry.FirstName).Where(entry => filter.PassedByFilter(entry));
 
                 totalRecords = allEntries.Count();
-                var filteredEntries = allEntries.Skip(pageNumber * rowsPerPage).Take(rowsPerPage).ToList();
-                return filteredEntries;
+                return allEntries.Skip(pageNumber * rowsPerPage).Take(rowsPerPage).ToList();
             }
             catch (Exception)
             {
