@@ -38,29 +38,29 @@ namespace VeltaBex.Helpers
                     if (parts.Length != 2)
                         return false;
 
-                    long lp1;
-                    long lp2;
+                    long rangeStart;
+                    long rangeEnd;
                     try
                     {
-                        lp1 = long.Parse(parts[0]);
-                        lp2 = long.Parse(parts[1]);
+                        rangeStart = long.Parse(parts[0]);
+                        rangeEnd = long.Parse(parts[1]);
                     }
                     catch
                     {
                         return false;
                     }
 
-                    if (lp1 > lp2)
+                    if (rangeStart > rangeEnd)
                         return false;
 
-                    long x = lp1;
+                    long number = rangeStart;
 
                     do
                     {
-                        ((List<string>)numbersList).Add(x.ToString("D" + parts[0].Length, CultureInfo.InvariantCulture));
-                        ++x;
+                        ((List<string>)numbersList).Add(number.ToString("D" + parts[0].Length, CultureInfo.InvariantCulture));
+                        ++number;
 
-                    } while (x <= lp2);
+                    } while (number <= rangeEnd);
                 }
                 else
                 {
