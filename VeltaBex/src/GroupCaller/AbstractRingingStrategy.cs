@@ -365,11 +365,11 @@ namespace VeltaBex.GroupCaller
             var conversation = CallManager.SessionContainer.GetOtherCall(IncomingCall);
             if (conversation != null)
             {
-                var gaterway = conversation.Owner as IMainCallGetter;
+                var mainCallGetter = conversation.Owner as IMainCallGetter;
                 var call = conversation as ICall;
-                if (gaterway != null && call != null)
+                if (mainCallGetter != null && call != null)
                 {
-                    return gaterway.GetMainCall(call);
+                    return mainCallGetter.GetMainCall(call);
                 }
             }
             return IncomingCall;
