@@ -70,9 +70,9 @@ namespace VeltaBex.Config.DialPlan
                 case SourceType.Range:
                     try
                     {
-                        var sparr = SourceParameter.Split('-');
-                        int rangeFrom = Int32.Parse(sparr[0].Trim());
-                        int rangeTo = Int32.Parse(sparr[1].Trim());
+                        var rangeBounds = SourceParameter.Split('-');
+                        int rangeFrom = Int32.Parse(rangeBounds[0].Trim());
+                        int rangeTo = Int32.Parse(rangeBounds[1].Trim());
                         int ext = Int32.Parse(sourceExt);
                         if (ext >= rangeFrom && ext <= rangeTo)
                             return true;
