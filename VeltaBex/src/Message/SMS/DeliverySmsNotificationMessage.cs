@@ -25,12 +25,12 @@ namespace VeltaBex.Message.SMS
         /// </summary>
         private void InitCommonStatus()
         {
-            var tmp = HeaderEnvelope.Env as EnvelopeDeliveryReport;
-            if (tmp == null)
+            var deliveryReport = HeaderEnvelope.Env as EnvelopeDeliveryReport;
+            if (deliveryReport == null)
             {
                 return;
             }
-            switch (tmp.StatusCode)
+            switch (deliveryReport.StatusCode)
             {
                 case DeliveryStatus.Rejected:
                     Status = false;
