@@ -165,13 +165,13 @@ namespace VeltaBex.Config.DialPlan
 
 		public override bool Equals(Object obj)
 		{
-			RuleInfo obj2 = obj as RuleInfo;
-            if (obj2 == null)
+			RuleInfo other = obj as RuleInfo;
+            if (other == null)
             {
                 return false;
             }
 
-            if (obj2.ID != ID)
+            if (other.ID != ID)
             {
                 return false;
             }
