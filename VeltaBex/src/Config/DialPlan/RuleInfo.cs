@@ -123,15 +123,15 @@ namespace VeltaBex.Config.DialPlan
 			ret += Conditions.GetDisplayFormat(ruleFilterType == RuleFilterType.NotAnsweredCalls);
 
 
-		    string s = GetModifiersDisplayFormat();
-            if (s != null)
+		    string modifiersDisplay = GetModifiersDisplayFormat();
+            if (modifiersDisplay != null)
 			{
 				if (ret != "")
 				{
 					ret += "; ";
 				}
 
-                ret += s;
+                ret += modifiersDisplay;
 			}
 
 			return ret;
