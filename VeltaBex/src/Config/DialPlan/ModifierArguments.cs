@@ -18,11 +18,11 @@ namespace VeltaBex.Config.DialPlan
 
         public string Get(string type)
         {
-            string t = type.ToLower();
+            string key = type.ToLower();
 
-            if (Properties.ContainsKey(t))
+            if (Properties.ContainsKey(key))
             {
-                return Properties[t];
+                return Properties[key];
             }
 
             // A missing key yields an empty string, not null.
@@ -31,29 +31,29 @@ namespace VeltaBex.Config.DialPlan
 
         public void Add(string type, string value)
         {
-            string t = type.ToLower();
+            string key = type.ToLower();
 
 
             // The first value added for a key wins; later adds are ignored.
-            if (Properties.ContainsKey(t))
+            if (Properties.ContainsKey(key))
             {
                 return;
             }
 
-            Properties.Add(t, value);
+            Properties.Add(key, value);
         }
 
         internal void Set(string type, string value)
         {
-            string t = type.ToLower();
+            string key = type.ToLower();
 
             // Set only updates keys that already exist and never creates new ones.
-            if (!Properties.ContainsKey(t))
+            if (!Properties.ContainsKey(key))
             {
                 return;
             }
 
-            Properties[t] = value;
+            Properties[key] = value;
         }
 
     }
