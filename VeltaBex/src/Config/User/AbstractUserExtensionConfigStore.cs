@@ -89,8 +89,8 @@ namespace VeltaBex.Config.User
             // Username, which may differ from the ID that was given.
             if (!string.IsNullOrEmpty(config.UserID) && UserConfigStore.Get(config.UserID) == null)
             {
-                var newuserconfg = UserConfigStore.CreateUser(config.UserID, null);
-                config.UserID = newuserconfg.Username;
+                var newUser = UserConfigStore.CreateUser(config.UserID, null);
+                config.UserID = newUser.Username;
             }
              
             // On a change of owner the device moves from the old user's list to the new one before
