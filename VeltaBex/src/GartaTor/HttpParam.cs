@@ -62,9 +62,9 @@ namespace VeltaBex.GartaTor
                 {
                 using (var client = GarmeNia.WCF.WCFChannelFactory.CreateChannel<GUI.IPBXGUIService>())
                 {
-                    var c = client.Service.GetInstallationDetails();
-                    if (c != null && c.CompanyEmail != null)
-                        _exampleValue = c.CompanyEmail;
+                    var details = client.Service.GetInstallationDetails();
+                    if (details != null && details.CompanyEmail != null)
+                        _exampleValue = details.CompanyEmail;
                     else
                         _exampleValue = "test@domain.com";
                 }
