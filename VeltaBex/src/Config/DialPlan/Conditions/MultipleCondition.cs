@@ -74,11 +74,11 @@ namespace VeltaBex.Config.DialPlan.Conditions
 				// Duplicates are found with SingleCondition's own equality. Rebuilding the array
 				// through a HashSet does not keep the original order of the conditions.
 				HashSet<SingleCondition> set = new HashSet<SingleCondition>(Conditions);
-				bool ret = set.Add(condition);
+				bool added = set.Add(condition);
 
 				Conditions = set.ToArray();
 
-				return ret;
+				return added;
 			}
 		}
 
@@ -96,10 +96,10 @@ namespace VeltaBex.Config.DialPlan.Conditions
 					return false;
 				}
 
-				bool ret = set.Remove(sc);
+				bool removed = set.Remove(sc);
 				Conditions = set.ToArray();
 
-				return ret;
+				return removed;
 			}
 		}
 
