@@ -102,9 +102,9 @@ namespace VeltaBex.GartaTor.Commands.Config
             // including faults inside ModifyConfig itself.
             try
             {
-                using (var temp = new MemoryStream(Encoding.UTF8.GetBytes(ConfigXML)))
+                using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(ConfigXML)))
                 {
-                    object result = serializer.Deserialize(temp);
+                    object result = serializer.Deserialize(stream);
 
                     // A false result means no configuration matched; the deserialized object is
                     // then dropped without being stored.
