@@ -68,23 +68,23 @@ namespace VeltaBex.Config.DialPlan.Conditions
                     return val.EndsWith(parameter);
                 case ConditionOperator.Length:
                     {
-                        int temp;
-                        if (int.TryParse(Parameter, out temp))
-                            return value.Length == temp;
+                        int length;
+                        if (int.TryParse(Parameter, out length))
+                            return value.Length == length;
                     }
                     break;
                 case ConditionOperator.LengthMin:
                     {
-                        int temp;
-                        if (int.TryParse(Parameter, out temp))
-                            return value.Length >= temp;
+                        int length;
+                        if (int.TryParse(Parameter, out length))
+                            return value.Length >= length;
                     }
                     break;
                 case ConditionOperator.LengthMax:
                     {
-                        int temp;
-                        if (int.TryParse(Parameter, out temp))
-                            return value.Length <= temp;
+                        int length;
+                        if (int.TryParse(Parameter, out length))
+                            return value.Length <= length;
                     }
                     break;
                 case ConditionOperator.Matches:
