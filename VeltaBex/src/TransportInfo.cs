@@ -7,8 +7,8 @@ namespace VeltaBex {
 	/// This class represents all listened points and transports the application using
 	/// </summary>
 	public class TransportInfo : IEquatable<TransportInfo> {
-		public TransportInfo(string listendedAddress, TransportType transportType, int port) {
-			ListenedAddress = listendedAddress;
+		public TransportInfo(string listenedAddress, TransportType transportType, int port) {
+			ListenedAddress = listenedAddress;
 			TransportType = transportType;
 			Port = port;
 		}
