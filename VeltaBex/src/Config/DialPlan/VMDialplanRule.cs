@@ -40,7 +40,7 @@ namespace VeltaBex.Config.DialPlan
         {
             SetSourceDisplay(pbxGuiService);
 
-            SetDestiantionDisplay(pbxGuiService);
+            SetDestinationDisplay(pbxGuiService);
             ConditionDisplayText = RuleInfo.GetConditionsDisplayFormat();
         }
 
@@ -79,7 +79,7 @@ namespace VeltaBex.Config.DialPlan
             SourceDisplayText = RuleInfo.Source.GetDisplayFormat(false);
         }
 
-        private void SetDestiantionDisplay(IPBXGUIService pbxGuiService)
+        private void SetDestinationDisplay(IPBXGUIService pbxGuiService)
         {
             if (RuleInfo.Destination == null)
             {
