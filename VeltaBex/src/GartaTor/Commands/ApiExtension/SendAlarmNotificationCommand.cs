@@ -217,7 +217,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
                 mediaConnector.Connect(contactIdHandler, phoneCallAudioSender);
                 mediaConnector.Connect(phoneCallAudioReceiver, contactIdHandler);
 
-                contactIdHandler.ContactIdSendSuccessful += new EventHandler<EventArgs>(contactIdHandler_ContactIdSendSuccessfull);
+                contactIdHandler.ContactIdSendSuccessful += new EventHandler<EventArgs>(contactIdHandler_ContactIdSendSuccessful);
                 contactIdHandler.ContactIdSendFailed += new EventHandler<EventArgs>(contactIdHandler_ContactIdSendFailed);
 
                 contactIdHandler.Start();
@@ -225,7 +225,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             }
         }
 
-        private void contactIdHandler_ContactIdSendSuccessfull(object sender, EventArgs e)
+        private void contactIdHandler_ContactIdSendSuccessful(object sender, EventArgs e)
         {
             sendSuccess = true;
             call.HangUp();
@@ -239,7 +239,7 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
 
         protected override void OnCleanUp()
         {
-            contactIdHandler.ContactIdSendSuccessful -= new EventHandler<EventArgs>(contactIdHandler_ContactIdSendSuccessfull);
+            contactIdHandler.ContactIdSendSuccessful -= new EventHandler<EventArgs>(contactIdHandler_ContactIdSendSuccessful);
             contactIdHandler.ContactIdSendFailed -= new EventHandler<EventArgs>(contactIdHandler_ContactIdSendFailed);
 
             contactIdHandler.Dispose();
