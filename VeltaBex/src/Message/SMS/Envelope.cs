@@ -162,11 +162,11 @@ namespace VeltaBex.Message.SMS
         /// </summary>
         public List<EnvelopeDeliveryReport> GetDeliveryReports(string error = "")
         {
-            var eList = new List<EnvelopeDeliveryReport>();
+            var reports = new List<EnvelopeDeliveryReport>();
 
             foreach (var refId in ReferenceIds)
             {
-                var e = new EnvelopeDeliveryReport();
+                var report = new EnvelopeDeliveryReport();
                 string stat;
                 string buffer;
                 string deliverydate = DateTime.Now.ToString("yyMMddHHmm");
@@ -196,12 +196,12 @@ namespace VeltaBex.Message.SMS
                          " dlvrd:001 submit date:" + CreateTime.ToString("yyMMddHHmm") +
                          " done date:" + deliverydate + " stat:" + stat + " err:000 text:" + String.Format("{0} {1}",refId,error);
 
-                e.MessageData = buffer;
-                e.Originator = Originator;
-                e.Recipient = Recipient;
-                eList.Add(e);
+                report.MessageData = buffer;
+                report.Originator = Originator;
+                report.Recipient = Recipient;
+                reports.Add(report);
             }
-            return eList;
+            return reports;
         }
 
         /// <summary>
