@@ -42,7 +42,7 @@ namespace AnalyticsClient
         // Each run asks for a fresh client before the delete step.
         return (
             ExtraTopLevelOperators.DefaultAsyncBuilder).Bind<IAnalyticsDeviceAsync, Unit>(this.GetAnalyticsDeviceClient.Invoke(null),
-            new aig(this.configurationToken));
+            new DeleteAnalyticsEngineControlCall(this.configurationToken));
       }
     }
 

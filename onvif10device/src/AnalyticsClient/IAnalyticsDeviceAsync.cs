@@ -32,11 +32,11 @@ namespace AnalyticsClient
     using odm.onvif;
 
     [Serializable]
-    internal class aig : FSharpFunc<IAnalyticsDeviceAsync, FSharpAsync<Unit>>
+    internal class DeleteAnalyticsEngineControlCall : FSharpFunc<IAnalyticsDeviceAsync, FSharpAsync<Unit>>
     {
         public string configurationToken;
 
-        internal aig(string configurationToken)
+        internal DeleteAnalyticsEngineControlCall(string configurationToken)
         {
             this.configurationToken = configurationToken;
         }
