@@ -110,7 +110,7 @@ namespace onvif10_media
         /// thread. With no subscriber the result, or any error, is dropped without a trace.
         /// </summary>
         private void OnGetServiceCapabilitiesCompleted(object state) {
-            if ((this.serviceCapabilitiesCompletedHandler2 != null)) {
+            if ((this.getServiceCapabilitiesCompletedHandler != null)) {
                 // The state is always the InvokeAsyncCompletedEventArgs built by InvokeAsync.
                 // Results holds the array returned by OnEndGetServiceCapabilities, and Error is
                 // set instead when the call or the End step threw.
@@ -118,7 +118,7 @@ namespace onvif10_media
                 // A fault or communication failure does not throw here. It arrives in Error, and
                 // reading the result from event args whose Error is set will throw, so handlers
                 // should check Error and Cancelled first.
-                this.serviceCapabilitiesCompletedHandler2(this, new GetServiceCapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getServiceCapabilitiesCompletedHandler(this, new GetServiceCapabilitiesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -184,11 +184,11 @@ namespace onvif10_media
         
         private void OnGetVideoSourcesCompleted(object state) {
             // No subscriber means the response and any error are discarded.
-            if ((this.videoSourcesCompletedHandler2 != null)) {
+            if ((this.getVideoSourcesCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
                 // Handlers run on the context captured when GetVideoSourcesAsync was called. They
                 // should check Error before using the result.
-                this.videoSourcesCompletedHandler2(this, new GetVideoSourcesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getVideoSourcesCompletedHandler(this, new GetVideoSourcesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -243,10 +243,10 @@ namespace onvif10_media
         
         private void OnGetAudioSourcesCompleted(object state) {
             // Skipped when nobody listens, which also hides any error.
-            if ((this.audioSourcesCompletedHandler2 != null)) {
+            if ((this.getAudioSourcesCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
                 // Error and Cancelled are passed through unchanged from InvokeAsync.
-                this.audioSourcesCompletedHandler2(this, new GetAudioSourcesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioSourcesCompletedHandler(this, new GetAudioSourcesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -300,9 +300,9 @@ namespace onvif10_media
         
         private void OnGetAudioOutputsCompleted(object state) {
             // Nothing is reported when there is no handler.
-            if ((this.audioOutputsCompletedHandler2 != null)) {
+            if ((this.getAudioOutputsCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.audioOutputsCompletedHandler2(this, new GetAudioOutputsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getAudioOutputsCompletedHandler(this, new GetAudioOutputsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -417,9 +417,9 @@ namespace onvif10_media
         
         private void OnGetProfileCompleted(object state) {
             // The result and any error are dropped when there is no subscriber.
-            if ((this.getProfileCompletedHandler2 != null)) {
+            if ((this.getProfileCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.getProfileCompletedHandler2(this, new GetProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getProfileCompletedHandler(this, new GetProfileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -475,11 +475,11 @@ namespace onvif10_media
         
         private void OnGetProfilesCompleted(object state) {
             // No handler means the listed profiles, or the error, are discarded.
-            if ((this.getProfilesCompletedHandler2 != null)) {
+            if ((this.getProfilesCompletedHandler != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
                 // Handlers run on the captured synchronization context. They should check Error
                 // before reading the profiles.
-                this.getProfilesCompletedHandler2(this, new GetProfilesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getProfilesCompletedHandler(this, new GetProfilesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -55,7 +55,7 @@ namespace onvif10_media {
             add {
                 // A plain read may be stale. The swap below compares against the live field, so a
                 // stale value costs one extra pass, never a wrong result.
-                System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> inst = this.serviceCapabilitiesCompletedHandler2;;
+                System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> inst = this.getServiceCapabilitiesCompletedHandler;;
                 System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> tmp;
                 do {
                     // tmp is the value the swap expects to find. It must be the same reference
@@ -68,14 +68,14 @@ namespace onvif10_media {
                     System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> toSet = ((System.EventHandler<GetServiceCapabilitiesCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
                     // CompareExchange returns what the field held before the call. That equals tmp
                     // only when this thread's delegate was the one stored.
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.serviceCapabilitiesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getServiceCapabilitiesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // Unsubscribing uses the same snapshot-and-swap loop as add. When an add and a remove
             // race on this field, one of them simply repeats.
             remove {
-                System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> inst = this.serviceCapabilitiesCompletedHandler2;;
+                System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> inst = this.getServiceCapabilitiesCompletedHandler;;
                 System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
@@ -85,7 +85,7 @@ namespace onvif10_media {
                     // and method, so a lambda written again at the unsubscribe site does not match
                     // one attached earlier.
                     System.EventHandler<GetServiceCapabilitiesCompletedEventArgs> toSet = ((System.EventHandler<GetServiceCapabilitiesCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.serviceCapabilitiesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getServiceCapabilitiesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
@@ -96,24 +96,24 @@ namespace onvif10_media {
             // Same swap loop on its own field, so traffic on one event never forces a retry on
             // another.
             add {
-                System.EventHandler<GetVideoSourcesCompletedEventArgs> inst = this.videoSourcesCompletedHandler2;;
+                System.EventHandler<GetVideoSourcesCompletedEventArgs> inst = this.getVideoSourcesCompletedHandler;;
                 System.EventHandler<GetVideoSourcesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetVideoSourcesCompletedEventArgs> toSet = ((System.EventHandler<GetVideoSourcesCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.videoSourcesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getVideoSourcesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // A multicast value is removed only where its whole invocation list appears as one
             // contiguous run. Otherwise the list stays as it is.
             remove {
-                System.EventHandler<GetVideoSourcesCompletedEventArgs> inst = this.videoSourcesCompletedHandler2;;
+                System.EventHandler<GetVideoSourcesCompletedEventArgs> inst = this.getVideoSourcesCompletedHandler;;
                 System.EventHandler<GetVideoSourcesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetVideoSourcesCompletedEventArgs> toSet = ((System.EventHandler<GetVideoSourcesCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.videoSourcesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getVideoSourcesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
@@ -123,24 +123,24 @@ namespace onvif10_media {
         public event System.EventHandler<GetAudioSourcesCompletedEventArgs> GetAudioSourcesCompleted {
             // When value is itself multicast, each of its entries is appended in its own order.
             add {
-                System.EventHandler<GetAudioSourcesCompletedEventArgs> inst = this.audioSourcesCompletedHandler2;;
+                System.EventHandler<GetAudioSourcesCompletedEventArgs> inst = this.getAudioSourcesCompletedHandler;;
                 System.EventHandler<GetAudioSourcesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetAudioSourcesCompletedEventArgs> toSet = ((System.EventHandler<GetAudioSourcesCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.audioSourcesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getAudioSourcesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // Unsubscribing from an empty event is harmless: Remove on a null snapshot returns
             // null, and the swap stores null over null.
             remove {
-                System.EventHandler<GetAudioSourcesCompletedEventArgs> inst = this.audioSourcesCompletedHandler2;;
+                System.EventHandler<GetAudioSourcesCompletedEventArgs> inst = this.getAudioSourcesCompletedHandler;;
                 System.EventHandler<GetAudioSourcesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetAudioSourcesCompletedEventArgs> toSet = ((System.EventHandler<GetAudioSourcesCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.audioSourcesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getAudioSourcesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
@@ -151,23 +151,23 @@ namespace onvif10_media {
             // The loop never blocks. It repeats only when another writer changed the field after
             // the snapshot was taken.
             add {
-                System.EventHandler<GetAudioOutputsCompletedEventArgs> inst = this.audioOutputsCompletedHandler2;;
+                System.EventHandler<GetAudioOutputsCompletedEventArgs> inst = this.getAudioOutputsCompletedHandler;;
                 System.EventHandler<GetAudioOutputsCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetAudioOutputsCompletedEventArgs> toSet = ((System.EventHandler<GetAudioOutputsCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.audioOutputsCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getAudioOutputsCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // A handler added twice needs two removals before it stops running.
             remove {
-                System.EventHandler<GetAudioOutputsCompletedEventArgs> inst = this.audioOutputsCompletedHandler2;;
+                System.EventHandler<GetAudioOutputsCompletedEventArgs> inst = this.getAudioOutputsCompletedHandler;;
                 System.EventHandler<GetAudioOutputsCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetAudioOutputsCompletedEventArgs> toSet = ((System.EventHandler<GetAudioOutputsCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.audioOutputsCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getAudioOutputsCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
@@ -208,24 +208,24 @@ namespace onvif10_media {
             // The field is null until the first handler is added. Combine with a null snapshot
             // returns value itself, so the first subscriber becomes the field's value directly.
             add {
-                System.EventHandler<GetProfileCompletedEventArgs> inst = this.getProfileCompletedHandler2;;
+                System.EventHandler<GetProfileCompletedEventArgs> inst = this.getProfileCompletedHandler;;
                 System.EventHandler<GetProfileCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetProfileCompletedEventArgs> toSet = ((System.EventHandler<GetProfileCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfileCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfileCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // The exit test compares references, not handler lists. A field replaced by an equal
             // but distinct delegate still counts as changed and forces another pass.
             remove {
-                System.EventHandler<GetProfileCompletedEventArgs> inst = this.getProfileCompletedHandler2;;
+                System.EventHandler<GetProfileCompletedEventArgs> inst = this.getProfileCompletedHandler;;
                 System.EventHandler<GetProfileCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetProfileCompletedEventArgs> toSet = ((System.EventHandler<GetProfileCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfileCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfileCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
@@ -236,24 +236,24 @@ namespace onvif10_media {
             // Each swap installs a complete delegate, so readers of the field see either the list
             // before an add or the list after it, never a partial one.
             add {
-                System.EventHandler<GetProfilesCompletedEventArgs> inst = this.getProfilesCompletedHandler2;;
+                System.EventHandler<GetProfilesCompletedEventArgs> inst = this.getProfilesCompletedHandler;;
                 System.EventHandler<GetProfilesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetProfilesCompletedEventArgs> toSet = ((System.EventHandler<GetProfilesCompletedEventArgs>)(System.Delegate.Combine(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfilesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfilesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
             // If a handler was attached once and two threads remove it at the same time, only one
             // removal takes effect. The other finds it gone and leaves the list unchanged.
             remove {
-                System.EventHandler<GetProfilesCompletedEventArgs> inst = this.getProfilesCompletedHandler2;;
+                System.EventHandler<GetProfilesCompletedEventArgs> inst = this.getProfilesCompletedHandler;;
                 System.EventHandler<GetProfilesCompletedEventArgs> tmp;
                 do {
                     tmp = inst;;
                     System.EventHandler<GetProfilesCompletedEventArgs> toSet = ((System.EventHandler<GetProfilesCompletedEventArgs>)(System.Delegate.Remove(tmp, value)));;
-                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfilesCompletedHandler2, toSet, tmp);
+                    inst = System.Threading.Interlocked.CompareExchange(ref this.getProfilesCompletedHandler, toSet, tmp);
                 }
                 while ((object.ReferenceEquals(inst, tmp) == false));
             }
