@@ -9,9 +9,8 @@ namespace onvif10_device {
 
         private object[] OnEndDeleteDot1XConfiguration(System.IAsyncResult result) {
             DeleteDot1XConfigurationResponse retVal = this.EndDeleteDot1XConfiguration(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
 
         private void OnDeleteDot1XConfigurationCompleted(object state) {
@@ -60,9 +59,8 @@ namespace onvif10_device {
         
         private object[] OnEndGetDot11Capabilities(System.IAsyncResult result) {
             GetDot11CapabilitiesResponse retVal = this.EndGetDot11Capabilities(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnGetDot11CapabilitiesCompleted(object state) {
@@ -111,9 +109,8 @@ namespace onvif10_device {
         
         private object[] OnEndGetDot11Status(System.IAsyncResult result) {
             GetDot11StatusResponse retVal = this.EndGetDot11Status(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnGetDot11StatusCompleted(object state) {
@@ -162,9 +159,8 @@ namespace onvif10_device {
         
         private object[] OnEndScanAvailableDot11Networks(System.IAsyncResult result) {
             ScanAvailableDot11NetworksResponse retVal = this.EndScanAvailableDot11Networks(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnScanAvailableDot11NetworksCompleted(object state) {
@@ -213,9 +209,8 @@ namespace onvif10_device {
         
         private object[] OnEndGetSystemUris(System.IAsyncResult result) {
             GetSystemUrisResponse retVal = this.EndGetSystemUris(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnGetSystemUrisCompleted(object state) {
@@ -264,9 +259,8 @@ namespace onvif10_device {
         
         private object[] OnEndStartFirmwareUpgrade(System.IAsyncResult result) {
             StartFirmwareUpgradeResponse retVal = this.EndStartFirmwareUpgrade(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnStartFirmwareUpgradeCompleted(object state) {
@@ -315,9 +309,8 @@ namespace onvif10_device {
         
         private object[] OnEndStartSystemRestore(System.IAsyncResult result) {
             StartSystemRestoreResponse retVal = this.EndStartSystemRestore(result);
-            object[] objs = new object[1];
-            objs[0] = retVal;
-            return objs;
+            return new object[] {
+                    retVal};
         }
         
         private void OnStartSystemRestoreCompleted(object state) {
