@@ -32,7 +32,7 @@ namespace IP_Camera
             List<VeltaBex.Config.TimeProfiles.TimeProfile> profiles = timeProfileGuiService.GetAllConfig();
             // Must match IPCameraConfig.AlwaysTimeProfile. A user profile with the same ID would
             // make Add throw.
-            model.TimeProfiles.Add("916A1298-3A56-45FA-9145-7DCF48B585C7", "Always");
+            model.TimeProfiles.Add(IPCameraConfig.AlwaysTimeProfile, "Always");
             foreach (var profile in profiles)
             {
                 model.TimeProfiles.Add(profile.ID, profile.ProfileName);

@@ -230,7 +230,7 @@ namespace IP_Camera
                 bool isEnabled = true;
                 // With this specific profile id the time profile service is never consulted and
                 // alerts stay enabled.
-                if (_config.TimeProfile != "916A1298-3A56-45FA-9145-7DCF48B585C7")
+                if (_config.TimeProfile != IPCameraConfig.AlwaysTimeProfile)
                 {
                     isEnabled = _timeProfileGuiService.CheckTimeProfileFromDate(_config.TimeProfile, DateTime.Now);
                 }
