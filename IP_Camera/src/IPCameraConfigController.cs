@@ -19,7 +19,7 @@ namespace IP_Camera
 
         public override string GetDetailsControllerName
         {
-            get { return "IPCameraDetails"; }
+            get { return IPCameraDetailsController.Name; }
         }
 
         /// <summary>

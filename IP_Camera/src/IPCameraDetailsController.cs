@@ -16,7 +16,7 @@ namespace IP_Camera
 
         protected override string ConfigControllerName
         {
-            get { return "IPCameraConfig"; }
+            get { return IPCameraConfigController.Name; }
         }
 
         protected override SolutionCategory ExampleSolutionCategory
