@@ -69,7 +69,7 @@ namespace OPSSDKPlugin.OPS.TCP
 
         }
 
-        void BeginReceive(IAsyncResult ar)
+        void ReceiveCallback(IAsyncResult ar)
         {
             byte[] result = null;
             try
@@ -108,7 +108,7 @@ namespace OPSSDKPlugin.OPS.TCP
                     CleanUp();
                     return;
                 }
-                socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, BeginReceive, null);
+                socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, ReceiveCallback, null);
             }
             catch (Exception e)
             {
@@ -127,7 +127,7 @@ namespace OPSSDKPlugin.OPS.TCP
             socket.Connect(host, port);
         }
 
-        void BeginConnect(IAsyncResult ar)
+        void ConnectCallback(IAsyncResult ar)
         {
             try
             {
@@ -173,7 +173,7 @@ namespace OPSSDKPlugin.OPS.TCP
             try
             {
                 StartReceive();
-                socket.BeginSend(data, 0, data.Length, SocketFlags.None, BeginSend, null);
+                socket.BeginSend(data, 0, data.Length, SocketFlags.None, SendCallback, null);
             }
             catch (Exception ex)
             {
@@ -181,7 +181,7 @@ namespace OPSSDKPlugin.OPS.TCP
             }
         }
 
-        void BeginSend(IAsyncResult ar)
+        void SendCallback(IAsyncResult ar)
         {
             try
             {
