@@ -245,9 +245,9 @@ namespace OPSSDKPlugin.OPS.TCP
         {
             try
             {
-                bool part1 = socket.Poll(1000, SelectMode.SelectRead);
-                bool part2 = (socket.Available == 0);
-                if (part1 && part2)
+                bool readableOrClosed = socket.Poll(1000, SelectMode.SelectRead);
+                bool noDataAvailable = (socket.Available == 0);
+                if (readableOrClosed && noDataAvailable)
                     return false;
                 else
                     return true;
