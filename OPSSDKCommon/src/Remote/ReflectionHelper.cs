@@ -137,7 +137,6 @@ namespace OPSSDKCommon.Remote
 
 
             object o = Activator.CreateInstance(type, true);
-            XElement web = root;
             IRemoteTypeResolver resolver = o as IRemoteTypeResolver;
 
 
@@ -169,7 +168,7 @@ namespace OPSSDKCommon.Remote
                         }
                         if (isAttribute)
                         {
-                            XAttribute curr = web.Attribute(name);
+                            XAttribute curr = root.Attribute(name);
                             if (curr != null)
                             {
                                 xe = new XElement(curr.Name, curr.Value);
@@ -177,7 +176,7 @@ namespace OPSSDKCommon.Remote
                         }
                         else
                         {
-                            xe = web.Element(name);
+                            xe = root.Element(name);
                         }
 
                         if (xe != null)
