@@ -49,7 +49,7 @@ namespace OPSSDKPlugin.OPS
                 listener.Bind(new IPEndPoint(ipAddress, port));
                 // Backlog of 50 pending connections.
                 listener.Listen(50);
-                listener.BeginAccept(BeginAccept, null);
+                listener.BeginAccept(AcceptCallback, null);
             }
             catch (Exception e)
             {
@@ -63,7 +63,7 @@ namespace OPSSDKPlugin.OPS
         /// <summary>
         /// Stop nulls listener, so a callback finishing after Stop exits here.
         /// </summary>
-        private void BeginAccept(IAsyncResult ar)
+        private void AcceptCallback(IAsyncResult ar)
         {
             if (listener == null)
             {
@@ -84,7 +84,7 @@ namespace OPSSDKPlugin.OPS
             // listening.
             try
             {
-                listener.BeginAccept(BeginAccept, null);
+                listener.BeginAccept(AcceptCallback, null);
             }
             catch (Exception)
             {
