@@ -152,7 +152,7 @@ namespace OPSSDKPlugin
         /// </summary>
         public string GetApiVersion()
         {
-            return "1.8.0";
+            return Managers.AuthManager.ApiVersion;
         }
     }
 }

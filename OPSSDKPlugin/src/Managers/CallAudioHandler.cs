@@ -25,7 +25,7 @@ namespace OPSSDKPlugin.Managers
             this.channelId = channelId;
             this.direction = direction;
 
-            SetReceiveFormats(new AudioFormat((AudioType)(-1))); // set the codec type
+            SetReceiveFormats(new AudioFormat(AudioType.All)); // set the codec type
 
             mediaConnector = new MediaConnector();
             if (direction == MediaDirection.FromClient)

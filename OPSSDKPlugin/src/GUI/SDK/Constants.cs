@@ -7,7 +7,7 @@ namespace OPSSDKPlugin.GUI.SDK
     {
         public const string DisplayName = ".NET API";
         /// <summary>
-        /// SdkDetailsController.InformationText returns this same sentence as its own literal.
+        /// SdkDetailsController.InformationText returns this sentence.
         /// </summary>
         public const string Information = "Larkfield Phone System XE can be used to build automated telephone solutions with the client SDK software component. ";
 

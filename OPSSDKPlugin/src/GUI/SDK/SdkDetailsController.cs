@@ -42,7 +42,7 @@ namespace OPSSDKPlugin.GUI.SDK
 
         protected override string InformationText
         {
-            get { return "Larkfield Phone System XE can be used to build automated telephone solutions with the client SDK software component. "; }
+            get { return Constants.Information; }
         }
 
         protected override SolutionCategory ExampleSolutionCategory
