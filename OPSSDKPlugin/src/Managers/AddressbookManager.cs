@@ -181,7 +181,7 @@ namespace OPSSDKPlugin.Managers
 
         private VeltaBex.Addressbook.AddressbookFilter GetAddressbookFilter(OPSSDKCommon.Model.Addressbook.AddressbookFilter filter)
         {
-            VeltaBex.Addressbook.AddressbookFilter addressbookFilter = new VeltaBex.Addressbook.AddressbookFilter()
+            return new VeltaBex.Addressbook.AddressbookFilter()
             {
                 General = filter.General,
                 FirstName = filter.FirstName,
@@ -192,13 +192,11 @@ namespace OPSSDKPlugin.Managers
                 TelephoneNumber = filter.TelephoneNumber,
                 Address = filter.Address
             };
-
-            return addressbookFilter;
         }
 
         private AddressbookEntry GetAddressbookEntry(VeltaBex.Config.Addressbook.AddressbookEntry entry)
         {
-            AddressbookEntry addressbookEntry = new AddressbookEntry
+            return new AddressbookEntry
                                    {
                                        FirstName = entry.FirstName,
                                        LastName = entry.LastName,
@@ -218,7 +216,6 @@ namespace OPSSDKPlugin.Managers
                                        HomeAddress = entry.HomeAddress,
                                        OtherAddress = entry.OtherAddress,
                                    };
-            return addressbookEntry;
         }
         #endregion
     }

@@ -233,7 +233,7 @@ namespace OPSSDKPlugin.Managers
         /// </summary>
         private VeltaBex.Config.Addressbook.AddressbookEntry GetAddressbookEntry(AddressbookEntry entry)
         {
-            var addressbookEntry = new VeltaBex.Config.Addressbook.AddressbookEntry
+            return new VeltaBex.Config.Addressbook.AddressbookEntry
             {
                 id = entry.Id,
                 FirstName = entry.FirstName,
@@ -254,13 +254,11 @@ namespace OPSSDKPlugin.Managers
                 HomeAddress = entry.HomeAddress,
                 OtherAddress = entry.OtherAddress
             };
-
-            return addressbookEntry;
         }
 
         private OPSSDKCommon.Model.Addressbook.AddressbookFilter GetAddressbookFilter(AddressbookFilter filter)
         {
-            var addressbookFilter = new OPSSDKCommon.Model.Addressbook.AddressbookFilter
+            return new OPSSDKCommon.Model.Addressbook.AddressbookFilter
             {
                 General = filter.General,
                 FirstName = filter.FirstName,
@@ -271,8 +269,6 @@ namespace OPSSDKPlugin.Managers
                 TelephoneNumber = filter.TelephoneNumber,
                 Address = filter.Address
             };
-
-            return addressbookFilter;
         }
     }
 }
