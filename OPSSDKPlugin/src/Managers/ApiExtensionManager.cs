@@ -37,20 +37,20 @@ namespace OPSSDKPlugin.Managers
         // Handles a new Call Action sent by the SDK
         private void opsClient_CallActionRequest(object sender, Model.Call.CallActionInfo e)
         {
-            var logic = _extensions.FirstOrDefault(c => c.Client == sender && c.ExtensionId == e.ExtensionId);
-            if (logic != null)
+            var extensionClient = _extensions.FirstOrDefault(c => c.Client == sender && c.ExtensionId == e.ExtensionId);
+            if (extensionClient != null)
             {
-                logic.OnCallActionRequest(e);
+                extensionClient.OnCallActionRequest(e);
             }
         }
 
         // Handles a new Call creation sent by the SDK
         private void OpsClientOnCreateCallRequest(object sender, CreateCallInfo createCallInfo)
         {
-            var logic = _extensions.FirstOrDefault(c => c.Client == sender && c.ExtensionId == createCallInfo.ExtensionId);
-            if (logic != null)
+            var extensionClient = _extensions.FirstOrDefault(c => c.Client == sender && c.ExtensionId == createCallInfo.ExtensionId);
+            if (extensionClient != null)
             {
-                createCallInfo.CallId = logic.OnCallCreateRequest(createCallInfo);
+                createCallInfo.CallId = extensionClient.OnCallCreateRequest(createCallInfo);
             }
 
             OPSClient client = (OPSClient)sender;
@@ -71,10 +71,10 @@ namespace OPSSDKPlugin.Managers
         // Connects the SDK Client to the PBX
         private bool Connect(OPSClient client, string extensionId)
         {
-            OpsSdkExtensionClient logic = null;
+            OpsSdkExtensionClient extensionClient = null;
             if (extensionId == "SYSTEM")
             {
-                logic = new OpsSdkExtensionClient(client, new SystemExtension());
+                extensionClient = new OpsSdkExtensionClient(client, new SystemExtension());
             }
             else
             {
@@ -85,11 +85,11 @@ namespace OPSSDKPlugin.Managers
                     return false;
                 }
 
-                logic = new OpsSdkExtensionClient(client, (Ozeki.VoIP.PBX.Extensions.IExtension)extension);
-                ((IApiExtension)extension).SetClient(logic);
+                extensionClient = new OpsSdkExtensionClient(client, (Ozeki.VoIP.PBX.Extensions.IExtension)extension);
+                ((IApiExtension)extension).SetClient(extensionClient);
             }
 
-            _extensions.Add(logic);
+            _extensions.Add(extensionClient);
 
             // subscribe to the client's Disconnected event, so that the client can be removed once it's disconnected
             client.Disconnected += client_Disconnected;
@@ -100,17 +100,17 @@ namespace OPSSDKPlugin.Managers
         // Handles a SDK Client's disconnection
         private void client_Disconnected(object sender, EventArgs e)
         {
-            var logic = _extensions.FirstOrDefault(c => c.Client == sender);
-            if (logic != null)
+            var extensionClient = _extensions.FirstOrDefault(c => c.Client == sender);
+            if (extensionClient != null)
             {
-                IExtensionBase extension = _extensionContainer.GetExtension(logic.ExtensionId);
-                if (extension != null && extension is IApiExtension && ((IApiExtension)extension).GetClient() == logic)
+                IExtensionBase extension = _extensionContainer.GetExtension(extensionClient.ExtensionId);
+                if (extension != null && extension is IApiExtension && ((IApiExtension)extension).GetClient() == extensionClient)
                 {
                     ((IApiExtension)extension).SetClient(null);
                 }
 
-                logic.Dispose();
-                _extensions.TryRemove(logic);
+                extensionClient.Dispose();
+                _extensions.TryRemove(extensionClient);
             }
         }
     }

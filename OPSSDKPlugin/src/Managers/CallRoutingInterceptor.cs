@@ -39,17 +39,17 @@ namespace OPSSDKPlugin.Managers
         /// A null return means the client gave no destination, either because it answered with
         /// none, timed out, or the interceptor was disposed.
         /// </summary>
-        public IDialplanResult GetDestination(Ozeki.VoIP.PBX.RouteInfo r)
+        public IDialplanResult GetDestination(Ozeki.VoIP.PBX.RouteInfo pbxRouteInfo)
         {
             CallInfo callInfo = new CallInfo(
-                r.DialInfo.CallerID,
-                r.SessionIds.SessionId,
-                r.DialInfo.Dialed,
-                r.SourceExtension.ExtensionID);
+                pbxRouteInfo.DialInfo.CallerID,
+                pbxRouteInfo.SessionIds.SessionId,
+                pbxRouteInfo.DialInfo.Dialed,
+                pbxRouteInfo.SourceExtension.ExtensionID);
 
             // The starting destination offered to the client is the dialed number with a ring time
             // of 90, so a client can echo it back unchanged.
-            RouteInfo routeInfo = new RouteInfo(new RouteParams(callInfo, new Destination(r.DialInfo.CallerID, r.DialInfo.Dialed, r.DialInfo.Dialed, 90, SessionMode.Loose), r.State));
+            RouteInfo routeInfo = new RouteInfo(new RouteParams(callInfo, new Destination(pbxRouteInfo.DialInfo.CallerID, pbxRouteInfo.DialInfo.Dialed, pbxRouteInfo.DialInfo.Dialed, 90, SessionMode.Loose), pbxRouteInfo.State));
             Destination destination = WaitForResponse(routeInfo);
 
             if (destination == null)

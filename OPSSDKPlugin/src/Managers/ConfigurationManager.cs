@@ -145,19 +145,19 @@ namespace OPSSDKPlugin.Managers
             {
                 List<BaseConfig> configs = new List<BaseConfig>();
 
-                foreach (IConfigConverter cc in _configConverters)
+                foreach (IConfigConverter converter in _configConverters)
                 {
-                    configs.AddRange(cc.GetConfigurations());
+                    configs.AddRange(converter.GetConfigurations());
                 }
 
                 return configs;
             }
 
-            foreach (IConfigConverter cc in _configConverters)
+            foreach (IConfigConverter converter in _configConverters)
             {
-                if (type == cc.ConfigType)
+                if (type == converter.ConfigType)
                 {
-                    return cc.GetConfigurations();
+                    return converter.GetConfigurations();
                 }
             }
 

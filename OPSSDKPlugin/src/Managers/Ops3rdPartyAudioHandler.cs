@@ -54,16 +54,16 @@ namespace OPSSDKPlugin.Managers
                 {
                     // The SDK CallParty value is cast straight to the PBX enum, so the two enums
                     // must keep matching numeric values for A and B.
-                    Ozeki.VoIP.PBX.Session.CallParty session2cp = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
+                    Ozeki.VoIP.PBX.Session.CallParty sessionCallParty = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
                     if (MediaDirection == MediaDirection.ToClient)
                     {
                         // In ToClient mode the handler listens to the session, which is what
                         // lets OnDataReceived forward audio to the client.
-                        session.ConnectAudioReceiver(session2cp, this);
+                        session.ConnectAudioReceiver(sessionCallParty, this);
                     }
                     else
                     {
-                        session.ConnectAudioSender(session2cp, this);
+                        session.ConnectAudioSender(sessionCallParty, this);
                     }
                 }
                

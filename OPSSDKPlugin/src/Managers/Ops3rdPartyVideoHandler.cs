@@ -36,18 +36,18 @@ namespace OPSSDKPlugin.Managers
                                 new VideoFormat(VideoType.Mjpeg));
             // This cast relies on the SDK and PBX CallParty enums sharing numeric values. Unlike
             // audio, All gets no special handling here.
-            Ozeki.VoIP.PBX.Session.CallParty session2cp = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
+            Ozeki.VoIP.PBX.Session.CallParty sessionCallParty = (Ozeki.VoIP.PBX.Session.CallParty)callParty;
 
 
             // Both branches attach the handler as a receiver, so whatever the direction, it only
             // ever receives video from the session.
             if (MediaDirection == MediaDirection.ToClient)
             {
-                session.ConnectVideoReceiver(session2cp, this);
+                session.ConnectVideoReceiver(sessionCallParty, this);
             }
             else
             {
-                session.ConnectVideoReceiver(session2cp, this);
+                session.ConnectVideoReceiver(sessionCallParty, this);
             }
         }
 

@@ -171,13 +171,13 @@ namespace OPSSDKPlugin.Managers
                 var sessionId = ((ISession)sender).SessionID;
                 // Each call removes only the first handler it finds for the ended session, and
                 // because there is one subscription per handler, every handler is removed in turn.
-                var mHandler = _mediaHandlers.Values.FirstOrDefault(handler => handler.SessionId == sessionId);
+                var mediaHandler = _mediaHandlers.Values.FirstOrDefault(handler => handler.SessionId == sessionId);
 
-                if (mHandler != null)
+                if (mediaHandler != null)
                 {
-                    if (_mediaHandlers.TryRemove(mHandler.ChannelId, out mHandler))
+                    if (_mediaHandlers.TryRemove(mediaHandler.ChannelId, out mediaHandler))
                     {
-                        mHandler.Dispose();
+                        mediaHandler.Dispose();
                     }
                 }
             }

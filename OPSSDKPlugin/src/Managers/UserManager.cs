@@ -39,8 +39,8 @@ namespace OPSSDKPlugin.Managers
         {
             // Requests raised by anything other than an OPSClient are dropped without any
             // response, since there is no client to answer.
-            var c = sender as OPSClient;
-            if (c == null) return;
+            var client = sender as OPSClient;
+            if (client == null) return;
             try
             {
                 var userConfigs = _userConfigStore.GetAll();
@@ -50,7 +50,7 @@ namespace OPSSDKPlugin.Managers
                 var infos = from userConfig in userConfigs
                             select GetUserInfo(userConfig);
 
-                c.OnUserInfosResponse(new UserInfos(infos));
+                client.OnUserInfosResponse(new UserInfos(infos));
             }
             catch (Exception ex)
             {

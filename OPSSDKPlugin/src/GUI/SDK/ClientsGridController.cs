@@ -64,7 +64,7 @@ namespace OPSSDKPlugin.GUI.SDK
         /// </summary>
         protected override List<IGridControlItem> OnUpdateItems(string gridId, ClientsFilterProperties gridProperties, out int rowCount)
         {
-            var ins = new List<IGridControlItem>();
+            var rows = new List<IGridControlItem>();
 
             var sdkService = CreateWCFService<ISdkGuiService>();
             foreach (var clientInfo in sdkService.GetActiveClients())
@@ -82,11 +82,11 @@ namespace OPSSDKPlugin.GUI.SDK
                 {
                     continue;
                 }
-                ins.Add(new ClientRowDisplay(clientInfo));
+                rows.Add(new ClientRowDisplay(clientInfo));
             }
 
-            rowCount = ins.Count;
-            return ins;
+            rowCount = rows.Count;
+            return rows;
         }
 
         /// <summary>
