@@ -20,10 +20,10 @@ namespace OPSSDKPlugin.Util
         public Mapper()
         {
             Type type = typeof(T);
-            Type type2 = typeof(TConverted);
+            Type convertedType = typeof(TConverted);
 
             List<string> baseProperties = type.GetProperties().Select(item => item.Name).ToList();
-            List<string> convertedModProperties = type2.GetProperties().Select(item => item.Name).ToList();
+            List<string> convertedModProperties = convertedType.GetProperties().Select(item => item.Name).ToList();
 
             properties = new List<PropertyInfo>();
             convertedProperties = new List<PropertyInfo>();
@@ -37,7 +37,7 @@ namespace OPSSDKPlugin.Util
                     // GetProperty throws on ambiguous names, such as an indexer overloaded by
                     // type.
                     properties.Add(type.GetProperty(propName));
-                    convertedProperties.Add(type2.GetProperty(propName));
+                    convertedProperties.Add(convertedType.GetProperty(propName));
                 }
             }
         }
@@ -45,23 +45,23 @@ namespace OPSSDKPlugin.Util
 
         public TConverted Map(T item)
         {
-            Dictionary<string, object> properties = new Dictionary<string, object>();
+            Dictionary<string, object> valuesByName = new Dictionary<string, object>();
             // nonPublic true allows types with only a private parameterless constructor.
             TConverted result = (TConverted)Activator.CreateInstance(typeof(TConverted), true);
 
             foreach (PropertyInfo prop in this.properties)
             {
-                object tmpObject = prop.GetValue(item, null);
+                object value = prop.GetValue(item, null);
                 // Add throws on a duplicate name, e.g. a property hidden with new in a derived
                 // type.
-                properties.Add(prop.Name, tmpObject);
+                valuesByName.Add(prop.Name, value);
             }
 
             foreach (PropertyInfo prop in convertedProperties)
             {
                 if (prop.CanWrite)
                 {
-                    prop.SetValue(result, properties[prop.Name], null);
+                    prop.SetValue(result, valuesByName[prop.Name], null);
                 }
                 else
                 {
@@ -70,7 +70,7 @@ namespace OPSSDKPlugin.Util
                     PropertyInfo declared = prop.DeclaringType.GetProperty(prop.Name);
                     if (declared.CanWrite)
                     {
-                        declared.SetValue(result, properties[prop.Name], null);
+                        declared.SetValue(result, valuesByName[prop.Name], null);
                     }
                 }
             }
@@ -83,27 +83,27 @@ namespace OPSSDKPlugin.Util
         /// </summary>
         public T ReverseMap(TConverted item)
         {
-            Dictionary<string, object> properties = new Dictionary<string, object>();
+            Dictionary<string, object> valuesByName = new Dictionary<string, object>();
             T result = (T)Activator.CreateInstance(typeof(T), true);
 
             foreach (PropertyInfo prop in convertedProperties)
             {
-                object tmpObject = prop.GetValue(item, null);
-                properties.Add(prop.Name, tmpObject);
+                object value = prop.GetValue(item, null);
+                valuesByName.Add(prop.Name, value);
             }
 
             foreach (PropertyInfo prop in this.properties)
             {
                 if (prop.CanWrite)
                 {
-                    prop.SetValue(result, properties[prop.Name], null);
+                    prop.SetValue(result, valuesByName[prop.Name], null);
                 }
                 else
                 {
                     PropertyInfo declared = prop.DeclaringType.GetProperty(prop.Name);
                     if (declared.CanWrite)
                     {
-                        declared.SetValue(result, properties[prop.Name], null);
+                        declared.SetValue(result, valuesByName[prop.Name], null);
                     }
                 }
             }
