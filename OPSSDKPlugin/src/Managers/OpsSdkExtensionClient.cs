@@ -88,9 +88,8 @@ namespace OPSSDKPlugin.Managers
                 displayName = e.CallerDisplayName;
             }
 
-            CallType callType = e.CallType;
             var dialInfo = new DialInfo(e.OtherParty, "SYSTEM");
-            var pbxCall = _pbxCallFactory.CreateServerCall(_extension, new DialParameters(dialInfo) { CallType = callType });
+            var pbxCall = _pbxCallFactory.CreateServerCall(_extension, new DialParameters(dialInfo) { CallType = e.CallType });
 
             IApiExtension apiExtension = _extension as IApiExtension;
             if (apiExtension != null)
