@@ -58,30 +58,30 @@ namespace EltaTor.ConfigGenerator.Extensions
 
             if (disableEntityIfFalse != null)
             {
-                var property2 = disableEntityIfFalse.ToString();
+                var targetEntity = disableEntityIfFalse.ToString();
 
-                if (property2.Contains(";"))
+                if (targetEntity.Contains(";"))
                 {
-                    jsStatements.Add(string.Format("disableEntityIfFalse('{0}','{1}')", id, property2));
+                    jsStatements.Add(string.Format("disableEntityIfFalse('{0}','{1}')", id, targetEntity));
                 }
                 else
                 {
-                    jsStatements.Add(string.Format("disableEntityIfFalse('{0}','id_{1}')", id, property2));
+                    jsStatements.Add(string.Format("disableEntityIfFalse('{0}','id_{1}')", id, targetEntity));
                 }
             }
 
             if (disableEntityIfTrue != null)
             {
-                string property2 = disableEntityIfTrue.ToString();
+                string targetEntity = disableEntityIfTrue.ToString();
                 // If there is a semi-colon then assume an implicit javascript statement -
                 // otherwise assume we're passing the id of an element.
                 if (disableEntityIfTrue.ToString().Contains(";"))
                 {
-                    jsStatements.Add(string.Format("disableEntityIfTrue('{0}','{1}')", id, property2));
+                    jsStatements.Add(string.Format("disableEntityIfTrue('{0}','{1}')", id, targetEntity));
                 }
                 else
                 {
-                    jsStatements.Add(string.Format("disableEntityIfTrue('{0}','id_{1}')", id, property2));
+                    jsStatements.Add(string.Format("disableEntityIfTrue('{0}','id_{1}')", id, targetEntity));
                 }
             }
 
