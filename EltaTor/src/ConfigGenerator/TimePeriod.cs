@@ -84,9 +84,8 @@ namespace EltaTor.ConfigGenerator
 
         public override string ToString()
         {
-            TimePeriod to_string_object = this;
             // Dates are written without a time zone, as "yyyy-MM-dd HH:mm:ss".
-            string result = JsonConvert.SerializeObject(to_string_object, Formatting.None, new JsonConverter[] { new IsoDateTimeConverter() { DateTimeFormat = "yyyy-MM-dd HH:mm:ss" } });
+            string result = JsonConvert.SerializeObject(this, Formatting.None, new JsonConverter[] { new IsoDateTimeConverter() { DateTimeFormat = "yyyy-MM-dd HH:mm:ss" } });
 
             return result;
         }
