@@ -28,7 +28,7 @@ namespace CyraLia.Helper
                         kvp.Value.AddMenu(subkvp);
             // Only children of this fixed root are returned; entries whose parent ID never appears
             // as an entry ID are left out. A missing root key throws.
-            return MenuItemSorter.Sort(menusByParentID["{2ED3BAA4-84DB-481B-AA75-57FF8C07E5E3}"]);
+            return MenuItemSorter.Sort(menusByParentID[MenuRoots.Root]);
         }
     }
 }
