@@ -32,8 +32,8 @@ namespace CyraLia
         {
             if (!path.Contains("DllResources"))
                 return null;
-            var x = path.Split('/').ToList();
-            return x[x.IndexOf("DllResources") + 1];
+            var segments = path.Split('/').ToList();
+            return segments[segments.IndexOf("DllResources") + 1];
         }
 
         /// <summary>

@@ -158,13 +158,13 @@ namespace CyraLia
                                     : Path.Combine(pluginPath, allowedDirectoryInfo.DirectoryName);
                                 // Substring match, so subfolders and sibling folders sharing a
                                 // name prefix are also covered.
-                                var allowadAssemblies = files.Where(item => item.Contains(currentPath));
+                                var allowedAssemblies = files.Where(item => item.Contains(currentPath));
                                 var forRemove = new List<string>();
                                 // With a "*" entry nothing is removed from this allowed directory;
                                 // otherwise only exact listed paths are kept.
                                 if (allowedDirectoryInfo.FileInfos.FirstOrDefault(item => item.FileName == "*") == null)
                                 {
-                                    foreach (var pathToAssembly in allowadAssemblies)
+                                    foreach (var pathToAssembly in allowedAssemblies)
                                     {
                                         var isAllowed = false;
                                         foreach (var allowedFile in allowedDirectoryInfo.FileInfos)
@@ -180,9 +180,9 @@ namespace CyraLia
                                         }
                                     }
                                 }
-                                foreach (var path2 in forRemove)
+                                foreach (var pathToRemove in forRemove)
                                 {
-                                    files.Remove(path2);
+                                    files.Remove(pathToRemove);
                                 }
                             }
                         }
@@ -215,9 +215,9 @@ namespace CyraLia
                                 }
                                 else
                                     forRemove.AddRange(deniedAssemblies);
-                                foreach (var path2 in forRemove)
+                                foreach (var pathToRemove in forRemove)
                                 {
-                                    files.Remove(path2);
+                                    files.Remove(pathToRemove);
                                 }
                             }
                         }

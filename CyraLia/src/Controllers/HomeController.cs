@@ -45,8 +45,8 @@ namespace CyraLia.Controllers
         {
             IPBXGUIService pbxGUIService = this.CreateWCFService<IPBXGUIService>();
 
-             NotificationIds gniId = (NotificationIds)Enum.Parse(typeof(NotificationIds), GuiNotificiationId);
-             pbxGUIService.PermanentlyHideGuiNotificatin(extensionid, gniId);
+             NotificationIds notificationId = (NotificationIds)Enum.Parse(typeof(NotificationIds), GuiNotificiationId);
+             pbxGUIService.PermanentlyHideGuiNotificatin(extensionid, notificationId);
 
             return new JsonResult { Data = new { IsHidden = true } };
         }

@@ -24,8 +24,8 @@ namespace CyraLia.Helper
             // before sorting.
             foreach (var kvp in menusById)
                 if (menusByParentID.ContainsKey(kvp.Key))
-                    foreach (var subkvp in menusByParentID[kvp.Key])
-                        kvp.Value.AddMenu(subkvp);
+                    foreach (var subMenu in menusByParentID[kvp.Key])
+                        kvp.Value.AddMenu(subMenu);
             // Only children of this fixed root are returned; entries whose parent ID never appears
             // as an entry ID are left out. A missing root key throws.
             return MenuItemSorter.Sort(menusByParentID[MenuRoots.Root]);

@@ -7,16 +7,16 @@ namespace CyraLia.Helpers
     {
         public static List<MenuItemBuilder> Sort(IList<MenuItemBuilder> list)
         {
-            var lstResult1 = new List<MenuItemBuilder>(list);
+            var lstInput = new List<MenuItemBuilder>(list);
             var lstResult = new List<MenuItemBuilder>();
             var lstUnsortable = new List<MenuItemBuilder>();
-            foreach (var item in lstResult1)
+            foreach (var item in lstInput)
             {
                 // Entries with no anchor, or whose anchor is not among these siblings, keep their
                 // input order at the front.
                 if (item.MenuItem.InsertRelativeToID == null)
                     lstResult.Add(item);
-                else if (FindByID(item.MenuItem.InsertRelativeToID, lstResult1) == -1)
+                else if (FindByID(item.MenuItem.InsertRelativeToID, lstInput) == -1)
                     lstResult.Add(item);
                 else
                     lstUnsortable.Add(item);
@@ -60,10 +60,10 @@ namespace CyraLia.Helpers
             return lstResult;
         }
 
-        private static int FindByID(string ID, IList<MenuItemBuilder> extensions)
+        private static int FindByID(string ID, IList<MenuItemBuilder> menuItems)
         {
-            for (int i = 0; i < extensions.Count; i++)
-                if (extensions[i].MenuItem.ID == ID) return i;
+            for (int i = 0; i < menuItems.Count; i++)
+                if (menuItems[i].MenuItem.ID == ID) return i;
             return -1;
         }
     }

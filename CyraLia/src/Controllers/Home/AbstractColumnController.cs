@@ -59,11 +59,11 @@ namespace CyraLia.Controllers.Home
         /// </summary>
         protected sealed override HomeColumnModel CreatePageModel(string gridId)
         {
-            var xPageModel = CreatePageModel();
-            xPageModel.ListViewID = gridId;
+            var pageModel = CreatePageModel();
+            pageModel.ListViewID = gridId;
             var rowCount = GetAllCount();
-            xPageModel.RecordCount = rowCount;
-            return xPageModel;
+            pageModel.RecordCount = rowCount;
+            return pageModel;
         }
 
         protected abstract int GetAllCount();
@@ -86,9 +86,9 @@ namespace CyraLia.Controllers.Home
             {
                 // The install view gets an empty grid id, and GetAllCount is called again while
                 // building the model.
-                var xPageModel = CreatePageModel("");
+                var pageModel = CreatePageModel("");
                 
-                return View("Home/InstallColumn", xPageModel);
+                return View("Home/InstallColumn", pageModel);
             }
             return Index((GridFilterProperties)null);
         }

@@ -46,9 +46,9 @@ namespace CyraLia.Controllers.Home
         {
             get
             {
-                EltaTor.Templates.Listview.LayoutParts lp = base.LayoutParts;
-                lp.NoItemsFoundText = @"There are no dial plan rules matching the filters. Click on the add button to create a dial plan rule.";
-                return lp;
+                EltaTor.Templates.Listview.LayoutParts layoutParts = base.LayoutParts;
+                layoutParts.NoItemsFoundText = @"There are no dial plan rules matching the filters. Click on the add button to create a dial plan rule.";
+                return layoutParts;
             }
         }
 
