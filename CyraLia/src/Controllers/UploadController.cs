@@ -1,4 +1,5 @@
 using System.IO;
+using System.Net;
 using System.Web.Mvc;
 using EltaTor;
 using GarmeNia.Util;
@@ -17,7 +18,7 @@ namespace CyraLia.Controllers
         {
             if (Request.Files.Count == 0)
             {
-                return new HttpStatusCodeResult(400);
+                return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
             }
 
             // The id prefix keeps two uploads of the same file name apart.

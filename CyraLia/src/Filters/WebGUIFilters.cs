@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net;
 using System.Web.Mvc;
 using EltaTor;
 using EltaTor.Internal;
@@ -21,7 +22,7 @@ namespace CyraLia.Filters
             {
                 if (!provider.OnAuthorization(filterContext))
                 {
-                    filterContext.Result = new HttpStatusCodeResult(403);
+                    filterContext.Result = new HttpStatusCodeResult(HttpStatusCode.Forbidden);
                     return;
                 }
                 if (filterContext.Result != null)
