@@ -47,9 +47,9 @@ namespace CyraLiaPlugin
                 return false;
             }
 
-            var curremtVersion = GetCurrentOpsVersion();
+            var currentVersion = GetCurrentOpsVersion();
             // check if version is greater
-            if (curremtVersion < versionInfo.UpgradeVersion)
+            if (currentVersion < versionInfo.UpgradeVersion)
             {
                 // add to notified versions list
                 config.NotifiedVersions.Add(versionInfo.UpgradeVersion);
@@ -161,32 +161,32 @@ namespace CyraLiaPlugin
             return Assembly.GetExecutingAssembly().GetName().Version;
         }
 
-        private string UnzipExecutable(string outFolder)
+        private string UnzipExecutable(string zipFilePath)
         {
             try
             {
                 _logger.LogWithCode(LogCodes.DebugUnpack);
-                using (var fsIn = File.OpenRead(outFolder))
+                using (var fsIn = File.OpenRead(zipFilePath))
                 {
                     using (var zipStream = new ZipInputStream(fsIn))
                     {
                         var entry = zipStream.GetNextEntry();
                         if (entry != null)
                         {
-                            var directoryName = entry.Name;
+                            var entryName = entry.Name;
 
                             var buffer = new byte[4096];
 
                             // Unzip file in buffered chunks. This is just as fast as unpacking
                             // to a buffer the full size of the file, but does not waste memory.
                             // The "using" will close the stream even if an exception occurs.
-                            var fullDirectoryName = Path.Combine(Path.GetDirectoryName(outFolder), directoryName);
-                            using (var streamWriter = File.Create(fullDirectoryName))
+                            var executablePath = Path.Combine(Path.GetDirectoryName(zipFilePath), entryName);
+                            using (var streamWriter = File.Create(executablePath))
                             {
                                 StreamUtils.Copy(zipStream, streamWriter, buffer);
                             }
 
-                            return fullDirectoryName;
+                            return executablePath;
                         }
                     }
                 }

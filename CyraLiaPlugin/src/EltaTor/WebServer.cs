@@ -320,8 +320,8 @@ namespace EltaTor
             // Set application pool
             processWrapper.Execute(appCmdPath, "set app RenlaLio/ /applicationpool:OZAppPool");
             // Check if application exists and rule exists
-            string result1 = processWrapper.Execute(appCmdPath, "list app RenlaLio/ -text:APPPOOL.NAME");
-            if (!result1.Contains(appPoolName))
+            string appPoolOutput = processWrapper.Execute(appCmdPath, "list app RenlaLio/ -text:APPPOOL.NAME");
+            if (!appPoolOutput.Contains(appPoolName))
             {
                 return false;
             }
@@ -335,11 +335,11 @@ namespace EltaTor
 
         private void StartIISExpressKiller()
         {
-            System.Diagnostics.ProcessStartInfo si = new System.Diagnostics.ProcessStartInfo(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\IISKiller.exe", System.Diagnostics.Process.GetCurrentProcess().Id.ToString())
+            System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName + "\\IISKiller.exe", System.Diagnostics.Process.GetCurrentProcess().Id.ToString())
                                                          {
                                                              WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden
                                                          };
-            System.Diagnostics.Process.Start(si);
+            System.Diagnostics.Process.Start(startInfo);
         }
 
         private void StartIISExpress()
@@ -369,11 +369,11 @@ namespace EltaTor
 
         private void StartIISExpressProc()
         {
-            string cnt = File.ReadAllText(AppHostConfigPath);
-            if (cnt.Contains("{GUI_PATH}")) 
+            string configText = File.ReadAllText(AppHostConfigPath);
+            if (configText.Contains("{GUI_PATH}")) 
             {
-                cnt = cnt.Replace("{GUI_PATH}", GUIPath);
-                File.WriteAllText(AppHostConfigPath, cnt);
+                configText = configText.Replace("{GUI_PATH}", GUIPath);
+                File.WriteAllText(AppHostConfigPath, configText);
             }
 
             process = new System.Diagnostics.Process
