@@ -11,7 +11,7 @@ namespace DradaRia.GUI.Menu
         public HTTPApiMenu()
             : base(
                 "{A6540149-AFE3-47CF-9CAE-E66CA1102FF0}",
-                "{167ABB2B-62C2-4F76-AA2E-624D99720C57}",
+                HttpMenuID.HTTPAPI,
                 "HTTP API",
                 string.Format("/{0}/{1}", HttpAPIDetailsController.ControllerName, HttpAPIDetailsController.IndexAction))
         {
