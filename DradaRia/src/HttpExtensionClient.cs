@@ -14,20 +14,20 @@ namespace DradaRia
         private readonly IApiExtension _extension;
         private readonly HttpNotifier _notifier;
         private List<IncomingCallHandler> _callHandlers;
-        private List<IncomingMessageHandler> _messagelHandlers;
+        private List<IncomingMessageHandler> _messageHandlers;
 
         public HttpExtensionClient(IApiExtension extension, HttpNotifier notifier)
         {
             _extension = extension;
             _notifier = notifier;
             _callHandlers = new List<IncomingCallHandler>();
-            _messagelHandlers = new List<IncomingMessageHandler>();
+            _messageHandlers = new List<IncomingMessageHandler>();
         }
 
         public void OnMessageReceived(Ozeki.VoIP.Message message)
         {
             IncomingMessageHandler msgHandler = new IncomingMessageHandler(message, _notifier);
-            _messagelHandlers.Add(msgHandler);
+            _messageHandlers.Add(msgHandler);
             msgHandler.Completed += MessageHandlerCompleted;            
             msgHandler.Start();
         }
@@ -39,7 +39,7 @@ namespace DradaRia
 
         private void MessageHandlerCompleted(object sender, EventArgs e)
         {
-            _messagelHandlers.Remove((IncomingMessageHandler)sender);
+            _messageHandlers.Remove((IncomingMessageHandler)sender);
         }
 
         public void Disconnect()

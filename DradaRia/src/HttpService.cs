@@ -46,8 +46,8 @@ namespace DradaRia
             _extensionClients = new ConcurrentDictionary<string, HttpExtensionClient>();
             _notifierConfigStore = ServiceLocator.GetService<IHttpNotifierConfigStore>();
             httpServer = new HttpServer();
-            var dpCtr = ServiceLocator.GetService<IPhoneSystemDialplanProvider>();
-            dpCtr.RegisterInterceptor(callRoutingInterceptor);
+            var dialplanProvider = ServiceLocator.GetService<IPhoneSystemDialplanProvider>();
+            dialplanProvider.RegisterInterceptor(callRoutingInterceptor);
             configStore.SettingsChanged += _configStore_SettingsChanged;
             _notifierConfigStore.CollectionItemAdded += NotifierConfigStoreOnCollectionItemAdded;
             _notifierConfigStore.CollectionItemRemoved += NotifierConfigStoreOnCollectionItemRemoved;
@@ -59,33 +59,33 @@ namespace DradaRia
 
         private void NotifierConfigStoreOnCollectionItemModified(object sender, ConfigurationChangedEventArgs<HttpNotifier> e)
         {
-            IApiExtension oldEx = extensionContainer.GetExtension(e.OldConfig.ApiExtension) as IApiExtension;
-            if (oldEx != null)
+            IApiExtension oldExtension = extensionContainer.GetExtension(e.OldConfig.ApiExtension) as IApiExtension;
+            if (oldExtension != null)
             {
-                UnsetClient(oldEx);
+                UnsetClient(oldExtension);
             }
-            IApiExtension newEx = extensionContainer.GetExtension(e.NewConfig.ApiExtension) as IApiExtension;
-            if (newEx != null)
+            IApiExtension newExtension = extensionContainer.GetExtension(e.NewConfig.ApiExtension) as IApiExtension;
+            if (newExtension != null)
             {
-                SetClient(newEx);
+                SetClient(newExtension);
             }
         }
 
         private void NotifierConfigStoreOnCollectionItemAdded(object sender, HttpNotifier httpNotifier)
         {
-            IApiExtension ex = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
-            if (ex != null)
+            IApiExtension extension = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
+            if (extension != null)
             {
-                SetClient(ex);
+                SetClient(extension);
             }
         }
 
         private void NotifierConfigStoreOnCollectionItemRemoved(object sender, HttpNotifier httpNotifier)
         {
-            IApiExtension ex = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
-            if (ex != null)
+            IApiExtension extension = extensionContainer.GetExtension(httpNotifier.ApiExtension) as IApiExtension;
+            if (extension != null)
             {
-                UnsetClient(ex);
+                UnsetClient(extension);
             }
         }
 

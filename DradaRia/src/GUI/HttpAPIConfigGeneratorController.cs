@@ -79,8 +79,8 @@ namespace DradaRia.GUI
             config.Allow.Clear();
             // The trailing CRLF yields an empty last piece; empty pieces are dropped, so blank
             // lines are not stored. Lines split only on CRLF, so a lone LF stays inside one entry.
-            string[] allow = model.Allow.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
-            foreach (string address in allow)
+            string[] lines = model.Allow.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
+            foreach (string address in lines)
             {
                 if (!string.IsNullOrEmpty(address))
                 {
@@ -89,8 +89,8 @@ namespace DradaRia.GUI
             }
 
             config.Deny.Clear();
-            allow = model.Deny.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
-            foreach (string address in allow)
+            lines = model.Deny.Split(new[] { "\r\n" }, System.StringSplitOptions.None);
+            foreach (string address in lines)
             {
                 if (!string.IsNullOrEmpty(address))
                 {

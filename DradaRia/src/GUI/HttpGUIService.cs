@@ -88,8 +88,8 @@ namespace DradaRia.GUI
                     {
                         if (attr.GetType() == typeof(NotificationDescription))
                         {
-                            var notificatioDesc = (NotificationDescription)attr;
-                            _notificationInfoCache.Add(new NotificationInfo(notificatioDesc.Name, notificatioDesc.Description, notificatioDesc.Category, GetHttpParameterInfos(type)));
+                            var notificationDescription = (NotificationDescription)attr;
+                            _notificationInfoCache.Add(new NotificationInfo(notificationDescription.Name, notificationDescription.Description, notificationDescription.Category, GetHttpParameterInfos(type)));
                         }
                     }
                 }

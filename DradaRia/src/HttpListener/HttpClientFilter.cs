@@ -84,18 +84,18 @@ namespace DradaRia.HttpListener
 
         public static IPAddress GetNetworkAddress(IPAddress address, IPAddress subnetMask)
         {
-            byte[] ipAdressBytes = address.GetAddressBytes();
+            byte[] ipAddressBytes = address.GetAddressBytes();
             byte[] subnetMaskBytes = subnetMask.GetAddressBytes();
 
-            if (ipAdressBytes.Length != subnetMaskBytes.Length)
+            if (ipAddressBytes.Length != subnetMaskBytes.Length)
                 return null;
 
-            byte[] broadcastAddress = new byte[ipAdressBytes.Length];
-            for (int i = 0; i < broadcastAddress.Length; i++)
+            byte[] networkAddress = new byte[ipAddressBytes.Length];
+            for (int i = 0; i < networkAddress.Length; i++)
             {
-                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+                networkAddress[i] = (byte)(ipAddressBytes[i] & (subnetMaskBytes[i]));
             }
-            return new IPAddress(broadcastAddress);
+            return new IPAddress(networkAddress);
         }
 
         private void ConfigStoreOnSettingsChanged(object sender, ConfigurationChangedEventArgs<HttpSettings> e)

@@ -48,8 +48,8 @@ namespace DradaRia.HttpListener
             httpNotificationSender = ServiceLocator.GetService<IHttpNotificationSender>();
             supportedContentTypes = new List<string>();
             Array supportedContentTypesArray = Enum.GetValues(typeof(ContentTypes));
-            foreach (object t in supportedContentTypesArray)
-                supportedContentTypes.Add(((ContentTypes)t).AsString());
+            foreach (object contentType in supportedContentTypesArray)
+                supportedContentTypes.Add(((ContentTypes)contentType).AsString());
 
             logger = LogManager.GetLogger("DradaRia");
         }
@@ -88,9 +88,9 @@ namespace DradaRia.HttpListener
 
         private CommandResult ProcessRequest(string query)
         {
-            NameValueCollection defaultqs = HttpUtility.ParseQueryString(query);
-            string username = defaultqs.Get("username"); 
-            string password = defaultqs.Get("password");
+            NameValueCollection queryValues = HttpUtility.ParseQueryString(query);
+            string username = queryValues.Get("username"); 
+            string password = queryValues.Get("password");
 
             if (configStore.Settings.UserAuth)
             {               

@@ -56,9 +56,9 @@ namespace DradaRia.IncomingHandlers
                     from = otherCall.Owner.ExtensionID;
                
                 string response = null;
-                IncomingCallNotification aa = new IncomingCallNotification(call.CallID, from, call.Owner.ExtensionID);
+                IncomingCallNotification notification = new IncomingCallNotification(call.CallID, from, call.Owner.ExtensionID);
                 if (!string.IsNullOrEmpty(_notifier.IncomingCallUrl))
-                    response = _notificationSender.SendNotificationWaitResponse(aa, _notifier.IncomingCallUrl);
+                    response = _notificationSender.SendNotificationWaitResponse(notification, _notifier.IncomingCallUrl);
                 
 
                 if (String.IsNullOrEmpty(response))

@@ -122,10 +122,10 @@ namespace DradaRia.IncomingHandlers
             foreach(PropertyInfo info in notification.GetType().GetProperties())
             {
                 object[] custAttributes = info.GetCustomAttributes(true);
-                foreach (var ca in custAttributes)
+                foreach (var attribute in custAttributes)
                 {
-                    var x = ca as HttpParam;
-                    if (x != null)
+                    var httpParam = attribute as HttpParam;
+                    if (httpParam != null)
                     {
                         string name = info.Name;
                         object value = info.GetValue(notification, null);
