@@ -66,11 +66,11 @@ namespace DradaRia.HttpListener
             {
                 if (i * 8 + 8 <= netPartLength)
                 {
-                    bytes[i] = (byte)255;
+                    bytes[i] = 255;
                 }
                 else if (i * 8 > netPartLength)
                 {
-                    bytes[i] = (byte)0;
+                    bytes[i] = 0;
                 }
                 else
                 {
