@@ -335,16 +335,16 @@ namespace IxvaVia
 
 
                         outputWriter.WriteLine("\nTask List:");
-                        outputWriter.WriteLine(GetSytemCommandOutput("tasklist"));
+                        outputWriter.WriteLine(GetSystemCommandOutput("tasklist"));
 
                         outputWriter.WriteLine("\nNetstat:");
-                        outputWriter.WriteLine(GetSytemCommandOutput("netstat /ano"));
+                        outputWriter.WriteLine(GetSystemCommandOutput("netstat /ano"));
 
                         outputWriter.WriteLine("\nIP Config:");
-                        outputWriter.WriteLine(GetSytemCommandOutput("ipconfig /all"));
+                        outputWriter.WriteLine(GetSystemCommandOutput("ipconfig /all"));
 
                         outputWriter.WriteLine("\nRoute Config:");
-                        outputWriter.WriteLine(GetSytemCommandOutput("route print"));
+                        outputWriter.WriteLine(GetSystemCommandOutput("route print"));
 
                         outputWriter.WriteLine("Report sending:");
                         outputWriter.WriteLine("* Offline");
@@ -526,7 +526,7 @@ namespace IxvaVia
             }
         }
 
-        private static string GetSytemCommandOutput(String processCommand)
+        private static string GetSystemCommandOutput(String processCommand)
         {
             try
             {

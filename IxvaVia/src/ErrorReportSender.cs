@@ -25,11 +25,11 @@ namespace IxvaVia
                 {
                     CreateErrorReport(id);
 
-                    ExtendedWebClient cl = new ExtendedWebClient();
-                    cl.Headers.Add("Content-Type", "binary/octet-stream");
+                    ExtendedWebClient webClient = new ExtendedWebClient();
+                    webClient.Headers.Add("Content-Type", "binary/octet-stream");
                     var filePath = ErrorReportHelper.GetFilePathById(id);
 
-                    var result = cl.UploadFile(PostUrl, "POST", filePath);
+                    var result = webClient.UploadFile(PostUrl, "POST", filePath);
 
                     SetErrorReportResult(id, Encoding.UTF8.GetString(result));
                 }
