@@ -1,6 +1,0 @@
-namespace MelleTra.GUI.Views
-{
-    public partial class CallRecordingForwardRecordsCustomView : System.Web.Mvc.WebViewPage<dynamic>
-    {
-    }
-}
