@@ -19,8 +19,7 @@ namespace MelleTra.GUI.CallRecording
         protected override IEnumerable<VeltaBex.Config.CallRecording.CallRecordingConfig> GetItems(GridFilterProperties properties)
         {
             var items = ConfigStore.GetAll();
-            var result = properties.OrderDirection == OrderDirection.Ascending ? items.OrderBy(item => item.ProfileName) : items.OrderByDescending(item => item.ProfileName);
-            return result;
+            return properties.OrderDirection == OrderDirection.Ascending ? items.OrderBy(item => item.ProfileName) : items.OrderByDescending(item => item.ProfileName);
         }
 
         public override string GetDisplayName()
