@@ -30,9 +30,9 @@ namespace MelleTra.GUI.CallRecording
         /// <summary>
         /// Explicit interface implementation so the WCF contract reaches the base paging.
         /// </summary>
-        VeltaBex.PageResult<CallRecordingConfig> ICallRecordingGUIService.GetPage(GridFilterProperties e)
+        VeltaBex.PageResult<CallRecordingConfig> ICallRecordingGUIService.GetPage(GridFilterProperties properties)
         {
-            return base.GetPage(e);
+            return base.GetPage(properties);
         }
     }
 }
