@@ -24,7 +24,7 @@ namespace MelleTra.GUI.MessageHistory
             model.ShowAdvancedSearch = false;
 
             MessageHistoryAdvancedSearchModel advancedModel = new MessageHistoryAdvancedSearchModel();
-            if (filters.MessageStatus != 0)
+            if (filters.MessageStatus != VeltaBex.Message.DeliveryStatus.All)
             {
                 advancedModel.MessageStatus.Insert(0, ((VeltaBex.Message.DeliveryStatus)filters.MessageStatus).ToString());
             }
