@@ -26,7 +26,7 @@ namespace MelleTra.GUI.MessageHistory
             MessageHistoryAdvancedSearchModel advancedModel = new MessageHistoryAdvancedSearchModel();
             if (filters.MessageStatus != VeltaBex.Message.DeliveryStatus.All)
             {
-                advancedModel.MessageStatus.Insert(0, ((VeltaBex.Message.DeliveryStatus)filters.MessageStatus).ToString());
+                advancedModel.MessageStatus.Insert(0, filters.MessageStatus.ToString());
             }
             if (!string.IsNullOrEmpty(filters.MessageType))
             {
