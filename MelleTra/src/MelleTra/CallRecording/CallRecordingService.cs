@@ -224,8 +224,8 @@ namespace MelleTra.CallRecording
 				var utc_now = DateTime.UtcNow;
 				var now = new TimeSpan(utc_now.Hour, utc_now.Minute, utc_now.Second);
 
-				var period_start = ((TimePeriod)period).Start.ToUniversalTime();
-				var period_end = ((TimePeriod)period).End.ToUniversalTime();
+				var period_start = period.Start.ToUniversalTime();
+				var period_end = period.End.ToUniversalTime();
 
 				// A period is skipped only when neither its start day nor its end day is today, so
 				// a period spanning midnight is still checked on both days.
