@@ -7,8 +7,5 @@ namespace PeltaRen.Model
     /// </summary>
     public enum BrowseType { PublicKey, PrivateKey, EncryptSourceFile, DecryptSourceFile, EncryptTargetFile, DecryptTargetFile }
 
-    /// <summary>
-    /// Success and Error are cast from ints 0 and 1 in MainViewModel; keep this order.
-    /// </summary>
     public enum WorkResult { Success, Error, Abort }
 }

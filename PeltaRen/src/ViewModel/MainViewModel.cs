@@ -116,13 +116,11 @@ namespace PeltaRen.ViewModel
                 encryptor = CryptoService.FromFile(WorkType.Encryption, Config.PublicKeyFilePath);
                 ICryptoService current = encryptor;
                 encryptor.Progress += (sender, args) => WorkProgressChanged(WorkType.Encryption, (int)args.Percent);
-                // Result true maps to WorkResult.Success (0) and false to WorkResult.Error (1), so
-                // these enum values must keep their order.
                 encryptor.Completed += (sender, args) =>
                 {
                     if (current == encryptor)
                     {
-                        WorkFinished(WorkType.Encryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                        WorkFinished(WorkType.Encryption, args.Result ? WorkResult.Success : WorkResult.Error, args.FilePath);
                     }
                 };
             }
@@ -170,7 +168,7 @@ namespace PeltaRen.ViewModel
                 {
                     if (current == decryptor)
                     {
-                        WorkFinished(WorkType.Decryption, (WorkResult)(args.Result ? 0 : 1), args.FilePath);
+                        WorkFinished(WorkType.Decryption, args.Result ? WorkResult.Success : WorkResult.Error, args.FilePath);
                     }
                 };
             }
