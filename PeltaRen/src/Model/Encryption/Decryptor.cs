@@ -69,8 +69,7 @@ namespace PeltaRen.Model.Encryption
         {
             if (str.StartsWith("--"))
             {
-                var v = readPEM(str);
-                return v;
+                return readPEM(str);
             }
             using (var cryptoProvider = new RSACryptoServiceProvider())
             {
@@ -86,8 +85,7 @@ namespace PeltaRen.Model.Encryption
 
             if (keyStr.StartsWith("--"))
             {
-                var v = readPEM(keyStr);
-                return v;
+                return readPEM(keyStr);
             }
 
             using (var cryptoProvider = new RSACryptoServiceProvider())

@@ -79,8 +79,7 @@ namespace PeltaRen.Model.Encryption
         {
             if (str.StartsWith("--"))
             {
-                var result = ReadPublic(str);
-                return result;
+                return ReadPublic(str);
             }
 
             using (var cryptoProvider = new RSACryptoServiceProvider())
@@ -97,8 +96,7 @@ namespace PeltaRen.Model.Encryption
 
             if (keyStr.StartsWith("--"))
             {
-                var result = ReadPublic(keyStr);
-                return result;
+                return ReadPublic(keyStr);
             }
 
             using (var cryptoProvider = new RSACryptoServiceProvider())
