@@ -32,9 +32,9 @@ namespace PeltaRen.Model.Encryption
                     cryptoProvider.ImportParameters(RsaParameters);
                     using (var outputFileStream = File.Create(target))
                     {
-                        var buffer = cryptoProvider.KeySize/8;
-                        SetCurrentSize(buffer);
-                        var readBuffer = new byte[buffer];
+                        var blockSize = cryptoProvider.KeySize/8;
+                        SetCurrentSize(blockSize);
+                        var readBuffer = new byte[blockSize];
                         using (var inputFileStream = File.OpenRead(source))
                         {
                         while (inputFileStream.Read(readBuffer, 0, readBuffer.Length) != 0)

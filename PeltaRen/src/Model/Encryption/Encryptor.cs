@@ -35,9 +35,9 @@ namespace PeltaRen.Model.Encryption
                     {
                         using (var inputFileStream = File.OpenRead(source))
                         {
-                            var buffer = cryptoProvider.KeySize/8 - 11;
-                            SetCurrentSize(buffer);
-                            var readBuffer = new byte[buffer];
+                            var blockSize = cryptoProvider.KeySize/8 - 11;
+                            SetCurrentSize(blockSize);
+                            var readBuffer = new byte[blockSize];
                             int readBytes = 0;
                             while ((readBytes = inputFileStream.Read(readBuffer, 0, readBuffer.Length)) != 0)
                             {
