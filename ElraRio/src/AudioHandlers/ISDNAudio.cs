@@ -16,12 +16,12 @@ namespace ElraRio.AudioHandlers
 
         public static short Decode(byte line)
         {
-            int a = ConnectionWriter.ReverseBits(line) ^ 0x55;
-            int exponent = (a & 0x70) >> 4;
-            int value = ((a & 0x0F) << 4) + 8;
+            int alaw = ConnectionWriter.ReverseBits(line) ^ 0x55;
+            int exponent = (alaw & 0x70) >> 4;
+            int value = ((alaw & 0x0F) << 4) + 8;
             if (exponent != 0)
                 value = (value + 0x100) << (exponent - 1);
-            return (short)((a & 0x80) != 0 ? value : -value);
+            return (short)((alaw & 0x80) != 0 ? value : -value);
         }
 
         public static byte Encode(short sample)
