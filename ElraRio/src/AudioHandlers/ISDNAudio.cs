@@ -27,7 +27,7 @@ namespace ElraRio.AudioHandlers
         public static byte Encode(short sample)
         {
             int sign = sample >= 0 ? 0x80 : 0;
-            int value = Math.Min(sample >= 0 ? (int)sample : -(int)sample, 32767) >> 3;
+            int value = Math.Min(sample >= 0 ? sample : -sample, 32767) >> 3;
             int exponent = 0;
             for (int v = value >> 5; v != 0 && exponent < 7; v >>= 1)
                 exponent++;
