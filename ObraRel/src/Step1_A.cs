@@ -156,13 +156,13 @@ namespace ObraRel
             Global_TextChanged(null, null);
 
 
-            bool _NotContainsSpace = Step1A_TB_Pwd.Text.Length >= 5 && Step1A_TB_Pwd.Text == Step1A_TB_PwdAgain.Text  ;
-            bool _EmailOk = Step1A_TB_Pwd.Text.Length >= 5 ;
+            bool passwordsMatch = Step1A_TB_Pwd.Text.Length >= 5 && Step1A_TB_Pwd.Text == Step1A_TB_PwdAgain.Text  ;
+            bool passwordLongEnough = Step1A_TB_Pwd.Text.Length >= 5 ;
 
-            bool _PasswordOK = Step1_PictureBox_CheckPassOne.Visible == true ? _NotContainsSpace : false;
+            bool passwordAgainOk = Step1_PictureBox_CheckPassOne.Visible == true ? passwordsMatch : false;
 
-            Step1_PictureBox_CheckPassOne.Image = _EmailOk ? Resources.Ok : Resources.Error;
-            Step1_PictureBox_CheckPassTwo.Image = _PasswordOK ? Resources.Ok : Resources.Error;
+            Step1_PictureBox_CheckPassOne.Image = passwordLongEnough ? Resources.Ok : Resources.Error;
+            Step1_PictureBox_CheckPassTwo.Image = passwordAgainOk ? Resources.Ok : Resources.Error;
         }
 
         private void CalcPoints()
