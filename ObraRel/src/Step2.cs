@@ -104,7 +104,7 @@ namespace ObraRel
                 // There are at most six attempts: the three ports with EnableSsl on, then the same
                 // three with it off. At 20 s timeout each, a fully failing search can take about
                 // 120 s.
-                int[] array = new int[] { 587, 465, 25 };
+                int[] ports = new int[] { 587, 465, 25 };
 
                 string userName = "";
                 string pwd = "";
@@ -119,9 +119,9 @@ namespace ObraRel
 
                 if (success == false)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < ports.Length; i++)
                     {
-                        int port = array[i];
+                        int port = ports[i];
                         mbxPB.Invoke(new Action(() => { mbxPB.SetLabelMessage("Testing - Port: " + port + "; Enable SSL: True"); }));
                         if (IterateSettings(port, true, userName, pwd, authSelectedIndex))
                         {
@@ -138,9 +138,9 @@ namespace ObraRel
 
                 if (success == false)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < ports.Length; i++)
                     {
-                        int port = array[i];
+                        int port = ports[i];
                         mbxPB.Invoke(new Action(() => { mbxPB.SetLabelMessage("Testing - Port: " + port + "; Enable SSL: False"); }));
                         if (IterateSettings(port, false, userName, pwd, authSelectedIndex))
                         {
