@@ -281,17 +281,17 @@ namespace ObraRel
                 mbxPB.SetPB(true);
                 try
                 {
-                    int tmp = 7777;
+                    int defaultPort = 7777;
                     try
                     {
                         ISettingsWizardService service = CreateSettingsWizardService();
 
-                        tmp = service.GetDefaultPort();
+                        defaultPort = service.GetDefaultPort();
                     }
                     catch (Exception) { }
 
                     MailMessage mail = new MailMessage(UserDetails.Instance.EmailAddress, UserDetails.Instance.EmailAddress, "Ozeki Phone System XE - Setup - Test e-mail",
-                        Constants.GetTestEmailBody("Test E-mail Service", GetIpAddress() ?? "127.0.0.1", tmp, this.sentEmail + 1));
+                        Constants.GetTestEmailBody("Test E-mail Service", GetIpAddress() ?? "127.0.0.1", defaultPort, this.sentEmail + 1));
                     mail.IsBodyHtml = true;
                     smtpClient.Send(mail);
 
