@@ -174,7 +174,7 @@ namespace BrireRex.GUI.Controllers
 
     [Export(typeof(IBreadCrumbsController))]
     [ControllerExport(ControllerName)]
-    internal class SmsGsmDetailsController : SmsCommonDetailsController2<ConfigGSMModemDriver, IGsmModemGUIService>, IBreadCrumbsController
+    internal class SmsGsmDetailsController : SmsCommonDetailsController<ConfigGSMModemDriver, IGsmModemGUIService>, IBreadCrumbsController
     {
         public const string ControllerName = "SmsGsmDetails";
         public const string BreadCrumbsName = "SMS modem";

@@ -49,7 +49,7 @@ namespace BrireRex.GUI.Controllers
 
     [ControllerExport(ControllerName)]
     [Export(typeof(IBreadCrumbsController))]
-    internal class SmsSmppDetailsController : SmsCommonDetailsController2<ConfigSmppDriver, ISmppGUIService>, IBreadCrumbsController
+    internal class SmsSmppDetailsController : SmsCommonDetailsController<ConfigSmppDriver, ISmppGUIService>, IBreadCrumbsController
     {
         public const string ControllerName = "SmsSmppDetails";
         public const string BreadCrumbsName = "SMPP connection";

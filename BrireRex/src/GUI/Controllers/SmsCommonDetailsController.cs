@@ -11,7 +11,7 @@ using VeltaBex.GUI.ConfigGenerator;
 
 namespace BrireRex.GUI.Controllers
 {
-    internal abstract class SmsCommonDetailsController2<SMSDRIVERCONFIG, GUIS> : AbstractMessageOutsideLineDetailsController<SMSDRIVERCONFIG, GUIS>
+    internal abstract class SmsCommonDetailsController<SMSDRIVERCONFIG, GUIS> : AbstractMessageOutsideLineDetailsController<SMSDRIVERCONFIG, GUIS>
         where SMSDRIVERCONFIG : ConfigDriverBase, new()
         where GUIS : class, ISmsCommonGUIService<SMSDRIVERCONFIG>
     {
