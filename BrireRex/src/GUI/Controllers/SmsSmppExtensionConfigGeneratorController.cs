@@ -15,7 +15,7 @@ using VeltaBex.GUI.ConfigGenerator;
 namespace BrireRex.GUI.Controllers
 {
     [ControllerExport(ControllerName)]
-    internal class SmsSmppExtensionConfigGeneratorController : BaseMessageHandlerConfigGeneratorController<ConfigSmppDriver, VmSmppDriver2, ISmppGUIService>
+    internal class SmsSmppExtensionConfigGeneratorController : BaseMessageHandlerConfigGeneratorController<ConfigSmppDriver, VmSmppDriver, ISmppGUIService>
     {
         public const string ControllerName = "SmsSmppConfigGenerator";
 
@@ -24,9 +24,9 @@ namespace BrireRex.GUI.Controllers
             get { return SmsSmppDetailsController.ControllerName; }
         }
 
-        protected override VmSmppDriver2 GetModelFromConfig(ConfigSmppDriver config, ISmppGUIService guiService)
+        protected override VmSmppDriver GetModelFromConfig(ConfigSmppDriver config, ISmppGUIService guiService)
         {
-            VmSmppDriver2 model = base.GetModelFromConfig(config, guiService);
+            VmSmppDriver model = base.GetModelFromConfig(config, guiService);
             // The casts between UnspecifiedTON and Ton rely on the two enums sharing numeric
             // values.
             model.HandleUnspecifiedTon = (UnspecifiedTON)config.HandleUnspecifiedTon;
@@ -35,7 +35,7 @@ namespace BrireRex.GUI.Controllers
             return model;
         }
 
-        protected override ConfigSmppDriver GetConfigFromModel(VmSmppDriver2 model, ConfigSmppDriver storedConfig, FormCollection receivedData)
+        protected override ConfigSmppDriver GetConfigFromModel(VmSmppDriver model, ConfigSmppDriver storedConfig, FormCollection receivedData)
         {
             ConfigSmppDriver config = base.GetConfigFromModel(model, storedConfig, receivedData);
             config.HandleUnspecifiedTon = (Ton)model.HandleUnspecifiedTon;

@@ -12,7 +12,7 @@ namespace BrireRex.GUI.ViewModels
     /// what it reads.
     /// </summary>
     [Html(IncludeJavascript = "/DllResources/BrireRex/GUI/Scripts/smppConfigHelper.js")]
-    class VmSmppDriver2: IVMDriverBase
+    class VmSmppDriver: IVMDriverBase
     {
         private const string numberstyle = "width:30px";
 
