@@ -106,7 +106,7 @@ namespace BrireRex
                 // handlers are unhooked, so an availability event raised during Disconnect cannot
                 // add it back.
                 extensionContainer.TryRemoveExtension(
-                    (Ozeki.VoIP.IExtensionBase)extension);
+                    extension);
 
                 extension.Disconnect();
                 ((Drivers.Common.Driverbase)extension).MarkAsUninstalled();
@@ -119,7 +119,7 @@ namespace BrireRex
 
                 driverExtensions.TryRemove(extension);
 
-                ((IDisposable)extension).Dispose();
+                extension.Dispose();
             }
         }
 
@@ -206,7 +206,7 @@ namespace BrireRex
                 foreach (Drivers.Common.IDriver driver in this.driverExtensions)
                 {
                     driver.Disconnect();
-                    ((IDisposable)driver).Dispose();
+                    driver.Dispose();
                 }
             }
             catch (System.Exception) { }
@@ -252,7 +252,7 @@ namespace BrireRex
                 if (driver.GetConfig().AllwaysHoldInContainer)
                 {
                     extensionContainer.TryAddExtension(
-                        (Ozeki.VoIP.IExtensionBase)driver);
+                        driver);
                 }
 
                 driver.SaveConfigurationRequired
@@ -452,7 +452,7 @@ namespace BrireRex
 
             MessagePacket packet = extension.SubmitMessage(
                         new MessagePacket(envelope,
-                            ((Ozeki.VoIP.IExtensionBase)extension).ExtensionID));
+                            extension.ExtensionID));
 
             return packet.Status;
         }

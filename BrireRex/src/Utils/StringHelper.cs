@@ -36,7 +36,7 @@ namespace BrireRex.Utils
       {
         // Characters are read in pairs, so an odd-length input throws on the last index. For
         // example, "4A" gives the character with code 74.
-        str.Append((char)(FromHexChar((char)s[i]) * 16 + FromHexChar((char)s[i + 1])));
+        str.Append((char)(FromHexChar(s[i]) * 16 + FromHexChar(s[i + 1])));
       }
       return str.ToString();
     }

@@ -137,7 +137,7 @@ namespace BrireRex.Drivers.GsmModem
 						env.SentTime = dates[i];
 						env.ReceivedTime = DateTime.Now;
 						env.MessageData = textMessages[i];
-						env.Originator = (string)senders[i];
+						env.Originator = senders[i];
 						env.Recipient = this.config.PhoneNumber;
 
 						OnEnvelopeReceived(env);

@@ -211,7 +211,7 @@ namespace BrireRex.Drivers.GsmModem.States
         protected override void ChangeState(DriverStateBase newState)
         {
             msgReader.EnvelopeReceived -= msgReader_EnvelopeReceived;
-            Driver.CurrentState = (DriverStateBase)newState as StateBaseGsmModem;
+            Driver.CurrentState = newState as StateBaseGsmModem;
             if (Driver.NotificationManager != null && newState is StateNoConnection)
             {
                 Driver.NotificationManager.OutsideLineStateChanged(false, Driver.DriverName);

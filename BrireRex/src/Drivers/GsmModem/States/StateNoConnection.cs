@@ -101,7 +101,7 @@ namespace BrireRex.Drivers.GsmModem.States
         {
             ReconnectionRequired -= StateNoConnection_ReconnectionRequired;
             DisableReconnect();
-            Driver.CurrentState = (DriverStateBase)newState as StateBaseGsmModem;
+            Driver.CurrentState = newState as StateBaseGsmModem;
             UnWirefromEvents();
         }
 

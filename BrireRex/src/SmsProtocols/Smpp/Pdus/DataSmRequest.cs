@@ -207,7 +207,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
             {
                 // In this path OptionalParams must already exist. The payload TLV is added to it
                 // and then written with the other optional parameters below.
-                ms.WriteByte((byte)0); //smLength must be set to 0;
+                ms.WriteByte(0); //smLength must be set to 0;
                 OptionalParams.ReplaceIfPresence(new BrireRex.SmsProtocols.Smpp.Pdus.OptionalParameters.TlvMessagePayload(rawShortMessage));
             }
             else
