@@ -145,24 +145,24 @@ namespace BrireRex.Utils
       {
         int low = ucs2Text[i + 1];
         int high = ucs2Text[i];
-        int temp = (high << 8) + low;
-        if (temp < 0x80)
+        int codeUnit = (high << 8) + low;
+        if (codeUnit < 0x80)
         {
           builder.Append((char)low);
         }
-        else if (temp >= 0x80 && temp < 0x800)
+        else if (codeUnit >= 0x80 && codeUnit < 0x800)
         {
           byte[] bytes = new byte[2];
-          bytes[0] = (byte)(temp >> 6 | 0xC0);
-          bytes[1] = (byte)(temp & 0x3F | 0x80);
+          bytes[0] = (byte)(codeUnit >> 6 | 0xC0);
+          bytes[1] = (byte)(codeUnit & 0x3F | 0x80);
           builder.Append(Encoding.UTF8.GetString(bytes));
         }
-        else if (temp >= 0x800 && temp < 0xFFFF)
+        else if (codeUnit >= 0x800 && codeUnit < 0xFFFF)
         {
           byte[] bytes = new byte[3];
-          bytes[0] = (byte)(temp >> 12 | 0xE0);
-          bytes[1] = (byte)(temp >> 6 & 0x3F | 0x80);
-          bytes[2] = (byte)(temp & 0x3F | 0x80);
+          bytes[0] = (byte)(codeUnit >> 12 | 0xE0);
+          bytes[1] = (byte)(codeUnit >> 6 & 0x3F | 0x80);
+          bytes[2] = (byte)(codeUnit & 0x3F | 0x80);
           builder.Append(Encoding.UTF8.GetString(bytes));
         }
       }
