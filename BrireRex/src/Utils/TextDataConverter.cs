@@ -90,16 +90,16 @@ namespace BrireRex.Utils
     }
 
     /// <summary>
-    /// usedzsakhely is how many low bits of the first output byte are already taken, so packing
+    /// usedBits is how many low bits of the first output byte are already taken, so packing
     /// starts after them.
     /// </summary>
-    public static string encode7Bit(string smsText, int usedzsakhely)
+    public static string encode7Bit(string smsText, int usedBits)
     {
       string retval = "";
-      byte zsak = 0;
-      int zsakhely = 8 - usedzsakhely;
+      byte octet = 0;
+      int freeBits = 8 - usedBits;
       int slen = smsText.Length;
-      bool p = false;
+      bool octetFull = false;
       for (int i = 0; i < slen; i++)
       {
         byte c = (byte)smsText[i];
@@ -108,32 +108,32 @@ namespace BrireRex.Utils
         {
           byte bit = getBit(c, j);
 
-          p = putInZsak(ref zsak, bit, ref zsakhely);
-          if (p)
+          octetFull = putInOctet(ref octet, bit, ref freeBits);
+          if (octetFull)
           {
-            retval = retval + (char)zsak;
-            zsak = 0;
-            zsakhely = 8;
+            retval = retval + (char)octet;
+            octet = 0;
+            freeBits = 8;
           }
         }
       }
       // A partly filled last byte is added padded with zero bits; when the last byte was just
       // filled, nothing more is added.
-      if (p == false)
+      if (octetFull == false)
       {
-        retval = retval + (char)zsak;
+        retval = retval + (char)octet;
       }
 
       return retval;
     }
 
-    private static bool putInZsak(ref byte zsak, byte bit, ref int zsakhely)
+    private static bool putInOctet(ref byte octet, byte bit, ref int freeBits)
     {
       // Bits are packed starting from the least significant bit, as GSM 7-bit packing requires.
-      bit <<= (8 - zsakhely);
-      zsak |= bit;
-      zsakhely--;
-      if (zsakhely == 0)
+      bit <<= (8 - freeBits);
+      octet |= bit;
+      freeBits--;
+      if (freeBits == 0)
       {
         return true;
       }
