@@ -16,18 +16,18 @@ namespace ElraRio.AudioHandlers
 
         public static short Decode(byte line)
         {
-            int a = ConnectionWriter.ReverseBits(line) ^ 0x55;
-            int exponent = (a & 0x70) >> 4;
-            int value = ((a & 0x0F) << 4) + 8;
+            int alaw = ConnectionWriter.ReverseBits(line) ^ 0x55;
+            int exponent = (alaw & 0x70) >> 4;
+            int value = ((alaw & 0x0F) << 4) + 8;
             if (exponent != 0)
                 value = (value + 0x100) << (exponent - 1);
-            return (short)((a & 0x80) != 0 ? value : -value);
+            return (short)((alaw & 0x80) != 0 ? value : -value);
         }
 
         public static byte Encode(short sample)
         {
             int sign = sample >= 0 ? 0x80 : 0;
-            int value = Math.Min(sample >= 0 ? (int)sample : -(int)sample, 32767) >> 3;
+            int value = Math.Min(sample >= 0 ? sample : -sample, 32767) >> 3;
             int exponent = 0;
             for (int v = value >> 5; v != 0 && exponent < 7; v >>= 1)
                 exponent++;

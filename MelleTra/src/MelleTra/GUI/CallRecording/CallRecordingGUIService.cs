@@ -19,8 +19,7 @@ namespace MelleTra.GUI.CallRecording
         protected override IEnumerable<VeltaBex.Config.CallRecording.CallRecordingConfig> GetItems(GridFilterProperties properties)
         {
             var items = ConfigStore.GetAll();
-            var result = properties.OrderDirection == OrderDirection.Ascending ? items.OrderBy(item => item.ProfileName) : items.OrderByDescending(item => item.ProfileName);
-            return result;
+            return properties.OrderDirection == OrderDirection.Ascending ? items.OrderBy(item => item.ProfileName) : items.OrderByDescending(item => item.ProfileName);
         }
 
         public override string GetDisplayName()
@@ -31,9 +30,9 @@ namespace MelleTra.GUI.CallRecording
         /// <summary>
         /// Explicit interface implementation so the WCF contract reaches the base paging.
         /// </summary>
-        VeltaBex.PageResult<CallRecordingConfig> ICallRecordingGUIService.GetPage(GridFilterProperties e)
+        VeltaBex.PageResult<CallRecordingConfig> ICallRecordingGUIService.GetPage(GridFilterProperties properties)
         {
-            return base.GetPage(e);
+            return base.GetPage(properties);
         }
     }
 }
