@@ -218,7 +218,7 @@ namespace CyvaTec
                 Log.Logger.Instance.LogFormat("LCD display opened on port " + lcdPort.PortName);
                 isOpened = true;
                 // Switch to the one second update rate once open.
-                timer.Interval = 1000;
+                timer.Interval = updateSeconds * 1000;
             }
             catch (System.Exception)
             {
