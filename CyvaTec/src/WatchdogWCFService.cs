@@ -28,7 +28,7 @@ namespace CyvaTec {
     }
 
     void logger_LogReceived(object sender, LogEntry e) {
-      CloseIfExceptionTrown(() => {
+      CloseIfExceptionThrown(() => {
         clientCallback.OnLogReceived(e);
       });
     }
@@ -65,12 +65,12 @@ namespace CyvaTec {
     }
 
     void timer_Elapsed(object sender, ElapsedEventArgs e) {
-      CloseIfExceptionTrown(() => {
+      CloseIfExceptionThrown(() => {
         clientCallback.Pong();
       });
     }
 
-    void CloseIfExceptionTrown(Action action) {
+    void CloseIfExceptionThrown(Action action) {
       try {
         action.Invoke();
       } catch {

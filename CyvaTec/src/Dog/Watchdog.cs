@@ -9,7 +9,7 @@ namespace CyvaTec.Dog
     {
         private System.Timers.Timer timer;
         private List<IWatchdogCondition> conditions;
-        private ElriRio.Util.EventHandler<string> h;
+        private ElriRio.Util.EventHandler<string> alertHandlers;
         int disposed;
         int alertInvoked;
 
@@ -17,7 +17,7 @@ namespace CyvaTec.Dog
         {
             add
             {
-                ElriRio.Util.EventHandler<string> orig = h, comp, newval;
+                ElriRio.Util.EventHandler<string> orig = alertHandlers, comp, newval;
                 do
                 {
                     comp = orig;
@@ -25,18 +25,18 @@ namespace CyvaTec.Dog
                     // Lock-free subscribe: if another thread changed the handler between the read
                     // and the swap, the loop retries with the fresh value so no subscription is
                     // lost.
-                    orig = System.Threading.Interlocked.CompareExchange(ref h, newval, comp);
+                    orig = System.Threading.Interlocked.CompareExchange(ref alertHandlers, newval, comp);
                 }
                 while (!System.Object.ReferenceEquals(orig, comp));
             }
             remove
             {
-                ElriRio.Util.EventHandler<string> orig = h, comp, newval;
+                ElriRio.Util.EventHandler<string> orig = alertHandlers, comp, newval;
                 do
                 {
                     comp = orig;
                     newval = (ElriRio.Util.EventHandler<string>)Delegate.Remove(comp, value);
-                    orig = System.Threading.Interlocked.CompareExchange(ref h, newval, comp);
+                    orig = System.Threading.Interlocked.CompareExchange(ref alertHandlers, newval, comp);
                 }
                 while (!System.Object.ReferenceEquals(orig, comp));
             }
@@ -114,7 +114,7 @@ namespace CyvaTec.Dog
                 return;
             // Copied to a local so an unsubscribe between the null check and the call cannot leave
             // a null invocation.
-            var e = h;
+            var e = alertHandlers;
             if (e != null)
                 e(this, errorString);
         }
