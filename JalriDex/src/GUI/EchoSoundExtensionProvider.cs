@@ -74,7 +74,7 @@ namespace JalriDex.GUI
         /// </summary>
         public override string TypeName
         {
-            get { return "EchoSoundTest"; }
+            get { return EchoSoundExtension.TypeName; }
         }
 
         protected override string DetailsControllerName
