@@ -84,8 +84,8 @@ namespace JalriDex
         {
             // Every running extension with the removed ID is unregistered; each is tried
             // separately, so one failure does not stop the rest.
-            var ecos = echoSounds.Where(echo => echo.ExtensionID == echoSound.ID);
-            foreach(var echo in ecos)
+            var echos = echoSounds.Where(echo => echo.ExtensionID == echoSound.ID);
+            foreach(var echo in echos)
             {
                 try {                 
                     ILogEx.LogWithCode(logger, LogCodes.InfoEchoSoundExtensionRemoved, echoSound.ID);
