@@ -82,16 +82,16 @@ namespace JalvoNix
         /// </summary>
         void conferenceRoomConfigStore_ConferenceRoomConfigRemoved(object sender, ConferenceRoomConfig conferenceRoom)
         {
-            var providers = conferenceRooms.Where( provider => provider.ExtensionID == conferenceRoom.ID );
+            var rooms = conferenceRooms.Where( room => room.ExtensionID == conferenceRoom.ID );
 
-            foreach (var provider in providers)
+            foreach (var room in rooms)
             {
                 // A failure is logged per room and the loop goes on with the next match.
                 try
                 {
                     logger.LogWithCode(LogCodes.InfoCRoomRemoved, conferenceRoom.ID);
-                    extensionContainer.TryRemoveExtension(provider);
-                    conferenceRooms.TryRemove(provider);
+                    extensionContainer.TryRemoveExtension(room);
+                    conferenceRooms.TryRemove(room);
                 }
                 catch (Exception ex)
                 {
