@@ -15,7 +15,7 @@ using System.IO;
 
 namespace OzCallQueuePlugin.GUI
 {
-    [ControllerExport("CallQueueConfigGenerator")]
+    [ControllerExport(Name)]
     public class CallQueueConfigGeneratorController : BaseExtensionConfigGeneratorController<CallQueueConfig, CallQueueConfigGeneratorModel, ICallQueueGUIService>
     {
         public const string Name = "CallQueueConfigGenerator";
@@ -24,7 +24,7 @@ namespace OzCallQueuePlugin.GUI
         {
             get
             {
-                return "CallQueueDetails";
+                return CallQueueDetailsController.ControllerName;
             }
         }
         /// <summary>
