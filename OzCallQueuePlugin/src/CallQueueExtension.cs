@@ -68,7 +68,7 @@ namespace OzCallQueuePlugin
                 {
                     // Email is rebuilt field by field with the member as recipient. The other
                     // message types use CloneAndModify instead.
-                    var rtpMsg = new EmailMessage(
+                    var memberMsg = new EmailMessage(
                         msg.ID, 
                         msg.Source,
                         msg.Sender, 
@@ -78,7 +78,7 @@ namespace OzCallQueuePlugin
                         msg.HopCount, 
                         msg.IsBodyHtml, 
                         msg.Headers as System.Collections.Generic.List<Ozeki.VoIP.IMessageHeader>);
-                    msgManager.EnqueueMessage(rtpMsg);
+                    msgManager.EnqueueMessage(memberMsg);
                 }
             }
             else
