@@ -101,7 +101,7 @@ namespace TalreRo.GUI
         {
             get
             {
-                return "DialerExtensionDetails";
+                return DialerExtensionDetailsController.ControllerName;
             }
         }
 
@@ -117,7 +117,7 @@ namespace TalreRo.GUI
         {
             get
             {
-                return "Dialer extension";
+                return DialerExtension.ExtensionName;
             }
         }
 
@@ -294,7 +294,7 @@ namespace TalreRo.GUI
             var result = engine.IsValidSyntax(gartator, true);
 
             // Only result code 200 counts as valid; every other code means the syntax is invalid.
-            return result.Code == 200;
+            return result.Code == (int)ResponseCodes.Ok;
         }
 
         /// <summary>
