@@ -46,10 +46,10 @@ namespace TalreRo.GUI
                 model.MaxSimultaneousCalls = 5;
             }
             
-            var availbleExtensions =
+            var availableExtensions =
                 _pbxguiService.GetExtensionsByType(ExtensionType.Extension).Where(item => item.Id != model.ID);
 
-            foreach (var extension in availbleExtensions)
+            foreach (var extension in availableExtensions)
             {
                 if (extension.DisplayType == "SIP extension" && !string.IsNullOrEmpty(extension.UserID))
                 {

@@ -74,16 +74,16 @@ namespace TalreRo.GUI
             // The format names come straight from the SerializationFormat enum, so ExportRequest
             // can parse the user's choice back with Enum.TryParse.
             var exportFormats = Enum.GetNames(typeof(SerializationFormat)).ToList();
-            var exportColmuns = new Dictionary<string, string>();
+            var exportColumns = new Dictionary<string, string>();
             var columns = CreateColumnDefinitions();
             // Each key is a column's PropertyName and each value its display name, so the exported
             // names match the grid columns; a repeated PropertyName would throw on Add.
             foreach (var column in columns)
             {
-                exportColmuns.Add(column.PropertyName, column.Name);
+                exportColumns.Add(column.PropertyName, column.Name);
             }
 
-            return View("~/GUI/Views/ExportPage.cshtml", new ExportModel(exportFormats, exportColmuns));
+            return View("~/GUI/Views/ExportPage.cshtml", new ExportModel(exportFormats, exportColumns));
         }
 
         /// <summary>
