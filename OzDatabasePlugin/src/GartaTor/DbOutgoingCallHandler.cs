@@ -45,7 +45,7 @@ namespace OzDatabasePlugin.GartaTor
                 _callRequest.Dialed, _callRequest.ScriptId);
             var result = Engine.IsValidSyntax(Gartator, true);
             // Invalid syntax ends the request at once with "GartatorError"; the caller sees false.
-            if (result.Code != 200)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 Logger.WarnFormat("GartaTor to execute in outgoing call is invalid: {0}, {1}", result.Code, result.Message);
                 Status = "GartatorError";
@@ -72,7 +72,7 @@ namespace OzDatabasePlugin.GartaTor
             CommandResult callExecutionResult = Engine.RunSingleCommand(string.Format("<gartator><call {1} {2} {3}>{0}</call></gartator>", SecurityElement.Escape(_callRequest.Dialed), callerId, callerDisplayName, ringTime));
             // A failed dial still returns true, because Completed has already fired with status
             // "Error".
-            if (callExecutionResult.Code != 200)
+            if (callExecutionResult.Code != (int)ResponseCodes.Ok)
             {
                 Logger.WarnFormat("Failed to run call command: {0}", callExecutionResult.Message);
                 Status = "Error";
@@ -118,7 +118,7 @@ namespace OzDatabasePlugin.GartaTor
             Logger.WarnFormat("Error occured during executing script: {0}", e.CommandResult.Message);
             // Code 402 marks a call that could not be placed; any other engine error is treated as
             // a script fault.
-            Status = (e.CommandResult.Code == 402) ? "CallFailed" : "GartatorError";
+            Status = (e.CommandResult.Code == (int)ResponseCodes.CallConnectFailed) ? "CallFailed" : "GartatorError";
         }
 
         private void EngineOnCompleted(object sender, EventArgs eventArgs)

@@ -53,7 +53,7 @@ namespace OzDatabasePlugin.GartaTor
             CallStart = DateTime.Now;
             Engine = new GartaTorEngine(new CommandContext(_call));
             var result = Engine.IsValidSyntax(Gartator, true);
-            if (result.Code != 200)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 Logger.WarnFormat("GartaTor to execute in incoming call is invalid: {0}, {1}", result.Code, result.Message);
                 Status = "GartatorError";
