@@ -182,13 +182,13 @@ namespace OzDatabasePlugin.Tasks
 		{
 			// Incoming and outgoing handlers both report here; the event is detached so a handler
 			// is counted out only once.
-			var govender = sender as DbCallHandler;
-			if (govender != null)
+			var handler = sender as DbCallHandler;
+			if (handler != null)
 			{
-				govender.Completed -= CallHandlerOnCompleted;
-				bool removed = this.callHandlers.TryRemove(govender);
+				handler.Completed -= CallHandlerOnCompleted;
+				bool removed = this.callHandlers.TryRemove(handler);
 				if (!removed)
-					logger.DebugFormat("Could not remove handler. Hash: {0}", govender.GetHashCode());
+					logger.DebugFormat("Could not remove handler. Hash: {0}", handler.GetHashCode());
 			}
 
 			// Set even when removal fails, so a waiting poll always rechecks the count.

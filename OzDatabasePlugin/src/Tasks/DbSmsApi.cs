@@ -134,7 +134,7 @@ namespace OzDatabasePlugin.Tasks
                     isprocessing = true;
                     // All database writes go through this one thread, so the status updates for
                     // one message keep their order.
-                    worker = new Thread(ProcessActionQueue2) { IsBackground = true };  // only one consumer
+                    worker = new Thread(ProcessActionQueue) { IsBackground = true };  // only one consumer
                     worker.Start();
                 }
             }
@@ -187,7 +187,7 @@ namespace OzDatabasePlugin.Tasks
         /// Drains the queue completely before waiting; if the event was set during the drain, Wait
         /// returns at once and the loop runs again.
         /// </summary>
-        private void ProcessActionQueue2()
+        private void ProcessActionQueue()
         {
             while (isprocessing)
             {
