@@ -6,7 +6,7 @@ using OzDatabasePlugin.GUI.ViewModels;
 namespace OzDatabasePlugin.GUI.Controllers
 {
     [ControllerExport("SqlAuthConfigGenerator")]
-    class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAutgenticator, ISqlAuthGUIService>
+    class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAuthenticator, ISqlAuthGUIService>
     {
         public const string ControllerName = "SqlAuthConfigGenerator";
         public override string GetDetailsControllerName
@@ -19,7 +19,7 @@ namespace OzDatabasePlugin.GUI.Controllers
             get { return "DatabaseGrid"; }
         }
 
-        protected override AuthDatabaseConfig GetConfigFromModel(VmAutgenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
+        protected override AuthDatabaseConfig GetConfigFromModel(VmAuthenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
         {
             var result = base.GetConfigFromModel(model, storedConfig, receivedData);
 

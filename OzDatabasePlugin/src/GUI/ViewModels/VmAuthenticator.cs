@@ -11,7 +11,7 @@ namespace OzDatabasePlugin.GUI.ViewModels
     /// rather than IVmDatabaseConfig.
     /// </summary>
     [Html(IncludeJavascript = "/DllResources/OzDatabasePlugin/GUI/Scripts/dbConnectionViewHelper.js")]
-    class VmAutgenticator : IConfigModel
+    class VmAuthenticator : IConfigModel
     {
         #region Database connection
 
