@@ -5,7 +5,7 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("GartatorSqlConfigGenerator")]
+    [ControllerExport(ControllerName)]
     class GartatorSqlExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<GartatorDatabaseConfig, VmGartator, IGartatorSqlGUIService>
     {
         public const string ControllerName = "GartatorSqlConfigGenerator";
@@ -16,7 +16,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
         protected override GartatorDatabaseConfig GetConfigFromModel(VmGartator model, GartatorDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)

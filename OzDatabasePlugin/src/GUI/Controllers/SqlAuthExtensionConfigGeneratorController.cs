@@ -5,7 +5,7 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("SqlAuthConfigGenerator")]
+    [ControllerExport(ControllerName)]
     class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAuthenticator, ISqlAuthGUIService>
     {
         public const string ControllerName = "SqlAuthConfigGenerator";
@@ -16,7 +16,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
         protected override AuthDatabaseConfig GetConfigFromModel(VmAuthenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)

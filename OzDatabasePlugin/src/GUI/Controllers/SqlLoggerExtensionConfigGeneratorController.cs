@@ -5,7 +5,7 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("SqlLoggerConfigGenerator")]
+    [ControllerExport(ControllerName)]
     class SqlLoggerExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<LoggerDatabaseConfig, VmLogger, ISqlLoggerGUIService>
     {
         public const string ControllerName = "SqlLoggerConfigGenerator";
@@ -17,7 +17,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
         protected override LoggerDatabaseConfig GetConfigFromModel(VmLogger model, LoggerDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)

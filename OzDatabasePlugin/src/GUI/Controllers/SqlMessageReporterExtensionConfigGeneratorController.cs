@@ -5,7 +5,7 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("SqlMessageReporterConfigGenerator")]
+    [ControllerExport(ControllerName)]
     class SqlMessageReporterExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<MessageReportDatabaseConfig, VmMessageReporter, ISqlMessageReporterGUIService>
     {
         public const string ControllerName = "SqlMessageReporterConfigGenerator";
@@ -17,7 +17,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
         protected override MessageReportDatabaseConfig GetConfigFromModel(VmMessageReporter model, MessageReportDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)

@@ -21,7 +21,7 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         protected override string ConfigControllerName
         {
-            get { return "SqlReporterConfigGenerator"; }
+            get { return SqlReporterExtensionConfigGeneratorController.ControllerName; }
         }
 
         protected override SolutionCategory ExampleSolutionCategory

@@ -5,19 +5,19 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("SqlReporterConfigGenerator")]
+    [ControllerExport(ControllerName)]
     class SqlReporterExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<ReportDatabaseConfig, VmCallReporter, ISqlReporterGUIService>
     {
         public const string ControllerName = "SqlReporterConfigGenerator";
 
         public override string GetDetailsControllerName
         {
-            get { return "SqlReporterDetails"; }
+            get { return SqlReporterDetailsController.ControllerName; }
         }
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
         protected override ReportDatabaseConfig GetConfigFromModel(VmCallReporter model, ReportDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
