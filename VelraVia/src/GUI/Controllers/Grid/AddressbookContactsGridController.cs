@@ -17,7 +17,7 @@ using VelraVia.GUI.Service;
 namespace VelraVia.GUI.Controllers.Grid
 {
     [ControllerExport(Name)]
-    class AddressbookContactsGridController : AbstractAddressbookGirdController<AddressbookContactsGridFilterProperties>
+    class AddressbookContactsGridController : AbstractAddressbookGridController<AddressbookContactsGridFilterProperties>
     {
         public const string Name = "AddressbookContacts";
 

@@ -10,7 +10,7 @@ namespace VelraVia.GUI.Controllers.Grid
     /// from here.
     /// </summary>
     [ControllerExport(Name)]
-    abstract class AddressbookGroupsGridController : AbstractAddressbookGirdController<AddressbookGroupGridFilterProperties>
+    abstract class AddressbookGroupsGridController : AbstractAddressbookGridController<AddressbookGroupGridFilterProperties>
     {
         public const string Name = "AddressbookGroups";
     }

@@ -22,7 +22,7 @@ namespace VelraVia.GUI.Controllers.Grid
     /// </summary>
     [ControllerExport(Name)]
     class AddressbookProvidersGridController :
-        AbstractAddressbookGirdController<AddressbookProvidersGridFilterProperties>
+        AbstractAddressbookGridController<AddressbookProvidersGridFilterProperties>
     {
         public const string Name = "AddressbookProviders";
 

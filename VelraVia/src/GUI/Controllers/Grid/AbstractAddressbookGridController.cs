@@ -3,7 +3,7 @@ using EltaTor.Templates.Grid;
 
 namespace VelraVia.GUI.Controllers.Grid
 {
-    abstract class AbstractAddressbookGirdController<T> : GenericGridController<T>
+    abstract class AbstractAddressbookGridController<T> : GenericGridController<T>
         where T : GridFilterProperties, new()
     {
         protected IAddressbookGUIService GuiService;
@@ -11,7 +11,7 @@ namespace VelraVia.GUI.Controllers.Grid
         /// <summary>
         /// Each controller instance opens its own WCF client for the address book service.
         /// </summary>
-        protected AbstractAddressbookGirdController()
+        protected AbstractAddressbookGridController()
         {
             GuiService = CreateWCFService<IAddressbookGUIService>();
         }
