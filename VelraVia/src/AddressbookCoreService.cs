@@ -120,7 +120,7 @@ namespace VelraVia
 
         public void AddAddressbookEntry(string token, AddressbookEntry entry)
         {
-            var provider = GetProviderById("075FC5A7-0368-4145-AC1E-B20883B29453", token);
+            var provider = GetProviderById(AddressbookConstants.MongoProviderId, token);
 
             if (provider == null)
                 return;
@@ -146,7 +146,7 @@ namespace VelraVia
             if(addressbookToImport == null || addressbookToImport.Count == 0)
                 return;
 
-            var provider = addressbookProviders.FirstOrDefault(p => p.Name == "Local Addressbook Provider");
+            var provider = addressbookProviders.FirstOrDefault(p => p.Name == AddressbookConstants.MongoProvider);
 
             if (provider == null)
                 return;

@@ -27,11 +27,11 @@ namespace VelraVia.Providers
         {
             get
             {
-                return "Local Addressbook Provider";
+                return AddressbookConstants.MongoProvider;
             }
         }
 
-        public MongoAddressbookProvider() : base(new ProviderConfig("Local Addressbook Provider", AddressbookProviderType.Local, "075FC5A7-0368-4145-AC1E-B20883B29453"))
+        public MongoAddressbookProvider() : base(new ProviderConfig(AddressbookConstants.MongoProvider, AddressbookProviderType.Local, AddressbookConstants.MongoProviderId))
         {
             addressbookDao = new AddressbookContactsDao();
         }

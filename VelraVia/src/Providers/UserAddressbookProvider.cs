@@ -28,10 +28,10 @@ namespace VelraVia.Providers
 
         public override string Name
         {
-            get { return "User Addressbook Provider"; }
+            get { return AddressbookConstants.UserProvider; }
         }
 
-        public UserAddressbookProvider() : base(new ProviderConfig("User Addressbook Provider", AddressbookProviderType.UserAddressbook, "8FF4C524-1699-4E0B-A5A7-CDF5A2742FCE")) {
+        public UserAddressbookProvider() : base(new ProviderConfig(AddressbookConstants.UserProvider, AddressbookProviderType.UserAddressbook, AddressbookConstants.UserProviderId)) {
             userConfigStore = ServiceLocator.GetService<IUserConfigStore>();
         }
 

@@ -20,8 +20,8 @@ namespace VelraVia.GUI.Models
             Details = string.Format( "<a href=\"#\" onclick=\"javascript:contactsGridDetailsHelper.getContactDetails('{0}')\">Details</a>", entry.id );
             // Only entries from these two provider ids get an Edit link; rows from every other
             // provider are read-only and Edit stays null.
-            if ( entry.ProviderId == "8FF4C524-1699-4E0B-A5A7-CDF5A2742FCE"
-                || entry.ProviderId == "075FC5A7-0368-4145-AC1E-B20883B29453" )
+            if ( entry.ProviderId == AddressbookConstants.UserProviderId
+                || entry.ProviderId == AddressbookConstants.MongoProviderId )
             {
                 Edit = new ActionLink
                            ("Edit", "Index",

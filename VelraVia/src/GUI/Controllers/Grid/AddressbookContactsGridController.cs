@@ -76,7 +76,7 @@ namespace VelraVia.GUI.Controllers.Grid
             List<AddressbookProviderInfo> providerInfoList = GuiService.GetProviders(User.Identity.Name);
             var providerList = providerInfoList.Select(provider => new SelectListItem()
             {
-                Selected = provider.Id == "8FF4C524-1699-4E0B-A5A7-CDF5A2742FCE",
+                Selected = provider.Id == AddressbookConstants.UserProviderId,
                 Text = provider.Name,
                 Value = provider.Id
             }).ToList();
