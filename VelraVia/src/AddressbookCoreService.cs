@@ -190,9 +190,7 @@ namespace VelraVia
             if (!allowedProvidersList.Contains(providerId))
                 return null;
 
-            var provider = addressbookProviders.FirstOrDefault(p => p.Id == providerId);
-
-            return provider;
+            return addressbookProviders.FirstOrDefault(p => p.Id == providerId);
         }
 
         public List<IAddressbookProvider> GetProvidersByType(AddressbookProviderType type, string token)

@@ -83,8 +83,7 @@ namespace VelraVia.Providers
         /// </summary>
         public override AddressbookEntry GetEntryById(string id)
         {
-            AddressbookEntry e = addressbookDao.GetEntryById(id);
-            return e;
+            return addressbookDao.GetEntryById(id);
         }
 
         public override int GetEntryCount()

@@ -110,7 +110,7 @@ namespace VelraVia.Providers
                 int totalCount = users.Count();
                 // Page numbers start at zero: page 2 with 10 rows per page skips 20 entries and
                 // takes up to 10.
-                var result = users.Skip(Convert.ToInt32(pageNumber * rowsPerPage)).Take(Convert.ToInt32(rowsPerPage)).ToList();
+                var result = users.Skip(pageNumber * rowsPerPage).Take(rowsPerPage).ToList();
                 return new PageResult<AddressbookEntry>(totalCount, result);
             }catch(Exception ex)
             {
