@@ -239,7 +239,7 @@ namespace VelraVia.Providers.Ldap
                 // Example: pageNumber 2 with rowsPerPage 25 reads result indexes 50 to 74. Indexes
                 // past Count are skipped, and entries that fail to convert are left out, so a page
                 // can hold fewer rows than requested.
-                List<AddressbookEntry> res2 = new List<AddressbookEntry>(rowsPerPage);
+                List<AddressbookEntry> pageEntries = new List<AddressbookEntry>(rowsPerPage);
 
                 int startIndex = pageNumber * rowsPerPage;
                 for (int i = startIndex; i < startIndex + rowsPerPage; i++)
@@ -249,7 +249,7 @@ namespace VelraVia.Providers.Ldap
                         AddressbookEntry abentry = CreateAddressbookEntry(results[i].GetDirectoryEntry());
                         if (abentry != null)
                         {
-                            res2.Add(abentry);
+                            pageEntries.Add(abentry);
                         }
                     }
                 }
@@ -257,7 +257,7 @@ namespace VelraVia.Providers.Ldap
 
                 // The total is the cached result count, capped by SearchLimit, not the number of
                 // entries on this page.
-                return new PageResult<AddressbookEntry>(results.Count, res2);
+                return new PageResult<AddressbookEntry>(results.Count, pageEntries);
             }
         }
 
