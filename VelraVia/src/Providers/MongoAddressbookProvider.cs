@@ -27,11 +27,11 @@ namespace VelraVia.Providers
         {
             get
             {
-                return "Local Addressbook Provider";
+                return AddressbookConstants.MongoProvider;
             }
         }
 
-        public MongoAddressbookProvider() : base(new ProviderConfig("Local Addressbook Provider", AddressbookProviderType.Local, "075FC5A7-0368-4145-AC1E-B20883B29453"))
+        public MongoAddressbookProvider() : base(new ProviderConfig(AddressbookConstants.MongoProvider, AddressbookProviderType.Local, AddressbookConstants.MongoProviderId))
         {
             addressbookDao = new AddressbookContactsDao();
         }
@@ -83,8 +83,7 @@ namespace VelraVia.Providers
         /// </summary>
         public override AddressbookEntry GetEntryById(string id)
         {
-            AddressbookEntry e = addressbookDao.GetEntryById(id);
-            return e;
+            return addressbookDao.GetEntryById(id);
         }
 
         public override int GetEntryCount()

@@ -28,10 +28,10 @@ namespace VelraVia.Providers
 
         public override string Name
         {
-            get { return "User Addressbook Provider"; }
+            get { return AddressbookConstants.UserProvider; }
         }
 
-        public UserAddressbookProvider() : base(new ProviderConfig("User Addressbook Provider", AddressbookProviderType.UserAddressbook, "8FF4C524-1699-4E0B-A5A7-CDF5A2742FCE")) {
+        public UserAddressbookProvider() : base(new ProviderConfig(AddressbookConstants.UserProvider, AddressbookProviderType.UserAddressbook, AddressbookConstants.UserProviderId)) {
             userConfigStore = ServiceLocator.GetService<IUserConfigStore>();
         }
 
@@ -110,7 +110,7 @@ namespace VelraVia.Providers
                 int totalCount = users.Count();
                 // Page numbers start at zero: page 2 with 10 rows per page skips 20 entries and
                 // takes up to 10.
-                var result = users.Skip(Convert.ToInt32(pageNumber * rowsPerPage)).Take(Convert.ToInt32(rowsPerPage)).ToList();
+                var result = users.Skip(pageNumber * rowsPerPage).Take(rowsPerPage).ToList();
                 return new PageResult<AddressbookEntry>(totalCount, result);
             }catch(Exception ex)
             {

@@ -5,8 +5,8 @@ using OzDatabasePlugin.GUI.ViewModels;
 
 namespace OzDatabasePlugin.GUI.Controllers
 {
-    [ControllerExport("SqlAuthConfigGenerator")]
-    class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAutgenticator, ISqlAuthGUIService>
+    [ControllerExport(ControllerName)]
+    class SqlAuthExtensionConfigGeneratorController : BaseExtensionConfigGeneratorController<AuthDatabaseConfig, VmAuthenticator, ISqlAuthGUIService>
     {
         public const string ControllerName = "SqlAuthConfigGenerator";
         public override string GetDetailsControllerName
@@ -16,10 +16,10 @@ namespace OzDatabasePlugin.GUI.Controllers
 
         public override string GetGridControllerName
         {
-            get { return "DatabaseGrid"; }
+            get { return DatabaseGridController.Name; }
         }
 
-        protected override AuthDatabaseConfig GetConfigFromModel(VmAutgenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
+        protected override AuthDatabaseConfig GetConfigFromModel(VmAuthenticator model, AuthDatabaseConfig storedConfig, System.Web.Mvc.FormCollection receivedData)
         {
             var result = base.GetConfigFromModel(model, storedConfig, receivedData);
 
