@@ -112,9 +112,9 @@ namespace OzTelephonePlugin.Manufacturers
                 // lower-case with the same separators. For example, "00-1A-2B-3C-4D-5E" gives
                 // "00-1a-2b".
                 macAddress = macAddress.ToLower();
-                string m = macAddress.Substring(0, 8);
+                string manufacturerMacPart = macAddress.Substring(0, 8);
 
-                return GetManufacturerFromManufacturerMacAddressPart(m);
+                return GetManufacturerFromManufacturerMacAddressPart(manufacturerMacPart);
 
             }
             catch (Exception ex)
