@@ -38,8 +38,7 @@ namespace OzTelephonePlugin
             {
                 // pageIndex is zero-based: page 2 with 10 per page skips 20 and returns items 21
                 // to 30.
-                var pagedPhoneConfigs = phoneConfigs.Skip(pageIndex*itemsPerPage).Take(itemsPerPage).ToList();
-                return pagedPhoneConfigs;
+                return phoneConfigs.Skip(pageIndex*itemsPerPage).Take(itemsPerPage).ToList();
             }
 
             // Only Brand and UserAgent are lowered before comparing; the IP address and SIP
@@ -48,16 +47,13 @@ namespace OzTelephonePlugin
 
             // Phone.Location is read without a null check, unlike Model, SipAccount and the IP
             // address.
-            var p = phoneConfigs.Where(phone =>
+            return phoneConfigs.Where(phone =>
                 (phone.Model != null && phone.Model.Brand.ToLower().Contains(searchCriteria))
                 || (phone.Location.IPAddress != null && phone.Location.IPAddress.Contains(searchCriteria))
                 || (phone.SipAccount != null && phone.SipAccount.Contains(searchCriteria))
                 || (string.IsNullOrEmpty(phone.UserAgent) == false &&
                      phone.UserAgent.ToLower().Contains(searchCriteria)))
                 .Skip(pageIndex * itemsPerPage).Take(itemsPerPage).ToList();
-
-            return p;
-           
         }
 
         public override string GetDisplayName()
@@ -236,7 +232,7 @@ namespace OzTelephonePlugin
             // page.
             var macInformationId = UniqueIdGenerator.GenerateId();
 
-            string result = string.Format(@"
+            return string.Format(@"
                                 <div id=""macAddress_{0}"" style=""display: inline;margin: 0px !important"" class=""macAddressInfo"">                                
                                 <a href=""#"">{1}</a>
                                 <div id=""macAddress_{0}_info"" class=""hidden"">
@@ -264,8 +260,6 @@ namespace OzTelephonePlugin
                                                 WebUtility.HtmlEncode(manufacturer.ManufacturerCompany),
                                                 WebUtility.HtmlEncode(manufacturer.ManufacturerCountry),
                                                 WebUtility.HtmlEncode(manufacturer.ManufacturerAddress));
-
-            return result;
         }
     }
 
@@ -282,13 +276,10 @@ namespace OzTelephonePlugin
             var results = aparts.Zip(bparts, (x, y) =>
             {
                 // A non-numeric part or a null address counts as lower than any number.
-                int rtn = ParsePart(x).CompareTo(ParsePart(y));
-                return rtn;
+                return ParsePart(x).CompareTo(ParsePart(y));
             });
             // Zero when every compared part is equal.
-            var result = results.FirstOrDefault(i => i != 0);
-
-            return result;
+            return results.FirstOrDefault(i => i != 0);
         }
 
         private static int ParsePart(string part)

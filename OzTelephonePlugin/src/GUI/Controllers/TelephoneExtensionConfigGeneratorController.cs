@@ -139,13 +139,12 @@ namespace OzTelephonePlugin.GUI.Controllers
 			{
 				var macaddress = service.ResolveMacAddress(model.IpAddress);
 
-				var config = new PhoneConfig(model.IpAddress,
+				return new PhoneConfig(model.IpAddress,
 					macaddress, model.Port, string.Empty, service.ResolvePhoneModel(string.Empty, macaddress))
 					{
 						LastSeen = DateTime.Now,
 						ConfigUrl = model.ConfigUrl
 					};
-				return config;
 			}
 
 			// Covers an add for an address that is already stored, and an edit with nothing
@@ -161,8 +160,7 @@ namespace OzTelephonePlugin.GUI.Controllers
 		    // rejects the add.
 		    if (storedConfig == null)
 		    {
-                var conf = guiService.GetAllConfig();
-                IEnumerable<PhoneConfig> phoneConfigs = conf.Where(phone => phone.Location.IPAddress == model.IpAddress);
+                IEnumerable<PhoneConfig> phoneConfigs = guiService.GetAllConfig().Where(phone => phone.Location.IPAddress == model.IpAddress);
                 if(phoneConfigs.Count() != 0)
                 {
                     return new List<ValidationResult>() 
