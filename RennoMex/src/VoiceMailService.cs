@@ -90,7 +90,7 @@ namespace RennoMex
         {
             // The query is lazy and enumerates voiceMails while entries are removed from it inside
             // the loop.
-            var found = from provider in voiceMails where (provider as VoiceMailExtension).ExtensionID == voiceMail.ID select provider;
+            var found = from provider in voiceMails where provider.ExtensionID == voiceMail.ID select provider;
             foreach (var provider in found)
             {
                 try
@@ -99,7 +99,7 @@ namespace RennoMex
                     // The extension is unregistered from the PBX before it is dropped from local
                     // tracking. A failure is logged and the loop moves on to the next match.
                     extensionContainer.TryRemoveExtension(provider);
-                    voiceMails.TryRemove(provider as VoiceMailExtension);
+                    voiceMails.TryRemove(provider);
                 }
                 catch (Exception ex)
                 {
