@@ -179,9 +179,7 @@ namespace RennoMex
 
             // Only .wav and .mp3 files count here, unlike the private GetMessages, which lists
             // every file.
-            IEnumerable<string> list = VoiceMailHelper.GetVoiceMails(this.newMessagesPath);
-
-            files.AddRange(list);
+            files.AddRange(VoiceMailHelper.GetVoiceMails(this.newMessagesPath));
             this.messageCount = files.Count;
 
             return files;
