@@ -96,9 +96,9 @@ namespace VoIPProviderPlugin
                 {
                     return false;
                 }
-                var address0 = Dns.GetHostAddresses(voipProviderDomain)[0];
-                var address1 = IPAddress.Parse(remoteAddress);
-                return address0.Equals(address1);
+                var domainAddress = Dns.GetHostAddresses(voipProviderDomain)[0];
+                var remoteIPAddress = IPAddress.Parse(remoteAddress);
+                return domainAddress.Equals(remoteIPAddress);
             }
             catch (System.Exception)
             {

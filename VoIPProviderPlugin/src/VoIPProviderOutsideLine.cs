@@ -181,10 +181,10 @@ namespace VoIPProviderPlugin
 		{
 			// Copying the delegate first means a handler removed after the null check cannot cause
 			// a null call.
-			var e = ReRegisterRequest;
-			if (e != null)
+			var handler = ReRegisterRequest;
+			if (handler != null)
 			{
-				e(this, EventArgs.Empty);
+				handler(this, EventArgs.Empty);
 			}
 		}
 	}

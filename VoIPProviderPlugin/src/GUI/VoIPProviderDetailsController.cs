@@ -69,10 +69,10 @@ namespace VoIPProviderPlugin.GUI
         private ActivityItem CreateServerItem(string id)
         {
 	    string serverName = "Unknown";
-            var resultObject = GuiService.GetVoIPProviderInfo(id);
-            if (resultObject != null && !string.IsNullOrEmpty(resultObject.ServerName))
+            var providerInfo = GuiService.GetVoIPProviderInfo(id);
+            if (providerInfo != null && !string.IsNullOrEmpty(providerInfo.ServerName))
             {
-                serverName = resultObject.ServerName;
+                serverName = providerInfo.ServerName;
             }
 
             return new ActivityItem("Server")

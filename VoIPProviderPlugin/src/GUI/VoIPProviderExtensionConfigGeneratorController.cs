@@ -48,8 +48,8 @@ namespace VoIPProviderPlugin.GUI
                 var name = val.ToString();
                 if (availProperties.Contains(name))
                 {
-                    var dn = enumType.GetEnumDisplayName(name);
-                    result.Add(name, dn);
+                    var displayName = enumType.GetEnumDisplayName(name);
+                    result.Add(name, displayName);
                 }
             }
             return Json(result);

@@ -30,13 +30,13 @@ namespace VoIPProviderPlugin.GUI.Model
         {
             try
             {
-                var s = new XmlSerializer(typeof(KnownVoipProviderConfigurations));
+                var serializer = new XmlSerializer(typeof(KnownVoipProviderConfigurations));
                 var assembly = Assembly.GetExecutingAssembly();
                 // The manifest name is the default namespace plus the folder and file name, so
                 // moving or renaming the XML file changes it.
                 using (Stream stream = assembly.GetManifestResourceStream("VoIPProviderPlugin.ProviderConfigurations." + "KnownProviderConfigurations.xml"))
                 {
-                    var configs = (KnownVoipProviderConfigurations) s.Deserialize(stream);
+                    var configs = (KnownVoipProviderConfigurations) serializer.Deserialize(stream);
                     if (configs != null)
                         return configs;
                 }
