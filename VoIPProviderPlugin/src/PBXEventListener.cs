@@ -74,9 +74,7 @@ namespace VoIPProviderPlugin
                     {
                         if (provider.RemotePort == remoteEndpoint.Port)
                         {
-                            var loggerId = VoIPExtensionProvider.GetLoggerId(provider.ID);
-                            var logger = LogManager.GetLogger(loggerId);
-                            return logger;
+                            return LogManager.GetLogger(VoIPExtensionProvider.GetLoggerId(provider.ID));
                         }
                     }
                 }
