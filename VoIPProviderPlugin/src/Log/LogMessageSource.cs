@@ -56,9 +56,7 @@ namespace VoIPProviderPlugin.Log
             ILogEx.RegisterDebugCode(LogCodes.DebugSIPMessageSent, "SIP message sent: {0}");
             ILogEx.RegisterInfoCode(LogCodes.InfoStateChanged, "{0} state has changed to: {1}.");
             ILogEx.RegisterInfoCode(LogCodes.ErrorOccurred,"{0} state has changed to: {1}({2}).");
-            // This entry uses a literal code instead of a LogCodes member. It must not reuse a
-            // number that LogCodes already assigns.
-            ILogEx.RegisterInfoCode(21042, "Trying to re-register after {0} seconds.");
+            ILogEx.RegisterInfoCode(LogCodes.INFO_REREGISTER_TIMER, "Trying to re-register after {0} seconds.");
         }
     }
 }
