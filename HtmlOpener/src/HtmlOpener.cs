@@ -11,11 +11,11 @@ class HtmlOpener
         try
         {
             //Performs a remote call to the serive wizard service, retrieves the port, and launches a web browser
-            string binding = "net.tcp://localhost:32103/";
+            string address = "net.tcp://localhost:32103/";
             // The endpoint address is the base URI plus the contract's full type name, so the
             // service must listen on exactly that path for the call to connect.
-            binding += typeof(ISettingsWizardService).FullName;
-            ISettingsWizardService svc = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(), binding).CreateChannel();
+            address += typeof(ISettingsWizardService).FullName;
+            ISettingsWizardService svc = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(), address).CreateChannel();
             Process.Start(Browser(String.Format("http://localhost:{0}", svc.GetDefaultPort())));
         }
         catch(Exception e)
