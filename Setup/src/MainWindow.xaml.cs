@@ -223,8 +223,7 @@ namespace Setup
         {
             // Any process named devenv, compared case-insensitively, closes Setup before either
             // button can be used.
-            var p = System.Diagnostics.Process.GetProcesses();
-            foreach (var proc in p)
+            foreach (var proc in System.Diagnostics.Process.GetProcesses())
             {
                 if (proc.ProcessName.ToLower().Equals("devenv"))
                 {
