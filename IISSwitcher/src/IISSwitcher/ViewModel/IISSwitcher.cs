@@ -37,8 +37,8 @@ namespace IISSwitcher.ViewModel
 
             // The exit code alone is used: a non-zero result from appcmd means the ASP.NET managed
             // module entry could not be listed.
-            var res = ProcessWrapper.ExecuteForReturnCode(appCmdPath, "list config /section:globalModules /text:[name='ManagedEngine'].image");
-            if (res != 0) return CheckIISResult.AspNotInstalled;
+            var exitCode = ProcessWrapper.ExecuteForReturnCode(appCmdPath, "list config /section:globalModules /text:[name='ManagedEngine'].image");
+            if (exitCode != 0) return CheckIISResult.AspNotInstalled;
             return CheckIISResult.Ok;
         }
 
@@ -46,9 +46,9 @@ namespace IISSwitcher.ViewModel
         {
             // The phone system listens on a fixed local TCP port, and the endpoint path is the
             // contract's full type name, so both sides must agree on it.
-            var schannelFactory = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(),
+            var channelFactory = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(),
             String.Format("net.tcp://localhost:{0}/{1}", 32103, typeof(ISettingsWizardService).FullName));
-            var service = schannelFactory.CreateChannel();
+            var service = channelFactory.CreateChannel();
 
             if (service == null) return null;
 
