@@ -31,7 +31,7 @@ namespace IISSwitcher.ViewModel
         {
             // A missing key or value yields null, which is reported as IIS not installed; the cast
             // throws if the value is present but not a DWORD.
-            var iisVersion = (int?)Registry.GetValue(iisRegKey, valueName: "MajorVersion", defaultValue: (object)null);
+            var iisVersion = (int?)Registry.GetValue(iisRegKey, valueName: "MajorVersion", defaultValue: null);
             if (!iisVersion.HasValue) return CheckIISResult.NotInstalled;
             if (iisVersion < 7 && iisVersion.HasValue) return CheckIISResult.UnsupportedVersion;
 
@@ -159,7 +159,7 @@ namespace IISSwitcher.ViewModel
 
             if (dir32 == null)
             {
-                logger.Debug("Skip IIS register for a not found .NET 4 directory for 32 bit at {0}", (object)partialPath32);
+                logger.Debug("Skip IIS register for a not found .NET 4 directory for 32 bit at {0}", partialPath32);
             }
             else
             {
@@ -169,7 +169,7 @@ namespace IISSwitcher.ViewModel
 
             if (dir64 == null)
             {
-                logger.Debug("Skip IIS register for a not found .NET 4 directory for 64 bit at {0}", (object)partialPath64);
+                logger.Debug("Skip IIS register for a not found .NET 4 directory for 64 bit at {0}", partialPath64);
             }
             else
             {
