@@ -54,10 +54,10 @@ namespace RenlaLioService
                     if (assembly == typeof(ICoreService).Assembly)
                         continue;
                     var assemblyCatalog = new AssemblyCatalog(assembly);
-                    var parts = assemblyCatalog.Parts.Count();
+                    var partCount = assemblyCatalog.Parts.Count();
                     catalog.Catalogs.Add(assemblyCatalog);
-                    if (parts > 0)
-                        logger.InfoFormat("Plugin loaded: {0} ({1} parts)", Path.GetFileName(file), parts);
+                    if (partCount > 0)
+                        logger.InfoFormat("Plugin loaded: {0} ({1} parts)", Path.GetFileName(file), partCount);
                 }
                 catch (Exception ex)
                 {
