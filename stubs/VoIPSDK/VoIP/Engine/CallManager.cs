@@ -352,24 +352,24 @@ namespace Ozeki.VoIP.Engine
         /// <summary>The transferor's partner and the target leg's partner are joined in a new session; both transferor legs end.</summary>
         internal void AttendedTransfer(ServerCall transferor, ServerCall targetLeg)
         {
-            var s1 = transferor.Session;
-            var s2 = targetLeg.Session;
-            if (s1 == null || s2 == null || s1 == s2) { transferor.RaiseTransferState(TransferState.Failed); return; }
-            var transferee = s1.Other(transferor);
-            var target = s2.Other(targetLeg);
+            var transferorSession = transferor.Session;
+            var targetSession = targetLeg.Session;
+            if (transferorSession == null || targetSession == null || transferorSession == targetSession) { transferor.RaiseTransferState(TransferState.Failed); return; }
+            var transferee = transferorSession.Other(transferor);
+            var target = targetSession.Other(targetLeg);
             var filter = TransferFilter;
-            if (filter != null && !filter.IsAttendedTransferAllowed(s1, new SessionAttendedTransferEventArgs(transferor, transferee, target)))
+            if (filter != null && !filter.IsAttendedTransferAllowed(transferorSession, new SessionAttendedTransferEventArgs(transferor, transferee, target)))
             {
                 transferor.RaiseTransferState(TransferState.Failed);
                 return;
             }
-            var joined = new CallSession(this, transferee, target, null, s1.MasterSessionID, s1.SessionID, s1.Mode)
-            { TransferredSessionID = s1.SessionID, TransferredSessionID2 = s2.SessionID };
-            s1.SetState(SessionState.Transferring);
-            StopRingTimer(s1); StopRingTimer(s2);
-            lock (sync) { sessions.Remove(s1); sessions.Remove(s2); sessions.Add(joined); }
+            var joined = new CallSession(this, transferee, target, null, transferorSession.MasterSessionID, transferorSession.SessionID, transferorSession.Mode)
+            { TransferredSessionID = transferorSession.SessionID, TransferredSessionID2 = targetSession.SessionID };
+            transferorSession.SetState(SessionState.Transferring);
+            StopRingTimer(transferorSession); StopRingTimer(targetSession);
+            lock (sync) { sessions.Remove(transferorSession); sessions.Remove(targetSession); sessions.Add(joined); }
             transferee.Session = target.Session = joined;
-            foreach (var s in new[] { s1, s2 })
+            foreach (var s in new[] { transferorSession, targetSession })
             {
                 s.SetState(SessionState.Transferred);
                 var closed = SessionClosed;
