@@ -72,7 +72,7 @@ namespace Ozeki.VoIP.Engine
         public IBaseCall GetOtherCall(IBaseCall call)
         {
             var s = Find(call);
-            return s == null ? null : s.Other((ServerCall)(s.Caller.CallID == call.CallID ? s.Caller : s.Callee));
+            return s == null ? null : s.Other(s.Caller.CallID == call.CallID ? s.Caller : s.Callee);
         }
 
         public ISession GetSession(IBaseCall call) { return Find(call); }
