@@ -54,8 +54,7 @@ namespace Ozeki.VoIP
 
         public virtual Message Clone()
         {
-            var m = (Message)MemberwiseClone();
-            return m;
+            return (Message)MemberwiseClone();
         }
 
         /// <summary>A copy with new sender, recipient and content; a null argument keeps the current value
