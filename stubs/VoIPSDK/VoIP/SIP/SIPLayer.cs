@@ -288,14 +288,14 @@ namespace Ozeki.VoIP.Engine
             if (authorization == null && pbx.ProcessAuthenticationRequired(extension, authInfo)) { Challenge(l, from, request, false); return null; }
             if (authorization != null)
             {
-                var p = SIPMessageText.DigestParams(authorization);
+                var digest = SIPMessageText.DigestParams(authorization);
                 string nonce, realm;
-                p.TryGetValue("nonce", out nonce);
+                digest.TryGetValue("nonce", out nonce);
                 if (!FreshNonce(nonce)) { Challenge(l, from, request, true); return null; }
-                p.TryGetValue("username", out var user);
+                digest.TryGetValue("username", out var user);
                 extension.AuthName = user;
-                bool realmOk = p.TryGetValue("realm", out realm) && realm == config.Authentication_Realm;
-                extension.DigestCheck = (name, password, i) => realmOk && SIPMessageText.DigestMatches(p, request.Method, password);
+                bool realmOk = digest.TryGetValue("realm", out realm) && realm == config.Authentication_Realm;
+                extension.DigestCheck = (name, password, i) => realmOk && SIPMessageText.DigestMatches(digest, request.Method, password);
             }
             try { return process(authInfo); }
             finally { extension.DigestCheck = null; }
@@ -433,12 +433,12 @@ namespace Ozeki.VoIP.Engine
             var r = Request(line.Via, request.Method, request.Uri, request["From"], request["To"], request["Call-ID"], cseq);
             foreach (var h in request.Headers.Where(h => !r.Headers.Any(x => string.Equals(x.Key, h.Key, StringComparison.OrdinalIgnoreCase)))) r.Add(h.Key, h.Value);
             r.Body = request.Body;
-            var c = SIPMessageText.DigestParams(challenge[challenge.Code == 407 ? "Proxy-Authenticate" : "WWW-Authenticate"]);
-            var p = new Dictionary<string, string> { { "username", string.IsNullOrEmpty(account.AuthName) ? account.UserName : account.AuthName }, { "uri", request.Uri } };
-            foreach (var name in new[] { "realm", "nonce", "opaque" }) if (c.ContainsKey(name)) p[name] = c[name];
-            if (c.ContainsKey("qop")) { p["qop"] = "auth"; p["nc"] = "00000001"; p["cnonce"] = NewId(); }
-            p["response"] = SIPMessageText.Digest(p, request.Method, account.Password);
-            r.Add(challenge.Code == 407 ? "Proxy-Authorization" : "Authorization", "Digest " + string.Join(", ", p.Select(x => x.Key + (x.Key == "qop" || x.Key == "nc" ? "=" + x.Value : "=\"" + x.Value + "\""))) + ", algorithm=MD5");
+            var challengeParams = SIPMessageText.DigestParams(challenge[challenge.Code == 407 ? "Proxy-Authenticate" : "WWW-Authenticate"]);
+            var credentials = new Dictionary<string, string> { { "username", string.IsNullOrEmpty(account.AuthName) ? account.UserName : account.AuthName }, { "uri", request.Uri } };
+            foreach (var name in new[] { "realm", "nonce", "opaque" }) if (challengeParams.ContainsKey(name)) credentials[name] = challengeParams[name];
+            if (challengeParams.ContainsKey("qop")) { credentials["qop"] = "auth"; credentials["nc"] = "00000001"; credentials["cnonce"] = NewId(); }
+            credentials["response"] = SIPMessageText.Digest(credentials, request.Method, account.Password);
+            r.Add(challenge.Code == 407 ? "Proxy-Authorization" : "Authorization", "Digest " + string.Join(", ", credentials.Select(x => x.Key + (x.Key == "qop" || x.Key == "nc" ? "=" + x.Value : "=\"" + x.Value + "\""))) + ", algorithm=MD5");
             return r;
         }
 
