@@ -1,5 +1,5 @@
 // Stands in for the ExpressionSerialization library (LINQ expression trees to XML), which no
-// registry serves. 007's ConfigurationManager only names the type: CreateSerializer returns null
+// registry serves. OPSSDKPlugin's ConfigurationManager only names the type: CreateSerializer returns null
 // and nothing calls it, so the stand-in has no members.
 namespace ExpressionSerialization
 {

@@ -1,4 +1,4 @@
-// Stand-in for Mommosoft.Capi (CAPI 2.0 access to ISDN cards), written from how 022 ElraRio uses it.
+// Stand-in for Mommosoft.Capi (CAPI 2.0 access to ISDN cards), written from how ElraRio uses it.
 // No ISDN card or CAPI driver can be had here, so the stand-in offers one loopback controller (ID 1):
 // a call made on it arrives as an incoming call at the application listening on it; answering,
 // rejecting and hanging up change the state of both ends, and B-channel data and DTMF digits sent on

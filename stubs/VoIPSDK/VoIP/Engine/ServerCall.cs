@@ -28,7 +28,7 @@ namespace Ozeki.VoIP.Engine
             CallID = "call-" + System.Threading.Interlocked.Increment(ref lastId) + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        /// <summary>A SIP leg's id is its dialog's Call-ID (SIPLayer): the packet filter (025 SipRtpFilter) ties a session to its SIP messages by it.</summary>
+        /// <summary>A SIP leg's id is its dialog's Call-ID (SIPLayer): the packet filter (ZenvoNo's SipRtpFilter) ties a session to its SIP messages by it.</summary>
         public string CallID { get; internal set; }
         public IExtensionBase Owner { get; internal set; }
         public DialInfo DialInfo { get; private set; }

@@ -1,5 +1,5 @@
 // Stand-in for the maker's SIP/media engine (VoIPSDK): the PBX base class the application derives from
-// (025's CaldeLio). Start builds the in-memory engine services handed out by GetService; the protected
+// (ZenvoNo's CaldeLio). Start builds the in-memory engine services handed out by GetService; the protected
 // virtual hooks are where the application decides on registrations, authentication, messages and calls.
 // The SIP layer (SIP/SIPLayer.cs) listens at the SetListenPort endpoints and drives the internal Process* entry points.
 using System;
