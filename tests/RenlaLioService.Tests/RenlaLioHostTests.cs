@@ -109,7 +109,7 @@ namespace RenlaLioService.Tests
             }
         }
 
-        /// <summary>The MySQL data source (012, 008) gets the provider that the service's config registers.</summary>
+        /// <summary>The MySQL data source (OzDatabasePlugin, VelraVia) gets the provider that the service's config registers.</summary>
         [Fact]
         public void TheMySqlDataSourceFindsItsProvider()
         {
