@@ -138,11 +138,11 @@ namespace VoIPProviderPlugin.GUI
             }
         }
 
-        private SIPMappingConfig GetProviderMapping(string str)
+        private SIPMappingConfig GetProviderMapping(string mappingText)
         {
             // One mapping per line, as Header;Property;Value. Lines with any other field count are
             // skipped silently, including blank lines and values that contain ';'.
-            string[] allLines = str.Split('\n');
+            string[] allLines = mappingText.Split('\n');
             var mappings = new SIPMappingConfig();
             foreach (var line in allLines)
             {
