@@ -74,9 +74,7 @@ namespace VoIPProviderPlugin
                     {
                         if (provider.RemotePort == remoteEndpoint.Port)
                         {
-                            var loggerId = VoIPExtensionProvider.GetLoggerId(provider.ID);
-                            var logger = LogManager.GetLogger(loggerId);
-                            return logger;
+                            return LogManager.GetLogger(VoIPExtensionProvider.GetLoggerId(provider.ID));
                         }
                     }
                 }
@@ -96,9 +94,9 @@ namespace VoIPProviderPlugin
                 {
                     return false;
                 }
-                var address0 = Dns.GetHostAddresses(voipProviderDomain)[0];
-                var address1 = IPAddress.Parse(remoteAddress);
-                return address0.Equals(address1);
+                var domainAddress = Dns.GetHostAddresses(voipProviderDomain)[0];
+                var remoteIPAddress = IPAddress.Parse(remoteAddress);
+                return domainAddress.Equals(remoteIPAddress);
             }
             catch (System.Exception)
             {

@@ -48,8 +48,8 @@ namespace VoIPProviderPlugin.GUI
                 var name = val.ToString();
                 if (availProperties.Contains(name))
                 {
-                    var dn = enumType.GetEnumDisplayName(name);
-                    result.Add(name, dn);
+                    var displayName = enumType.GetEnumDisplayName(name);
+                    result.Add(name, displayName);
                 }
             }
             return Json(result);
@@ -138,11 +138,11 @@ namespace VoIPProviderPlugin.GUI
             }
         }
 
-        private SIPMappingConfig GetProviderMapping(string str)
+        private SIPMappingConfig GetProviderMapping(string mappingText)
         {
             // One mapping per line, as Header;Property;Value. Lines with any other field count are
             // skipped silently, including blank lines and values that contain ';'.
-            string[] allLines = str.Split('\n');
+            string[] allLines = mappingText.Split('\n');
             var mappings = new SIPMappingConfig();
             foreach (var line in allLines)
             {

@@ -31,14 +31,14 @@ namespace IISSwitcher.ViewModel
         {
             // A missing key or value yields null, which is reported as IIS not installed; the cast
             // throws if the value is present but not a DWORD.
-            var iisVersion = (int?)Registry.GetValue(iisRegKey, valueName: "MajorVersion", defaultValue: (object)null);
+            var iisVersion = (int?)Registry.GetValue(iisRegKey, valueName: "MajorVersion", defaultValue: null);
             if (!iisVersion.HasValue) return CheckIISResult.NotInstalled;
             if (iisVersion < 7 && iisVersion.HasValue) return CheckIISResult.UnsupportedVersion;
 
             // The exit code alone is used: a non-zero result from appcmd means the ASP.NET managed
             // module entry could not be listed.
-            var res = ProcessWrapper.ExecuteForReturnCode(appCmdPath, "list config /section:globalModules /text:[name='ManagedEngine'].image");
-            if (res != 0) return CheckIISResult.AspNotInstalled;
+            var exitCode = ProcessWrapper.ExecuteForReturnCode(appCmdPath, "list config /section:globalModules /text:[name='ManagedEngine'].image");
+            if (exitCode != 0) return CheckIISResult.AspNotInstalled;
             return CheckIISResult.Ok;
         }
 
@@ -46,9 +46,9 @@ namespace IISSwitcher.ViewModel
         {
             // The phone system listens on a fixed local TCP port, and the endpoint path is the
             // contract's full type name, so both sides must agree on it.
-            var schannelFactory = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(),
+            var channelFactory = new ChannelFactory<ISettingsWizardService>(new NetTcpBinding(),
             String.Format("net.tcp://localhost:{0}/{1}", 32103, typeof(ISettingsWizardService).FullName));
-            var service = schannelFactory.CreateChannel();
+            var service = channelFactory.CreateChannel();
 
             if (service == null) return null;
 
@@ -159,7 +159,7 @@ namespace IISSwitcher.ViewModel
 
             if (dir32 == null)
             {
-                logger.Debug("Skip IIS register for a not found .NET 4 directory for 32 bit at {0}", (object)partialPath32);
+                logger.Debug("Skip IIS register for a not found .NET 4 directory for 32 bit at {0}", partialPath32);
             }
             else
             {
@@ -169,7 +169,7 @@ namespace IISSwitcher.ViewModel
 
             if (dir64 == null)
             {
-                logger.Debug("Skip IIS register for a not found .NET 4 directory for 64 bit at {0}", (object)partialPath64);
+                logger.Debug("Skip IIS register for a not found .NET 4 directory for 64 bit at {0}", partialPath64);
             }
             else
             {
