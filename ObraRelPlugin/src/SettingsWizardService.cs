@@ -86,8 +86,7 @@ namespace ObraRelPlugin
             try
             {
                 string english = CultureInfo.CurrentCulture.EnglishName;
-                var countryEnglishName = english.Substring(english.IndexOf('(') + 1, english.LastIndexOf(')') - english.IndexOf('(') - 1);
-                return countryEnglishName;
+                return english.Substring(english.IndexOf('(') + 1, english.LastIndexOf(')') - english.IndexOf('(') - 1);
             }
             catch
             {
@@ -339,7 +338,7 @@ namespace ObraRelPlugin
             EmailConfig newEmailConfigInfo = new EmailConfig(
                 settings.SMTPServerName,
                 settings.Port,
-                (VeltaBex.Config.Email.AuthenticationType)Enum.Parse(typeof(VeltaBex.Config.Email.AuthenticationType), ((CalroLor.ConfigEnums.AuthenticationType)settings.AuthenticationType).ToString()),
+                (VeltaBex.Config.Email.AuthenticationType)Enum.Parse(typeof(VeltaBex.Config.Email.AuthenticationType), settings.AuthenticationType.ToString()),
                 (VeltaBex.Config.Email.SSLType)Enum.Parse(typeof(VeltaBex.Config.Email.SSLType), settings.SSLType.ToString()),
                 settings.UserName,
                 settings.Password,
