@@ -173,7 +173,7 @@ namespace ObraRelPlugin
 
             if (userConfig == null)
             {
-                this.userConfigStore.Add(new VeltaBex.GUI.User.UserConfig(username, password, firstName, lastName, emailAddress, "007"));
+                this.userConfigStore.Add(new VeltaBex.GUI.User.UserConfig(username, password, firstName, lastName, emailAddress, VeltaBex.Config.ACL.ACLConfigDefaultProfileIDs.AdminProfile));
                 return;
             }
 
@@ -181,7 +181,7 @@ namespace ObraRelPlugin
             userConfig.ContactDetails.FirstName = firstName;
             userConfig.ContactDetails.LastName = lastName;
             userConfig.ContactDetails.BusinessEmail = emailAddress;
-            userConfig.AccessProfileId = "007";
+            userConfig.AccessProfileId = VeltaBex.Config.ACL.ACLConfigDefaultProfileIDs.AdminProfile;
             this.userConfigStore.Modify(userConfig);
         }
 
