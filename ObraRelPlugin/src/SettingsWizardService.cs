@@ -152,15 +152,15 @@ namespace ObraRelPlugin
         /// <summary>
         /// Increases the number of sent messages.
         /// </summary>
-        public void IncSentMessageNumber(string localExtensionName,int num=1)
+        public void IncSentMessageNumber(string localExtensionName,int numberOfSentEmail=1)
         {
-            var extensionNumber = this.extensionContainer.GetExtension(localExtensionName);
-            VeltaBex.Config.Email.EmailConfig customExtensionNumber = this.emailConfigStore.Get(localExtensionName);
+            var extension = this.extensionContainer.GetExtension(localExtensionName);
+            VeltaBex.Config.Email.EmailConfig emailConfig = this.emailConfigStore.Get(localExtensionName);
 
-            if (extensionNumber != null && customExtensionNumber != null)
+            if (extension != null && emailConfig != null)
             {
-                customExtensionNumber.NumberOfSentMessages += num;
-                this.emailConfigStore.Modify(customExtensionNumber);
+                emailConfig.NumberOfSentMessages += numberOfSentEmail;
+                this.emailConfigStore.Modify(emailConfig);
             }
         }
 
@@ -219,9 +219,9 @@ namespace ObraRelPlugin
             manager.EnqueueMessage(msg);
         }
 
-        public static string GetWelcomeEmailBody(string costumerName, string ip, int port)
+        public static string GetWelcomeEmailBody(string customerName, string ip, int port)
         {
-            return @"Dear " + costumerName + @",<br>
+            return @"Dear " + customerName + @",<br>
                 <br>
                 Congratulations on your successfull installation of Ozeki Phone System XE. This PBX is <br>
                 the most advanced PBX system for Windows today. It is an excellent choice to operate<br> 
@@ -319,8 +319,8 @@ namespace ObraRelPlugin
         /// Sets the email settings.
         /// </summary>
         /// <param name="settings">The email settings.</param>
-        /// <param name="numerOfSentEmail">The number of sent email.</param>
-        public void SetEmailSettings(EmailSettings settings, int numerOfSentEmail)
+        /// <param name="numberOfSentEmail">The number of sent email.</param>
+        public void SetEmailSettings(EmailSettings settings, int numberOfSentEmail)
         {
             AdminInfo adminInfo = this.GetDefaultAdminInfo();
             string adminEmail = null;
@@ -351,7 +351,7 @@ namespace ObraRelPlugin
             {
                 newEmailConfigInfo.Enabled = true;
                 newEmailConfigInfo.ID = settings.LocalExtension;
-                newEmailConfigInfo.NumberOfSentMessages = numerOfSentEmail;
+                newEmailConfigInfo.NumberOfSentMessages = numberOfSentEmail;
                 RuleInfo rule = new RuleInfo()
                 {
                     Source = new RuleSource(VeltaBex.Config.DialPlan.SourceType.AnyExtension, string.Empty),
@@ -370,7 +370,7 @@ namespace ObraRelPlugin
             else
             {
                 newEmailConfigInfo.Enabled = oldEmailConfigInfo.Enabled;
-                newEmailConfigInfo.NumberOfSentMessages = oldEmailConfigInfo.NumberOfSentMessages + numerOfSentEmail;
+                newEmailConfigInfo.NumberOfSentMessages = oldEmailConfigInfo.NumberOfSentMessages + numberOfSentEmail;
                 this.emailConfigStore.Modify(newEmailConfigInfo);
             }
         }
