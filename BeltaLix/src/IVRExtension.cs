@@ -42,7 +42,7 @@ namespace BeltaLix
             // only result treated as valid.
             var engine = new GartaTorEngine(null);
             var result = engine.IsValidSyntax(config.IncomingGartaTor, true);
-            if (result.Code != 200)
+            if (result.Code != (int)ResponseCodes.Ok)
             {
                 logger.WarnFormat("Invalid Gartator syntax: {0}, {1}", result.Code, result.Message);
                 IsValidGartaTor = false;
