@@ -23,9 +23,9 @@ namespace BeltaLix
 
         public void Start()
         {
-            foreach (var c in gartatorExtensionConfigStore.GetAll())
+            foreach (var config in gartatorExtensionConfigStore.GetAll())
             {
-                AddExtension(c);
+                AddExtension(config);
             }
             // Handlers are attached only after the startup pass, so existing entries go through
             // AddExtension once.
@@ -63,30 +63,30 @@ namespace BeltaLix
             }
         }
 
-        private void AddExtension(GartaTorExtensionConfig e)
+        private void AddExtension(GartaTorExtensionConfig config)
         {
             // Disabled entries are never registered, whether they come from startup or from an
             // added event.
-            if (e.Enabled == false)
+            if (config.Enabled == false)
             {
                 return;
             }
-            IExtensionBase extension = extensionContainer.GetExtension(e.ID);
+            IExtensionBase extension = extensionContainer.GetExtension(config.ID);
             if (extension == null)
             {
-                extensionContainer.TryAddExtension(new IVRExtension(e));
+                extensionContainer.TryAddExtension(new IVRExtension(config));
             }
             else if (extension is IVRExtension)
             {
-                (extension as IVRExtension).Modify(e);
+                (extension as IVRExtension).Modify(config);
             }
         }
 
-        private void RemoveExtension(GartaTorExtensionConfig e)
+        private void RemoveExtension(GartaTorExtensionConfig config)
         {
             // Removal goes by ID alone, so whatever extension holds that ID is removed, whatever
             // its type.
-            IExtensionBase extension = extensionContainer.GetExtension(e.ID);
+            IExtensionBase extension = extensionContainer.GetExtension(config.ID);
             if (extension != null)
             {
                 extensionContainer.TryRemoveExtension(extension);
