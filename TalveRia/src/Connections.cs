@@ -274,9 +274,9 @@ namespace TalveRia
                     return false;
                 }
 
-                var ipaddress1 = System.Net.Dns.GetHostAddresses(voipProviderDomain)[0];
-                var ipaddress2 = System.Net.IPAddress.Parse(remoteAddress);
-                return ipaddress1.Equals(ipaddress2);
+                var providerAddress = System.Net.Dns.GetHostAddresses(voipProviderDomain)[0];
+                var remoteIPAddress = System.Net.IPAddress.Parse(remoteAddress);
+                return providerAddress.Equals(remoteIPAddress);
             }
             catch (Exception)
             {

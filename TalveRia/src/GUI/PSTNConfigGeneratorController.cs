@@ -170,22 +170,22 @@ namespace TalveRia.GUI
         /// </summary>
         public JsonResult GetFieldMapping(string sipfield)
         {
-            var field = typeof(SIPHeaderPart);
-            var member = field.GetMember(sipfield);
+            var headerPartType = typeof(SIPHeaderPart);
+            var member = headerPartType.GetMember(sipfield);
             AssignablePropertiesAttribute atr = member[0].GetCustomMemberAttribute<AssignablePropertiesAttribute>();
 
             var list = (atr != null) ? atr.Properties : new List<string>();
 
             Dictionary<string, string> items = new Dictionary<string, string>();
 
-            var sipfieldType = typeof(SIPMappingProperty);
-            foreach (var value in Enum.GetValues(sipfieldType))
+            var mappingPropertyType = typeof(SIPMappingProperty);
+            foreach (var value in Enum.GetValues(mappingPropertyType))
             {
                 string valueId = value.ToString();
 
                 if (list.Contains(valueId))
                 {
-                    string displayName = sipfieldType.GetEnumDisplayName(valueId);
+                    string displayName = mappingPropertyType.GetEnumDisplayName(valueId);
                     items.Add(valueId, displayName);
                 }
             }
@@ -228,9 +228,9 @@ namespace TalveRia.GUI
 
             if (config.Mode == PSTNMode.SIPTrunk)
             {
-                var apiRegex = new System.Text.RegularExpressions.Regex(@"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$");
+                var ipAddressRegex = new System.Text.RegularExpressions.Regex(@"^(([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])\.){3}([0-9]|[1-9][0-9]|1[0-9]{2}|2[0-4][0-9]|25[0-5])$");
 
-                if (config.GatewayAddress == null || !apiRegex.IsMatch(config.GatewayAddress))
+                if (config.GatewayAddress == null || !ipAddressRegex.IsMatch(config.GatewayAddress))
                 {
                     validationResults.Add(new ValidationResult("GatewayAddress","IP address is not valid."));
                 }

@@ -166,11 +166,11 @@ namespace TalveRia.GUI
 
             // as yields null for an extension that is not an ISIPExtension, so registration mode
             // then reports "Not connected".
-            var isipExtension = extensionContainer.GetExtension(id) as ISIPExtension;
+            var sipExtension = extensionContainer.GetExtension(id) as ISIPExtension;
 
             if (config.Mode == PSTNMode.SIPClient)
             {
-                if (isipExtension == null)
+                if (sipExtension == null)
                 {
                     return string.Format("Not connected. Last: {0}", config.LastIPAddress ?? "Unknown");
                 }
@@ -182,11 +182,11 @@ namespace TalveRia.GUI
 
             // Reached only in registration mode with a live ISIPExtension. The result is the
             // remote IP, followed by the user agent in parentheses when one is known.
-            string str = isipExtension.InstanceInfo.Transport.RemoteEndPoint.Address.ToString();
+            string str = sipExtension.InstanceInfo.Transport.RemoteEndPoint.Address.ToString();
 
-            if (!string.IsNullOrEmpty(isipExtension.InstanceInfo.UserAgent))
+            if (!string.IsNullOrEmpty(sipExtension.InstanceInfo.UserAgent))
             {
-                str = string.Format("{0} ({1})", str, isipExtension.InstanceInfo.UserAgent);
+                str = string.Format("{0} ({1})", str, sipExtension.InstanceInfo.UserAgent);
             }
 
             return str;
