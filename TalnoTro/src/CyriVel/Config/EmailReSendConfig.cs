@@ -49,8 +49,7 @@ namespace CyriVel.Config
                 // previous value. A negative count throws, as intervals is indexed with it.
                 if (countOfAttempt < intervals.Length + 120)
                 {
-                    var current = DateTime.Now;
-                    NextAttempt = current.Add(countOfAttempt < intervals.Length ? new TimeSpan(0, 0, intervals[countOfAttempt], 0) : new TimeSpan(0, 0, 60, 0));
+                    NextAttempt = DateTime.Now.Add(countOfAttempt < intervals.Length ? new TimeSpan(0, 0, intervals[countOfAttempt], 0) : new TimeSpan(0, 0, 60, 0));
                 }
             }
         }
@@ -94,13 +93,13 @@ namespace CyriVel.Config
             // Both lists stay empty when the header is missing. The parameterless constructor
             // leaves them null.
             ReplyToList = new List<String>();
-            ReplyToHeaderList replyTo = (ReplyToHeaderList)emailMessage.GetHeader<ReplyToHeaderList>();
+            ReplyToHeaderList replyTo = emailMessage.GetHeader<ReplyToHeaderList>();
             if (replyTo != null)
                 foreach (String entry in replyTo.ReplyToList)
                     ReplyToList.Add(entry);
 
             CcToList = new List<String>();
-            CcHeaderList cc = (CcHeaderList)emailMessage.GetHeader<CcHeaderList>();
+            CcHeaderList cc = emailMessage.GetHeader<CcHeaderList>();
             if (cc != null)
                 foreach (String entry in cc.CcToList)
                     CcToList.Add(entry);
