@@ -61,10 +61,10 @@ namespace TalnoTro
 
             foreach (EmailConfig config in emailConfigStore.GetAll())
             {
-                var actEmailExtension = new EmailExtension(config);
+                var emailExtension = new EmailExtension(config);
                 if (config.Enabled && !emailExtensions.ContainsKey(config.ID))
                 {
-                    AddExtension(actEmailExtension);
+                    AddExtension(emailExtension);
                 }
             }
             ILogEx.LogWithCode(logger, LogCodes.InfoServiceStarted);
@@ -128,18 +128,18 @@ namespace TalnoTro
 
         void emailConfigStore_CollectionItemRemoved(object sender, EmailConfig e)
         {
-            var actEmailExtension = GetExtension(e.ID);
-            if (actEmailExtension == null)
+            var emailExtension = GetExtension(e.ID);
+            if (emailExtension == null)
             {
                 return;
             }
-            RemoveExtension(actEmailExtension.ExtensionID);
+            RemoveExtension(emailExtension.ExtensionID);
         }
 
         void emailConfigStore_CollectionItemAdded(object sender, EmailConfig e)
         {
-            var actEmailExtension = GetExtension(e.ID);
-            if (actEmailExtension == null)
+            var emailExtension = GetExtension(e.ID);
+            if (emailExtension == null)
             {
                 // A newly added config is marked enabled on the event's own object before its
                 // extension is created.

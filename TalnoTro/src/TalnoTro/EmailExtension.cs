@@ -340,8 +340,8 @@ namespace TalnoTro
             // client again.
             smtpClients.Add(smtpClient);
             try {
-                System.Net.Mail.SendCompletedEventHandler TempOperatortoAvoidNullRefEx = null;
-                TempOperatortoAvoidNullRefEx = delegate(object sender, AsyncCompletedEventArgs e)
+                System.Net.Mail.SendCompletedEventHandler sendCompletedHandler = null;
+                sendCompletedHandler = delegate(object sender, AsyncCompletedEventArgs e)
                 {
                     // emailMessage.IsBodyHtml property call goes to null in try catch block when category high speeded e-mail sent
                     try{
@@ -401,8 +401,8 @@ namespace TalnoTro
                         // Debug code for more detailed SMTP information
                         // Going to telnet after success sending
                         try {
-                            Telnet t = new Telnet();
-                            string welcomeMessage = t.DoTelnet(emailConfig.SMTPServerName, emailConfig.Port, emailConfig.UserName, emailConfig.Password);
+                            Telnet telnet = new Telnet();
+                            string welcomeMessage = telnet.DoTelnet(emailConfig.SMTPServerName, emailConfig.Port, emailConfig.UserName, emailConfig.Password);
                             if (welcomeMessage != null)
                                 emailConfig.ClientInfo = welcomeMessage.StartsWith("Cannot") ? welcomeMessage : welcomeMessage.Remove(0, 4).TrimEnd('\0');
                         }
@@ -416,7 +416,7 @@ namespace TalnoTro
                 
                     }
                 };
-                smtpClient.SendCompleted += TempOperatortoAvoidNullRefEx;
+                smtpClient.SendCompleted += sendCompletedHandler;
                 MailMessage preparedEmail = emailExtensionHelper.CreateMailMessageFromEmailMessage(emailMessage, emailConfig);
                 // Config is persisted before the send, independent of the outcome.
                 emailConfigstore.Modify(emailConfig);
@@ -493,8 +493,8 @@ namespace TalnoTro
                     alreadySentEarlierEmail.Attachments.Clear();
                     // We have to release the attachments streams and make the attachment only for path to prevent a memory leak
                     emailMessage.ReleaseAttachmentsStreams();
-                    foreach (AttachmentWithFilePath i in emailMessage.AttachmentsWithFilePaths){
-                        alreadySentEarlierEmail.Attachments.Add(new KeyValueHelperForEmailResendConfig(i.Filepath, i.Attachment.Name));
+                    foreach (AttachmentWithFilePath attachment in emailMessage.AttachmentsWithFilePaths){
+                        alreadySentEarlierEmail.Attachments.Add(new KeyValueHelperForEmailResendConfig(attachment.Filepath, attachment.Attachment.Name));
                     }
                     
                     alreadySentEarlierEmail.CountOfAttempt += 1; // increase attempt count for next try
@@ -509,7 +509,7 @@ namespace TalnoTro
                 // Falls back to loopback when no address is found, so the test body always has an
                 // IP.
                 var ipAddress = IPAddressInfo.GetIpAddress() ?? "127.0.0.1";
-                MailMessage preperedEmail = new MailMessage(config.DefaultSenderAddress, config.DefaultSenderAddress,
+                MailMessage preparedEmail = new MailMessage(config.DefaultSenderAddress, config.DefaultSenderAddress,
                     "Contoso PBX - Testing e-mail provider",
                     Constants.GetTestEmailBody(config.ID, ipAddress, emailExtensionHelper.GetDefaultPort(), emailConfig.NumberOfSentMessages + 1)) {
                         SubjectEncoding = System.Text.Encoding.UTF8,
@@ -519,7 +519,7 @@ namespace TalnoTro
 
                 // Synchronous Send, so the caller blocks until the server answers or the client
                 // times out.
-                smtpClient.Send(preperedEmail);
+                smtpClient.Send(preparedEmail);
 
                 emailConfig.NumberOfSentMessages += 1;
                 emailConfig.SetIsValidSmtPtoTrue();

@@ -100,13 +100,13 @@ namespace TalnoTro
                 return 7777;
             }
 
-            var ipInsecure = pbxConfig.BindingInfos.FirstOrDefault(item => item.IsSecured == false);
-            if (ipInsecure == null)
+            var insecureBinding = pbxConfig.BindingInfos.FirstOrDefault(item => item.IsSecured == false);
+            if (insecureBinding == null)
             {
                 return 7777;
             }
 
-            return ipInsecure.ListenedPort;
+            return insecureBinding.ListenedPort;
         }
 
         /// <summary>

@@ -87,12 +87,12 @@ namespace TalnoTro
                     {
                         // This is the server's first reply, or null if nothing arrives within one
                         // second.
-                        string temp = ReadOut();
-                        if (string.IsNullOrWhiteSpace(username) || string.IsNullOrWhiteSpace(username) || (temp != null && temp.StartsWith("220")))
+                        string reply = ReadOut();
+                        if (string.IsNullOrWhiteSpace(username) || string.IsNullOrWhiteSpace(username) || (reply != null && reply.StartsWith("220")))
                         {
-                            return temp;
+                            return reply;
                         }
-                        return temp;
+                        return reply;
                     }
                 }
             }

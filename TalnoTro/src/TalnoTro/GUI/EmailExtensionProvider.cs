@@ -189,16 +189,16 @@ namespace TalnoTro.GUI
             {
                 // The first space-separated word of ClientInfo goes on its own line and the
                 // remaining words go in parentheses below it.
-                string[] splited = config.ClientInfo.Split(' ');
+                string[] words = config.ClientInfo.Split(' ');
                 string connectionDescription = String.Empty;
                 try
                 {
-                    connectionDescription += splited[0] + "<br>(";
-                    for (int i = 1; i < splited.Length; i++)
+                    connectionDescription += words[0] + "<br>(";
+                    for (int i = 1; i < words.Length; i++)
                     {
-                        connectionDescription += splited[i] + " ";
+                        connectionDescription += words[i] + " ";
                     }
-                    if (splited.Length > 1)
+                    if (words.Length > 1)
                         connectionDescription = connectionDescription.TrimEnd();
                     connectionDescription += ")";
                 }
