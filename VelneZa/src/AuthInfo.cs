@@ -24,8 +24,7 @@ namespace VelneZa
                 // The decrypted layout is "address|password", the same one GenerateEncryptedString
                 // writes.
                 var infos = decryptedAuthId.Split('|');
-                var authInfo = new AuthInfo(infos[0], infos[1]);
-                return authInfo;
+                return new AuthInfo(infos[0], infos[1]);
             }
             catch (Exception)
             {

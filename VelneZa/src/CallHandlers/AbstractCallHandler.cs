@@ -334,8 +334,7 @@ namespace VelneZa.CallHandlers
             {
                 return null;
             }
-            var handler = CallHandlerContainer.Instance.TryGet(otherPartyCallId);
-            return handler;
+            return CallHandlerContainer.Instance.TryGet(otherPartyCallId);
         }
 
         /// <summary>

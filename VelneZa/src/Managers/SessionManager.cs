@@ -201,8 +201,7 @@ namespace VelneZa.Managers
                         sessionId = sah.SessionId;
                     }
 
-                    var pluginClient = (RTMPClient) sender;
-                    pluginClient.StartListenRequestFullfilled(sessionId, streamName);
+                    client.StartListenRequestFullfilled(sessionId, streamName);
                 }
             }
             catch
