@@ -104,7 +104,7 @@ namespace VelneZa.CallHandlers
 
             // Session events come from the whole call manager; the handlers filter by this call's
             // id.
-            callManager.SessionCreated += callManager_SessionEstablished;
+            callManager.SessionCreated += callManager_SessionCreated;
             callManager.SessionClosed += callManager_SessionClosed;
         }
 
@@ -213,7 +213,7 @@ namespace VelneZa.CallHandlers
                 }
 
                 callManager.SessionClosed -= callManager_SessionClosed;
-                callManager.SessionCreated -= callManager_SessionEstablished;
+                callManager.SessionCreated -= callManager_SessionCreated;
 
                 // Raised last, only after cleanup. It is not raised on a repeat Stop or when an
                 // earlier step throws.
@@ -474,7 +474,7 @@ namespace VelneZa.CallHandlers
             e.Item.SessionStateChanged -= Session_SessionStateChanged;
         }
 
-        private void callManager_SessionEstablished(object sender, VoIPEventArgs<ISession> e)
+        private void callManager_SessionCreated(object sender, VoIPEventArgs<ISession> e)
         {
             // Only sessions that include this call are watched.
             if (e.Item.CalleeInfo.CallID == CallId || e.Item.CallerInfo.CallID == CallId)

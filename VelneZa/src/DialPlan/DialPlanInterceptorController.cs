@@ -13,7 +13,7 @@ namespace VelneZa.DialPlan
     {
         public const string Name = "DialPlanInterceptor";
 
-        protected override string JavascripSourceFileName
+        protected override string JavascriptSourceFileName
         {
             get
             {

@@ -46,7 +46,7 @@ namespace VelneZa.Managers
 
             foreach (RTMPClient c in _rtmpClientContainer.GetRtmpClients())
             {
-                c.GetExtensionStatusRequestReceived += ItemOnGetExtensionStatusRequestReceived;
+                c.GetExtensionStatusRequestReceived += RtmpClientOnGetExtensionStatusRequestReceived;
                 c.GetExtensionInfoRequestReceived += RtmpClientOnGetExtensionInfoRequestReceived;
                 c.GetExtensionInfosRequestReceived += RtmpClientOnGetExtensionInfosRequestReceived;
             }
@@ -195,7 +195,7 @@ namespace VelneZa.Managers
         /// <param name="voIPEventArgs">The removed client</param>
         private void RtmpClientContainerOnRtmpClientRemoved(object sender, VoIPEventArgs<RTMPClient> voIPEventArgs)
         {
-            voIPEventArgs.Item.GetExtensionStatusRequestReceived -= ItemOnGetExtensionStatusRequestReceived;
+            voIPEventArgs.Item.GetExtensionStatusRequestReceived -= RtmpClientOnGetExtensionStatusRequestReceived;
             voIPEventArgs.Item.GetExtensionInfoRequestReceived -= RtmpClientOnGetExtensionInfoRequestReceived;
             voIPEventArgs.Item.GetExtensionInfosRequestReceived -= RtmpClientOnGetExtensionInfosRequestReceived;
         }
@@ -207,7 +207,7 @@ namespace VelneZa.Managers
         /// <param name="voIPEventArgs">The added client</param>
         private void RtmpClientContainerOnRtmpClientAdded(object sender, VoIPEventArgs<RTMPClient> voIPEventArgs)
         {
-            voIPEventArgs.Item.GetExtensionStatusRequestReceived += ItemOnGetExtensionStatusRequestReceived;
+            voIPEventArgs.Item.GetExtensionStatusRequestReceived += RtmpClientOnGetExtensionStatusRequestReceived;
             voIPEventArgs.Item.GetExtensionInfoRequestReceived += RtmpClientOnGetExtensionInfoRequestReceived;
             voIPEventArgs.Item.GetExtensionInfosRequestReceived += RtmpClientOnGetExtensionInfosRequestReceived;
         }
@@ -217,7 +217,7 @@ namespace VelneZa.Managers
         /// </summary>
         /// <param name="sender">Sender of the event</param>
         /// <param name="voIPEventArgs">Extension id which status is requested</param>
-        private void ItemOnGetExtensionStatusRequestReceived(object sender, VoIPEventArgs<string> voIPEventArgs)
+        private void RtmpClientOnGetExtensionStatusRequestReceived(object sender, VoIPEventArgs<string> voIPEventArgs)
         {
             var client = sender as RTMPClient;
             if (client == null)

@@ -33,7 +33,7 @@ namespace VelneZa.Managers
 
             foreach (RTMPClient client in _rtmpClientContainer.GetRtmpClients())
             {
-                client.SendMessageRequestReceived += ItemOnSendMessageRequestReceived;
+                client.SendMessageRequestReceived += RtmpClientOnSendMessageRequestReceived;
             }
         }
 
@@ -44,7 +44,7 @@ namespace VelneZa.Managers
         /// <param name="voIPEventArgs">The removed client</param>
         private void RtmpClientContainerOnRtmpClientRemoved(object sender, VoIPEventArgs<RTMPClient> voIPEventArgs)
         {
-            voIPEventArgs.Item.SendMessageRequestReceived -= ItemOnSendMessageRequestReceived;
+            voIPEventArgs.Item.SendMessageRequestReceived -= RtmpClientOnSendMessageRequestReceived;
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace VelneZa.Managers
         /// <param name="voIPEventArgs">The added client</param>
         private void RtmpClientContainerOnRtmpClientAdded(object sender, VoIPEventArgs<RTMPClient> voIPEventArgs)
         {
-            voIPEventArgs.Item.SendMessageRequestReceived += ItemOnSendMessageRequestReceived;
+            voIPEventArgs.Item.SendMessageRequestReceived += RtmpClientOnSendMessageRequestReceived;
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace VelneZa.Managers
         /// </summary>
         /// <param name="sender">Sender of the event</param>
         /// <param name="voIPEventArgs">Sending extension and the text of the message</param>
-        private void ItemOnSendMessageRequestReceived(object sender, VoIPEventArgs<Tuple<string, string>> voIPEventArgs)
+        private void RtmpClientOnSendMessageRequestReceived(object sender, VoIPEventArgs<Tuple<string, string>> voIPEventArgs)
         {
             try
             {

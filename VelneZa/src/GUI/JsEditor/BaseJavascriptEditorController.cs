@@ -18,7 +18,7 @@ namespace VelneZa.GUI.JsEditor
     {
         protected G javascriptEngineGuiService;
 
-        protected abstract string JavascripSourceFileName { get; }
+        protected abstract string JavascriptSourceFileName { get; }
 
         protected abstract string TestViewLocation { get; }
 
@@ -32,7 +32,7 @@ namespace VelneZa.GUI.JsEditor
             {
                 // The file the engine-side service loads: file name plus ".js" under Scripts in
                 // the service's install folder, e.g. "Scripts/DialPlanInterceptor.js".
-                return Path.Combine(this.CreateWCFService<VeltaBex.GUI.IPBXGUIService>().GetInstallDirecoryLocation(), "Scripts", this.JavascripSourceFileName + ".js");
+                return Path.Combine(this.CreateWCFService<VeltaBex.GUI.IPBXGUIService>().GetInstallDirecoryLocation(), "Scripts", this.JavascriptSourceFileName + ".js");
             }
         }
 
