@@ -82,15 +82,15 @@ namespace VelneZa.JsEngine
         {
             try
             {
-                var f = this.JavascriptFileLocation;
+                var fileLocation = this.JavascriptFileLocation;
 
                 // With no saved file, the previous source and engine code stay as they are.
-                if (!File.Exists(f))
+                if (!File.Exists(fileLocation))
                 {
                     return;
                 }
 
-                using (var reader = new StreamReader(f))
+                using (var reader = new StreamReader(fileLocation))
                 {
                     this.javascriptSource = reader.ReadToEnd();
                 }

@@ -175,9 +175,9 @@ namespace VelneZa.Managers
 
             try
             {
-                foreach (ExtensionInfo extensionGuiStatus in _extensionProviderManager.GetExtensionInfos())
+                foreach (ExtensionInfo extensionInfo in _extensionProviderManager.GetExtensionInfos())
                 {
-                    var info = new Info.Extension.ExtensionInfo(extensionGuiStatus);
+                    var info = new Info.Extension.ExtensionInfo(extensionInfo);
                     client.ExtensionInfoReceived(info.ExtensionId, info);
                 }
 

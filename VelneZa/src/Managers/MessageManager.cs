@@ -61,12 +61,12 @@ namespace VelneZa.Managers
         /// Handler for the event when an rtmp client requests sending a sip message
         /// </summary>
         /// <param name="sender">Sender of the event</param>
-        /// <param name="voIPEventArgs">Sending extension and the text of the message</param>
+        /// <param name="voIPEventArgs">Recipient extension and the text of the message</param>
         private void RtmpClientOnSendMessageRequestReceived(object sender, VoIPEventArgs<Tuple<string, string>> voIPEventArgs)
         {
             try
             {
-                string sender_ = voIPEventArgs.Item.Item1;
+                string recipient = voIPEventArgs.Item.Item1;
                 string text = voIPEventArgs.Item.Item2;
 
                 var client = sender as RTMPClient;
@@ -75,13 +75,13 @@ namespace VelneZa.Managers
                     return;
                 }
 
-                var extension = _extensionContainer.GetExtension(sender_);
+                var extension = _extensionContainer.GetExtension(recipient);
                 if (extension == null)
                 {
                     return;
                 }
 
-                extension.OnMessageReceived(new Message(client, sender_, text));
+                extension.OnMessageReceived(new Message(client, recipient, text));
             }
             catch
             {

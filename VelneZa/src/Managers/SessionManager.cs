@@ -195,10 +195,10 @@ namespace VelneZa.Managers
                         {
                             return;
                         }
-                        var sah = new SessionAudioHandler(_streamService, session);
-                        _sessionAudioHandlers.Add(session.SessionID, sah);
-                        streamName = sah.CreateStream();
-                        sessionId = sah.SessionId;
+                        var sessionAudioHandler = new SessionAudioHandler(_streamService, session);
+                        _sessionAudioHandlers.Add(session.SessionID, sessionAudioHandler);
+                        streamName = sessionAudioHandler.CreateStream();
+                        sessionId = sessionAudioHandler.SessionId;
                     }
 
                     client.StartListenRequestFullfilled(sessionId, streamName);
@@ -295,10 +295,10 @@ namespace VelneZa.Managers
                             int key;
                             if (int.TryParse(dict[@"key"].ToString(), out key))
                             {
-                                CallParty reciever = dict[@"phoneNumber"].ToString() == session.CallerInfo.DialInfo.CallerID
+                                CallParty receiver = dict[@"phoneNumber"].ToString() == session.CallerInfo.DialInfo.CallerID
                                                          ? CallParty.Caller
                                                          : CallParty.Callee;
-                                session.SendDTMF(key, reciever);
+                                session.SendDTMF(key, receiver);
                             }
                         }
                     }

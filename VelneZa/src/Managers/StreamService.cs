@@ -19,9 +19,9 @@ namespace VelneZa.Managers
             return streamService.CreateStream(name);
         }
 
-        public void RemoveStream(IMediaStream name)
+        public void RemoveStream(IMediaStream stream)
         {
-            streamService.RemoveStream(name);
+            streamService.RemoveStream(stream);
         }
     }
 }

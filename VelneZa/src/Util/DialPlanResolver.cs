@@ -27,7 +27,7 @@ namespace VelneZa.Util
             return CanCallOtherParty(extension, dialInfo, RoutingState.Default, 10, out isOutsideLine);
         }
 
-        public bool CanCallOtherParty(IExtensionBase sourceExtension, DialInfo dialInfo, RoutingState RoutingState, int maxDepth, out bool isOutsideLine)
+        public bool CanCallOtherParty(IExtensionBase sourceExtension, DialInfo dialInfo, RoutingState routingState, int maxDepth, out bool isOutsideLine)
         {
             maxDepth--;
             isOutsideLine = false;
@@ -43,7 +43,7 @@ namespace VelneZa.Util
                 return false;
             }
 
-            var routeInfo = new RouteInfo(sourceExtension, dialInfo, RoutingState);
+            var routeInfo = new RouteInfo(sourceExtension, dialInfo, routingState);
             var result = dialplanProvider.GetDestination(routeInfo);
             if (result == null)
             {

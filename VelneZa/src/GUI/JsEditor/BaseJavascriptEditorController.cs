@@ -111,8 +111,8 @@ namespace VelneZa.GUI.JsEditor
         {
             // Every posted field becomes a string-valued test entry. The service needs CallerId,
             // DialedNumber, CallState and javascriptSource.
-            var v = values.AllKeys.ToDictionary(val => val, val => values[val] as object);
-            var result = this.javascriptEngineGuiService.Test(v);
+            var testValues = values.AllKeys.ToDictionary(val => val, val => values[val] as object);
+            var result = this.javascriptEngineGuiService.Test(testValues);
 
             if (result == null)
             {
