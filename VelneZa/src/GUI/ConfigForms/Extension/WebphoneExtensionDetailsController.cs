@@ -124,22 +124,22 @@ namespace VelneZa.GUI.ConfigForms.Extension
         protected override ManageModel CreateManageModel(string id)
         {
             var svcmodel = base.CreateManageModel(id);
-            var GenerateHtml = new ActionLink("Test webphone", "TestWebphone", WebphoneController.Name, new { id = id });
-            var LiveTest = new ActionLink("Generate HTML", "Index", WebphoneExtensionGenerateHtmlController.Name, new { id = id });
-            GenerateHtml.HtmlAttributes.Add("style", "font-weight:bold;color:green;");
-            LiveTest.HtmlAttributes.Add("style", "font-weight:bold;color:blue;");
-            // Named GenerateHtml and carries LiveTest, which targets the HTML generator.
+            var testWebphoneLink = new ActionLink("Test webphone", "TestWebphone", WebphoneController.Name, new { id = id });
+            var generateHtmlLink = new ActionLink("Generate HTML", "Index", WebphoneExtensionGenerateHtmlController.Name, new { id = id });
+            testWebphoneLink.HtmlAttributes.Add("style", "font-weight:bold;color:green;");
+            generateHtmlLink.HtmlAttributes.Add("style", "font-weight:bold;color:blue;");
+            // Named GenerateHtml and carries generateHtmlLink, which targets the HTML generator.
             svcmodel.Items.Insert(1, new DetailsPanelLinkItem()
             {
                 Name = "GenerateHtml",
-                ActionLink = LiveTest,
+                ActionLink = generateHtmlLink,
                 Image = "~/DllResources/VelneZa/GUI/Content/generate_html.png"
             });
-            // Named TestWebphone and carries GenerateHtml, which targets the TestWebphone action.
+            // Named TestWebphone and carries testWebphoneLink, which targets the TestWebphone action.
             svcmodel.Items.Insert(2, new DetailsPanelLinkItem()
             {
                 Name = "TestWebphone",
-                ActionLink = GenerateHtml,
+                ActionLink = testWebphoneLink,
                 Image = "~/DllResources/VelneZa/GUI/Content/webphone_test.png"
             });
             return svcmodel;

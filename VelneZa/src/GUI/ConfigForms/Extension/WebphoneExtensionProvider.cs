@@ -94,12 +94,12 @@ namespace VelneZa.GUI.ConfigForms.Extension
         /// </summary>
         protected override string GetClientInfo(string id)
         {
-            WebphoneExtensionConfig c = configStore.Get(id);
-            if (c == null) return StatusNotFound;
-            if (!c.Enabled) return StatusDisabled;
-            string position = c.LastIPAddress ?? "Unknown";
-            var semicolon = position.IndexOf(':');
-            string onlyIPAddress = semicolon > -1 ? position.Substring(0, semicolon) : position;
+            WebphoneExtensionConfig config = configStore.Get(id);
+            if (config == null) return StatusNotFound;
+            if (!config.Enabled) return StatusDisabled;
+            string position = config.LastIPAddress ?? "Unknown";
+            var colon = position.IndexOf(':');
+            string onlyIPAddress = colon > -1 ? position.Substring(0, colon) : position;
             return String.Format("Not connected. Last: {0}", onlyIPAddress);
         }
 

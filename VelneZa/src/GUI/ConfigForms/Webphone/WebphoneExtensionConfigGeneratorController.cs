@@ -221,7 +221,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             }
 
             //Stored port check 
-            var ipBxGuiService = CreateWCFService<IPBXGUIService>();
+            var pbxGuiService = CreateWCFService<IPBXGUIService>();
             portIsModified = false;
             // For HTTP, the port must be 1 to 65535. A port that is already registered as
             // non-secured passes without counting as a change. An unregistered port must be free
@@ -237,12 +237,12 @@ namespace VelneZa.GUI.ConfigForms.Webphone
                     }
                     else
                     {
-                        var usedPorts = ipBxGuiService.GetAllUsedPorts();
+                        var usedPorts = pbxGuiService.GetAllUsedPorts();
                         var portUsedByUs = usedPorts.FirstOrDefault(usPort => usPort.Port == httpConfiguration.HttpServerPort);
 
                         if (portUsedByUs == null)
                         {
-                            if (ipBxGuiService.PortIsAvailable(httpConfiguration.HttpServerPort))
+                            if (pbxGuiService.PortIsAvailable(httpConfiguration.HttpServerPort))
                             {
                                 if (httpConfiguration.HttpsEnabled && httpConfiguration.HttpServerPort == httpConfiguration.HttpsServerPort)
                                 {
@@ -290,11 +290,11 @@ namespace VelneZa.GUI.ConfigForms.Webphone
                         return results;
                     }
 
-                    var usedPorts = ipBxGuiService.GetAllUsedPorts();
+                    var usedPorts = pbxGuiService.GetAllUsedPorts();
                     var portUsedByUs = usedPorts.FirstOrDefault(usPort => usPort.Port == httpConfiguration.HttpsServerPort);
                     if (portUsedByUs == null)
                     {
-                        if (ipBxGuiService.PortIsAvailable(httpConfiguration.HttpsServerPort))
+                        if (pbxGuiService.PortIsAvailable(httpConfiguration.HttpsServerPort))
                         {
                             if (httpConfiguration.HttpServerPort == httpConfiguration.HttpsServerPort)
                             {
@@ -321,7 +321,7 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             }
             else
             {
-                var usedPorts = ipBxGuiService.GetUsedPorts("Webphone");
+                var usedPorts = pbxGuiService.GetUsedPorts("Webphone");
                 if (usedPorts.Count != 0)
                 {
                     portIsModified = true;

@@ -168,9 +168,9 @@ namespace VelneZa.GUI.ConfigForms.Webphone
 
             FakeOutsideLineExtension outsideExtension = new FakeOutsideLineExtension(id, id, "FakeOutsideLine");
 
-            // The withoutRing result is not used.
-            bool withoutRing;
-            return DialPlanResolver.Instance.CanCallOtherParty(outsideExtension, id, string.Empty, out withoutRing);
+            // The isOutsideLine result is not used.
+            bool isOutsideLine;
+            return DialPlanResolver.Instance.CanCallOtherParty(outsideExtension, id, string.Empty, out isOutsideLine);
         }
 
         /// <summary>
@@ -281,8 +281,8 @@ namespace VelneZa.GUI.ConfigForms.Webphone
             dialplanConfigStore.RemoveWhere(item => ids.Contains(item.ID));
             // This query is lazy and only runs inside RemoveWhere below. It must run before
             // base.DeleteExtensions, or the configs are gone and no ring group ids are found.
-            var deletedConfigs = GetAllConfig().Where(item => ids.Contains(item.ID)).Select(item => item.DefaultRingGroup).Where(item => !string.IsNullOrWhiteSpace(item));
-            ringingGroupConfigStore.RemoveWhere(item => deletedConfigs.Contains(item.ID));
+            var deletedRingGroupIds = GetAllConfig().Where(item => ids.Contains(item.ID)).Select(item => item.DefaultRingGroup).Where(item => !string.IsNullOrWhiteSpace(item));
+            ringingGroupConfigStore.RemoveWhere(item => deletedRingGroupIds.Contains(item.ID));
 
             base.DeleteExtensions(ids, isRemoveRules);
         }

@@ -257,9 +257,9 @@ div.innerHTML = """"";
     [WebphoneAnonymus]
     [AllowAnonymous]
     public ActionResult CheckWebphoneState(string webphoneId) {
-      var b = guiService.IsOtherPartyOnline(webphoneId);
+      var isOnline = guiService.IsOtherPartyOnline(webphoneId);
       Response.AddHeader("Access-Control-Allow-Origin", "*");
-      return Json(new { IsOnline = b }, JsonRequestBehavior.AllowGet);
+      return Json(new { IsOnline = isOnline }, JsonRequestBehavior.AllowGet);
     }
 
     [WebphoneAnonymus]
