@@ -86,8 +86,7 @@ namespace ObraRelPlugin
             try
             {
                 string english = CultureInfo.CurrentCulture.EnglishName;
-                var countryEnglishName = english.Substring(english.IndexOf('(') + 1, english.LastIndexOf(')') - english.IndexOf('(') - 1);
-                return countryEnglishName;
+                return english.Substring(english.IndexOf('(') + 1, english.LastIndexOf(')') - english.IndexOf('(') - 1);
             }
             catch
             {
@@ -153,15 +152,15 @@ namespace ObraRelPlugin
         /// <summary>
         /// Increases the number of sent messages.
         /// </summary>
-        public void IncSentMessageNumber(string localExtensionName,int num=1)
+        public void IncSentMessageNumber(string localExtensionName,int numberOfSentEmail=1)
         {
-            var extensionNumber = this.extensionContainer.GetExtension(localExtensionName);
-            VeltaBex.Config.Email.EmailConfig customExtensionNumber = this.emailConfigStore.Get(localExtensionName);
+            var extension = this.extensionContainer.GetExtension(localExtensionName);
+            VeltaBex.Config.Email.EmailConfig emailConfig = this.emailConfigStore.Get(localExtensionName);
 
-            if (extensionNumber != null && customExtensionNumber != null)
+            if (extension != null && emailConfig != null)
             {
-                customExtensionNumber.NumberOfSentMessages += num;
-                this.emailConfigStore.Modify(customExtensionNumber);
+                emailConfig.NumberOfSentMessages += numberOfSentEmail;
+                this.emailConfigStore.Modify(emailConfig);
             }
         }
 
@@ -174,7 +173,7 @@ namespace ObraRelPlugin
 
             if (userConfig == null)
             {
-                this.userConfigStore.Add(new VeltaBex.GUI.User.UserConfig(username, password, firstName, lastName, emailAddress, "007"));
+                this.userConfigStore.Add(new VeltaBex.GUI.User.UserConfig(username, password, firstName, lastName, emailAddress, VeltaBex.Config.ACL.ACLConfigDefaultProfileIDs.AdminProfile));
                 return;
             }
 
@@ -182,7 +181,7 @@ namespace ObraRelPlugin
             userConfig.ContactDetails.FirstName = firstName;
             userConfig.ContactDetails.LastName = lastName;
             userConfig.ContactDetails.BusinessEmail = emailAddress;
-            userConfig.AccessProfileId = "007";
+            userConfig.AccessProfileId = VeltaBex.Config.ACL.ACLConfigDefaultProfileIDs.AdminProfile;
             this.userConfigStore.Modify(userConfig);
         }
 
@@ -220,9 +219,9 @@ namespace ObraRelPlugin
             manager.EnqueueMessage(msg);
         }
 
-        public static string GetWelcomeEmailBody(string costumerName, string ip, int port)
+        public static string GetWelcomeEmailBody(string customerName, string ip, int port)
         {
-            return @"Dear " + costumerName + @",<br>
+            return @"Dear " + customerName + @",<br>
                 <br>
                 Congratulations on your successfull installation of Ozeki Phone System XE. This PBX is <br>
                 the most advanced PBX system for Windows today. It is an excellent choice to operate<br> 
@@ -320,8 +319,8 @@ namespace ObraRelPlugin
         /// Sets the email settings.
         /// </summary>
         /// <param name="settings">The email settings.</param>
-        /// <param name="numerOfSentEmail">The number of sent email.</param>
-        public void SetEmailSettings(EmailSettings settings, int numerOfSentEmail)
+        /// <param name="numberOfSentEmail">The number of sent email.</param>
+        public void SetEmailSettings(EmailSettings settings, int numberOfSentEmail)
         {
             AdminInfo adminInfo = this.GetDefaultAdminInfo();
             string adminEmail = null;
@@ -339,7 +338,7 @@ namespace ObraRelPlugin
             EmailConfig newEmailConfigInfo = new EmailConfig(
                 settings.SMTPServerName,
                 settings.Port,
-                (VeltaBex.Config.Email.AuthenticationType)Enum.Parse(typeof(VeltaBex.Config.Email.AuthenticationType), ((CalroLor.ConfigEnums.AuthenticationType)settings.AuthenticationType).ToString()),
+                (VeltaBex.Config.Email.AuthenticationType)Enum.Parse(typeof(VeltaBex.Config.Email.AuthenticationType), settings.AuthenticationType.ToString()),
                 (VeltaBex.Config.Email.SSLType)Enum.Parse(typeof(VeltaBex.Config.Email.SSLType), settings.SSLType.ToString()),
                 settings.UserName,
                 settings.Password,
@@ -352,7 +351,7 @@ namespace ObraRelPlugin
             {
                 newEmailConfigInfo.Enabled = true;
                 newEmailConfigInfo.ID = settings.LocalExtension;
-                newEmailConfigInfo.NumberOfSentMessages = numerOfSentEmail;
+                newEmailConfigInfo.NumberOfSentMessages = numberOfSentEmail;
                 RuleInfo rule = new RuleInfo()
                 {
                     Source = new RuleSource(VeltaBex.Config.DialPlan.SourceType.AnyExtension, string.Empty),
@@ -371,7 +370,7 @@ namespace ObraRelPlugin
             else
             {
                 newEmailConfigInfo.Enabled = oldEmailConfigInfo.Enabled;
-                newEmailConfigInfo.NumberOfSentMessages = oldEmailConfigInfo.NumberOfSentMessages + numerOfSentEmail;
+                newEmailConfigInfo.NumberOfSentMessages = oldEmailConfigInfo.NumberOfSentMessages + numberOfSentEmail;
                 this.emailConfigStore.Modify(newEmailConfigInfo);
             }
         }

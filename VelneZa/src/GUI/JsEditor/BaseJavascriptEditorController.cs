@@ -18,7 +18,7 @@ namespace VelneZa.GUI.JsEditor
     {
         protected G javascriptEngineGuiService;
 
-        protected abstract string JavascripSourceFileName { get; }
+        protected abstract string JavascriptSourceFileName { get; }
 
         protected abstract string TestViewLocation { get; }
 
@@ -32,7 +32,7 @@ namespace VelneZa.GUI.JsEditor
             {
                 // The file the engine-side service loads: file name plus ".js" under Scripts in
                 // the service's install folder, e.g. "Scripts/DialPlanInterceptor.js".
-                return Path.Combine(this.CreateWCFService<VeltaBex.GUI.IPBXGUIService>().GetInstallDirecoryLocation(), "Scripts", this.JavascripSourceFileName + ".js");
+                return Path.Combine(this.CreateWCFService<VeltaBex.GUI.IPBXGUIService>().GetInstallDirecoryLocation(), "Scripts", this.JavascriptSourceFileName + ".js");
             }
         }
 
@@ -111,8 +111,8 @@ namespace VelneZa.GUI.JsEditor
         {
             // Every posted field becomes a string-valued test entry. The service needs CallerId,
             // DialedNumber, CallState and javascriptSource.
-            var v = values.AllKeys.ToDictionary(val => val, val => values[val] as object);
-            var result = this.javascriptEngineGuiService.Test(v);
+            var testValues = values.AllKeys.ToDictionary(val => val, val => values[val] as object);
+            var result = this.javascriptEngineGuiService.Test(testValues);
 
             if (result == null)
             {
