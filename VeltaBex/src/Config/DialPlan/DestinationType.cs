@@ -22,7 +22,7 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		VoiceMail,
 
-        // A name 025 uses with no counterpart above; nothing here produces it.
+        // A name ZenvoNo uses with no counterpart above; nothing here produces it.
         MyPhoneApp = 100
 	}
 }

@@ -14,7 +14,7 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		Missed,
 
-        // Names 025 uses with no counterpart above; nothing here produces them, so the normal rules
+        // Names ZenvoNo uses with no counterpart above; nothing here produces them, so the normal rules
         // apply at every routing.
         Connected = 100, NoneRoute
 	}

@@ -11,7 +11,7 @@ namespace VeltaBex.Config.DialPlan
 		[EnumMember]
 		Messages,
 
-        // Names 025 uses with no counterpart above; nothing here produces them.
+        // Names ZenvoNo uses with no counterpart above; nothing here produces them.
         Transfer = 100, Unmated
 	}
 }

@@ -25,7 +25,7 @@ namespace VeltaBex.Config.DialPlan
         [EnumMember]
         System,
 
-        // A name 025 uses with no counterpart above; nothing here produces it.
+        // A name ZenvoNo uses with no counterpart above; nothing here produces it.
         None = 100
     }
 }

@@ -61,7 +61,7 @@ namespace VeltaBex.GUI.Dialplan
         [EnumMember]
         Messages,
 
-        // Filters 025 names that have no counterpart above; nothing here produces them.
+        // Filters ZenvoNo names that have no counterpart above; nothing here produces them.
         UnmatedIncoming = 100, UnmatedOutgoing, General, MyPhoneApp, All, Called, Call, Destination
 	}
 
