@@ -14,13 +14,13 @@ namespace EltaTor
             return string.Format(@"~/Content/Attachments/{0}", fileName);
         }
 
-        public static String GetUrlPathFromPsychicalPath(string filePath)
+        public static String GetUrlPathFromPhysicalPath(string filePath)
         {
             string fileName = Path.GetFileName(filePath);
             return string.Format(@"/Content/Attachments/{0}", fileName);
         }
 
-        public static String GetPsychicalPath(String fileName)
+        public static String GetPhysicalPath(String fileName)
         {
             if (fileName == null) return null;
             string path = Path.Combine(AttachmentDirectory, fileName);
@@ -30,7 +30,7 @@ namespace EltaTor
 
         public static Stream Open(string fileName)
         {
-            string path = GetPsychicalPath(fileName);
+            string path = GetPhysicalPath(fileName);
             if (path == null) return null;
             FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
             return fs;

@@ -9,7 +9,7 @@ namespace CyraLia.Controllers
     /// <summary>
     /// Takes the file that Scripts/uploadFile.js posts from a page's file field into the uploads
     /// folder and answers with its stored name, which the page's form then posts in the field's
-    /// place (UploadUtility.GetPsychicalPath resolves it).
+    /// place (UploadUtility.GetPhysicalPath resolves it).
     /// </summary>
     public class UploadController : Controller
     {

@@ -59,7 +59,7 @@ namespace EltaTor.ConfigGenerator
                         // Because the upload functionality requires that a javascript action is performed on the server,
                         // meaning the file is actually uploaded to the server, we can safely use this value directly as a 
                         // physical path
-                        property.SetValue(retVal, UploadUtility.GetPsychicalPath(value), null);
+                        property.SetValue(retVal, UploadUtility.GetPhysicalPath(value), null);
                     }
 
                 }

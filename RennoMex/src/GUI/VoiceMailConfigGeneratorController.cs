@@ -151,7 +151,7 @@ namespace RennoMex.GUI
             // Upload mode.
             if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && !string.IsNullOrEmpty(result.GreetingMessageSoundFile))
             {
-                result.GreetingMessageSoundFile = UploadUtility.GetPsychicalPath(result.GreetingMessageSoundFile);
+                result.GreetingMessageSoundFile = UploadUtility.GetPhysicalPath(result.GreetingMessageSoundFile);
             }
             else if (result.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile && storedConfig != null && storedConfig.GreetingMessageBehaviour == GreetingMessageBehaviour.SoundFile)
             {

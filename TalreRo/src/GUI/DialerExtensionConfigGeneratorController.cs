@@ -136,7 +136,7 @@ namespace TalreRo.GUI
             }
             else if (!string.IsNullOrEmpty(model.SelectedAudioFile))
             {
-                newConfig.SelectedAudioFile = UploadUtility.GetPsychicalPath(model.SelectedAudioFile);
+                newConfig.SelectedAudioFile = UploadUtility.GetPhysicalPath(model.SelectedAudioFile);
             }
 
             return newConfig;

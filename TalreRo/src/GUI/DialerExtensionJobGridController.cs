@@ -138,7 +138,7 @@ namespace TalreRo.GUI
             // the resolved file exists; in every case the user is sent back to the jobs page.
             if (!string.IsNullOrEmpty(importExtensionId) && !string.IsNullOrEmpty(importFile))
             {
-                var path = UploadUtility.GetPsychicalPath(importFile);
+                var path = UploadUtility.GetPhysicalPath(importFile);
 
                 if (System.IO.File.Exists(path))
                 {

@@ -206,14 +206,14 @@ public static class UploadUtility
     // Plain concatenation: a null fileName gives "~/Content/Uploads/" and nothing is escaped.
     return "~/Content/Uploads/" + fileName;
   }
-  public static string GetUrlPathFromPsychicalPath(string filePath)
+  public static string GetUrlPathFromPhysicalPath(string filePath)
   {
     // Only the file name is kept; any directory in filePath is dropped, so the URL always points
     // into /Content/Uploads even for a file stored elsewhere.
     string fileName = Path.GetFileName(filePath);
     return string.Format("/Content/Uploads/{0}", fileName);
   }
-  public static string GetPsychicalPath(string fileName)
+  public static string GetPhysicalPath(string fileName)
   {
     if (fileName == null) return null;
     // Path.Combine discards the uploads directory when fileName is rooted, so an absolute name
@@ -227,7 +227,7 @@ public static class UploadUtility
 
   public static Stream Open(string fileName)
   {
-    string filePath = GetPsychicalPath(fileName);
+    string filePath = GetPhysicalPath(fileName);
     // Null here means either a null name or a file that does not exist; the two cases are not told
     // apart.
     if (filePath == null) return null;

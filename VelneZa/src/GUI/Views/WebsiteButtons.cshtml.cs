@@ -200,7 +200,7 @@ WriteLiteral("                                    <img");
 WriteAttribute("src", Tuple.Create(" src=\"", 3492), Tuple.Create("\"", 3578)
             
             #line 64 "..\..\GUI\Views\WebsiteButtons.cshtml"
-         , Tuple.Create(Tuple.Create("", 3498), Tuple.Create<System.Object, System.Int32>(UploadUtility.GetUrlPathFromPsychicalPath(Model.OriginalModel.WebsiteUrlOnline)
+         , Tuple.Create(Tuple.Create("", 3498), Tuple.Create<System.Object, System.Int32>(UploadUtility.GetUrlPathFromPhysicalPath(Model.OriginalModel.WebsiteUrlOnline)
             
             #line default
             #line hidden
@@ -263,7 +263,7 @@ WriteLiteral("                                    <img");
 WriteAttribute("src", Tuple.Create(" src=\"", 4552), Tuple.Create("\"", 4639)
             
             #line 83 "..\..\GUI\Views\WebsiteButtons.cshtml"
-         , Tuple.Create(Tuple.Create("", 4558), Tuple.Create<System.Object, System.Int32>(UploadUtility.GetUrlPathFromPsychicalPath(Model.OriginalModel.WebsiteUrlOffline)
+         , Tuple.Create(Tuple.Create("", 4558), Tuple.Create<System.Object, System.Int32>(UploadUtility.GetUrlPathFromPhysicalPath(Model.OriginalModel.WebsiteUrlOffline)
             
             #line default
             #line hidden

@@ -55,7 +55,7 @@ namespace MelleTra.GUI.MessageHistory
 
     public FileResult GetAttachment(string fileName)
     {
-      string filePath = AttachmentUtility.GetPsychicalPath(fileName);
+      string filePath = AttachmentUtility.GetPhysicalPath(fileName);
       if (filePath != null)
       {
         if (Response.Headers["Content-Disposition"] == null)

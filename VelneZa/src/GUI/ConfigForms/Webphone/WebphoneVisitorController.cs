@@ -151,7 +151,7 @@ div.innerHTML = """"";
       }
 
       if (image != null && !image.Contains("DllResources"))
-        image = UploadUtility.GetUrlPathFromPsychicalPath(image);
+        image = UploadUtility.GetUrlPathFromPhysicalPath(image);
 
       string referer = string.Empty;
       if (this.Request.UrlReferrer != null)

@@ -102,7 +102,7 @@ namespace VelraVia.GUI.Controllers.Config
             // contacts list.
             if (!String.IsNullOrEmpty(importFile))
             {
-                string fileName = EltaTor.UploadUtility.GetPsychicalPath(importFile);
+                string fileName = EltaTor.UploadUtility.GetPhysicalPath(importFile);
                 // The upload path must resolve inside the upload folder and the file must exist
                 // before it is passed to the service.
                 if (IsInUploadFolder(importFile, fileName) && System.IO.File.Exists(fileName))
@@ -120,7 +120,7 @@ namespace VelraVia.GUI.Controllers.Config
         /// </summary>
         private static bool IsInUploadFolder(string importFile, string fileName)
         {
-            string baseFolder = Path.GetDirectoryName(Path.GetFullPath(EltaTor.UploadUtility.GetPsychicalPath(Path.GetFileName(importFile))));
+            string baseFolder = Path.GetDirectoryName(Path.GetFullPath(EltaTor.UploadUtility.GetPhysicalPath(Path.GetFileName(importFile))));
             if (String.IsNullOrEmpty(baseFolder))
                 return false;
             // A trailing separator is added so a sibling folder whose name merely begins with the
