@@ -72,7 +72,7 @@ namespace ZenvoNo
 			this.licenseManager = ServiceLocator.GetService<ILicenseManager>();
 			this.sipBackupService = new SIPBackupService();
 			this.securityTokenExpirationChecker = new SecurityTokenExpirationChecker();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10096, (object)pbxConfig.MinRTPPort, (object)pbxConfig.MaxRTPPort);
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoPbxInitialized, pbxConfig.MinRTPPort, pbxConfig.MaxRTPPort);
 		}
 
 		public T GetPBXService<T>() where T : class
@@ -82,7 +82,7 @@ namespace ZenvoNo
 
 		protected override void OnStart()
 		{
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10060, (object)"PBX");
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarting, "PBX");
 			this.GetService<INotifierService>().RegisterNotifier((INotifier)new MessageSummaryNotifier());
 			this.msgManager.SetMessagesPerMinute(this.licenseManager.Legitimacy.MaxSMSPerMinute);
 			this.logger.Debug((object)("Setting message capacity to " + (this.licenseManager.Legitimacy.MaxSMSPerMinute == -1 ? "1000" : this.licenseManager.Legitimacy.MaxSMSPerMinute.ToString())));
@@ -94,7 +94,7 @@ namespace ZenvoNo
 			this.SetSIPMessageManipulator((ISIPMessageManipulator)new SIPMessageDebugLogger());
 			this.sipBackupService.SetBackupService(this.GetService<Ozeki.VoIP.PBX.Services.ISIPBackupService>());
 			this.sipBackupService.Start();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10059, (object)"PBX");
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarted, "PBX");
 			this.securityTokenExpirationChecker.Start();
 			CountryCodeParser.Instance.Init();
 			Ozeki.Common.Logger.Logger.Open();
@@ -110,7 +110,7 @@ namespace ZenvoNo
 		{
 			this.sipBackupService.Stop();
 			this.securityTokenExpirationChecker.Stop();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10057, (object)"PBX");
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStopped, "PBX");
 		}
 
 		protected override Ozeki.VoIP.SIP.SIPInstantMessageResult OnMessageReceived(Ozeki.VoIP.Message message)
@@ -128,10 +128,10 @@ namespace ZenvoNo
 				string key = extension.ExtensionID;
 				int num = this.GetBindings(extension);
 				extension = this.ConvertExtension(extension);
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10068, (object)key, (object)extension.InstanceInfo.Transport.RemoteEndPoint, (object)extension.InstanceInfo.Contact);
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoRegisterRequestReceived, key, extension.InstanceInfo.Transport.RemoteEndPoint, extension.InstanceInfo.Contact);
 				if (!(extension is ISIPOutsideLine) && !this.authManager.IsExtensionConfigured(extension.ExtensionID))
 				{
-					ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10069, (object)key, (object)extension.InstanceInfo.Contact);
+					ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoExtensionNotFound, key, extension.InstanceInfo.Contact);
 					return new RegisterResult(RegisterStatus.NotFound);
 				}
 				if (!this.extensionContainer.TryAddExtension(extension))
@@ -148,7 +148,7 @@ namespace ZenvoNo
 				{
 					++num;
 				}
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10070, (object)key, (object)extension.InstanceInfo.Contact, (object)extension.InstanceInfo.RegInfo.Expires, (object)extension.InstanceInfo.Transport.Protocol, (object)num);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationAccepted, key, extension.InstanceInfo.Contact, extension.InstanceInfo.RegInfo.Expires, extension.InstanceInfo.Transport.Protocol, num);
 				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterReceived(extension, from, expires));
 				this.NotifyEvent(action);
 				return new RegisterResult(RegisterStatus.OK);
@@ -167,7 +167,7 @@ namespace ZenvoNo
 				extension = this.ConvertExtension(extension);
 				string extensionID = extension.ExtensionID;
 				int bindings = this.GetBindings(extension);
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10071, (object)extensionID, (object)extension.InstanceInfo.Contact, (object)bindings);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationTimedOut, extensionID, extension.InstanceInfo.Contact, bindings);
 				this.extensionContainer.TryRemoveSIPExtension(extension);
 				this.NotifyStateChanging(extension, false);
 				base.OnRegisterTimedOut(extension);
@@ -201,7 +201,7 @@ namespace ZenvoNo
 				this.NotifyEvent(action);
 				string extensionID = extension.ExtensionID;
 				int bindings = this.GetBindings(extension);
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10072, (object)extensionID, (object)extension.InstanceInfo.Transport.LocalEndPoint, (object)extension.InstanceInfo.Contact, (object)extension.InstanceInfo.Transport.Protocol, (object)bindings);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoUnregisterAccepted, extensionID, extension.InstanceInfo.Transport.LocalEndPoint, extension.InstanceInfo.Contact, extension.InstanceInfo.Transport.Protocol, bindings);
 				this.extensionContainer.TryRemoveSIPExtension(extension);
 				this.notificationManager.ExtensionStateChanged(false, extension.ExtensionID);
 				this.NotifyStateChanging(extension, false);
@@ -256,13 +256,13 @@ namespace ZenvoNo
 				}
 				if (sipExtensionInfo2 == null)
 				{
-					ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10001, (object)key);
+					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.ERROR_UNCONFIGURED_SIP_ACCOUNT, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false);
 				}
 				if (!sipExtensionInfo2.Enabled)
 				{
-					ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10099, (object)key);
+					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.DEBUG_EXTENSION_DISABLED, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false, "Extension is disabled");
 				}
@@ -276,7 +276,7 @@ namespace ZenvoNo
 					this.securityService.ClearAuthenticationFailed(extension);
 					return new AuthenticationResult(true);
 				}
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10002, (object)key);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.ERROR_SIP_BAD_PASSWORD, key);
 				this.securityService.AuthenticationFailed(extension);
 				return new AuthenticationResult(false, authenticationResult.ReasonPhrase);
 			}
@@ -338,7 +338,7 @@ namespace ZenvoNo
 					sipExtensionInfo.LastIPAddress = extension.InstanceInfo.Transport.RemoteEndPoint.ToString();
 					sipExtensionInfo.UserAgentName = extension.InstanceInfo.UserAgent;
 					this.extensionConfigStore.Add(sipExtensionInfo);
-					ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10074, (object)sipExtensionInfo.ID);
+					ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugExCreatedInLearningMode, sipExtensionInfo.ID);
 					string ipAddress = extension.InstanceInfo.Transport.RemoteEndPoint.Address.ToString();
 					int port = extension.InstanceInfo.Transport.RemoteEndPoint.Port;
 					try
@@ -389,7 +389,7 @@ namespace ZenvoNo
 			}
 			else
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10075, (object)extension.ExtensionID);
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugExtNotFoundAndLearningModeDisabled, extension.ExtensionID);
 			}
 			return null;
 		}
@@ -456,7 +456,7 @@ namespace ZenvoNo
 				{
 					try
 					{
-						ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10077, (object)listenedPort.ListenedAddress, (object)listenedPort.Port, (object)listenedPort.TransportType);
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoSetListenedAddress, listenedPort.ListenedAddress, listenedPort.Port, listenedPort.TransportType);
 						bool flag = false;
 						bool flag2 = false;
 						int num = 0;
@@ -478,14 +478,14 @@ namespace ZenvoNo
 							if (!flag2)
 							{
 								flag2 = true;
-								ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10106, (object)listenedPort.ListenedAddress);
+								ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugWaitForListenAddress, listenedPort.ListenedAddress);
 							}
 							Thread.Sleep(1000);
 							num++;
 						}
 						if (!flag)
 						{
-							ILogEx.LogWithCode(this.logger, (object)10000, (object)"address unreachable");
+							ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, "address unreachable");
 						}
 						else
 						{
@@ -495,7 +495,7 @@ namespace ZenvoNo
 					catch (Exception ex)
 					{
 						VoIPException ex2 = ex as VoIPException;
-						ILogEx.LogWithCode(this.logger, (object)10000, (object)((ex2 != null) ? ((Exception)ex2).Message : ex.Message));
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((ex2 != null) ? ((Exception)ex2).Message : ex.Message));
 					}
 				}
 				this.listenedPorts = new List<TransportInfo>(this.listenedPorts);
@@ -510,7 +510,7 @@ namespace ZenvoNo
 		{
 			try
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10058, (object)"PBX");
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStopping, "PBX");
 				this.DropActiveCalls();
 				base.Stop();
 			}
@@ -524,7 +524,7 @@ namespace ZenvoNo
 		{
 			try
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10078, (object)this.callManager.ActiveSessions.Count<ISession>());
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoDroppingCalls, this.callManager.ActiveSessions.Count<ISession>());
 				foreach (ISession session in this.callManager.ActiveSessions)
 				{
 					session.Close();
