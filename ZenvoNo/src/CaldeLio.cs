@@ -88,8 +88,8 @@ namespace ZenvoNo
 			this.logger.Debug((object)("Setting message capacity to " + (this.licenseManager.Legitimacy.MaxSMSPerMinute == -1 ? "1000" : this.licenseManager.Legitimacy.MaxSMSPerMinute.ToString())));
 			this.bindingsContainer = this.GetService<IBindingsContainer>();
 			this.extensionContainer = ServiceLocator.GetService<IExtensionContainer>();
-			IConfigurator service = this.GetService<IConfigurator>();
-			service.Server_UserAgentName = "Ozeki Phone System XE v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
+			IConfigurator configurator = this.GetService<IConfigurator>();
+			configurator.Server_UserAgentName = "Ozeki Phone System XE v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
 			this.SetListenedPorts();
 			this.SetSIPMessageManipulator((ISIPMessageManipulator)new SIPMessageDebugLogger());
 			this.sipBackupService.SetBackupService(this.GetService<Ozeki.VoIP.PBX.Services.ISIPBackupService>());
@@ -102,8 +102,8 @@ namespace ZenvoNo
 			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKLogger, voipSDKLogger.Config);
 			var voipSDKFileLogger = new VoIPSDKFileLogger();
 			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKFileLogger, voipSDKFileLogger.Config);
-			IPacketLogger service2 = ServiceLocator.GetService<IPacketLogger>();
-			service2.RegisterPacketFilterClass((IPacketFilterClass)new SipRtpFilter());
+			IPacketLogger packetLogger = ServiceLocator.GetService<IPacketLogger>();
+			packetLogger.RegisterPacketFilterClass((IPacketFilterClass)new SipRtpFilter());
 		}
 
 		protected override void OnStop()
@@ -116,8 +116,8 @@ namespace ZenvoNo
 		protected override Ozeki.VoIP.SIP.SIPInstantMessageResult OnMessageReceived(Ozeki.VoIP.Message message)
 		{
 			string recipientID = message.GetRecipientID();
-			Ozeki.VoIP.Message message2 = message.CloneAndModify(message.Sender, recipientID, message.Content);
-			this.msgManager.EnqueueMessage(message2, (string)null);
+			Ozeki.VoIP.Message recipientMessage = message.CloneAndModify(message.Sender, recipientID, message.Content);
+			this.msgManager.EnqueueMessage(recipientMessage, (string)null);
 			return new Ozeki.VoIP.SIP.SIPInstantMessageResult();
 		}
 
@@ -126,7 +126,7 @@ namespace ZenvoNo
 			try
 			{
 				string key = extension.ExtensionID;
-				int num = this.GetBindings(extension);
+				int bindings = this.GetBindings(extension);
 				extension = this.ConvertExtension(extension);
 				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoRegisterRequestReceived, key, extension.InstanceInfo.Transport.RemoteEndPoint, extension.InstanceInfo.Contact);
 				if (!(extension is ISIPOutsideLine) && !this.authManager.IsExtensionConfigured(extension.ExtensionID))
@@ -136,8 +136,8 @@ namespace ZenvoNo
 				}
 				if (!this.extensionContainer.TryAddExtension(extension))
 				{
-					IExtensionBase extension2 = this.extensionContainer.GetExtension(extension.ExtensionID);
-					this.extensionContainer.TryRemoveExtension(extension2);
+					IExtensionBase registeredExtension = this.extensionContainer.GetExtension(extension.ExtensionID);
+					this.extensionContainer.TryRemoveExtension(registeredExtension);
 					this.extensionContainer.TryAddExtension(extension);
 				}
 				else
@@ -146,9 +146,9 @@ namespace ZenvoNo
 				}
 				if (!extension.InstanceInfo.RegInfo.IsRegistered)
 				{
-					++num;
+					++bindings;
 				}
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationAccepted, key, extension.InstanceInfo.Contact, extension.InstanceInfo.RegInfo.Expires, extension.InstanceInfo.Transport.Protocol, num);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationAccepted, key, extension.InstanceInfo.Contact, extension.InstanceInfo.RegInfo.Expires, extension.InstanceInfo.Transport.Protocol, bindings);
 				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterReceived(extension, from, expires));
 				this.NotifyEvent(action);
 				return new RegisterResult(RegisterStatus.OK);
@@ -249,29 +249,29 @@ namespace ZenvoNo
 						return new AuthenticationResult(false, text);
 					}
 				}
-				ISIPExtensionInfo sipExtensionInfo2 = this.authManager.GetSIPExtensionInfo(extension.ExtensionID);
+				ISIPExtensionInfo extensionAuthInfo = this.authManager.GetSIPExtensionInfo(extension.ExtensionID);
 				if (requestAuthInfo.RequestMethod.ToLower() == "register")
 				{
-					sipExtensionInfo2 = this.HandleLearningMode(extension, sipExtensionInfo2);
+					extensionAuthInfo = this.HandleLearningMode(extension, extensionAuthInfo);
 				}
-				if (sipExtensionInfo2 == null)
+				if (extensionAuthInfo == null)
 				{
 					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.ERROR_UNCONFIGURED_SIP_ACCOUNT, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false);
 				}
-				if (!sipExtensionInfo2.Enabled)
+				if (!extensionAuthInfo.Enabled)
 				{
 					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.DEBUG_EXTENSION_DISABLED, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false, "Extension is disabled");
 				}
-				AuthenticationResult authenticationResult = extension.CheckPassword(sipExtensionInfo2.AuthorizationName, sipExtensionInfo2.Password, requestAuthInfo);
-				if (string.IsNullOrEmpty(sipExtensionInfo2.Password) || authenticationResult.AuthenticationAccepted)
+				AuthenticationResult authenticationResult = extension.CheckPassword(extensionAuthInfo.AuthorizationName, extensionAuthInfo.Password, requestAuthInfo);
+				if (string.IsNullOrEmpty(extensionAuthInfo.Password) || authenticationResult.AuthenticationAccepted)
 				{
 					if (requestAuthInfo.RequestMethod.ToUpper() == "REGISTER")
 					{
-						this.authManager.RegAuthenticationAccepted(extension, sipExtensionInfo2);
+						this.authManager.RegAuthenticationAccepted(extension, extensionAuthInfo);
 					}
 					this.securityService.ClearAuthenticationFailed(extension);
 					return new AuthenticationResult(true);
@@ -280,9 +280,9 @@ namespace ZenvoNo
 				this.securityService.AuthenticationFailed(extension);
 				return new AuthenticationResult(false, authenticationResult.ReasonPhrase);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				this.logger.Error((object)ex2.Message, ex2);
+				this.logger.Error((object)ex.Message, ex);
 			}
 			this.securityService.AuthenticationFailed(extension);
 			return new AuthenticationResult(false);
@@ -292,7 +292,7 @@ namespace ZenvoNo
 		{
 			NotifyEvent(
 				(Action<IPBXEventListener>)(
-					lister => lister.OnCallRequestReceived(call)
+					listener => listener.OnCallRequestReceived(call)
 					)
 				);
 			if (call.Owner is Ozeki.VoIP.PBX.Extensions.ISIPExtension)
@@ -457,33 +457,33 @@ namespace ZenvoNo
 					try
 					{
 						ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoSetListenedAddress, listenedPort.ListenedAddress, listenedPort.Port, listenedPort.TransportType);
-						bool flag = false;
-						bool flag2 = false;
-						int num = 0;
-						while (num != 10)
+						bool addressFound = false;
+						bool waitLogged = false;
+						int attempts = 0;
+						while (attempts != 10)
 						{
 							IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
 							foreach (IPAddress ipaddress in hostEntry.AddressList.Where<IPAddress>((Func<IPAddress, bool>)(addr => addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)))
 							{
 								if (ipaddress.ToString() == listenedPort.ListenedAddress)
 								{
-									flag = true;
+									addressFound = true;
 									break;
 								}
 							}
-							if (flag)
+							if (addressFound)
 							{
 								break;
 							}
-							if (!flag2)
+							if (!waitLogged)
 							{
-								flag2 = true;
+								waitLogged = true;
 								ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugWaitForListenAddress, listenedPort.ListenedAddress);
 							}
 							Thread.Sleep(1000);
-							num++;
+							attempts++;
 						}
-						if (!flag)
+						if (!addressFound)
 						{
 							ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, "address unreachable");
 						}
@@ -494,15 +494,15 @@ namespace ZenvoNo
 					}
 					catch (Exception ex)
 					{
-						VoIPException ex2 = ex as VoIPException;
-						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((ex2 != null) ? ((Exception)ex2).Message : ex.Message));
+						VoIPException voipException = ex as VoIPException;
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((voipException != null) ? ((Exception)voipException).Message : ex.Message));
 					}
 				}
 				this.listenedPorts = new List<TransportInfo>(this.listenedPorts);
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				this.logger.Error((object)ex3.Message, ex3);
+				this.logger.Error((object)ex.Message, ex);
 			}
 		}
 
