@@ -83,7 +83,7 @@ namespace ZenvoNo
 		protected override void OnStart()
 		{
 			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarting, "PBX");
-			this.GetService<INotifierService>().RegisterNotifier((INotifier)new MessageSummaryNotifier());
+			this.GetService<INotifierService>().RegisterNotifier(new MessageSummaryNotifier());
 			this.msgManager.SetMessagesPerMinute(this.licenseManager.Legitimacy.MaxSMSPerMinute);
 			this.logger.Debug((object)("Setting message capacity to " + (this.licenseManager.Legitimacy.MaxSMSPerMinute == -1 ? "1000" : this.licenseManager.Legitimacy.MaxSMSPerMinute.ToString())));
 			this.bindingsContainer = this.GetService<IBindingsContainer>();
@@ -91,7 +91,7 @@ namespace ZenvoNo
 			IConfigurator configurator = this.GetService<IConfigurator>();
 			configurator.Server_UserAgentName = "Ozeki Phone System XE v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
 			this.SetListenedPorts();
-			this.SetSIPMessageManipulator((ISIPMessageManipulator)new SIPMessageDebugLogger());
+			this.SetSIPMessageManipulator(new SIPMessageDebugLogger());
 			this.sipBackupService.SetBackupService(this.GetService<Ozeki.VoIP.PBX.Services.ISIPBackupService>());
 			this.sipBackupService.Start();
 			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarted, "PBX");
@@ -99,11 +99,11 @@ namespace ZenvoNo
 			CountryCodeParser.Instance.Init();
 			Ozeki.Common.Logger.Logger.Open();
 			var voipSDKLogger = new VoIPSDKLogger();
-			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKLogger, voipSDKLogger.Config);
+			Ozeki.Common.Logger.Logger.Attach(voipSDKLogger, voipSDKLogger.Config);
 			var voipSDKFileLogger = new VoIPSDKFileLogger();
-			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKFileLogger, voipSDKFileLogger.Config);
+			Ozeki.Common.Logger.Logger.Attach(voipSDKFileLogger, voipSDKFileLogger.Config);
 			IPacketLogger packetLogger = ServiceLocator.GetService<IPacketLogger>();
-			packetLogger.RegisterPacketFilterClass((IPacketFilterClass)new SipRtpFilter());
+			packetLogger.RegisterPacketFilterClass(new SipRtpFilter());
 		}
 
 		protected override void OnStop()
@@ -117,7 +117,7 @@ namespace ZenvoNo
 		{
 			string recipientID = message.GetRecipientID();
 			Ozeki.VoIP.Message recipientMessage = message.CloneAndModify(message.Sender, recipientID, message.Content);
-			this.msgManager.EnqueueMessage(recipientMessage, (string)null);
+			this.msgManager.EnqueueMessage(recipientMessage, null);
 			return new Ozeki.VoIP.SIP.SIPInstantMessageResult();
 		}
 
@@ -149,13 +149,13 @@ namespace ZenvoNo
 					++bindings;
 				}
 				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationAccepted, key, extension.InstanceInfo.Contact, extension.InstanceInfo.RegInfo.Expires, extension.InstanceInfo.Transport.Protocol, bindings);
-				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterReceived(extension, from, expires));
+				Action<IPBXEventListener> action = listener => listener.OnRegisterReceived(extension, from, expires);
 				this.NotifyEvent(action);
 				return new RegisterResult(RegisterStatus.OK);
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 			return new RegisterResult(RegisterStatus.InternalServerError);
 		}
@@ -174,9 +174,9 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
-			Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterTimedOut(extension));
+			Action<IPBXEventListener> action = listener => listener.OnRegisterTimedOut(extension);
 			this.NotifyEvent(action);
 		}
 
@@ -197,7 +197,7 @@ namespace ZenvoNo
 			try
 			{
 				extension = this.ConvertExtension(extension);
-				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnUnregisterReceived(extension));
+				Action<IPBXEventListener> action = listener => listener.OnUnregisterReceived(extension);
 				this.NotifyEvent(action);
 				string extensionID = extension.ExtensionID;
 				int bindings = this.GetBindings(extension);
@@ -209,7 +209,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -243,8 +243,8 @@ namespace ZenvoNo
 					var userConfig = this.userConfigStore.Get(sipExtensionInfo.UserID);
 					if (userConfig != null && !userConfig.Enabled)
 					{
-						string text = string.Format("{0} cannot register because user {1} is disabled.", (object)key, (object)userConfig.Username);
-						ExtensionLogger.Log(extension).Warn((object)text);
+						string text = string.Format("{0} cannot register because user {1} is disabled.", key, userConfig.Username);
+						ExtensionLogger.Log(extension).Warn(text);
 						this.securityService.AuthenticationFailed(extension);
 						return new AuthenticationResult(false, text);
 					}
@@ -282,7 +282,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 			this.securityService.AuthenticationFailed(extension);
 			return new AuthenticationResult(false);
@@ -416,7 +416,7 @@ namespace ZenvoNo
 				this.LogToSystemLog(received, sipMessage.ToString(), remoteEndpoint);
 				return;
 			}
-			Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnLogSIPMessage(sipMessage, userName, remoteEndpoint, received));
+			Action<IPBXEventListener> action = listener => listener.OnLogSIPMessage(sipMessage, userName, remoteEndpoint, received);
 			this.NotifyEvent(action);
 			SIPExtensionInfo sipExtensionInfo = this.extensionConfigStore.Get(userName);
 			if (sipExtensionInfo == null)
@@ -442,10 +442,10 @@ namespace ZenvoNo
 		{
 			if (received)
 			{
-				SIPMessageDebugLogger.LogReceivedMessage((ILog)null, sipMessage, remoteEndpoint);
+				SIPMessageDebugLogger.LogReceivedMessage(null, sipMessage, remoteEndpoint);
 				return;
 			}
-			SIPMessageDebugLogger.LogSentMessage((ILog)null, sipMessage, remoteEndpoint);
+			SIPMessageDebugLogger.LogSentMessage(null, sipMessage, remoteEndpoint);
 		}
 
 		public void SetListenedPorts()
@@ -463,7 +463,7 @@ namespace ZenvoNo
 						while (attempts != 10)
 						{
 							IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
-							foreach (IPAddress ipaddress in hostEntry.AddressList.Where<IPAddress>((Func<IPAddress, bool>)(addr => addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)))
+							foreach (IPAddress ipaddress in hostEntry.AddressList.Where<IPAddress>(addr => addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork))
 							{
 								if (ipaddress.ToString() == listenedPort.ListenedAddress)
 								{
@@ -495,14 +495,14 @@ namespace ZenvoNo
 					catch (Exception ex)
 					{
 						VoIPException voipException = ex as VoIPException;
-						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((voipException != null) ? ((Exception)voipException).Message : ex.Message));
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((voipException != null) ? voipException.Message : ex.Message));
 					}
 				}
 				this.listenedPorts = new List<TransportInfo>(this.listenedPorts);
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -516,7 +516,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -532,7 +532,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
