@@ -316,8 +316,7 @@ namespace ZenvoNo
 				ISIPExtension sipExtension = sipExtensionConverter.ConvertSIPExtension(extension);
 				if (sipExtension != null)
 				{
-					ISIPExtension isipExtension = sipExtension;
-					return isipExtension;
+					return sipExtension;
 				}
 			}
 			return extension;

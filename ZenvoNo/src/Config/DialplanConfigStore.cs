@@ -467,8 +467,7 @@ namespace ZenvoNo.Config
         }
         public override List<RuleInfo> GetAll()
         {
-            List<RuleInfo> result = base.GetAll();
-            return result;
+            return base.GetAll();
         }
         /// <summary>
         /// True when a rule routes to this ID and has a DialedNum StartsWith condition that matches

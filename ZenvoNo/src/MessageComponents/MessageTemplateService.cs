@@ -63,8 +63,7 @@ namespace ZenvoNo.MessageComponents
                     }
                 }
 
-                MessageTemplate returnTemplate = new MessageTemplate(extensionId, templateId, content, subject);
-                return returnTemplate;
+                return new MessageTemplate(extensionId, templateId, content, subject);
             });
         }
 

@@ -26,8 +26,7 @@ namespace ZenvoNo.GUI.User
 
         public List<NotificationEntry> GetNotifications(string id)
         {
-            var returnVal = new List<NotificationEntry>();
-            return returnVal;
+            return new List<NotificationEntry>();
         }
 
         public UserGUIService()
@@ -122,8 +121,7 @@ namespace ZenvoNo.GUI.User
             // matches, not all users; Count() re-runs the sort and filters. Example: pageId 2,
             // rowPerPage 10 skips 20 and returns up to 10.
             var usersToReturn = filteredUsers.Skip(pageId * rowPerPage).Take(rowPerPage).ToList();
-            var returnVal = new GUIUserInfoResult(filteredUsers.Count(), usersToReturn);
-            return returnVal;
+            return new GUIUserInfoResult(filteredUsers.Count(), usersToReturn);
         }
 
         public bool AddDevice(string username, string deviceId)
