@@ -82,15 +82,13 @@ namespace GarmeNia.Encryption
 		{
 			if (str.StartsWith("--"))
 			{
-				var parameters = readPEM(str);
-				return parameters;
+				return readPEM(str);
 			}
 
 			using (var rsa = new RSACryptoServiceProvider())
 			{
 				rsa.FromXmlString(str);
-				var result = rsa.ExportParameters(true);
-				return result;
+				return rsa.ExportParameters(true);
 			}
 		}
 
@@ -104,15 +102,13 @@ namespace GarmeNia.Encryption
 			var text = File.ReadAllText(filePath);
 			if(text.StartsWith("--"))
 			{
-				var parameters = readPEM(text);
-				return parameters;
+				return readPEM(text);
 			}
 
 			using (var rsa = new RSACryptoServiceProvider())
 			{
 				rsa.FromXmlString(text);
-				var result = rsa.ExportParameters(true);
-				return result;
+				return rsa.ExportParameters(true);
 			}
 		}
 

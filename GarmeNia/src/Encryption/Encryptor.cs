@@ -94,15 +94,13 @@ namespace GarmeNia.Encryption
 		{
 			if (str.StartsWith("--"))
 			{
-				var parameters = ReadPublic(str);
-				return parameters;
+				return ReadPublic(str);
 			}
 
 			using (var rsa = new RSACryptoServiceProvider())
 			{
 				rsa.FromXmlString(str);
-				var result = rsa.ExportParameters(false);
-				return result;
+				return rsa.ExportParameters(false);
 			}
 		}
 
@@ -115,15 +113,13 @@ namespace GarmeNia.Encryption
 			var text = File.ReadAllText(filePath);
 			if(text.StartsWith("--"))
 			{
-				var parameters = ReadPublic(text);
-				return parameters;
+				return ReadPublic(text);
 			}
 
 			using (var rsa = new RSACryptoServiceProvider())
 			{
 				rsa.FromXmlString(text);
-				var result = rsa.ExportParameters(false);
-				return result;
+				return rsa.ExportParameters(false);
 			}
 		}
 
