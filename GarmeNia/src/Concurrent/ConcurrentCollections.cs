@@ -13,8 +13,8 @@ namespace GarmeNia.Concurrent
         /// </summary>
         public bool TryRemove(TKey key)
         {
-            TValue mock;
-            return TryRemove(key, out mock);
+            TValue removedValue;
+            return TryRemove(key, out removedValue);
         }
     }
     /// <summary>

@@ -50,8 +50,8 @@ namespace GarmeNia.Encryption
 								return;
 
 							CalculateProgress(readStream.Length);
-							var result2 = rsa.Decrypt(buffer, false);
-							writeStream.Write(result2, 0, result2.Length);
+							var decrypted = rsa.Decrypt(buffer, false);
+							writeStream.Write(decrypted, 0, decrypted.Length);
 						}
 
                         readStream.Flush();

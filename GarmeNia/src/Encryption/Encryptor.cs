@@ -62,8 +62,8 @@ namespace GarmeNia.Encryption
 								buffer = smaller;
 							}
 
-							var result2 = rsa.Encrypt(buffer, false);
-							writeStream.Write(result2, 0, result2.Length);
+							var encrypted = rsa.Encrypt(buffer, false);
+							writeStream.Write(encrypted, 0, encrypted.Length);
 						}
 
 						readStream.Flush();

@@ -49,10 +49,10 @@ namespace GarmeNia.Settings
             {
                 // A nested object is named after its property, so a runtime type that differs from
                 // that name is written to knownType so reading can pick the subtype.
-                string t = GetFriendlyTypeName(type);
-                if (t != className)
+                string typeName = GetFriendlyTypeName(type);
+                if (typeName != className)
                 {
-                    classElement = new XElement(className,new XAttribute("knownType",t));
+                    classElement = new XElement(className,new XAttribute("knownType",typeName));
                 }
                 else
                 {
@@ -327,11 +327,11 @@ namespace GarmeNia.Settings
             // knownType attribute written on save.
             if (knownTypeList.Count() > 0)
             {
-                foreach (ConfigKnownTypeAttribute knownTypeAttrib2 in knownTypeList)
+                foreach (ConfigKnownTypeAttribute configKnownType in knownTypeList)
                 {
-                    if (knownTypeAttrib2.KnowType.Name == root.Name || (knownType != null && knownTypeAttrib2.KnowType.Name == knownType))
+                    if (configKnownType.KnowType.Name == root.Name || (knownType != null && configKnownType.KnowType.Name == knownType))
                     {
-                        typeDescription = knownTypeAttrib2.KnowType;
+                        typeDescription = configKnownType.KnowType;
                         break;
                     }
                 }
