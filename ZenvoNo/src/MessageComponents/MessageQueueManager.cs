@@ -282,14 +282,14 @@ namespace ZenvoNo.MessageComponents
         return new EnqueueResult(message.ID, ResultStatus.ExtensionNotFound);
       }
 
-      var result2 = source.TryRegisterMessage(message);
+      var registerResult = source.TryRegisterMessage(message);
 
-      if (result2.Status != ResultStatus.Accepted)
+      if (registerResult.Status != ResultStatus.Accepted)
       {
-        return result2;
+        return registerResult;
       }
       OnMessageQueued(new MessageEventArgs(message, DeliveryStatus.Queued, null, destination));
-      return result2;
+      return registerResult;
     }
 
     /// <summary>
