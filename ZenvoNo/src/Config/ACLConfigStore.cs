@@ -2,7 +2,7 @@ using GarmeNia.Settings;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using VeltaBex.Config.ACL;
-using ZenvoNo.Config.Converter._310_320;
+using ZenvoNo.Config.Converter;
 
 namespace ZenvoNo.Config
 {

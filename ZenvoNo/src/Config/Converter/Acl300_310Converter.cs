@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GarmeNia.Settings;
 using VeltaBex.Config.ACL;
 
-namespace ZenvoNo.Config.Converter._310_320
+namespace ZenvoNo.Config.Converter
 {
     /// <summary>
     /// ACL profiles stored as 3_0_0 have the same fields as 3_1_0 except the address book
