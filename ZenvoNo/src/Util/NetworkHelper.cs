@@ -12,7 +12,7 @@ namespace ZenvoNo.Util
         /// address. IPv6 addresses are skipped. With no match, the result has IsLocalNetworkAddress
         /// false and a null address and mask.
         /// </summary>
-        public static NetworkInfo GetNetworkInformation(IPAddress ipEndPoint)
+        public static NetworkInfo GetNetworkInformation(IPAddress address)
         {
             foreach (var nic in NetworkInterface.GetAllNetworkInterfaces())
             {
@@ -20,7 +20,7 @@ namespace ZenvoNo.Util
                 {
                     if (info.Address.AddressFamily == AddressFamily.InterNetwork)
                     {
-                        if(ipEndPoint.IsInSameSubnet(info.Address, info.IPv4Mask))
+                        if(address.IsInSameSubnet(info.Address, info.IPv4Mask))
                         {
                             return new NetworkInfo(true, info.Address, info.IPv4Mask);
                         }
