@@ -89,8 +89,8 @@ namespace ZenvoNo.CountryCode
                                 else
                                 {
                                     PropertyInfo property = countryCode.GetType().GetProperty(splittedColumns[i]);
-                                    if (property != (PropertyInfo) null)
-                                        property.SetValue((object) countryCode, (object) splittedRow[i], (object[]) null);
+                                    if (property != null)
+                                        property.SetValue(countryCode, splittedRow[i], null);
                                 }
                             }
 
@@ -139,7 +139,7 @@ namespace ZenvoNo.CountryCode
         public List<VeltaBex.CountryCode.CountryCode> GetCountryCodes()
         {
             // Returns a copy, so callers cannot change the shared dictionary.
-            return new List<VeltaBex.CountryCode.CountryCode>((IEnumerable<VeltaBex.CountryCode.CountryCode>) this._countryCodes.Values);
+            return new List<VeltaBex.CountryCode.CountryCode>(this._countryCodes.Values);
         }
 
         public VeltaBex.CountryCode.CountryCode GetCountryCodeByCountryPrefix(string countryPrefix)
@@ -190,7 +190,7 @@ namespace ZenvoNo.CountryCode
 
             VeltaBex.CountryCode.CountryCode countryCode = CountryCodeParser.Instance.GetCountryCodeByPhoneNumber(phoneNumber, false);
             if (countryCode == null)
-                return (Tuple<VeltaBex.CountryCode.CountryCode, string>) null;
+                return null;
             
             lock (this._objectLock)
             {
