@@ -124,10 +124,9 @@ namespace GarmeNia.Util.Log4Net
 				LockingModel = new FileAppender.MinimalLock()                
 			};
 			 
-			var newFileAppender = fileAppender;
-			newFileAppender.ActivateOptions();
+			fileAppender.ActivateOptions();
 
-			return newFileAppender;
+			return fileAppender;
 		}                
 	}
 }
