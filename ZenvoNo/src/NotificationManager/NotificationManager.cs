@@ -51,9 +51,9 @@ namespace ZenvoNo.NotificationManager
             //Create the list of ONR
             List<SystemNotificationsConfig> orlist = config_store.GetAll();
             list = new List<NotificationHandler>();
-            foreach (SystemNotificationsConfig obj in orlist)
+            foreach (SystemNotificationsConfig notificationConfig in orlist)
             {
-                AddNotificationHandlerToList(new NotificationHandler(obj));
+                AddNotificationHandlerToList(new NotificationHandler(notificationConfig));
             }
         }
         #endregion
