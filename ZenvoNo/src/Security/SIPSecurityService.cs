@@ -156,7 +156,7 @@ namespace ZenvoNo.Security
 
             login_stats.IncrementFailedLoginAttempt();
 
-            ILogEx.LogWithCode(logger, PBXLogCodes.Increased_Login_Failed_Incident_Count, GetIPAddressAndAuthName(credentials),
+            ILogEx.LogWithCode(logger, PBXLogCodes.Increased_Login_Failed_Incident_Count, GetIPAddress(credentials),
                                login_stats.Credentials.Username);
         }
 
@@ -164,7 +164,7 @@ namespace ZenvoNo.Security
         {
             if (credentials == null || !security_config_store.Settings.Enabled) return;
 
-            ILogEx.LogWithCode(logger, PBXLogCodes.Clearing_Authentication_Failed, GetIPAddressAndAuthName(credentials));
+            ILogEx.LogWithCode(logger, PBXLogCodes.Clearing_Authentication_Failed, GetIPAddress(credentials));
 
             LoginStatistics stats = GetLoginStatistics(credentials);
             stats.ClearFailedLoginAttempts();
@@ -201,9 +201,9 @@ namespace ZenvoNo.Security
         }
 
         /// <summary>
-        /// This returns only the IP address; it takes its name from the extension overload.
+        /// This returns only the IP address.
         /// </summary>
-        private static string GetIPAddressAndAuthName(LoginCredentials credentials)
+        private static string GetIPAddress(LoginCredentials credentials)
         {
             if (credentials != null && credentials.IpAddress != null)
                 return string.Format("{0}", credentials.IpAddress);
@@ -247,7 +247,7 @@ namespace ZenvoNo.Security
             LoginStatistics login_stats;
 
             if (login_statistics.TryRemove(credentials, out login_stats))
-                ILogEx.LogWithCode(logger, PBXLogCodes.Removing_Login_Statistics, GetIPAddressAndAuthName(credentials));
+                ILogEx.LogWithCode(logger, PBXLogCodes.Removing_Login_Statistics, GetIPAddress(credentials));
         }
 
         private void Remove(string extension_id)
@@ -275,7 +275,7 @@ namespace ZenvoNo.Security
         {
             return login_statistics.GetOrAdd(credentials, (cred) =>
                                        {
-                                           ILogEx.LogWithCode(logger, PBXLogCodes.Return_Login_Statistics, GetIPAddressAndAuthName(credentials));
+                                           ILogEx.LogWithCode(logger, PBXLogCodes.Return_Login_Statistics, GetIPAddress(credentials));
                                            return CreateNewLoginStatistics(credentials);
                                        });
         }
