@@ -70,8 +70,8 @@ namespace ZenvoNo.CallManager
             // ExtensionBase of the specified callee registrar extension. 
             IExtensionBase extensionToCheck;
 
-            IExtensionBase ringingGroup = extensionContainer.GetExtension(calleeExtID);
-            if (ringingGroup != null)
+            IExtensionBase calleeExtension = extensionContainer.GetExtension(calleeExtID);
+            if (calleeExtension != null)
                 state = RegistrationState.Registered;
             else if (reservationContainer.Contains(calleeExtID))
                 state = RegistrationState.Configured;
@@ -90,7 +90,7 @@ namespace ZenvoNo.CallManager
             }
             else if (state == RegistrationState.NotFound)
             {
-                if (ringingGroup == null)
+                if (calleeExtension == null)
                 {
                     // Generates the  event log message.
                     ExtensionLogger.Log(caller).LogWithCode(
@@ -110,7 +110,7 @@ namespace ZenvoNo.CallManager
 
 
             //this is an extension
-            extensionToCheck = ringingGroup;
+            extensionToCheck = calleeExtension;
             if (extensionToCheck == null)
             {
                 return new ExtensionStatusResult(ExtensionStatus.NotFound);                // 404 not found
