@@ -72,7 +72,7 @@ namespace ZenvoNo
 			this.licenseManager = ServiceLocator.GetService<ILicenseManager>();
 			this.sipBackupService = new SIPBackupService();
 			this.securityTokenExpirationChecker = new SecurityTokenExpirationChecker();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10096, (object)pbxConfig.MinRTPPort, (object)pbxConfig.MaxRTPPort);
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoPbxInitialized, pbxConfig.MinRTPPort, pbxConfig.MaxRTPPort);
 		}
 
 		public T GetPBXService<T>() where T : class
@@ -82,42 +82,42 @@ namespace ZenvoNo
 
 		protected override void OnStart()
 		{
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10060, (object)"PBX");
-			this.GetService<INotifierService>().RegisterNotifier((INotifier)new MessageSummaryNotifier());
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarting, "PBX");
+			this.GetService<INotifierService>().RegisterNotifier(new MessageSummaryNotifier());
 			this.msgManager.SetMessagesPerMinute(this.licenseManager.Legitimacy.MaxSMSPerMinute);
 			this.logger.Debug((object)("Setting message capacity to " + (this.licenseManager.Legitimacy.MaxSMSPerMinute == -1 ? "1000" : this.licenseManager.Legitimacy.MaxSMSPerMinute.ToString())));
 			this.bindingsContainer = this.GetService<IBindingsContainer>();
 			this.extensionContainer = ServiceLocator.GetService<IExtensionContainer>();
-			IConfigurator service = this.GetService<IConfigurator>();
-			service.Server_UserAgentName = "Ozeki Phone System XE v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
+			IConfigurator configurator = this.GetService<IConfigurator>();
+			configurator.Server_UserAgentName = "Ozeki Phone System XE v" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
 			this.SetListenedPorts();
-			this.SetSIPMessageManipulator((ISIPMessageManipulator)new SIPMessageDebugLogger());
+			this.SetSIPMessageManipulator(new SIPMessageDebugLogger());
 			this.sipBackupService.SetBackupService(this.GetService<Ozeki.VoIP.PBX.Services.ISIPBackupService>());
 			this.sipBackupService.Start();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10059, (object)"PBX");
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStarted, "PBX");
 			this.securityTokenExpirationChecker.Start();
 			CountryCodeParser.Instance.Init();
 			Ozeki.Common.Logger.Logger.Open();
 			var voipSDKLogger = new VoIPSDKLogger();
-			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKLogger, voipSDKLogger.Config);
+			Ozeki.Common.Logger.Logger.Attach(voipSDKLogger, voipSDKLogger.Config);
 			var voipSDKFileLogger = new VoIPSDKFileLogger();
-			Ozeki.Common.Logger.Logger.Attach((Ozeki.Common.Logger.ILogger)voipSDKFileLogger, voipSDKFileLogger.Config);
-			IPacketLogger service2 = ServiceLocator.GetService<IPacketLogger>();
-			service2.RegisterPacketFilterClass((IPacketFilterClass)new SipRtpFilter());
+			Ozeki.Common.Logger.Logger.Attach(voipSDKFileLogger, voipSDKFileLogger.Config);
+			IPacketLogger packetLogger = ServiceLocator.GetService<IPacketLogger>();
+			packetLogger.RegisterPacketFilterClass(new SipRtpFilter());
 		}
 
 		protected override void OnStop()
 		{
 			this.sipBackupService.Stop();
 			this.securityTokenExpirationChecker.Stop();
-			ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10057, (object)"PBX");
+			ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStopped, "PBX");
 		}
 
 		protected override Ozeki.VoIP.SIP.SIPInstantMessageResult OnMessageReceived(Ozeki.VoIP.Message message)
 		{
 			string recipientID = message.GetRecipientID();
-			Ozeki.VoIP.Message message2 = message.CloneAndModify(message.Sender, recipientID, message.Content);
-			this.msgManager.EnqueueMessage(message2, (string)null);
+			Ozeki.VoIP.Message recipientMessage = message.CloneAndModify(message.Sender, recipientID, message.Content);
+			this.msgManager.EnqueueMessage(recipientMessage, null);
 			return new Ozeki.VoIP.SIP.SIPInstantMessageResult();
 		}
 
@@ -126,18 +126,18 @@ namespace ZenvoNo
 			try
 			{
 				string key = extension.ExtensionID;
-				int num = this.GetBindings(extension);
+				int bindings = this.GetBindings(extension);
 				extension = this.ConvertExtension(extension);
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10068, (object)key, (object)extension.InstanceInfo.Transport.RemoteEndPoint, (object)extension.InstanceInfo.Contact);
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoRegisterRequestReceived, key, extension.InstanceInfo.Transport.RemoteEndPoint, extension.InstanceInfo.Contact);
 				if (!(extension is ISIPOutsideLine) && !this.authManager.IsExtensionConfigured(extension.ExtensionID))
 				{
-					ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10069, (object)key, (object)extension.InstanceInfo.Contact);
+					ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoExtensionNotFound, key, extension.InstanceInfo.Contact);
 					return new RegisterResult(RegisterStatus.NotFound);
 				}
 				if (!this.extensionContainer.TryAddExtension(extension))
 				{
-					IExtensionBase extension2 = this.extensionContainer.GetExtension(extension.ExtensionID);
-					this.extensionContainer.TryRemoveExtension(extension2);
+					IExtensionBase registeredExtension = this.extensionContainer.GetExtension(extension.ExtensionID);
+					this.extensionContainer.TryRemoveExtension(registeredExtension);
 					this.extensionContainer.TryAddExtension(extension);
 				}
 				else
@@ -146,16 +146,16 @@ namespace ZenvoNo
 				}
 				if (!extension.InstanceInfo.RegInfo.IsRegistered)
 				{
-					++num;
+					++bindings;
 				}
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10070, (object)key, (object)extension.InstanceInfo.Contact, (object)extension.InstanceInfo.RegInfo.Expires, (object)extension.InstanceInfo.Transport.Protocol, (object)num);
-				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterReceived(extension, from, expires));
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationAccepted, key, extension.InstanceInfo.Contact, extension.InstanceInfo.RegInfo.Expires, extension.InstanceInfo.Transport.Protocol, bindings);
+				Action<IPBXEventListener> action = listener => listener.OnRegisterReceived(extension, from, expires);
 				this.NotifyEvent(action);
 				return new RegisterResult(RegisterStatus.OK);
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 			return new RegisterResult(RegisterStatus.InternalServerError);
 		}
@@ -167,16 +167,16 @@ namespace ZenvoNo
 				extension = this.ConvertExtension(extension);
 				string extensionID = extension.ExtensionID;
 				int bindings = this.GetBindings(extension);
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10071, (object)extensionID, (object)extension.InstanceInfo.Contact, (object)bindings);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoRegistrationTimedOut, extensionID, extension.InstanceInfo.Contact, bindings);
 				this.extensionContainer.TryRemoveSIPExtension(extension);
 				this.NotifyStateChanging(extension, false);
 				base.OnRegisterTimedOut(extension);
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
-			Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnRegisterTimedOut(extension));
+			Action<IPBXEventListener> action = listener => listener.OnRegisterTimedOut(extension);
 			this.NotifyEvent(action);
 		}
 
@@ -197,11 +197,11 @@ namespace ZenvoNo
 			try
 			{
 				extension = this.ConvertExtension(extension);
-				Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnUnregisterReceived(extension));
+				Action<IPBXEventListener> action = listener => listener.OnUnregisterReceived(extension);
 				this.NotifyEvent(action);
 				string extensionID = extension.ExtensionID;
 				int bindings = this.GetBindings(extension);
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)(PBXLogCodes)10072, (object)extensionID, (object)extension.InstanceInfo.Transport.LocalEndPoint, (object)extension.InstanceInfo.Contact, (object)extension.InstanceInfo.Transport.Protocol, (object)bindings);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.InfoUnregisterAccepted, extensionID, extension.InstanceInfo.Transport.LocalEndPoint, extension.InstanceInfo.Contact, extension.InstanceInfo.Transport.Protocol, bindings);
 				this.extensionContainer.TryRemoveSIPExtension(extension);
 				this.notificationManager.ExtensionStateChanged(false, extension.ExtensionID);
 				this.NotifyStateChanging(extension, false);
@@ -209,7 +209,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -243,46 +243,46 @@ namespace ZenvoNo
 					var userConfig = this.userConfigStore.Get(sipExtensionInfo.UserID);
 					if (userConfig != null && !userConfig.Enabled)
 					{
-						string text = string.Format("{0} cannot register because user {1} is disabled.", (object)key, (object)userConfig.Username);
-						ExtensionLogger.Log(extension).Warn((object)text);
+						string text = string.Format("{0} cannot register because user {1} is disabled.", key, userConfig.Username);
+						ExtensionLogger.Log(extension).Warn(text);
 						this.securityService.AuthenticationFailed(extension);
 						return new AuthenticationResult(false, text);
 					}
 				}
-				ISIPExtensionInfo sipExtensionInfo2 = this.authManager.GetSIPExtensionInfo(extension.ExtensionID);
+				ISIPExtensionInfo extensionAuthInfo = this.authManager.GetSIPExtensionInfo(extension.ExtensionID);
 				if (requestAuthInfo.RequestMethod.ToLower() == "register")
 				{
-					sipExtensionInfo2 = this.HandleLearningMode(extension, sipExtensionInfo2);
+					extensionAuthInfo = this.HandleLearningMode(extension, extensionAuthInfo);
 				}
-				if (sipExtensionInfo2 == null)
+				if (extensionAuthInfo == null)
 				{
-					ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10001, (object)key);
+					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.ERROR_UNCONFIGURED_SIP_ACCOUNT, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false);
 				}
-				if (!sipExtensionInfo2.Enabled)
+				if (!extensionAuthInfo.Enabled)
 				{
-					ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10099, (object)key);
+					ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.DEBUG_EXTENSION_DISABLED, key);
 					this.securityService.AuthenticationFailed(extension);
 					return new AuthenticationResult(false, "Extension is disabled");
 				}
-				AuthenticationResult authenticationResult = extension.CheckPassword(sipExtensionInfo2.AuthorizationName, sipExtensionInfo2.Password, requestAuthInfo);
-				if (string.IsNullOrEmpty(sipExtensionInfo2.Password) || authenticationResult.AuthenticationAccepted)
+				AuthenticationResult authenticationResult = extension.CheckPassword(extensionAuthInfo.AuthorizationName, extensionAuthInfo.Password, requestAuthInfo);
+				if (string.IsNullOrEmpty(extensionAuthInfo.Password) || authenticationResult.AuthenticationAccepted)
 				{
 					if (requestAuthInfo.RequestMethod.ToUpper() == "REGISTER")
 					{
-						this.authManager.RegAuthenticationAccepted(extension, sipExtensionInfo2);
+						this.authManager.RegAuthenticationAccepted(extension, extensionAuthInfo);
 					}
 					this.securityService.ClearAuthenticationFailed(extension);
 					return new AuthenticationResult(true);
 				}
-				ILogEx.LogWithCode(ExtensionLogger.Log(extension), (object)10002, (object)key);
+				ILogEx.LogWithCode(ExtensionLogger.Log(extension), PBXLogCodes.ERROR_SIP_BAD_PASSWORD, key);
 				this.securityService.AuthenticationFailed(extension);
 				return new AuthenticationResult(false, authenticationResult.ReasonPhrase);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				this.logger.Error((object)ex2.Message, ex2);
+				this.logger.Error(ex.Message, ex);
 			}
 			this.securityService.AuthenticationFailed(extension);
 			return new AuthenticationResult(false);
@@ -292,7 +292,7 @@ namespace ZenvoNo
 		{
 			NotifyEvent(
 				(Action<IPBXEventListener>)(
-					lister => lister.OnCallRequestReceived(call)
+					listener => listener.OnCallRequestReceived(call)
 					)
 				);
 			if (call.Owner is Ozeki.VoIP.PBX.Extensions.ISIPExtension)
@@ -316,8 +316,7 @@ namespace ZenvoNo
 				ISIPExtension sipExtension = sipExtensionConverter.ConvertSIPExtension(extension);
 				if (sipExtension != null)
 				{
-					ISIPExtension isipExtension = sipExtension;
-					return isipExtension;
+					return sipExtension;
 				}
 			}
 			return extension;
@@ -338,7 +337,7 @@ namespace ZenvoNo
 					sipExtensionInfo.LastIPAddress = extension.InstanceInfo.Transport.RemoteEndPoint.ToString();
 					sipExtensionInfo.UserAgentName = extension.InstanceInfo.UserAgent;
 					this.extensionConfigStore.Add(sipExtensionInfo);
-					ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10074, (object)sipExtensionInfo.ID);
+					ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugExCreatedInLearningMode, sipExtensionInfo.ID);
 					string ipAddress = extension.InstanceInfo.Transport.RemoteEndPoint.Address.ToString();
 					int port = extension.InstanceInfo.Transport.RemoteEndPoint.Port;
 					try
@@ -389,7 +388,7 @@ namespace ZenvoNo
 			}
 			else
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10075, (object)extension.ExtensionID);
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugExtNotFoundAndLearningModeDisabled, extension.ExtensionID);
 			}
 			return null;
 		}
@@ -416,7 +415,7 @@ namespace ZenvoNo
 				this.LogToSystemLog(received, sipMessage.ToString(), remoteEndpoint);
 				return;
 			}
-			Action<IPBXEventListener> action = (Action<IPBXEventListener>)(listener => listener.OnLogSIPMessage(sipMessage, userName, remoteEndpoint, received));
+			Action<IPBXEventListener> action = listener => listener.OnLogSIPMessage(sipMessage, userName, remoteEndpoint, received);
 			this.NotifyEvent(action);
 			SIPExtensionInfo sipExtensionInfo = this.extensionConfigStore.Get(userName);
 			if (sipExtensionInfo == null)
@@ -442,10 +441,10 @@ namespace ZenvoNo
 		{
 			if (received)
 			{
-				SIPMessageDebugLogger.LogReceivedMessage((ILog)null, sipMessage, remoteEndpoint);
+				SIPMessageDebugLogger.LogReceivedMessage(null, sipMessage, remoteEndpoint);
 				return;
 			}
-			SIPMessageDebugLogger.LogSentMessage((ILog)null, sipMessage, remoteEndpoint);
+			SIPMessageDebugLogger.LogSentMessage(null, sipMessage, remoteEndpoint);
 		}
 
 		public void SetListenedPorts()
@@ -456,36 +455,36 @@ namespace ZenvoNo
 				{
 					try
 					{
-						ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10077, (object)listenedPort.ListenedAddress, (object)listenedPort.Port, (object)listenedPort.TransportType);
-						bool flag = false;
-						bool flag2 = false;
-						int num = 0;
-						while (num != 10)
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoSetListenedAddress, listenedPort.ListenedAddress, listenedPort.Port, listenedPort.TransportType);
+						bool addressFound = false;
+						bool waitLogged = false;
+						int attempts = 0;
+						while (attempts != 10)
 						{
 							IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
-							foreach (IPAddress ipaddress in hostEntry.AddressList.Where<IPAddress>((Func<IPAddress, bool>)(addr => addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)))
+							foreach (IPAddress ipaddress in hostEntry.AddressList.Where<IPAddress>(addr => addr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork))
 							{
 								if (ipaddress.ToString() == listenedPort.ListenedAddress)
 								{
-									flag = true;
+									addressFound = true;
 									break;
 								}
 							}
-							if (flag)
+							if (addressFound)
 							{
 								break;
 							}
-							if (!flag2)
+							if (!waitLogged)
 							{
-								flag2 = true;
-								ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10106, (object)listenedPort.ListenedAddress);
+								waitLogged = true;
+								ILogEx.LogWithCode(this.logger, PBXLogCodes.DebugWaitForListenAddress, listenedPort.ListenedAddress);
 							}
 							Thread.Sleep(1000);
-							num++;
+							attempts++;
 						}
-						if (!flag)
+						if (!addressFound)
 						{
-							ILogEx.LogWithCode(this.logger, (object)10000, (object)"address unreachable");
+							ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, "address unreachable");
 						}
 						else
 						{
@@ -494,15 +493,15 @@ namespace ZenvoNo
 					}
 					catch (Exception ex)
 					{
-						VoIPException ex2 = ex as VoIPException;
-						ILogEx.LogWithCode(this.logger, (object)10000, (object)((ex2 != null) ? ((Exception)ex2).Message : ex.Message));
+						VoIPException voipException = ex as VoIPException;
+						ILogEx.LogWithCode(this.logger, PBXLogCodes.ERROR_INVALID_ADDRESS, ((voipException != null) ? voipException.Message : ex.Message));
 					}
 				}
 				this.listenedPorts = new List<TransportInfo>(this.listenedPorts);
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				this.logger.Error((object)ex3.Message, ex3);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -510,13 +509,13 @@ namespace ZenvoNo
 		{
 			try
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10058, (object)"PBX");
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoServiceStopping, "PBX");
 				this.DropActiveCalls();
 				base.Stop();
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
@@ -524,7 +523,7 @@ namespace ZenvoNo
 		{
 			try
 			{
-				ILogEx.LogWithCode(this.logger, (object)(PBXLogCodes)10078, (object)this.callManager.ActiveSessions.Count<ISession>());
+				ILogEx.LogWithCode(this.logger, PBXLogCodes.InfoDroppingCalls, this.callManager.ActiveSessions.Count<ISession>());
 				foreach (ISession session in this.callManager.ActiveSessions)
 				{
 					session.Close();
@@ -532,7 +531,7 @@ namespace ZenvoNo
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)ex.Message, ex);
+				this.logger.Error(ex.Message, ex);
 			}
 		}
 
