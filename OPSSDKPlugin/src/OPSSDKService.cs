@@ -37,7 +37,7 @@ namespace OPSSDKPlugin
             logger = LogManager.GetLogger(LogHelper.LoggerPrefix);
             this.config = ServiceLocator.GetService<ISdkConfigStore>();
             this.config.SettingsChanged += ConfigOnSettingsChanged;
-            ((System.ComponentModel.INotifyPropertyChanged)this.config).PropertyChanged += ConfigOnPropertyChanged;
+            this.config.PropertyChanged += ConfigOnPropertyChanged;
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace VeltaBex.GroupCaller
             // call.
             System.EventHandler<VoIPEventArgs<GroupQueueResult>> Temp = Completed;
             if (Temp != null)
-                Temp(this, (VoIPEventArgs<GroupQueueResult>)e);
+                Temp(this, e);
         }
 
         

@@ -178,7 +178,7 @@ namespace OzDatabasePlugin.GUI.Providers
         /// </summary>
         public new GartatorDatabaseConfig GetSkeleton()
         {
-            var result = (DatabaseConfig)base.GetSkeleton();
+            var result = base.GetSkeleton();
             return new GartatorDatabaseConfig { ID = result.ID };
         }
 

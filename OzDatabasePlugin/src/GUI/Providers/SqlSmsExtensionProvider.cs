@@ -180,7 +180,7 @@ namespace OzDatabasePlugin.GUI.Providers
         /// </summary>
         public new SMSDatabaseConfig GetSkeleton()
         {
-            var result = (DatabaseConfig)base.GetSkeleton();
+            var result = base.GetSkeleton();
             return new SMSDatabaseConfig {ID = result.ID};
         }
 

@@ -154,7 +154,7 @@ namespace VelneZa.Client.Clients
                         // The other client's properties are copied to the browser, except
                         // "Password". An exception while adding one property is swallowed, so the
                         // remaining ones are still copied.
-                        foreach (var property in (Dictionary<string, object>)properties.GetProperties())
+                        foreach (var property in properties.GetProperties())
                         {
                             try
                             {

@@ -359,7 +359,7 @@ namespace VeltaBex.GUI.Extension
             var query = GetCallHistory(id);
             // Active calls are history rows whose session has not ended, counted only within the
             // cached page.
-            return (query.Items as IEnumerable<CallHistoryEntry>).Count(entry => !SessionStateEx.IsSessionEnded(entry.SessionState));
+            return query.Items.Count(entry => !SessionStateEx.IsSessionEnded(entry.SessionState));
         }
     }
 }

@@ -67,7 +67,7 @@ namespace VeltaBex.GUI.MessageQueue
                 ActionLink = new ActionLink("Compose", "Index", "Composer", new { messageType = DefaultMessageType, source = id })
             };
 
-            ((Dictionary<string, object>)composeLink.ActionLink.HtmlAttributes).Add("style", "font-weight:bold;");
+            composeLink.ActionLink.HtmlAttributes.Add("style", "font-weight:bold;");
             manageModel.Items.Add(composeLink);
             CreateBoxLinks(manageModel, id);
 
