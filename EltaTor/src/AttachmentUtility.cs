@@ -32,8 +32,7 @@ namespace EltaTor
         {
             string path = GetPhysicalPath(fileName);
             if (path == null) return null;
-            FileStream fs = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-            return fs;
+            return File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
         }
     }
 }

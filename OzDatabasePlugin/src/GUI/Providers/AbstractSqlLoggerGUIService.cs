@@ -67,8 +67,7 @@ namespace OzDatabasePlugin.GUI.Providers
                     break;
                 }
             }
-            var result = new T {ID = id};
-            return result;
+            return new T {ID = id};
         }
 
         public T Get(string id)

@@ -74,8 +74,7 @@ namespace PeltaRen.Model.Encryption
             using (var cryptoProvider = new RSACryptoServiceProvider())
             {
                 cryptoProvider.FromXmlString(str);
-                var parameters = cryptoProvider.ExportParameters(true);
-                return parameters;
+                return cryptoProvider.ExportParameters(true);
             }
         }
 
@@ -91,8 +90,7 @@ namespace PeltaRen.Model.Encryption
             using (var cryptoProvider = new RSACryptoServiceProvider())
             {
                 cryptoProvider.FromXmlString(keyStr);
-                var parameters = cryptoProvider.ExportParameters(true);
-                return parameters;
+                return cryptoProvider.ExportParameters(true);
             }
         }
 

@@ -85,8 +85,7 @@ namespace PeltaRen.Model.Encryption
             using (var cryptoProvider = new RSACryptoServiceProvider())
             {
                 cryptoProvider.FromXmlString(str);
-                var parameters = cryptoProvider.ExportParameters(false);
-                return parameters;
+                return cryptoProvider.ExportParameters(false);
             }
         }
 
@@ -102,8 +101,7 @@ namespace PeltaRen.Model.Encryption
             using (var cryptoProvider = new RSACryptoServiceProvider())
             {
                 cryptoProvider.FromXmlString(keyStr);
-                var parameters = cryptoProvider.ExportParameters(false);
-                return parameters;
+                return cryptoProvider.ExportParameters(false);
             }
         }
 

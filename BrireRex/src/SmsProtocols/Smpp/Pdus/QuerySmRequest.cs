@@ -52,8 +52,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
        /// </summary>
        public override ResponsePdu CreateResponse()
        {
-           QuerySmResp ret = new QuerySmResp(new PduHeader(CommandType.QuerySmResp, PduHeader.SequenceNumber));
-           return ret;
+           return new QuerySmResp(new PduHeader(CommandType.QuerySmResp, PduHeader.SequenceNumber));
        }
 
         public override string ToString()

@@ -47,8 +47,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
             {
                 return new byte[1];
             }
-            var strbytes = Encoding.ASCII.GetBytes(cString + "\0");
-            return strbytes;
+            return Encoding.ASCII.GetBytes(cString + "\0");
         }
 
         /// <summary>
