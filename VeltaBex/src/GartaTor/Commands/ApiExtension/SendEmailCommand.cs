@@ -49,9 +49,9 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
         public String Message { get; set; }
 
         /// <summary>
-        /// Attachment absolute path, can contain more paths separated by semicolon.
+        /// Attachment absolute path inside the recordings folder, can contain more paths separated by semicolon.
         /// </summary>
-        [HttpParam("Absolute file path of one or more email attachment. Multiple attachment path should be separated by semicolon.",
+        [HttpParam("Absolute file path of one or more email attachment in the HttpRecordings folder of the install directory. Multiple attachment path should be separated by semicolon.",
             "Hello world")]
         public String Attachments { get; set; }
 
@@ -93,11 +93,17 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
             if (!String.IsNullOrEmpty(Attachments))
             {
                 var attachments = Attachments.Split(';');
+                var recordsDir = Path.Combine(ServiceLocator.GetService<ILocationHelper>().GetInstallDirecoryLocation(), RecordCommand.RecordsDir);
                 foreach (var attachment in attachments)
                 {
                     var file = attachment.Trim();
                     try
                     {
+                        // Only recordings are sent; a path outside their folder is not found.
+                        if (!Path.GetFullPath(file).StartsWith(Path.GetFullPath(recordsDir) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                        {
+                            throw new FileNotFoundException();
+                        }
                         email.AddAttachment(file, Path.GetFileName(file));
                     }
                     catch (Exception)
