@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Xml.Linq;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP.PBX;
@@ -73,6 +74,15 @@ namespace VeltaBex.Tests
 
             Assert.True(completed.Wait(10000));
             Assert.Equal((int)ResponseCodes.ParseError, error.Code);
+        }
+
+        /// <summary>A parse error quoting markup comes back as well-formed XML that holds the message as it is.</summary>
+        [Fact]
+        public void AResultWhoseMessageQuotesMarkupIsWellFormedXml()
+        {
+            var result = new GartaTorEngine(new CommandContext((IPBXCall)null)).IsValidSyntax("<Dial/>", false);
+
+            Assert.Equal(result.Message, XDocument.Parse(result.ToXml()).Root.Element("Message").Value);
         }
     }
 }

@@ -44,11 +44,6 @@ namespace VeltaBex.GartaTor
                 xml = Encoding.UTF8.GetString(ReadAll(stream));
             }
 
-            // Escaped angle brackets are turned back into literal ones, so markup held in string
-            // properties comes out as raw XML; any text that really contained "<" will no longer
-            // be escaped.
-            xml = xml.Replace("&lt;", "<");
-            xml = xml.Replace("&gt;", ">");
             return xml;
         }
 
