@@ -26,7 +26,8 @@ namespace BrireRex.Tests
             var done = new ManualResetEventSlim();
             listener.BeginAcceptSocket(ar =>
             {
-                var server = new SmppServerClient(listener.EndAcceptSocket(ar));
+                var socket = listener.EndAcceptSocket(ar);
+                var server = new SmppServerClient(socket);
                 server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, e.LoginName == "esme" && e.Password == "secret");
                 server.SubmittedEnvelopeReceived += (s, e) =>
                 {
@@ -34,6 +35,7 @@ namespace BrireRex.Tests
                     server.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROK);
                     done.Set();
                 };
+                server.TransactionManager.Start(socket);
             }, null);
             var config = new ConfigSmppDriver
             {
@@ -56,6 +58,35 @@ namespace BrireRex.Tests
             client.SmppSessionClosed += (s, e) => closed.Set();
             client.Unbind();
             Assert.True(closed.Wait(5000));
+            listener.Stop();
+        }
+
+        [Fact]
+        public void ABindSentAsSoonAsTheClientConnectsIsAnswered()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var config = new ConfigSmppDriver
+            {
+                SmppServerAddress = "127.0.0.1", SmppServerPort = ((IPEndPoint)listener.LocalEndpoint).Port,
+                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver
+            };
+            var client = new SmppClient(config, LogManager.GetLogger("test"), new DeliveryReportRegistry());
+            var bound = new ManualResetEventSlim();
+            client.SmppSessionOpenCompleted += (s, e) => { if (e.Item) bound.Set(); };
+            client.Bind();
+
+            // The bind is already waiting when the server wraps the socket; its login handler is
+            // attached a little later, as the user manager does right after construction.
+            var socket = listener.AcceptSocket();
+            var server = new SmppServerClient(socket);
+            Thread.Sleep(200);
+            server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, true);
+            server.TransactionManager.Start(socket);
+
+            Assert.True(bound.Wait(5000));
+            client.Unbind();
+            server.CloseConnection();
             listener.Stop();
         }
 

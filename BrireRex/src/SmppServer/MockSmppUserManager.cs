@@ -70,6 +70,8 @@ namespace BrireRex.SmppServer
             // it is attached to a user extension.
             SmppServerClient tmpclient = new SmppServerClient(socket);
             tmpclient.LoginPermissionRequired += tmpclient_LoginPermissionRequired;
+            // Receiving starts only now, because the client sends its bind as soon as it is connected.
+            tmpclient.TransactionManager.Start(socket);
         }
 
         /// <summary>

@@ -94,6 +94,8 @@ namespace BrireRex.SmppServer
         {
             SmppServerClient tmpclient = new SmppServerClient(socket);
             tmpclient.LoginPermissionRequired += tmpclient_LoginPermissionRequired;
+            // Receiving starts only now, because the client sends its bind as soon as it is connected.
+            tmpclient.TransactionManager.Start(socket);
         }
 
         /// <summary>

@@ -66,7 +66,8 @@ namespace BrireRex.SmsProtocols.Smpp {
 
         #endregion
         /// <summary>
-        /// SmppServerClient constructor
+        /// SmppServerClient constructor. Nothing is received until the caller, once its
+        /// LoginPermissionRequired handler is attached, calls TransactionManager.Start.
         /// </summary>
         public SmppServerClient(Socket socket)
         {
@@ -76,7 +77,6 @@ namespace BrireRex.SmsProtocols.Smpp {
             logger = LogManager.GetLogger("UnknownSmppClient");
             transactionManager = new TransactionManagerServer(logger);
             deliversmsregister = new DeliverEnvelopeRegistry(logger);
-            transactionManager.Start(socket);
             CurrentState = new StateOpen(this);
             // ClientAddress is empty when the socket is not connected, and stays null if reading
             // the remote endpoint throws.

@@ -12,12 +12,13 @@ namespace BrireRex.SmsProtocols.Smpp.Network
             // buffer size.
             this.socketEventArgsPool = new SocketEventArgsPool(this.OperationCompleted, 8192, 100, 10);
             remoteEndPoint = (System.Net.IPEndPoint)socket.RemoteEndPoint;
-            // Receiving starts in the constructor, so PacketReceived subscribers attached
-            // afterwards can miss the first data.
-            this.StartReceiving();
         }
 
-        private void StartReceiving()
+        /// <summary>
+        /// Called once the PacketReceived and ConnectionClosedbyRemote subscribers are attached,
+        /// so the first data or a close is not raised to no one.
+        /// </summary>
+        public void StartReceiving()
         {
             this.receiveSocketAsyncEventArgs = socketEventArgsPool.CreateReceiveSocketEventArgs(remoteEndPoint);
             if (!this.socket.ReceiveAsync(this.receiveSocketAsyncEventArgs))

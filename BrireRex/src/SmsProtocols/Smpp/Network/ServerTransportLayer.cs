@@ -22,10 +22,12 @@ namespace BrireRex.SmsProtocols.Smpp.Network
         public void CreateTransport(Socket socket)
         {
             // The wrapper's close and packet events feed the base class handlers, which drive the
-            // protocol layer above.
+            // protocol layer above. Receiving starts only after they are attached, because a client
+            // sends its bind as soon as it is connected.
             socketClient = new ServerTCPSocket(socket, logger);
             socketClient.ConnectionClosedbyRemote += new System.EventHandler(socketClient_ConnectionClosedbyRemote);
             socketClient.PacketReceived += new System.EventHandler<GenericEventArgs<byte[]>>(socketClient_PacketReceived);
+            ((ServerTCPSocket)socketClient).StartReceiving();
         }
     }
 }

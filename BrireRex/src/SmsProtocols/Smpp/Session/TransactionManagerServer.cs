@@ -73,9 +73,10 @@ namespace BrireRex.SmsProtocols.Smpp.Session
         public void Start(Socket socket)
         {
             transport = new ServerTransportLayer(logger);
-            transport.CreateTransport(socket);
+            // The handlers are attached first, because CreateTransport starts receiving.
             transport.SmppPduReceived += new EventHandler<SmppPacket>(transport_SmppPduReceived);
             transport.ConnectionClosedByRemote += new EventHandler(transport_ConnectionClosedByRemote);
+            transport.CreateTransport(socket);
         }
 
         /// <summary>
