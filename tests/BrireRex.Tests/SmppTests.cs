@@ -91,6 +91,25 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void AnAddressKeepsTheTypeOfNumberItWasReceivedWith()
+        {
+            // TON, NPI, then the address as a C string: an alphanumeric sender and a national number.
+            foreach (var wire in new[] { new byte[] { 5, 0, (byte)'S', (byte)'h', (byte)'o', (byte)'p', 0 },
+                                         new byte[] { 2, 1, (byte)'0', (byte)'6', (byte)'1', 0 } })
+            {
+                int next = 0;
+                var address = GeneralAddress.Decode(wire, ref next);
+                Assert.Equal((BrireRex.SmsProtocols.Smpp.Pdus.Ton)wire[0], address.Ton);
+                Assert.Equal(wire, address.GetBytes());
+            }
+            // An international number is still shown with its "+".
+            int index = 0;
+            var international = GeneralAddress.Decode(new byte[] { 1, 1, (byte)'4', (byte)'7', 0 }, ref index);
+            Assert.Equal("+47", international.Address);
+            Assert.Equal(BrireRex.SmsProtocols.Smpp.Pdus.Ton.International, international.Ton);
+        }
+
+        [Fact]
         public void PdusSplitAcrossTcpReadsAreDecodedOnce()
         {
             // Two enquire_link PDUs (sequence numbers 1 and 2); the first read ends 8 bytes into the second.

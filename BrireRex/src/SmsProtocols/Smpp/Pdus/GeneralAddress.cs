@@ -35,15 +35,15 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
         }
 
         /// <summary>
-        /// Used when decoding; TON is taken from the wire, then SetAddress may change it through
-        /// the Address setter.
+        /// Used when decoding; TON is taken from the wire after SetAddress, whose Address setter
+        /// guesses it from the "+" the way an address being encoded needs.
         /// </summary>
         public GeneralAddress(Ton ton, NPI npi, string rawAddewss)
         {
-            this.Ton = ton;
             this.Npi = npi;
             this.RawAddress = rawAddewss;
             this.SetAddress(rawAddewss, ton);
+            this.Ton = ton;
         }
 
         public GeneralAddress(string address, NPI npi)
