@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BrireRex.Drivers.GsmModem;
 using BrireRex.SmsProtocols.Gsm.Pdus;
+using log4net;
 using VeltaBex.Message.SMS;
 using Xunit;
 
@@ -20,6 +21,23 @@ namespace BrireRex.Tests
             // The fourth part of a long SMS: a six-octet concatenation header, then one fill bit.
             var part = (SmsPduDeliver)IncomingSmsPduProvider.DecodeIncoming("00440B916302214365F70000425071010300000C0500037A0404AE6F399B0C");
             Assert.Equal("World", part.UD);
+        }
+
+        [Fact]
+        public void TheModemsLongSmsIsJoinedFromOneSendersPartsInPartOrder()
+        {
+            var factory = new GsmEnvelopeFactory(LogManager.GetLogger("test"));
+            // Parts of reference 0x7A: "World" (2 of 2) from +36201234567, then "Hello " (1 of 2)
+            // from +36201234568, then "Hello " (1 of 2) from +36201234567.
+            Assert.Null(factory.GetEnvelopeFromPdu(IncomingSmsPduProvider.DecodeIncoming("00440B916302214365F70000425071010300000C0500037A0202AE6F399B0C")));
+            Assert.Null(factory.GetEnvelopeFromPdu(IncomingSmsPduProvider.DecodeIncoming("00440B916302214365F80000425071010300000D0500037A0201906536FB0D02")));
+            var sms = factory.GetEnvelopeFromPdu(IncomingSmsPduProvider.DecodeIncoming("00440B916302214365F70000425071010300000D0500037A0201906536FB0D02"));
+            Assert.Equal("Hello World", sms.MessageData);
+            Assert.Equal("+36201234567", sms.Originator);
+
+            // A concatenation header that announces a single part: "Hi".
+            sms = factory.GetEnvelopeFromPdu(IncomingSmsPduProvider.DecodeIncoming("00440B916302214365F7000042507101030000090500032B01019069"));
+            Assert.Equal("Hi", sms.MessageData);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using log4net;
 using VeltaBex.Message.SMS;
 using GarmeNia;
@@ -88,8 +89,8 @@ namespace BrireRex.Drivers.GsmModem
 
 
         /// <summary>
-        /// Parts are grouped by RefNumber alone, so concatenated messages from different senders
-        /// that share a reference number get mixed together.
+        /// Parts are grouped by RefNumber and originator, so concatenated messages from different
+        /// senders that share a reference number are kept apart.
         /// </summary>
         private Envelope ProcessAsMultipartPdu(SmsPduDeliver smsdeliverPdu, UDHIEConcatenatedShortMessage header)
         {
@@ -106,7 +107,7 @@ namespace BrireRex.Drivers.GsmModem
                     if (udhRefNumber != null)
                     {
 
-                        if (udhRefNumber.RefNumber == header.RefNumber)
+                        if (udhRefNumber.RefNumber == header.RefNumber && pduPart.OriginatorAddress == smsdeliverPdu.OriginatorAddress)
                         {
                             allMultipartPdu.Add(pduPart);
                             isNewPduPart = true;
@@ -126,7 +127,8 @@ namespace BrireRex.Drivers.GsmModem
             //if newpart of container is accepted, add it to Parts list
             //ez azért van mert az aktuális pdupart nincs még bele a containerbe, ezért hozzá kell adnunk.
             //ha nem ezt tennénk, akkor a working part-ok között nem szerepelne az ACCEPTED newpart
-            if (isNewPduPart)
+            // A message of one part has no stored part to match, and is complete on its own.
+            if (isNewPduPart || header.TotalNumberOfParts == 1)
             {
                 allMultipartPdu.Add(smsdeliverPdu);
             }
@@ -153,12 +155,12 @@ namespace BrireRex.Drivers.GsmModem
                 //all part is collected
                 //assemble sms from them
                 Envelope result = new EnvelopeSMSText();
-                // Time and originator come from the first stored part. The text is joined in
-                // arrival order, not by part sequence number.
+                // Time and originator come from the first stored part. The text is joined by part
+                // sequence number, since the parts can arrive in any order.
                 result.CreateTime = allMultipartPdu[0].ReceiveTime;
                 result.Originator = allMultipartPdu[0].OriginatorAddress;
 
-                foreach (SmsPduDeliver item in allMultipartPdu)
+                foreach (SmsPduDeliver item in allMultipartPdu.OrderBy(part => part.UDHeader.GetMultipartHeader().SequenceNumber))
                 {
                     result.MessageData += item.UD;
                     //remvoe item from multipartPduContainer
