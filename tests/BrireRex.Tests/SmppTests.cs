@@ -26,7 +26,8 @@ namespace BrireRex.Tests
             var done = new ManualResetEventSlim();
             listener.BeginAcceptSocket(ar =>
             {
-                var server = new SmppServerClient(listener.EndAcceptSocket(ar));
+                var socket = listener.EndAcceptSocket(ar);
+                var server = new SmppServerClient(socket);
                 server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, e.LoginName == "esme" && e.Password == "secret");
                 server.SubmittedEnvelopeReceived += (s, e) =>
                 {
@@ -34,6 +35,7 @@ namespace BrireRex.Tests
                     server.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROK);
                     done.Set();
                 };
+                server.TransactionManager.Start(socket);
             }, null);
             var config = new ConfigSmppDriver
             {
@@ -57,6 +59,54 @@ namespace BrireRex.Tests
             client.Unbind();
             Assert.True(closed.Wait(5000));
             listener.Stop();
+        }
+
+        [Fact]
+        public void ABindSentAsSoonAsTheClientConnectsIsAnswered()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var config = new ConfigSmppDriver
+            {
+                SmppServerAddress = "127.0.0.1", SmppServerPort = ((IPEndPoint)listener.LocalEndpoint).Port,
+                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver
+            };
+            var client = new SmppClient(config, LogManager.GetLogger("test"), new DeliveryReportRegistry());
+            var bound = new ManualResetEventSlim();
+            client.SmppSessionOpenCompleted += (s, e) => { if (e.Item) bound.Set(); };
+            client.Bind();
+
+            // The bind is already waiting when the server wraps the socket; its login handler is
+            // attached a little later, as the user manager does right after construction.
+            var socket = listener.AcceptSocket();
+            var server = new SmppServerClient(socket);
+            Thread.Sleep(200);
+            server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, true);
+            server.TransactionManager.Start(socket);
+
+            Assert.True(bound.Wait(5000));
+            client.Unbind();
+            server.CloseConnection();
+            listener.Stop();
+        }
+
+        [Fact]
+        public void AnAddressKeepsTheTypeOfNumberItWasReceivedWith()
+        {
+            // TON, NPI, then the address as a C string: an alphanumeric sender and a national number.
+            foreach (var wire in new[] { new byte[] { 5, 0, (byte)'S', (byte)'h', (byte)'o', (byte)'p', 0 },
+                                         new byte[] { 2, 1, (byte)'0', (byte)'6', (byte)'1', 0 } })
+            {
+                int next = 0;
+                var address = GeneralAddress.Decode(wire, ref next);
+                Assert.Equal((BrireRex.SmsProtocols.Smpp.Pdus.Ton)wire[0], address.Ton);
+                Assert.Equal(wire, address.GetBytes());
+            }
+            // An international number is still shown with its "+".
+            int index = 0;
+            var international = GeneralAddress.Decode(new byte[] { 1, 1, (byte)'4', (byte)'7', 0 }, ref index);
+            Assert.Equal("+47", international.Address);
+            Assert.Equal(BrireRex.SmsProtocols.Smpp.Pdus.Ton.International, international.Ton);
         }
 
         [Fact]
