@@ -18,6 +18,12 @@ namespace OPSSDKCommon.Tests
             public readonly ManualResetEventSlim Called = new ManualResetEventSlim();
             public LoginInfo Login;
             public bool Flag;
+            public bool Reset;
+
+            public void ResetLogin()
+            {
+                Reset = true;
+            }
 
             private void LoginRequest(LoginInfo info, bool flag)
             {
@@ -55,6 +61,25 @@ namespace OPSSDKCommon.Tests
             Assert.Equal("p<w>&d", receiver.Login.Password);
             Assert.Equal("1.8.0", receiver.Login.Version);
             Assert.True(receiver.Flag);
+            client.Close();
+        }
+
+        /// <summary>The receiver's own public methods are not remote handlers: a call naming one is not invoked.</summary>
+        [Fact]
+        public void ARemoteCallDoesNotReachAPublicMethod()
+        {
+            MessageProcessorClient server, client;
+            Connect(out server, out client);
+            var receiver = new Receiver();
+            server.ClientObj = receiver;
+            server.Ready();
+            client.Ready();
+
+            client.Invoke("ResetLogin");
+            client.Invoke("LoginRequest", new LoginInfo { Username = "admin" }, false);
+
+            Assert.True(receiver.Called.Wait(5000));
+            Assert.False(receiver.Reset);
             client.Close();
         }
 

@@ -325,7 +325,7 @@ namespace OPSSDKCommon.Remote
                 List<XElement> values = args.Elements().ToList();
                 methodName = (string)xe.Attribute("MethodName");
 
-                MethodInfo info = obj.GetType().GetMethod(methodName, BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                MethodInfo info = obj.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic);
 
                 if (info == null)
                 {
