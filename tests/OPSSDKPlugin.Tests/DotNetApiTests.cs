@@ -7,6 +7,7 @@ using GarmeNia;
 using GarmeNia.ServiceLocator;
 using OPSSDKCommon;
 using OPSSDKCommon.Model;
+using OPSSDKCommon.Model.Call;
 using OPSSDKCommon.Model.CallHistory;
 using OPSSDKCommon.Model.Extension;
 using OPSSDKCommon.Model.Message;
@@ -31,11 +32,12 @@ namespace OPSSDKPlugin.Tests
         {
             public readonly MessageProcessorClient Connection;
             public readonly ManualResetEventSlim LoginAnswered = new ManualResetEventSlim(), HistoryAnswered = new ManualResetEventSlim(),
-                Connected = new ManualResetEventSlim(), EmailRouted = new ManualResetEventSlim();
+                Connected = new ManualResetEventSlim(), EmailRouted = new ManualResetEventSlim(), CallCreated = new ManualResetEventSlim();
             public bool LoggedIn;
             public string MismatchVersion;
             public CallHistoryInfos History;
             public EmailMessageInfo Email;
+            public CreateCallInfo Call;
 
             public Client(int port)
             {
@@ -50,6 +52,7 @@ namespace OPSSDKPlugin.Tests
             private void OnCallHistoryResponse(CallHistoryRequest request) { History = request.Result; HistoryAnswered.Set(); }
             private void OnApiExtensionConnectionResponse(APIExtensionInfo info) { Connected.Set(); }
             private void OnEmailRouted(EmailMessageInfo info) { Email = info; EmailRouted.Set(); }
+            private void OnCallCreated(CreateCallInfo info) { Call = info; CallCreated.Set(); }
 
             public bool Login(string password, string version = "1.8.0")
             {
@@ -149,6 +152,35 @@ namespace OPSSDKPlugin.Tests
             }
             finally
             {
+                ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
+            }
+        }
+
+        /// <summary>A call the client creates reaches the other party with the caller id and display name it asked for.</summary>
+        [Fact]
+        public void ACreatedCallCarriesTheRequestedCaller()
+        {
+            var engine = Start();
+            var callee = new Phone("203");
+            engine.Get<IExtensionContainer>().TryAddExtension(callee);
+            var client = new Client(StartApi(engine));
+            try
+            {
+                Assert.True(client.Login("12345"));
+                client.Connection.Invoke("GetApiExtension", new APIExtensionInfo("SYSTEM"));
+                Assert.True(client.Connected.Wait(5000), "no connection answer");
+
+                client.Connection.Invoke("CreateCall", new CreateCallInfo { ExtensionId = "SYSTEM", OtherParty = "203", CallerUsername = "555", CallerDisplayName = "Reception" });
+                Assert.True(client.CallCreated.Wait(5000), "no answer to CreateCall");
+                client.Connection.Invoke("ModifyCallState", new CallActionInfo { ExtensionId = "SYSTEM", CallId = client.Call.CallId, CallAction = CallAction.Start });
+
+                Assert.True(Engine.WaitFor(() => callee.Calls.Count == 1), "the call did not arrive");
+                Assert.Equal("555", callee.Calls[0].DialInfo.CallerID);
+                Assert.Equal("Reception", callee.Calls[0].DialInfo.CallerDisplay);
+            }
+            finally
+            {
+                client.Connection.Close();
                 ((ICoreService)ServiceLocator.GetService<ISdkService>()).Stop();
             }
         }

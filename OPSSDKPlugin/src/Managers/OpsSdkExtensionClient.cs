@@ -88,7 +88,7 @@ namespace OPSSDKPlugin.Managers
                 displayName = e.CallerDisplayName;
             }
 
-            var dialInfo = new DialInfo(e.OtherParty, "SYSTEM");
+            var dialInfo = new DialInfo(e.OtherParty, source) { CallerDisplay = displayName };
             var pbxCall = _pbxCallFactory.CreateServerCall(_extension, new DialParameters(dialInfo) { CallType = e.CallType });
 
             IApiExtension apiExtension = _extension as IApiExtension;
