@@ -60,6 +60,25 @@ namespace MelleTra.Tests
             Assert.StartsWith("1 call(s)", ServiceLocator.GetService<ICallHistoryInfoService>().GetCallHistoryInfo(sessionId, criteria));
         }
 
+        /// <summary>The call history page's search keeps to the dates the filter gives: a call made now is listed for today, not for yesterday.</summary>
+        [Theory]
+        [InlineData(0, true)]
+        [InlineData(-1, false)]
+        public void TheCallHistorySearchKeepsToTheGivenDates(int day, bool listed)
+        {
+            var sessionId = AnsweredCall();
+            var search = typeof(MelleTra.GUI.CallHistory.CallHistoryController)
+                .GetMethod("GetSearchCriteria", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
+            var date = DateTime.Today.AddDays(day).ToString("yyyy-MM-dd");
+            int total;
+
+            var criteria = (SearchCriteria<CallHistoryEntry>)search.Invoke(null, new object[] { new CallHistorySearchFilterProperties
+                { General = sessionId, DateTimeFrom = date + " 00:00:00", DateTimeTo = date + " 23:59:59" } });
+            var page = ServiceLocator.GetService<ICallHistoryInfoService>().GetCallHistoryInfos(0, 20, null, null, criteria, out total);
+
+            Assert.Equal(listed, page.Items.Any());
+        }
+
         /// <summary>The HTTP API's GetCallHistory: no State lists every call, a State only the calls that ended in it.</summary>
         [Theory]
         [InlineData("", true)]

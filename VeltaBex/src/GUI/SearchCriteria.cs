@@ -15,6 +15,12 @@ namespace VeltaBex.GUI
         [DataMember]
         public string General { get; private set; }
 
+        /// <summary>
+        /// The latest time a match may have; null keeps the search's own upper bound.
+        /// </summary>
+        [DataMember]
+        public DateTime? DateTimeTo { get; set; }
+
         public SearchCriteria()
         {
             

@@ -211,7 +211,7 @@ namespace MelleTra.GUI.CallHistory
             var to = DateTime.ParseExact(dateTimeTo, "yyyy-MM-dd HH:mm:ss", null);
 
             var searchPattern = new CallHistoryEntry(properties.Source, properties.Caller, properties.Callee, properties.Destination, sessionState, from);
-            var searchCriteria = new SearchCriteria<CallHistoryEntry>(searchPattern, properties.General);
+            var searchCriteria = new SearchCriteria<CallHistoryEntry>(searchPattern, properties.General) { DateTimeTo = to };
 
             return searchCriteria;
         }

@@ -210,9 +210,9 @@ namespace MelleTra.GUI.CallHistory
                 items = items.Where(item => !String.IsNullOrEmpty(item.Destination) && item.Destination.IndexOf(searchCriteria.SearchTemplate.Destination, StringComparison.CurrentCultureIgnoreCase) > -1);
             }
 
-            // The upper bound is the last second of today, so a record stamped later than that
-            // never matches a search.
-            items = items.Where(x => x.DateTime >= searchCriteria.SearchTemplate.DateTime && x.DateTime <= DateTime.ParseExact(DateTime.Today.ToString("yyyy-MM-dd 23:59:59"), "yyyy-MM-dd HH:mm:ss", null));
+            // The upper bound is the criteria's DateTimeTo, or the last second of today when it gives
+            // none, so a record stamped later than that never matches a search.
+            items = items.Where(x => x.DateTime >= searchCriteria.SearchTemplate.DateTime && x.DateTime <= (searchCriteria.DateTimeTo ?? DateTime.ParseExact(DateTime.Today.ToString("yyyy-MM-dd 23:59:59"), "yyyy-MM-dd HH:mm:ss", null)));
 
             var requestedSessionState = searchCriteria.SearchTemplate.SessionState;
 
