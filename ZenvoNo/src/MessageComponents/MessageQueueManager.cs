@@ -1026,7 +1026,8 @@ namespace ZenvoNo.MessageComponents
     }
 
     /// <summary>
-    /// Only file names are stored, placed under the Attachments content directory. A failure on one
+    /// Only file names are stored, placed under the Attachments content directory with the message id
+    /// in front, the name the message history gives its copy. A failure on one
     /// attachment is logged and does not stop the rest.
     /// </summary>
     private void SetAttachments(EmailMessage message, MongoDBMessage mongoMessage)
@@ -1045,7 +1046,7 @@ namespace ZenvoNo.MessageComponents
           {
             if (message.AttachmentsWithFilePaths[i] != null)
             {
-              var path = Path.Combine(attachmentDirectory, Path.GetFileName(message.AttachmentsWithFilePaths[i].Attachment.Name));
+              var path = Path.Combine(attachmentDirectory, message.ID + "_" + Path.GetFileName(message.AttachmentsWithFilePaths[i].Attachment.Name));
               mongoMessage.Attachments.Add(path);
             }
           }

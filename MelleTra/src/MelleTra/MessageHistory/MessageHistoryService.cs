@@ -149,8 +149,9 @@ namespace MelleTra.MessageHistory
                         if (message.AttachmentsWithFilePaths[i] != null)
                         {
                             // GetFileName keeps only the last path part of the attachment name, so
-                            // every copy lands directly in the Attachments folder.
-                            var fullpath = System.IO.Path.Combine(path, System.IO.Path.GetFileName(message.AttachmentsWithFilePaths[i].Attachment.Name));
+                            // every copy lands directly in the Attachments folder; the message id in
+                            // front keeps one message's file apart from another's of the same name.
+                            var fullpath = System.IO.Path.Combine(path, message.ID + "_" + System.IO.Path.GetFileName(message.AttachmentsWithFilePaths[i].Attachment.Name));
                             // File.Copy without overwrite throws if a file of that name is already
                             // there; that attachment is logged and skipped.
                             System.IO.File.Copy(message.AttachmentsWithFilePaths[i].Filepath, fullpath);
