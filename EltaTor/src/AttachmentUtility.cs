@@ -6,8 +6,12 @@ namespace EltaTor
 {
     public static class AttachmentUtility
     {
+        /// <summary>
+        /// The service stores attachments in the Content folder of the install, two levels above the
+        /// site folder (Plugins/GUI), not in the site's own Content folder.
+        /// </summary>
         public static String AttachmentDirectory =
-            HttpContext.Current.Server.MapPath(@"~/Content/Attachments");
+            Path.Combine(Directory.GetParent(HttpContext.Current.Server.MapPath("~/")).Parent.Parent.FullName, "Content", "Attachments");
 
         public static String GetVirtualPath(string fileName)
         {
@@ -23,7 +27,8 @@ namespace EltaTor
         public static String GetPhysicalPath(String fileName)
         {
             if (fileName == null) return null;
-            string path = Path.Combine(AttachmentDirectory, fileName);
+            // Only the file's own name is looked up, so the path stays inside the attachment folder.
+            string path = Path.Combine(AttachmentDirectory, Path.GetFileName(fileName));
             if (!File.Exists(path)) return null;
             return path;
         }
