@@ -60,14 +60,16 @@ namespace MelleTra.Tests
             Assert.StartsWith("1 call(s)", ServiceLocator.GetService<ICallHistoryInfoService>().GetCallHistoryInfo(sessionId, criteria));
         }
 
-        /// <summary>The call history page's search keeps to the dates the filter gives: a call made now is listed for today, not for yesterday.</summary>
+        /// <summary>The call history page's search (and a details page's) keeps to the dates the filter gives: a call made now is listed for today, not for yesterday.</summary>
         [Theory]
-        [InlineData(0, true)]
-        [InlineData(-1, false)]
-        public void TheCallHistorySearchKeepsToTheGivenDates(int day, bool listed)
+        [InlineData("MelleTra.GUI.CallHistory.CallHistoryController, MelleTra", 0, true)]
+        [InlineData("MelleTra.GUI.CallHistory.CallHistoryController, MelleTra", -1, false)]
+        [InlineData("ZenvoNo.GUI.SIPExtension.SIPExtensionDetailsController, ZenvoNo", 0, true)]
+        [InlineData("ZenvoNo.GUI.SIPExtension.SIPExtensionDetailsController, ZenvoNo", -1, false)]
+        public void TheCallHistorySearchKeepsToTheGivenDates(string controller, int day, bool listed)
         {
             var sessionId = AnsweredCall();
-            var search = typeof(MelleTra.GUI.CallHistory.CallHistoryController)
+            var search = Type.GetType(controller, true)
                 .GetMethod("GetSearchCriteria", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
             var date = DateTime.Today.AddDays(day).ToString("yyyy-MM-dd");
             int total;

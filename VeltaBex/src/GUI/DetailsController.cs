@@ -503,7 +503,7 @@ namespace VeltaBex.GUI
                 properties.Destination,
                 sessionState,
                 fromDate);
-            SearchCriteria<VeltaBex.CallHistory.CallHistoryEntry> searchCriteria = new SearchCriteria<VeltaBex.CallHistory.CallHistoryEntry>(specificFields, properties.General);
+            SearchCriteria<VeltaBex.CallHistory.CallHistoryEntry> searchCriteria = new SearchCriteria<VeltaBex.CallHistory.CallHistoryEntry>(specificFields, properties.General) { DateTimeTo = toDate };
             return searchCriteria;
         }
         #endregion
