@@ -7,6 +7,10 @@ using VeltaBex.GUI.EncryptionKeys;
 using ZenvoNo.Config;
 using ZenvoNo.GUI.EncryptionKeys;
 using System.Net;
+using System.Runtime.Serialization;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP;
 using Ozeki.VoIP.PBX.Extensions;
@@ -91,6 +95,55 @@ namespace ZenvoNo.Tests
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "call.dec")));
             Assert.False(Crypt(WorkType.Decryption, service.GenerateKeyPair().PrivateKey, Path.Combine(dir, "call.enc"), Path.Combine(dir, "bad.dec")));
             Directory.Delete(dir, true);
+        }
+
+        /// <summary>A request to a site whose files are in the given folder: its virtual paths map into that folder.</summary>
+        class Site : HttpContextBase
+        {
+            class Files : HttpServerUtilityBase
+            {
+                public string Folder;
+                public override string MapPath(string path) { return Path.Combine(Folder, path.TrimStart('~', '/')); }
+            }
+            private readonly Files files;
+            public Site(string folder) { files = new Files { Folder = folder }; }
+            public override HttpServerUtilityBase Server { get { return files; } }
+        }
+
+        /// <summary>The encryption key form's controller over the key store in process, made without its constructor, which opens WCF channels.</summary>
+        class KeyForm : EncryptionKeysFormGeneratorController
+        {
+            public static KeyForm Create(IEncryptionKeysService keys, string site)
+            {
+                var form = (KeyForm)FormatterServices.GetUninitializedObject(typeof(KeyForm));
+                form.GUIService = keys;
+                form.ControllerContext = new ControllerContext(new RequestContext(new Site(site), new RouteData()), form);
+                return form;
+            }
+        }
+
+        // The key form reads the key file that its upload field put in the site's uploads folder; a path to a file
+        // elsewhere on the server, posted in that field, is not read, and the key is refused as having no key.
+        [Fact]
+        public void TheKeyFormReadsOnlyAKeyFileInTheUploadsFolder()
+        {
+            Pbx.Start(new[] { typeof(EncryptionKeysService), typeof(EncryptionKeysConfigStore) });
+            var keys = ServiceLocator.GetService<IEncryptionKeysService>();
+            string site = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(site, "Content", "Uploads"));
+            string publicKey = keys.GenerateKeyPair().PublicKey;
+            File.WriteAllText(Path.Combine(site, "Content", "Uploads", "1_key.pem"), publicKey);
+            File.WriteAllText(Path.Combine(site, "key.pem"), publicKey);
+            Func<string, string, object> post = (id, keyPath) => KeyForm.Create(keys, site).Receive(new FormCollection(HttpUtility.ParseQueryString(
+                "action=add&Name=" + id + "&ID=" + id + "&EncryptedKey=&KeyPath=" + HttpUtility.UrlEncode(keyPath)))).Data;
+
+            post("uploaded", Path.Combine(site, "Content", "Uploads", "1_key.pem"));
+            var refused = post("elsewhere", Path.Combine(site, "key.pem"));
+
+            Assert.Equal(publicKey, keys.Get("uploaded").EncryptedKey);
+            Assert.Null(keys.Get("elsewhere"));
+            Assert.NotNull(refused.GetType().GetProperty("ValidationResults"));
+            Directory.Delete(site, true);
         }
 
         static bool Crypt(WorkType type, string key, string source, string target)

@@ -78,7 +78,9 @@ namespace ZenvoNo.GUI.EncryptionKeys
         {
             EncryptionKey newConfig = base.GetConfigFromModel(model, storedConfig,receivedData);
 
-            if(!string.IsNullOrEmpty(model.KeyPath) && System.IO.File.Exists(model.KeyPath))
+            // Only a file uploaded by the form is read: the path must be that of a file in the uploads folder.
+            if(!string.IsNullOrEmpty(model.KeyPath) && Path.GetFullPath(model.KeyPath) == Path.GetFullPath(Path.Combine(Server.MapPath("~/Content/Uploads"), Path.GetFileName(model.KeyPath)))
+                && System.IO.File.Exists(model.KeyPath))
             {
                 string encrKey = System.IO.File.ReadAllText(model.KeyPath, Encoding.UTF8);
                 newConfig = new EncryptionKey(newConfig.ID, newConfig.Name, encrKey);
