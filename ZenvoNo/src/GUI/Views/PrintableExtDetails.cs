@@ -72,7 +72,7 @@ WriteLiteral("\r\n    function getTableStrings(tableId) {\r\n\r\n        var str
 
             
             #line 63 "..\..\GUI\Views\PrintableExtDetails.cshtml"
-Write(Html.Raw(Model.PhoneNumber));
+Write(Html.Raw(HttpUtility.JavaScriptStringEncode((string)Model.PhoneNumber, true)));
 
             
             #line default
@@ -141,7 +141,7 @@ WriteAttribute("onclick", Tuple.Create(" onclick=\"", 4189), Tuple.Create("\"", 
             , Tuple.Create(Tuple.Create("", 4199), Tuple.Create("window.open(\'/SIPExtensionDetails/PrintableDetails?printerFriendly=true&id=", 4199), true)
             
             #line 85 "..\..\GUI\Views\PrintableExtDetails.cshtml"
-            , Tuple.Create(Tuple.Create("", 4276), Tuple.Create<System.Object, System.Int32>(Model.UserName
+            , Tuple.Create(Tuple.Create("", 4276), Tuple.Create<System.Object, System.Int32>(HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode((string)Model.UserName))
             
             #line 85 "..\..\GUI\Views\PrintableExtDetails.cshtml"
                                                                                                                                         , 4277), false)
