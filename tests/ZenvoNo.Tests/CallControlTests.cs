@@ -19,7 +19,7 @@ namespace ZenvoNo.Tests
     public class CallControlTests
     {
         [Fact]
-        public void UnknownUnregisteredAndUnconfiguredSipCalleesAreRefusedAndCallingBackDropsTheRingingCall()
+        public void UnknownUnregisteredAndUnconfiguredSipCalleesAreRefusedAndCallingBackARingingCallerIsBusy()
         {
             var pbx = Pbx.StartModule();
             try
@@ -38,10 +38,11 @@ namespace ZenvoNo.Tests
                 // 103 is registered, and its account has been disabled since.
                 Assert.Equal("Busy 480 Busy", Ended(other, "103"));
 
+                // 700 calls back 701, whose call to it is ringing: the callback is busy and the ringing call goes on.
                 var first = Dial(other, "700");
                 Assert.Equal("Busy 486 Busy", Ended(desk, "701"));
-                Assert.Equal(CallState.CallCanceled, first.CallState);
-                Assert.Empty(ServiceLocator.GetService<ICallManager>().ActiveSessions);
+                Assert.Equal(CallState.Ringing, first.CallState);
+                Assert.Equal(first.CallID, ServiceLocator.GetService<ICallManager>().ActiveSessions.Single().CallerInfo.CallID);
             }
             finally
             {

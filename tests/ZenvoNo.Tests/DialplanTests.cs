@@ -32,7 +32,7 @@ namespace ZenvoNo.Tests
     public class DialplanTests
     {
         [Fact]
-        public void RulesRouteBySourceAndDialedNumberAndABusyCalleeDropsTheOldCall()
+        public void RulesRouteBySourceAndDialedNumberAndABusyCalleeKeepsTheOldCall()
         {
             var pbx = Pbx.StartModule(() =>
             {
@@ -63,9 +63,10 @@ namespace ZenvoNo.Tests
 
                 var second = calls.CreateServerCall(SystemExtension.Instance, "77");
                 manager.RouteCall(second);
-                // The callee is busy with the same caller: that session is hung up and the call routed again.
-                Assert.True(first.CallState.IsCallEnded());
-                Assert.Equal(second.CallID, manager.ActiveSessions.Single().CallerInfo.CallID);
+                // The callee is busy with the same caller: the new call ends busy and the first call stays up.
+                Assert.Equal(CallState.Busy, second.CallState);
+                Assert.False(first.CallState.IsCallEnded());
+                Assert.Equal(first.CallID, manager.ActiveSessions.Single().CallerInfo.CallID);
             }
             finally
             {

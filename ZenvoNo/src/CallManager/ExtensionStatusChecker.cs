@@ -133,13 +133,9 @@ namespace ZenvoNo.CallManager
 
             IEnumerable<ISession> sessions = GetSessions(caller, extensionToCheck.ExtensionID, routeInfo.DialInfo);
 
+            // A session already between the two makes the callee busy; that call is left up.
             if (sessions.Any())
             {
-                foreach (ISession session in sessions)
-                {
-                    session.CloseWithHangUp();
-                }
-
                 return new ExtensionStatusResult(ExtensionStatus.Busy);
             }
 
