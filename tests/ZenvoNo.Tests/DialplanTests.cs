@@ -125,6 +125,18 @@ namespace ZenvoNo.Tests
             public IDialplanResult GetDestination(RouteInfo call) { return call.DialInfo.Dialed == "55" ? new Destination("700") : null; }
         }
 
+        /// <summary>The dial plan's controller over the GUI services in process, for a request to the given query.</summary>
+        static DialplanController RuleEditor(string query)
+        {
+            var editor = (DialplanController)FormatterServices.GetUninitializedObject(typeof(DialplanController));
+            foreach (var service in new object[] { new DialplanService(), new PBXGUIService() })
+                typeof(DialplanController).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Single(f => f.FieldType.IsInstanceOfType(service)).SetValue(editor, service);
+            var http = new HttpContextWrapper(new HttpContext(new HttpRequest("", "http://localhost/Dialplan/AddRule", query), new HttpResponse(TextWriter.Null)));
+            editor.ControllerContext = new ControllerContext(new RequestContext(http, new RouteData()), editor);
+            return editor;
+        }
+
         // /Dialplan/AddRule?type=NotAnsweredCalls: the editor of a rule for calls that were not answered
         // opens with its call state choices.
         [Fact]
@@ -133,16 +145,28 @@ namespace ZenvoNo.Tests
             var pbx = Pbx.StartModule();
             try
             {
-                var editor = (DialplanController)FormatterServices.GetUninitializedObject(typeof(DialplanController));
-                foreach (var service in new object[] { new DialplanService(), new PBXGUIService() })
-                    typeof(DialplanController).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Single(f => f.FieldType.IsInstanceOfType(service)).SetValue(editor, service);
-                var http = new HttpContextWrapper(new HttpContext(new HttpRequest("", "http://localhost/Dialplan/AddRule", "type=NotAnsweredCalls"), new HttpResponse(TextWriter.Null)));
-                editor.ControllerContext = new ControllerContext(new RequestContext(http, new RouteData()), editor);
-
-                var model = (RuleEditorModel)((ViewResult)editor.AddRule(RuleFilterType.NotAnsweredCalls)).Model;
+                var model = (RuleEditorModel)((ViewResult)RuleEditor("type=NotAnsweredCalls").AddRule(RuleFilterType.NotAnsweredCalls)).Model;
 
                 Assert.Equal(new[] { "Busy", "NoAnswer", "NotFound", "" }, model.CallStateChoices.Keys);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        // "Add rule" for inbound calls on a local extension's dial plan (/Dialplan/AddRule?type=InboundCalls&extId=2000):
+        // the editor opens with that extension as the rule's destination.
+        [Fact]
+        public void AnInboundRuleAddedOnAnExtensionsPageHasThatExtensionAsItsDestination()
+        {
+            var pbx = Pbx.StartModule(() => ServiceLocator.GetService<VeltaBex.Config.SIP.ISIPExtensionConfigStore>().Add(new VeltaBex.Config.SIP.SIPExtensionInfo("2000", "2000", "pw2000", true)));
+            try
+            {
+                var model = (RuleEditorModel)((ViewResult)RuleEditor("type=InboundCalls&extId=2000").AddRule(RuleFilterType.InboundCalls, "2000")).Model;
+
+                Assert.Equal(DestinationType.Extension, model.DestinationType);
+                Assert.Equal("2000", model.Destination_SpecificExtension);
             }
             finally
             {

@@ -231,8 +231,8 @@ namespace ZenvoNo.GUI.DialPlan
             {
                 if (extInfo.ExtensionType == EltaTor.ExtensionType.Extension)
                 {
-                    model.DestinationType = DestinationType.OutsideLine;
-                    model.Destination_SpecificOutsideLine = extId;
+                    model.DestinationType = DestinationType.Extension;
+                    model.Destination_SpecificExtension = extId;
                     model.Destination_SpecificExtensionType = extInfo.Type;
                 }
 
