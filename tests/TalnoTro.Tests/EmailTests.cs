@@ -122,6 +122,41 @@ namespace TalnoTro.Tests
             sink.Stop();
         }
 
+        // Mails handed to the line on several threads at once are each kept as in flight, so that a
+        // change of the line's settings cancels every one of them.
+        [Fact]
+        public void MailsSentOnSeveralThreadsAtOnceAreAllKeptAsInFlight()
+        {
+            Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications));
+            // A server that takes the connections and never answers: the mails stay in flight.
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            var extension = new EmailExtension(new EmailConfig("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "pbx@example.com", "mail5"));
+            // One mail first: the runtime reads its mail settings when the first client is made.
+            extension.OnMessageReceived(new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "Mail", "Mail"));
+
+            var threads = Enumerable.Range(0, 16).Select(t => new Thread(() =>
+            {
+                for (int i = 0; i < 200; i++)
+                    extension.OnMessageReceived(new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "Mail " + i, "Mail " + i));
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+
+            var inFlight = (System.Collections.Generic.HashSet<System.Net.Mail.SmtpClient>)typeof(EmailExtension)
+                .GetField("smtpClients", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(extension);
+            try
+            {
+                Assert.Equal(3201, inFlight.Count);
+            }
+            finally
+            {
+                extension.Modify(new EmailConfig("127.0.0.1", 25, AuthenticationType.NoAuthentication, SSLType.None, null, null, "pbx@example.com", "mail5"));
+                server.Stop();
+            }
+        }
+
         // A line switched off before a restart stays off: the service starts no extension for it.
         [Fact]
         public void ADisabledLineGetsNoExtensionWhenTheServiceStarts()

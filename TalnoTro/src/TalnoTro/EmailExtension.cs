@@ -338,7 +338,9 @@ namespace TalnoTro
             SmtpClient smtpClient = emailExtensionHelper.GetConfiguredSmtpClient(emailConfig);
             // Tracked so Modify can cancel in-flight sends. Only the success path removes the
             // client again.
-            smtpClients.Add(smtpClient);
+            lock (sync) {
+                smtpClients.Add(smtpClient);
+            }
             try {
                 System.Net.Mail.SendCompletedEventHandler sendCompletedHandler = null;
                 sendCompletedHandler = delegate(object sender, AsyncCompletedEventArgs e)
