@@ -157,6 +157,24 @@ namespace TalnoTro.Tests
             }
         }
 
+        // A mail the server could not take is kept for a resend; the line's settings can then be
+        // changed, which cancels the sends still in flight.
+        [Fact]
+        public void TheSettingsOfALineCanBeChangedAfterAMailFailed()
+        {
+            Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications));
+            // A port where nothing listens.
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            var extension = new EmailExtension(new EmailConfig("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "pbx@example.com", "mail6"));
+            extension.OnMessageReceived(new EmailMessage(new Phone("100"), "pbx@example.com", "user@example.com", "You have a missed call.", "Missed call"));
+            Assert.True(Engine.WaitFor(() => extension.State == CyriVel.EmailState.Repeating), "state: " + extension.State);
+
+            extension.Modify(new EmailConfig("127.0.0.1", 25, AuthenticationType.NoAuthentication, SSLType.None, null, null, "pbx@example.com", "mail6"));
+        }
+
         // A line switched off before a restart stays off: the service starts no extension for it.
         [Fact]
         public void ADisabledLineGetsNoExtensionWhenTheServiceStarts()

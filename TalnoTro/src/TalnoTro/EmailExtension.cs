@@ -336,8 +336,8 @@ namespace TalnoTro
         {
             // here we create a smtp client
             SmtpClient smtpClient = emailExtensionHelper.GetConfiguredSmtpClient(emailConfig);
-            // Tracked so Modify can cancel in-flight sends. Only the success path removes the
-            // client again.
+            // Tracked so Modify can cancel in-flight sends. A completed send, successful or failed,
+            // removes the client again.
             lock (sync) {
                 smtpClients.Add(smtpClient);
             }
@@ -369,6 +369,11 @@ namespace TalnoTro
                         State = EmailState.Repeating;
                         logger.LogWithCode(LogCodes.WarnSMTPServerUnavailable, emailConfig.ID, emailConfig.SMTPServerName, "sending error", e.Error.Message);
                         UpdateReSendStore(emailGuid, emailMessage);
+                        // The send is over: Modify must not cancel it, the runtime refuses that.
+                        lock (sync)
+                        {
+                            smtpClients.Remove(smtpClient);
+                        }
                     }
                     else if (e.Cancelled)
                     {
