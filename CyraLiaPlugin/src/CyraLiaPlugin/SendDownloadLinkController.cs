@@ -1,5 +1,6 @@
 //This file contains a controller for the email sending function.
 
+using System;
 using System.Web.Mvc;
 using EltaTor;
 
@@ -57,8 +58,11 @@ namespace CyraLiaPlugin
         /// <param name="emailAddress">Email address to send the email to.</param>
         /// <returns>Result text string and email address.</returns>
         [AllowAnonymous]
-        public ActionResult SendForgetPasswordEmail(string emailAddress, string href)
+        public ActionResult SendForgetPasswordEmail(string emailAddress)
         {
+            // The link mailed is this server's sign-in page, at the address the request came in on;
+            // a link the caller sends is not mailed.
+            string href = new UriBuilder(Request.Url.Scheme, Request.ServerVariables["LOCAL_ADDR"], Request.Url.Port, Url.Action("Index", "Login")).Uri.ToString();
             return new JsonResult()
             {
                 Data = new
