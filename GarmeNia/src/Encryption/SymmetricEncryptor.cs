@@ -28,6 +28,10 @@ namespace GarmeNia.Encryption
 
             byte[] bytes = key == null ? defaultBytes : Encoding.ASCII.GetBytes(key);
 
+            // The "=" that Encrypt puts after base64 without padding is not part of the base64.
+            if (cryptedString.Length % 4 == 1)
+                cryptedString = cryptedString.Substring(0, cryptedString.Length - 1);
+
             using (var cryptoProvider = new DESCryptoServiceProvider())
             {
                 using (var ms = new MemoryStream(Convert.FromBase64String(cryptedString)))
@@ -72,7 +76,10 @@ namespace GarmeNia.Encryption
                     sw.Flush();
                     cs.FlushFinalBlock();
                     sw.Flush();
-                    return Convert.ToBase64String(ms.GetBuffer(), 0, (int)ms.Length);
+                    string crypted = Convert.ToBase64String(ms.GetBuffer(), 0, (int)ms.Length);
+                    // Base64 of a whole number of 3-byte groups (a 16 to 23 byte text, for one) has no
+                    // padding, so an "=" is put after it, by which IsEncrypted knows it.
+                    return crypted.EndsWith("=") ? crypted : crypted + "=";
                 }
             }
         }
