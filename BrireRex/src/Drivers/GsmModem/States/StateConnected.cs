@@ -63,21 +63,23 @@ namespace BrireRex.Drivers.GsmModem.States
 
 
         /// <summary>
-        /// Handles a send request. The status pushed back includes DriverSentWaitForDelivery only
-        /// when delivery reports are required; otherwise it is just DriverSentSuccessfully.
+        /// Handles a send request. A failed send is pushed back as DriverSendingFailed. Otherwise the
+        /// status includes DriverSentWaitForDelivery only when delivery reports are required, and
+        /// is just DriverSentSuccessfully when they are not.
         /// </summary>
         private void envelopeManager_EvelopeSendRequired(object sender, PridaRa.EnvelopeEventArgs e)
         {
+            bool sent = true;
             if (CurrentConfig.NoPduMode)
             {
                 SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
-                SubmitInPduMode(e.Envelope);
+                sent = SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, !sent ? SmsProcessingStatus.DriverSendingFailed : CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
         }
@@ -185,16 +187,17 @@ namespace BrireRex.Drivers.GsmModem.States
         /// </summary>
         internal override MessagePacket SubmitMsg(MessagePacket e)
         {
+            bool sent = true;
             if (CurrentConfig.NoPduMode)
             {
                 SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
-                SubmitInPduMode(e.Envelope);
+                sent = SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, !sent ? SmsProcessingStatus.DriverSendingFailed : CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
 
@@ -261,9 +264,9 @@ namespace BrireRex.Drivers.GsmModem.States
 
         /// <summary>
         /// Each PDU part goes out as its own AT command. Every exception is caught and logged, so
-        /// one failed part aborts the remaining parts without reaching the caller.
+        /// one failed part aborts the remaining parts, and false tells the caller the send failed.
         /// </summary>
-        private void SubmitInPduMode(Envelope env)
+        private bool SubmitInPduMode(Envelope env)
         {
             try
             {
@@ -348,13 +351,13 @@ namespace BrireRex.Drivers.GsmModem.States
                     }
                 }
 
-
+                return true;
             }
             catch (Exception ex)
             {
 
                 ILogEx.LogWithCode(Logger, LogCodes.ErrorGsmSendingFailed);
-
+                return false;
             }
 
         }
