@@ -12,6 +12,15 @@ namespace BrireRex.Tests
 {
     public class GsmModemTests
     {
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AnSmsTheModemDoesNotTakeIsReportedFailed(bool textMode)
+        {
+            // The driver's serial port is not open, so the modem answers nothing.
+            Assert.Equal(SmsProcessingStatus.DriverSendingFailed, Submit(textMode, "5550199"));
+        }
+
         [Fact]
         public void AnSmsWhosePduCannotBeBuiltIsReportedFailed()
         {

@@ -69,10 +69,10 @@ namespace BrireRex.Drivers.GsmModem.States
         /// </summary>
         private void envelopeManager_EvelopeSendRequired(object sender, PridaRa.EnvelopeEventArgs e)
         {
-            bool sent = true;
+            bool sent;
             if (CurrentConfig.NoPduMode)
             {
-                SubmitMSGinTextMode(e.Envelope);
+                sent = SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
@@ -187,10 +187,10 @@ namespace BrireRex.Drivers.GsmModem.States
         /// </summary>
         internal override MessagePacket SubmitMsg(MessagePacket e)
         {
-            bool sent = true;
+            bool sent;
             if (CurrentConfig.NoPduMode)
             {
-                SubmitMSGinTextMode(e.Envelope);
+                sent = SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
@@ -222,7 +222,7 @@ namespace BrireRex.Drivers.GsmModem.States
 
         }
 
-        private void SubmitMSGinTextMode(Envelope env)
+        private bool SubmitMSGinTextMode(Envelope env)
         {
             // Longer text is only logged here. It is still sent as a single text-mode command.
             if (env.MessageData.Length > 160)
@@ -257,17 +257,20 @@ namespace BrireRex.Drivers.GsmModem.States
                     {
                         ILogEx.LogWithCode(Logger, LogCodes.ErrorGsmModemCannotDecodeSubmitCallbackValue);
                     }
+                    return true;
                 }
             }
-
+            return false;
         }
 
         /// <summary>
         /// Each PDU part goes out as its own AT command. Every exception is caught and logged, so
-        /// one failed part aborts the remaining parts, and false tells the caller the send failed.
+        /// one failed part aborts the remaining parts. False tells the caller the send failed, also
+        /// when any part was not answered with OK.
         /// </summary>
         private bool SubmitInPduMode(Envelope env)
         {
+            int acceptedParts = 0;
             try
             {
 
@@ -293,7 +296,7 @@ namespace BrireRex.Drivers.GsmModem.States
                             // The modem accepted this part, so it is recorded in the registry
                             // together with the envelope's total part count.
                             case GsmModemRespResult.Ok:
-
+                                acceptedParts++;
                                 //envelope successsfuly subiited to gsm modem
                                 if (registryItem == null)
                                 {
@@ -351,7 +354,7 @@ namespace BrireRex.Drivers.GsmModem.States
                     }
                 }
 
-                return true;
+                return acceptedParts == pduList.Count;
             }
             catch (Exception ex)
             {
