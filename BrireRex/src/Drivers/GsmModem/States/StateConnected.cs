@@ -63,21 +63,23 @@ namespace BrireRex.Drivers.GsmModem.States
 
 
         /// <summary>
-        /// Handles a send request. The status pushed back includes DriverSentWaitForDelivery only
-        /// when delivery reports are required; otherwise it is just DriverSentSuccessfully.
+        /// Handles a send request. A failed send is pushed back as DriverSendingFailed. Otherwise the
+        /// status includes DriverSentWaitForDelivery only when delivery reports are required, and
+        /// is just DriverSentSuccessfully when they are not.
         /// </summary>
         private void envelopeManager_EvelopeSendRequired(object sender, PridaRa.EnvelopeEventArgs e)
         {
+            bool sent;
             if (CurrentConfig.NoPduMode)
             {
-                SubmitMSGinTextMode(e.Envelope);
+                sent = SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
-                SubmitInPduMode(e.Envelope);
+                sent = SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, !sent ? SmsProcessingStatus.DriverSendingFailed : CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
         }
@@ -185,16 +187,17 @@ namespace BrireRex.Drivers.GsmModem.States
         /// </summary>
         internal override MessagePacket SubmitMsg(MessagePacket e)
         {
+            bool sent;
             if (CurrentConfig.NoPduMode)
             {
-                SubmitMSGinTextMode(e.Envelope);
+                sent = SubmitMSGinTextMode(e.Envelope);
             }
             else
             {
-                SubmitInPduMode(e.Envelope);
+                sent = SubmitInPduMode(e.Envelope);
             }
 
-            MessagePacket evtArg = new MessagePacket(e.Envelope, CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
+            MessagePacket evtArg = new MessagePacket(e.Envelope, !sent ? SmsProcessingStatus.DriverSendingFailed : CurrentConfig.DeliveryReportRequired ? SmsProcessingStatus.DriverSentSuccessfully | SmsProcessingStatus.DriverSentWaitForDelivery : SmsProcessingStatus.DriverSentSuccessfully);
 
             Driver.OnUpdateEnvelopeStatusRequired(evtArg.Envelope.MessageId, evtArg.Envelope.ExtensionCreatedby, evtArg.Status);
 
@@ -219,7 +222,7 @@ namespace BrireRex.Drivers.GsmModem.States
 
         }
 
-        private void SubmitMSGinTextMode(Envelope env)
+        private bool SubmitMSGinTextMode(Envelope env)
         {
             // Longer text is only logged here. It is still sent as a single text-mode command.
             if (env.MessageData.Length > 160)
@@ -254,17 +257,20 @@ namespace BrireRex.Drivers.GsmModem.States
                     {
                         ILogEx.LogWithCode(Logger, LogCodes.ErrorGsmModemCannotDecodeSubmitCallbackValue);
                     }
+                    return true;
                 }
             }
-
+            return false;
         }
 
         /// <summary>
         /// Each PDU part goes out as its own AT command. Every exception is caught and logged, so
-        /// one failed part aborts the remaining parts without reaching the caller.
+        /// one failed part aborts the remaining parts. False tells the caller the send failed, also
+        /// when any part was not answered with OK.
         /// </summary>
-        private void SubmitInPduMode(Envelope env)
+        private bool SubmitInPduMode(Envelope env)
         {
+            int acceptedParts = 0;
             try
             {
 
@@ -290,7 +296,7 @@ namespace BrireRex.Drivers.GsmModem.States
                             // The modem accepted this part, so it is recorded in the registry
                             // together with the envelope's total part count.
                             case GsmModemRespResult.Ok:
-
+                                acceptedParts++;
                                 //envelope successsfuly subiited to gsm modem
                                 if (registryItem == null)
                                 {
@@ -348,13 +354,13 @@ namespace BrireRex.Drivers.GsmModem.States
                     }
                 }
 
-
+                return acceptedParts == pduList.Count;
             }
             catch (Exception ex)
             {
 
                 ILogEx.LogWithCode(Logger, LogCodes.ErrorGsmSendingFailed);
-
+                return false;
             }
 
         }
