@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -125,6 +126,97 @@ namespace BrireRex.Tests
             Assert.Equal(new uint[] { 1 }, SmppPdu.DecodePduStream(ref buffer).Select(p => p.PduHeader.SequenceNumber).ToArray());
             buffer.Write(stream, 24, 8);
             Assert.Equal(new uint[] { 2 }, SmppPdu.DecodePduStream(ref buffer).Select(p => p.PduHeader.SequenceNumber).ToArray());
+        }
+
+        [Fact]
+        public void AQueryIsAnsweredWithTheMessageStateInItsOwnField()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var esme = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            var socket = listener.AcceptSocket();
+            var server = new SmppServerClient(socket);
+            server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, true);
+            server.QueryInfoRequired += (s, e) => server.SendQueryInfoToClient(e.TransactionId, "", SmppMessageState.DELIVERED);
+            server.TransactionManager.Start(socket);
+            var stream = esme.GetStream();
+            stream.ReadTimeout = 5000;
+
+            Send(stream, Pdu(0x09, 1, C("esme"), C("secret"), C(""), new byte[] { 0x34, 0, 0, 0 }));
+            ReadPdu(stream, 0x80000009);
+            Send(stream, Pdu(0x03, 2, C("ABC123"), new byte[] { 0, 0, 0 }));
+            var response = ReadPdu(stream, 0x80000003);
+            // message_id, final_date, then message_state DELIVERED (2) and error_code 0.
+            Assert.Equal(Concat(C("ABC123"), C(""), new byte[] { 2, 0 }), response.Skip(16).ToArray());
+            esme.Close();
+            server.CloseConnection();
+            listener.Stop();
+        }
+
+        // data_sm body: service_type, source 123, destination 456, esm_class, registered_delivery,
+        // data_coding 0, then the text in a message_payload TLV.
+        static byte[] DataSmBody(string text)
+        {
+            return Concat(C(""), new byte[] { 1, 1 }, C("123"), new byte[] { 1, 1 }, C("456"), new byte[] { 0, 0, 0, 0x04, 0x24, 0, (byte)text.Length },
+                          Encoding.ASCII.GetBytes(text));
+        }
+
+        static byte[] C(string text)
+        {
+            return Encoding.ASCII.GetBytes(text + "\0");
+        }
+
+        static byte[] Concat(params byte[][] parts)
+        {
+            return parts.SelectMany(b => b).ToArray();
+        }
+
+        static byte[] Pdu(uint commandId, uint sequence, params byte[][] body)
+        {
+            var pdu = Concat(new byte[16], Concat(body));
+            for (int i = 0; i < 4; i++)
+            {
+                pdu[3 - i] = (byte)(pdu.Length >> (8 * i));
+                pdu[7 - i] = (byte)(commandId >> (8 * i));
+                pdu[15 - i] = (byte)(sequence >> (8 * i));
+            }
+            return pdu;
+        }
+
+        static uint Sequence(byte[] pdu)
+        {
+            return (uint)(pdu[12] << 24 | pdu[13] << 16 | pdu[14] << 8 | pdu[15]);
+        }
+
+        static void Send(NetworkStream stream, byte[] pdu)
+        {
+            stream.Write(pdu, 0, pdu.Length);
+        }
+
+        // Reads PDUs until one with the given command id comes, and returns it whole.
+        static byte[] ReadPdu(NetworkStream stream, uint commandId)
+        {
+            while (true)
+            {
+                var pdu = ReadBytes(stream, 16);
+                var length = pdu[0] << 24 | pdu[1] << 16 | pdu[2] << 8 | pdu[3];
+                pdu = Concat(pdu, ReadBytes(stream, length - 16));
+                if ((uint)(pdu[4] << 24 | pdu[5] << 16 | pdu[6] << 8 | pdu[7]) == commandId)
+                    return pdu;
+            }
+        }
+
+        static byte[] ReadBytes(NetworkStream stream, int count)
+        {
+            var bytes = new byte[count];
+            for (int read = 0; read < count; )
+            {
+                int n = stream.Read(bytes, read, count - read);
+                if (n == 0)
+                    throw new System.IO.EndOfStreamException();
+                read += n;
+            }
+            return bytes;
         }
     }
 }

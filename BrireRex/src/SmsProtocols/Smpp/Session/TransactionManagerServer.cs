@@ -413,8 +413,8 @@ namespace BrireRex.SmsProtocols.Smpp.Session
                 // Assumes the cached request is a QuerySmRequest. Otherwise the casts yield null
                 // and the following lines throw.
                 QuerySmResp response = transaction.Request.CreateResponse() as QuerySmResp;
-                // The message state enum is sent as a single byte in the error code field.
-                response.ErrorCode = (byte)msgState;
+                // The message state enum is sent as a single byte in the message state field.
+                response.MessageState = (byte)msgState;
                 response.FinalDate = finalDate;
                 response.MessageId = (transaction.Request as QuerySmRequest).MessageId;
                 transport.Send(response);
