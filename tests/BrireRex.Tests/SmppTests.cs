@@ -153,6 +153,19 @@ namespace BrireRex.Tests
             listener.Stop();
         }
 
+        [Fact]
+        public void APartedMessageIsJoinedInPartOrder()
+        {
+            var factory = new SmppEnvelopeFactory(LogManager.GetLogger("test"), new SmppSpecificVariablesConfig(""));
+            // deliver_sm with UDHI set; the user data header says reference 7, 2 parts, and the part number.
+            System.Func<byte, string, SmppPdu> part = (number, text) => SmppPdu.DecodePdu(Pdu(0x05, number,
+                C(""), new byte[] { 1, 1 }, C("123"), new byte[] { 1, 1 }, C("456"), new byte[] { 0x40, 0, 0 }, C(""), C(""),
+                new byte[] { 0, 0, 0, 0, (byte)(6 + text.Length), 5, 0, 3, 7, 2, number }, Encoding.ASCII.GetBytes(text))).Single();
+
+            Assert.Null(factory.GetEnvelopeFromPdu(part(2, "world")));
+            Assert.Equal("Hello world", ((EnvelopeSMSText)factory.GetEnvelopeFromPdu(part(1, "Hello "))).MessageData);
+        }
+
         // data_sm body: service_type, source 123, destination 456, esm_class, registered_delivery,
         // data_coding 0, then the text in a message_payload TLV.
         static byte[] DataSmBody(string text)

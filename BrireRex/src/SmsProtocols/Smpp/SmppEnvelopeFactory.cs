@@ -166,7 +166,9 @@ namespace BrireRex.SmsProtocols.Smpp
                 envelope.Originator = pduGroup[0].SourceAddress.Address;
                 envelope.Recipient = pduGroup[0].DstAddress.Address;
 
-                foreach (MessageCarrierPdu pdu in pduGroup)
+                // The text is joined by part sequence number, since the parts can arrive in any
+                // order.
+                foreach (MessageCarrierPdu pdu in pduGroup.OrderBy(part => (part.UDHeader == null ? part.OptionalParams.ConvertSARToUDHIConcatenatedShortMessage() : part.UDHeader.GetMultipartHeader()).SequenceNumber))
                 {
                     ((EnvelopeSMSText)envelope).MessageData += pdu.ShortMessage;
                     string reference = pdu.GetSubmitreference();
