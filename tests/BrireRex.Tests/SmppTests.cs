@@ -154,6 +154,19 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void AnUnsupportedPduDoesNotStopTheDecodingOfLaterOnes()
+        {
+            // An alert_notification (source address, ESME address), then an enquire_link in the next read.
+            var buffer = new System.IO.MemoryStream();
+            var alert = Pdu(0x102, 1, new byte[] { 1, 1 }, C("123"), new byte[] { 1, 1 }, C("456"));
+            buffer.Write(alert, 0, alert.Length);
+            Assert.ThrowsAny<System.Exception>(() => SmppPdu.DecodePduStream(ref buffer));
+            var enquireLink = Pdu(0x15, 2);
+            buffer.Write(enquireLink, 0, enquireLink.Length);
+            Assert.IsType<EnquireLink>(SmppPdu.DecodePduStream(ref buffer).Single());
+        }
+
+        [Fact]
         public void APartedMessageIsJoinedInPartOrder()
         {
             var factory = new SmppEnvelopeFactory(LogManager.GetLogger("test"), new SmppSpecificVariablesConfig(""));

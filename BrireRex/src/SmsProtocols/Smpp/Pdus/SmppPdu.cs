@@ -98,7 +98,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                             tmpsmpppdu = new SubmitSm(header);
                             break;
 
-                        case BrireRex.SmsProtocols.Smpp.CommandType.AlertNotification:
+                        case BrireRex.SmsProtocols.Smpp.CommandType.DataSm:
                             tmpsmpppdu = new DataSm(header);
                             break;
 
@@ -142,9 +142,11 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                             break;
 
                         // An unknown command id throws after its bytes have already been read. Any
-                        // PDUs decoded earlier in the same call are lost with the exception, and
-                        // the buffer is left holding consumed data.
+                        // PDUs decoded earlier in the same call are lost with the exception; the
+                        // consumed bytes are dropped first, so the next read does not decode them
+                        // again.
                         default:
+                            reassembleBuffer = TrimConsumed(reassembleBuffer);
                             throw new NotSupportedException(
                                 string.Format("Smpp commandID: '{0}' is not supported.", header.CommandId));
                     }
@@ -252,7 +254,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
                         tmpsmpppdu = new SubmitSm(header);
                         break;
 
-                    case BrireRex.SmsProtocols.Smpp.CommandType.AlertNotification:
+                    case BrireRex.SmsProtocols.Smpp.CommandType.DataSm:
                         tmpsmpppdu = new DataSm(header);
                         break;
 
