@@ -154,6 +154,15 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void ADataSmIsDecodedWithItsPayloadAsText()
+        {
+            var pdu = SmppPdu.DecodePdu(Pdu(0x103, 5, DataSmBody("Hi there"))).Single();
+            var dataSm = Assert.IsType<DataSm>(pdu);
+            Assert.Equal("+456", dataSm.DstAddress.Address);
+            Assert.Equal("Hi there", dataSm.ShortMessage);
+        }
+
+        [Fact]
         public void AnUnsupportedPduDoesNotStopTheDecodingOfLaterOnes()
         {
             // An alert_notification (source address, ESME address), then an enquire_link in the next read.

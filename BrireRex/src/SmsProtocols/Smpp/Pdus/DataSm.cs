@@ -28,7 +28,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
 
        /// <summary>
        /// data_sm has no short message field. Only these fields are read, and then the optional
-       /// parameters follow.
+       /// parameters follow; the text is the message_payload TLV, empty when there is none.
        /// </summary>
        protected override void DecodeBody(byte[] bodydata)
        {
@@ -42,6 +42,8 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
            this.RegisteredDelivery = (RegisteredDelivery)Utils.Bigendian.Getbyte(bodydata, ref nextIndex);
            this.DataCoding = (DataCoding)Utils.Bigendian.Getbyte(bodydata, ref nextIndex);
            OptionalParams = OptionalParameters.OptionalParamCollection.Decode(bodydata, ref nextIndex);
+           OptionalParameters.Tlv payload;
+           rawShortMessage = OptionalParams.Tlvs.TryGetValue(OptionalParameters.Tag.TLV_message_payload, out payload) ? payload.Value : new byte[0];
        }
     }
 }
