@@ -154,6 +154,39 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void ADataSmFromAnEsmeIsTakenAsASubmitAndAnsweredWithADataSmResp()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var esme = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            var socket = listener.AcceptSocket();
+            var server = new SmppServerClient(socket);
+            Envelope received = null;
+            server.LoginPermissionRequired += (s, e) => server.LoginAllow(e.TransactionId, true);
+            server.SubmittedEnvelopeReceived += (s, e) =>
+            {
+                received = e.Envelope;
+                server.SendSubmitResponese(e.TransactionId, SmppErrorCode.ESME_ROK);
+            };
+            server.TransactionManager.Start(socket);
+            var stream = esme.GetStream();
+            stream.ReadTimeout = 5000;
+
+            Send(stream, Pdu(0x09, 1, C("esme"), C("secret"), C(""), new byte[] { 0x34, 0, 0, 0 }));
+            ReadPdu(stream, 0x80000009);
+            Send(stream, Pdu(0x103, 2, DataSmBody("Hi there")));
+            var response = ReadPdu(stream, 0x80000103);
+            Assert.Equal(2u, Sequence(response));
+            Assert.Equal("Hi there", received.MessageData);
+            Assert.Equal("+456", received.Recipient);
+            // The message id given in the response is the one later delivery receipts carry.
+            Assert.Equal(Encoding.ASCII.GetString(response, 16, response.Length - 17), received.ReferenceIds.Single());
+            esme.Close();
+            server.CloseConnection();
+            listener.Stop();
+        }
+
+        [Fact]
         public void ADataSmIsDecodedWithItsPayloadAsText()
         {
             var pdu = SmppPdu.DecodePdu(Pdu(0x103, 5, DataSmBody("Hi there"))).Single();

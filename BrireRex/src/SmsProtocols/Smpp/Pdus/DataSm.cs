@@ -20,10 +20,18 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
         string submitPduId;
        public override ResponsePdu CreateResponse()
        {
-           SubmitSmResp tpdu = new SubmitSmResp( new PduHeader(CommandType.SubmitSmResp, this.PduHeader.SequenceNumber));
+           DataSmResp tpdu = new DataSmResp( new PduHeader(CommandType.DataSmResp, this.PduHeader.SequenceNumber));
             // The id is the first six characters of the GUID in upper case, for example "3F2A9C".
             tpdu.MessageId = submitPduId.Substring(0,6).ToUpper();
            return tpdu;
+       }
+
+       /// <summary>
+       /// The same six characters the response carries, so the two can be matched.
+       /// </summary>
+       public override string GetSubmitreference()
+       {
+           return submitPduId.Substring(0, 6).ToUpper();
        }
 
        /// <summary>

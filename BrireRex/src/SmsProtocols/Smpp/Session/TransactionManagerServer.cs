@@ -241,7 +241,8 @@ namespace BrireRex.SmsProtocols.Smpp.Session
         {            
             // Dispatch is by command id. The bind branch sits last because it tests the PDU type,
             // not a single id.
-            if(request.PduHeader.CommandId == CommandType.SubmitSm)
+            // A data_sm from the client carries a message to send as a submit_sm does.
+            if(request.PduHeader.CommandId == CommandType.SubmitSm || request.PduHeader.CommandId == CommandType.DataSm)
             {
                 HandleSubmitRequest(request);
             }
