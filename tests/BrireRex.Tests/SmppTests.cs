@@ -154,6 +154,40 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void TheSmppClientAnswersTheServersEnquireLinkDataSmAndUnbind()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var config = new ConfigSmppDriver
+            {
+                SmppServerAddress = "127.0.0.1", SmppServerPort = ((IPEndPoint)listener.LocalEndpoint).Port,
+                Username = "esme", Password = "secret", BindMode = SmppBindMode.Transceiver
+            };
+            var client = new SmppClient(config, LogManager.GetLogger("test"), new DeliveryReportRegistry());
+            string text = null;
+            var received = new ManualResetEventSlim();
+            client.EnvelopeReceived += (s, e) => { text = ((EnvelopeSMSText)e.Envelope).MessageData; received.Set(); };
+            client.Bind();
+            using (var smsc = listener.AcceptTcpClient())
+            {
+                var stream = smsc.GetStream();
+                stream.ReadTimeout = 5000;
+                var bind = ReadPdu(stream, 0x09);
+                Send(stream, Pdu(0x80000009, Sequence(bind), C("smsc")));
+
+                Send(stream, Pdu(0x15, 7));
+                Assert.Equal(7u, Sequence(ReadPdu(stream, 0x80000015)));
+                Send(stream, Pdu(0x103, 8, DataSmBody("Hi there")));
+                Assert.Equal(8u, Sequence(ReadPdu(stream, 0x80000103)));
+                Assert.True(received.Wait(5000));
+                Assert.Equal("Hi there", text);
+                Send(stream, Pdu(0x06, 9));
+                Assert.Equal(9u, Sequence(ReadPdu(stream, 0x80000006)));
+            }
+            listener.Stop();
+        }
+
+        [Fact]
         public void ADataSmFromAnEsmeIsTakenAsASubmitAndAnsweredWithADataSmResp()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

@@ -266,9 +266,10 @@ namespace BrireRex.SmsProtocols.Smpp.Session
 
         private void HandleIncomingRequest(SmppPdu request)
         {
-            if (request.PduHeader.CommandId == CommandType.DeliverSm)
+            // A data_sm from the server carries a message as a deliver_sm does.
+            if (request.PduHeader.CommandId == CommandType.DeliverSm || request.PduHeader.CommandId == CommandType.DataSm)
             {
-                DeliverSm deliverSm = (DeliverSm)request;
+                MessageCarrierPdu deliverSm = (MessageCarrierPdu)request;
 
                 // The deliver_sm is acknowledged before the envelope is built, so the peer gets
                 // its response even if building fails.
@@ -282,10 +283,15 @@ namespace BrireRex.SmsProtocols.Smpp.Session
                     OnEnvelopeReceived(env);
                 }
             }
+            else if (request.PduHeader.CommandId == CommandType.EnquireLink || request.PduHeader.CommandId == CommandType.UnBind)
+            {
+                // Keep-alives and unbinds are answered at once; the server closes the connection
+                // once it has the unbind_resp.
+                transport.Send(((RequestPdu)request).CreateResponse());
+            }
             else
             {
-                // Only deliver_sm is handled as an incoming request. Any other request is logged
-                // and gets no response.
+                // Any other request is logged and gets no response.
                 ILogEx.LogWithCode(logger, LogCodes.ErrorIncomingRequestProcessFailed, request);
             }
         }
