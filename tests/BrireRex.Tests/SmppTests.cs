@@ -230,6 +230,18 @@ namespace BrireRex.Tests
         }
 
         [Fact]
+        public void ADataSmIsWrittenInTheDataSmLayout()
+        {
+            var dataSm = new DataSm(new PduHeader(CommandType.DataSm, 5))
+            {
+                SourceAddress = new GeneralAddress(BrireRex.SmsProtocols.Smpp.Pdus.Ton.International, BrireRex.SmsProtocols.Smpp.Pdus.NPI.ISDN, "123"),
+                DstAddress = new GeneralAddress(BrireRex.SmsProtocols.Smpp.Pdus.Ton.International, BrireRex.SmsProtocols.Smpp.Pdus.NPI.ISDN, "456")
+            };
+            dataSm.SetShortMessageText("Hi there", null, true);
+            Assert.Equal(Pdu(0x103, 5, DataSmBody("Hi there")), dataSm.GetBytes());
+        }
+
+        [Fact]
         public void AnUnsupportedPduDoesNotStopTheDecodingOfLaterOnes()
         {
             // An alert_notification (source address, ESME address), then an enquire_link in the next read.

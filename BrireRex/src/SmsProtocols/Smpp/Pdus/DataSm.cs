@@ -13,6 +13,7 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
             ValidityPeriod = "";
            ScheduleDeliveryTime = "";
             ReplaceIfPresentFlag = false;
+            OptionalParams = new OptionalParameters.OptionalParamCollection();
             // Generated once per PDU, so every reply created from it carries the same id.
             this.submitPduId = Guid.NewGuid().ToString();
         }
@@ -52,6 +53,36 @@ namespace BrireRex.SmsProtocols.Smpp.Pdus
            OptionalParams = OptionalParameters.OptionalParamCollection.Decode(bodydata, ref nextIndex);
            OptionalParameters.Tlv payload;
            rawShortMessage = OptionalParams.Tlvs.TryGetValue(OptionalParameters.Tag.TLV_message_payload, out payload) ? payload.Value : new byte[0];
+       }
+
+       /// <summary>
+       /// Writes the fields in the order DecodeBody reads them, with the text as the
+       /// message_payload TLV. CommandLength must hold only the header length before the call.
+       /// </summary>
+       public override byte[] GetBytes()
+       {
+           byte[] temp;
+           var ms = new System.IO.MemoryStream();
+           temp = SmppPduHelper.GetBytesFromCString(ServiceType);
+           ms.Write(temp, 0, temp.Length);
+           temp = SourceAddress.GetBytes();
+           ms.Write(temp, 0, temp.Length);
+           temp = DstAddress.GetBytes();
+           ms.Write(temp, 0, temp.Length);
+           ms.WriteByte(EsmClassObj.getEsmClassValue());
+           ms.WriteByte((byte)RegisteredDelivery);
+           ms.WriteByte((byte)DataCoding);
+           if (rawShortMessage != null && rawShortMessage.Length > 0)
+               OptionalParams.ReplaceIfPresence(new OptionalParameters.TlvMessagePayload(rawShortMessage));
+           temp = OptionalParams.GetBytes();
+           ms.Write(temp, 0, temp.Length);
+
+           PduHeader.CommandLength += (uint)ms.Length;
+           temp = PduHeader.GetBytes();
+           var ret = new byte[PduHeader.CommandLength];
+           Array.Copy(temp, ret, temp.Length);
+           Array.Copy(ms.ToArray(), 0, ret, temp.Length, ms.Length);
+           return ret;
        }
     }
 }
