@@ -241,7 +241,8 @@ namespace BrireRex.SmsProtocols.Smpp.Session
         {            
             // Dispatch is by command id. The bind branch sits last because it tests the PDU type,
             // not a single id.
-            if(request.PduHeader.CommandId == CommandType.SubmitSm)
+            // A data_sm from the client carries a message to send as a submit_sm does.
+            if(request.PduHeader.CommandId == CommandType.SubmitSm || request.PduHeader.CommandId == CommandType.DataSm)
             {
                 HandleSubmitRequest(request);
             }
@@ -413,8 +414,8 @@ namespace BrireRex.SmsProtocols.Smpp.Session
                 // Assumes the cached request is a QuerySmRequest. Otherwise the casts yield null
                 // and the following lines throw.
                 QuerySmResp response = transaction.Request.CreateResponse() as QuerySmResp;
-                // The message state enum is sent as a single byte in the error code field.
-                response.ErrorCode = (byte)msgState;
+                // The message state enum is sent as a single byte in the message state field.
+                response.MessageState = (byte)msgState;
                 response.FinalDate = finalDate;
                 response.MessageId = (transaction.Request as QuerySmRequest).MessageId;
                 transport.Send(response);
