@@ -303,8 +303,9 @@ namespace GarmeNia.Settings
 		/// </summary>
 		protected void SaveSettings()
 		{
-			// A save that arrives while a write is under way finds the flag at 1 and does not
-			// restart the timer. It is picked up only by a later SaveSettings call.
+			// The flag is 1 only from the timer firing until its write takes the lock, so a save
+			// that skips the timer then is still taken by that write; a save that arrives while
+			// the write is under way finds the flag at 0 and starts the timer again.
 			lock (Sync)
 			{
 				// Start timer when it's stopped.
@@ -337,9 +338,13 @@ namespace GarmeNia.Settings
 			// Saving settings is in try catch clause to make sure, this doesn't throw any unhandled exceptions.
 			try
 			{
-				// Stamping the current version on every write lets the next load skip conversion.
 				lock (Sync)
 				{
+					// Set the serialize flag to 0 to allow the next save, before the write, so a
+					// change made while it runs is saved by the next one.
+					Interlocked.Exchange(ref serialize, 0);
+					StopSerializationTimer();
+					// Stamping the current version on every write lets the next load skip conversion.
 					settings.ConfigVersion = CurrentConfigVersion;
 					settingsStore.WriteSettings(settings, ConfigName);
 				}
@@ -349,9 +354,6 @@ namespace GarmeNia.Settings
 				// Write to log.
 				Logger.Error(exception.Message, exception);
 			}
-			// Set the serialize flag to 0 to allow the next save.
-			Interlocked.Exchange(ref serialize, 0);
-			StopSerializationTimer();
 		}
 
 		private void StopSerializationTimer()
