@@ -294,9 +294,9 @@ namespace GarmeNia.Settings
                 || typeDescription == typeof(decimal)
                 || typeDescription == typeof(DateTime))
             {
-                // Convert.ChangeType uses the current culture, so decimals and dates written on a
-                // machine with a different culture may not read back the same.
-                return Convert.ChangeType(root.Value, typeDescription);
+                // The values are written in XML's invariant form, so they are read with the
+                // invariant culture, whatever the machine's culture is.
+                return Convert.ChangeType(root.Value, typeDescription, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             if (typeDescription == typeof(TimeSpan))
