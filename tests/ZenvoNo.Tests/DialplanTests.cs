@@ -20,6 +20,7 @@ using VeltaBex;
 using VeltaBex.Config.DialPlan;
 using VeltaBex.Config.DialPlan.Conditions;
 using VeltaBex.Config.DialPlan.Modifiers;
+using VeltaBex.Config.PBX;
 using VeltaBex.Config.TimeProfiles;
 using EltaTor.ConfigGenerator;
 using Xunit;
@@ -255,6 +256,25 @@ namespace ZenvoNo.Tests
                 ServiceLocator.GetService<ICallManager>().RouteCall(call);
 
                 Assert.Single(desk.Calls);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
+        // Inside the office hours set for today (of the built-in form, dated the day they were made) the time profile is the office hours'.
+        [Fact]
+        public void InsideTodaysOfficeHoursTheTimeProfileIsOfficeHours()
+        {
+            var pbx = Pbx.StartModule(() => ServiceLocator.GetService<IPBXConfigStore>().Settings.OfficeHours = new List<OfficeDay>
+                { new OfficeDay(DateTime.Now.DayOfWeek, new DateTime(2012, 1, 1), new DateTime(2012, 1, 2).AddTicks(-1)) });
+            try
+            {
+                var provider = ServiceLocator.GetService<IPhoneSystemDialplanProvider>();
+                var getTimeProfile = typeof(global::ZenvoNo.CallManager.AbstractDialplanProvider).GetMethod("GetTimeProfile", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                Assert.Equal("OfficeHours", getTimeProfile.Invoke(provider, null));
             }
             finally
             {

@@ -150,11 +150,12 @@ namespace ZenvoNo.CallManager
           return "Holiday";
       }
 
-      // The From and To bounds are inclusive.
+      // The From and To bounds are inclusive; only their time of day is compared, as their date
+      // part is the day they were parsed.
       foreach (var officeDay in officeHourConfigs)
       {
-        if (currentTime.DayOfWeek == officeDay.Day && !(currentTime < officeDay.From) && !(currentTime > officeDay.To))
-          return null;
+        if (currentTime.DayOfWeek == officeDay.Day && !(currentTime.TimeOfDay < officeDay.From.TimeOfDay) && !(currentTime.TimeOfDay > officeDay.To.TimeOfDay))
+          return "OfficeHours";
       }
 
       return null;
