@@ -263,6 +263,27 @@ namespace ZenvoNo.Tests
             }
         }
 
+        // The outbound rule an outside line gets for a prefix of one digit cuts just that digit from the dialled number.
+        [Fact]
+        public void AnOutsideLinesAutoOutboundRuleCutsItsOwnPrefix()
+        {
+            var pbx = Pbx.StartModule(() => ServiceLocator.GetService<IDialplanConfigStore>().AddOutsideLineAutoOutboundRule("line", "9"));
+            try
+            {
+                ServiceLocator.GetService<IExtensionContainer>().TryAddExtension(new Phone("line", "Line"));
+                var call = ServiceLocator.GetService<IPBXCallFactory>().CreateServerCall(SystemExtension.Instance, "9123");
+
+                var manager = ServiceLocator.GetService<ICallManager>();
+                manager.RouteCall(call);
+
+                Assert.Equal("123", manager.ActiveSessions.Single().CalleeInfo.DialInfo.Dialed);
+            }
+            finally
+            {
+                pbx.Stop();
+            }
+        }
+
         // Inside the office hours set for today (of the built-in form, dated the day they were made) the time profile is the office hours'.
         [Fact]
         public void InsideTodaysOfficeHoursTheTimeProfileIsOfficeHours()

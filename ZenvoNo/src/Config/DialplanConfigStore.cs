@@ -212,11 +212,10 @@ namespace ZenvoNo.Config
             var conditionPrefix = new SingleCondition("DialedNum", ConditionOperator.StartsWith,
                 prefix);
 
-            // Cuts a fixed two characters from the dialed number. This matches the two-digit
-            // prefixes that GenerateAutoPrefix produces, e.g. "8355" dialed with prefix "83" is
-            // routed as "55".
+            // Cuts as many characters from the dialed number as the prefix has, e.g. "8355" dialed
+            // with prefix "83" is routed as "55", and "9123" with prefix "9" as "123".
             var strip = new RoutingPropertyModifier("DialedNum",
-                RoutingPropertyModifierOperation.RemoveDigitsFront, "2", null);
+                RoutingPropertyModifierOperation.RemoveDigitsFront, prefix.Length.ToString(CultureInfo.InvariantCulture), null);
             
             var rule = new RuleInfo(ruleSource, ruleDestination, default(RuleScope), false, owner);
             rule.Conditions.AddCondition(conditionPrefix);
