@@ -168,11 +168,6 @@ namespace DradaRia
 
         public void Stop()
         {
-            if (configStore.Settings.Enabled)
-            {
-                return;
-            }
-
             if (Interlocked.Exchange(ref isStarted, 0) != 1)
             {
                 return;

@@ -116,6 +116,34 @@ namespace DradaRia.Tests
                 "command=ListActiveCalls&username=admin&password=" + Uri.EscapeDataString("a&b+c"), true) ?? "no answer");
         }
 
+        /// <summary>The host stopping the service at shutdown closes the HTTP API, though its setting stays on.</summary>
+        [Fact]
+        public void StoppingTheEnabledServiceClosesTheApi()
+        {
+            Engine.Start(typeof(HttpConfigStore), typeof(HttpNotifierConfigStore), typeof(HttpClientFilter), typeof(HttpNotificationSender), typeof(Dialplan));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = new HttpSettings();
+            settings.Prefixes.Add("127.0.0.1:" + port + "/");
+            var service = new HttpService();
+            ServiceLocator.GetService<IHttpConfigStore>().Settings = settings;
+            service.Start();
+            Func<bool> answers = () =>
+            {
+                var request = WebRequest.Create("http://127.0.0.1:" + port + "/?command=ListActiveCalls");
+                request.Timeout = 2000;
+                try { request.GetResponse().Close(); return true; }
+                catch (WebException) { return false; }
+            };
+            Assert.True(Engine.WaitFor(answers));
+
+            service.Stop();
+
+            Assert.False(answers());
+        }
+
         [Fact]
         public void TheApiDocsListTheNotificationsWithTheirParameters()
         {
