@@ -1,10 +1,13 @@
 using System;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Xml.Linq;
 using GarmeNia;
 using GarmeNia.ServiceLocator;
 using Ozeki.VoIP.PBX;
 using VeltaBex.GartaTor;
+using VeltaBex.GartaTor.Commands.ApiExtension;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -58,6 +61,27 @@ namespace VeltaBex.Tests
 
             Assert.True(completed.Wait(10000));
             Assert.Equal("2", context.GetVar("seen"));
+        }
+
+        /// <summary>A call that answers every member and raises nothing.</summary>
+        private class AnyCall : RealProxy
+        {
+            public AnyCall() : base(typeof(IPBXCall)) { }
+            public override IMessage Invoke(IMessage msg) { return new ReturnMessage(null, null, 0, null, (IMethodCallMessage)msg); }
+        }
+
+        /// <summary>A beep completes when its tone has played, so the next command does not cut it off.</summary>
+        [Fact]
+        public void ABeepCompletesWhenItsToneHasPlayed()
+        {
+            var beep = new BeepCommand();
+            var completed = new ManualResetEventSlim();
+            beep.Completed += (s, e) => completed.Set();
+
+            Assert.Equal((int)ResponseCodes.Ok, beep.Start(new CommandContext((IPBXCall)new AnyCall().GetTransparentProxy())).Code);
+
+            Assert.False(completed.IsSet);
+            Assert.True(completed.Wait(5000));
         }
 
         [Fact]

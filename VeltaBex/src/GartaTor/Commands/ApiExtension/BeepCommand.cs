@@ -62,9 +62,9 @@ namespace VeltaBex.GartaTor.Commands.ApiExtension
 
                 sender.AttachToCall(context.Call);
 
+                // The command completes when the tone has played, not as soon as it starts.
+                tonePlayer.Stopped += (s, e) => OnCompleted();
                 tonePlayer.PlayTone();
-
-                OnCompleted();
             }
             catch (Exception ex)
             {
