@@ -122,6 +122,31 @@ namespace TalnoTro.Tests
             sink.Stop();
         }
 
+        // A running line whose server takes no mail is tested with other settings that work: its own
+        // settings are not marked as a working server.
+        [Fact]
+        public void OtherSettingsTestedOnARunningLineLeaveItsServerUntested()
+        {
+            Engine.Start(typeof(EmailConfigStore), typeof(EmailReSendConfigStore), typeof(Notifications), typeof(WebServerSettings));
+            var received = new ManualResetEventSlim();
+            var sink = SmtpSink(new StringBuilder(), received);
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            var store = GarmeNia.ServiceLocator.ServiceLocator.GetService<IEmailConfigStore>();
+            var stored = new EmailConfig("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "office@example.com", "mail7") { Enabled = true };
+            store.Add(stored);
+
+            var tested = new EmailConfig("127.0.0.1", ((IPEndPoint)sink.LocalEndpoint).Port, AuthenticationType.NoAuthentication, SSLType.None,
+                null, null, "office@example.com", "mail7");
+            Assert.Equal("Success", new EmailExtension(stored).TestEmail(tested));
+
+            Assert.True(received.Wait(10000));
+            Assert.False(store.Get("mail7").IsValidSmtp);
+            sink.Stop();
+        }
+
         // Mails handed to the line on several threads at once are each kept as in flight, so that a
         // change of the line's settings cancels every one of them.
         [Fact]

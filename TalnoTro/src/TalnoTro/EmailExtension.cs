@@ -529,7 +529,8 @@ namespace TalnoTro
                 smtpClient.Send(preparedEmail);
 
                 emailConfig.NumberOfSentMessages += 1;
-                emailConfig.SetIsValidSmtPtoTrue();
+                // The settings tested are the ones that work, not the running line's own.
+                config.SetIsValidSmtPtoTrue();
                 // Only the stored line saves its config: a line tested before it is saved, or while
                 // it is not running, leaves the stored one as it was.
                 if (ReferenceEquals(emailConfigstore.Get(emailConfig.ID), emailConfig))
