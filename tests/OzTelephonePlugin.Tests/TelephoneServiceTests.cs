@@ -1,5 +1,8 @@
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using OzTelephonePlugin;
+using OzTelephonePlugin.GUI.Controllers;
 using PluginTests;
 using VeltaBex.Config.Telephones;
 using Xunit;
@@ -51,6 +54,24 @@ namespace OzTelephonePlugin.Tests
             var listing = service.GetPhoneConfigs(0, 10, null, "IP Address", true);
 
             Assert.Equal(new[] { "", "10.0.0.3", "10.0.0.20" }, listing.Select(p => p.Location.IPAddress));
+        }
+
+        // The phone list's pager counts the phones the quick search finds, not every phone.
+        [Fact]
+        public void ThePhoneGridCountsTheRowsTheQuickSearchFinds()
+        {
+            Engine.Start(typeof(TelephoneConfigStore));
+            var service = new TelephoneGUIService();
+            foreach (var account in new[] { "2000", "2001", "2002" })
+                service.Add(new PhoneConfig("10.0.0." + account.Substring(3), "00-04-13-00-00-0" + account.Substring(3), 5060, "sipp", null) { SipAccount = account });
+            // Made without its constructor, which opens a WCF channel to the service host.
+            var grid = FormatterServices.GetUninitializedObject(typeof(TelephoneGridController));
+            typeof(TelephoneGridController).GetField("_guiService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(grid, service);
+
+            var args = new object[] { null, new TelephoneFilterProperties { General = "2001", ItemsPerPage = 1 }, 0 };
+            typeof(TelephoneGridController).GetMethod("OnUpdateItems", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, args);
+
+            Assert.Equal(1, args[2]);
         }
     }
 }

@@ -117,8 +117,8 @@ namespace OzTelephonePlugin.GUI.Controllers
                 resultList.Add(model);
             }
 
-            // The row count comes from a separate call, so it may not reflect the General filter.
-            rowCount = _guiService.GetCount();
+            // The row count is that of the phones the General filter matches, so the pager counts the filtered rows.
+            rowCount = string.IsNullOrEmpty(gridProperties.General) ? _guiService.GetCount() : _guiService.GetPhoneConfigs(0, int.MaxValue, gridProperties.General, null, true).Count;
             return resultList;
         }
 
