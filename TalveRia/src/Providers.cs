@@ -33,7 +33,7 @@ namespace TalveRia
         #region Private Members
         private ISIPTrunkConfigStore sipTrunkConfigStore;
 
-        // Saved created SIP trunks. If the key does not exist, the trunk will be created.
+        // Saved created SIP trunks. If the key does not exist, or the saved trunk wraps another extension, the trunk will be created.
         private ConcurrentDictionary<string, SIPTrunkOutsideLine> trunks;
         #endregion
         /// <summary>
@@ -76,14 +76,15 @@ namespace TalveRia
         }
 
         /// <summary>
-        /// Creates a sip trunk, if not exists from the trunk config, otherwise returns the saved sip trunk.
+        /// Creates a sip trunk from the trunk config, if not exists or the saved one wraps another extension (the trunk registered again), otherwise returns the saved sip trunk.
         /// </summary>
         /// <param name="pstnConfig">The pstn config to reference with the created trunk.</param>
         /// <param name="sipExtension">The extension to convert to trunk extension.</param>
         private ISIPExtension GetExtension(PSTNConfig pstnConfig, ISIPExtension sipExtension)
         {
             pstnConfig.LastIPAddress = sipExtension.InstanceInfo.Transport.RemoteEndPoint.ToString();
-            var established = trunks.GetOrAdd(pstnConfig.ID, (id) => new SIPTrunkOutsideLine(sipExtension, pstnConfig));
+            var established = trunks.AddOrUpdate(pstnConfig.ID, (id) => new SIPTrunkOutsideLine(sipExtension, pstnConfig),
+                (id, trunk) => trunk.Extension == sipExtension ? trunk : new SIPTrunkOutsideLine(sipExtension, pstnConfig));
             established.Extension = sipExtension;
             return established;
         }
